@@ -1,0 +1,7 @@
+namespace DorriBex.Device.ZIU.Commend.Interfaces
+{
+    public interface ICommendConfig
+    {
+        string ConnectionString { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DorriBex.Device.ZIU.Commend.Interfaces
+{
+    public interface ICommendHistoryProcessor
+    {
+        void Initialise();
+    }
+}

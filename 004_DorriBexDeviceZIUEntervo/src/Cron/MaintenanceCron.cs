@@ -1,0 +1,15 @@
+using DorriBex.Common.DeviceLib.Cron;
+
+namespace DorriBex.Device.ZIU.Entervo.Cron
+{
+    /// <summary>
+    /// A cron topic with no payload. It only signals that maintenance is due.
+    /// </summary>
+    public class MaintenanceCron: CronTopicBase
+    {
+        public MaintenanceCron()
+        {
+            
+        }
+    }
+}

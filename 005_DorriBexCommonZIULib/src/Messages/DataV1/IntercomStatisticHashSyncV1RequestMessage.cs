@@ -1,0 +1,18 @@
+using Newtonsoft.Json;
+using NodaTime;
+using DorriBex.Common.Device.TransportLib.Messages.Base;
+
+namespace DorriBex.Common.ZIULib.Messages.DataV1
+{
+    /// <summary>
+    /// Message to send intercom statistic hashs for comparison on image side
+    /// </summary>
+    [JsonObject("ZIU.HS.ICSReq1")]
+    public class IntercomStatisticHashSyncV1RequestMessage : DeviceSyncRequestMessageBase
+    {
+        /// <summary>
+        /// The instant to begin the hash period
+        /// </summary>
+        public Instant HashFromInstant { get; set;}
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace DorriBex.Common.DeviceLib.Attributes
+{
+  /// <summary>
+  /// Tags a member with the command name it answers to.
+  /// </summary>
+  public class CommandAttribute : Attribute
+  {
+    public string CommandName { get; set; } // auto-prop
+
+    public CommandAttribute(string commandName)
+    {
+      CommandName = commandName;
+    }
+  }
+}

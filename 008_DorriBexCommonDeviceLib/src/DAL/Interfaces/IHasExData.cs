@@ -1,0 +1,13 @@
+using NodaTime;
+
+namespace DorriBex.Common.DeviceLib.DAL.Interfaces
+{
+  /// <summary>
+  /// Hooks that run around persistence, before a save and after a load.
+  /// </summary>
+  public interface IHasExData
+  {
+    void BeforeSave();
+    void AfterLoad();
+  }
+}

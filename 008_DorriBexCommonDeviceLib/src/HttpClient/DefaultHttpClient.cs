@@ -1,0 +1,14 @@
+using System.Net.Http.Headers;
+
+namespace DorriBex.Common.DeviceLib.HttpClient
+{
+	/// <summary>
+	/// Holds no state or members.
+	/// </summary>
+	public class DefaultHttpClient
+	{
+		public DefaultHttpClient()
+		{
+		}
+	}
+}

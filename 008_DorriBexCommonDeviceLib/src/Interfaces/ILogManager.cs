@@ -1,0 +1,7 @@
+namespace DorriBex.Common.DeviceLib.Interfaces
+{
+  public interface ILogManager
+  {
+    void Initialise();
+  }
+}

@@ -1,0 +1,8 @@
+namespace DorriBex.Common.DeviceLib.Interfaces
+{
+
+  public interface ISettingSyncService
+  {
+    void Initialise();
+  }
+}

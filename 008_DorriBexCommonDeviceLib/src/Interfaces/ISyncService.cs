@@ -1,0 +1,11 @@
+namespace DorriBex.Common.DeviceLib.Interfaces
+{
+  public interface ISyncService
+  {
+    /// <summary>
+    /// Must be called before the service is used.
+    /// </summary>
+    void Initialise();
+  }
+
+}

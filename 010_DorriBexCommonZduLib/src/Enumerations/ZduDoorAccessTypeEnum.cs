@@ -1,0 +1,12 @@
+namespace DorriBex.Common.ZduLib.Enumerations;
+
+/// <summary>
+/// Byte values are set explicitly; keep them, since Newtonsoft.Json writes enums as numbers by
+/// default.
+/// </summary>
+public enum ZduDoorAccessTypeEnum : byte
+{
+    NoAccess = 0,
+    Public = 1,
+    Private = 2,
+}

@@ -1,0 +1,21 @@
+namespace DorriBex.Common.ZduLib.Enumerations;
+
+public enum ZduEventEnum : byte
+{
+    Unknown = 0,
+    /// <summary>
+    /// Implicit values: AppStart is 1, WormholeReset 12; append new members only.
+    /// </summary>
+    AppStart,
+    Reboot,
+    DoorOpened,
+    AppVersion,
+    AppUpTime,
+    AppInputStatus,
+    AccessGranted,
+    AccessDenied,
+    Online,
+    Offline,
+    SystemUpdate,
+    WormholeReset
+}

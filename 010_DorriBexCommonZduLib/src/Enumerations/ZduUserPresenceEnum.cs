@@ -1,0 +1,11 @@
+namespace DorriBex.Common.ZduLib.Enumerations;
+
+public enum ZduUserPresenceEnum : byte
+{
+    /// <summary>
+    /// An unset field holds Unknown (zero); Present is 1, NotPresent 2.
+    /// </summary>
+    Unknown = 0,
+    Present,
+    NotPresent
+}

@@ -1,0 +1,20 @@
+namespace DorriBex.Common.Mobile.Application.UserLib.Enumerations
+{
+    /// <summary>
+    /// Zero is reserved for Unknown. Values are persisted as longs, so existing numbers must not be
+    /// reused.
+    /// </summary>
+    public enum AlertIconEnum : long
+    {
+        Unknown = 0,
+        
+        Info = 1,
+        Tick = 2,
+        Warning = 3,
+        ParkingMeter = 4,
+        Parking = 5,
+        Payment = 6,
+        Settings = 7,
+        Permit = 8
+    }
+}

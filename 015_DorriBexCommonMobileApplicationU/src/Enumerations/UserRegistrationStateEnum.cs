@@ -1,0 +1,12 @@
+namespace DorriBex.Common.Mobile.Application.UserLib.Enumerations
+{
+	/// <summary>
+	/// Registered is 1 and the rest follow as 2 and 3; zero matches no member.
+	/// </summary>
+	public enum UserRegistrationStateEnum
+	{
+		Registered = 1,
+		NotRegistered,
+		Registered_InvalidCC
+	}
+}

@@ -1,0 +1,8 @@
+using DorriBex.Common.Mobile.TransportLib.Messages.Base;
+
+namespace DorriBex.Common.Mobile.Application.UserLib.Messages.Config;
+
+/// <summary>
+/// Adds no members; sync parameters come from SyncRequestBase.
+/// </summary>
+public class UserConfigV2SyncRequest : SyncRequestBase;

@@ -1,0 +1,12 @@
+using DorriBex.Common.Mobile.TransportLib.Messages.Base;
+
+namespace DorriBex.Common.Mobile.Application.UserLib.Messages.Door
+{
+    /// <summary>
+    /// Carries nothing beyond the sync request base.
+    /// </summary>
+    public class DoorConfigSyncRequest : SyncRequestBase
+    {
+
+    }
+}

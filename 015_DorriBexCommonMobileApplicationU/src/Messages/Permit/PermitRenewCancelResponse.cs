@@ -1,0 +1,13 @@
+using DorriBex.Common.Mobile.TransportLib.Messages.Base;
+
+namespace DorriBex.Common.Mobile.Application.UserLib.Messages.Permit
+{
+	/// <summary>
+	/// Item starts as an empty PermitDetail.
+	/// </summary>
+	public class PermitRenewCancelResponse : MobileResponseMessageBase
+	{
+		public PermitDetail Item { get; set; } = new PermitDetail();
+		public string Message { get; set; } = "";
+	}
+}

@@ -1,0 +1,18 @@
+namespace DorriBex.Common.Mobile.TransportLib.Enumerations;
+
+public enum HttpCallMobileResultEnum
+{
+    Success,
+    Timeout,
+    HttpError,
+        
+    /// <summary>
+    /// This is the initial HTML page response being returned from the server
+    /// </summary>
+    ServerError,
+        
+    /// <summary>
+    /// The members above take 0 to 3; ForceLogout is fixed at 101.
+    /// </summary>
+    ForceLogout = 101
+}

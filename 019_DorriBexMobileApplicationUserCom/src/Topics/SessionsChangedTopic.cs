@@ -1,0 +1,12 @@
+using DorriBex.Common.TopicLib.Interfaces;
+using DorriBex.Mobile.Application.User.CommonLib.Abstractions.Enumerations;
+
+namespace DorriBex.Mobile.Application.User.CommonLib.Abstractions.Topics
+{
+    /// <summary>
+    /// Carries no data; the message type alone is the signal.
+    /// </summary>
+    public class SessionsChangedTopic : ITopicMessage
+    {
+    }
+}

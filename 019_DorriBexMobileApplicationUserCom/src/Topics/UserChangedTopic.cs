@@ -1,0 +1,8 @@
+using DorriBex.Common.TopicLib.Interfaces;
+
+namespace DorriBex.Mobile.Application.User.CommonLib.Abstractions.Topics
+{
+    public sealed class UserChangedTopic : ITopicMessage
+    {
+    }
+}

@@ -1,0 +1,76 @@
+using Microsoft.Extensions.Logging;
+using DorriBex.CommonLib.DependencyInjection;
+using DorriBex.Mobile.Application.User.CommonLib.Abstractions.Logging;
+using DorriBex.Mobile.BluetoothLib.Abstractions.Interfaces;
+
+namespace DorriBex.Mobile.Application.User.Common.Logging
+{
+    /// <summary>
+    /// Adapts the IAppLogger calls onto the connectivity logger. Fatal is mapped to the Critical
+    /// level.
+    /// </summary>
+    [RegisterSingleton<IAppLogger>]
+    public class BluetoothAppLogger : IAppLogger
+    {
+        private readonly IBluetoothLogger _bluetoothLogger;
+
+        public BluetoothAppLogger(IBluetoothLogger bluetoothLogger)
+        {
+            _bluetoothLogger = bluetoothLogger;
+        }
+
+        public void Info(string message)
+        {
+            _bluetoothLogger.LogInformation(message);
+        }
+
+        /// <summary>
+        /// The format string and arguments are passed to the logging extension methods as a message
+        /// template with values.
+        /// </summary>
+        public void Info(string format, params object[] arg)
+        {
+            _bluetoothLogger.LogInformation(format, arg);
+        }
+
+        public void Debug(string message)
+        {
+            _bluetoothLogger.LogDebug(message);
+        }
+
+        public void Debug(string format, params object[] arg)
+        {
+            _bluetoothLogger.LogDebug(format, arg);
+        }
+
+        public void Warning(string message)
+        {
+            _bluetoothLogger.LogWarning(message);
+        }
+
+        public void Warning(string format, params object[] arg)
+        {
+            _bluetoothLogger.LogWarning(format, arg);
+        }
+
+        public void Error(string message)
+        {
+            _bluetoothLogger.LogError(message);
+        }
+
+        public void Error(string format, params object[] arg)
+        {
+            _bluetoothLogger.LogError(format, arg);
+        }
+
+        public void Fatal(string message)
+        {
+            _bluetoothLogger.LogCritical(message);
+        }
+
+        public void Fatal(string format, params object[] arg)
+        {
+            _bluetoothLogger.LogCritical(format, arg);
+        }
+    }
+}

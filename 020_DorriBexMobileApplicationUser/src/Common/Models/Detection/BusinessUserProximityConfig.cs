@@ -1,0 +1,20 @@
+using DorriBex.Mobile.Application.User.BusinessLib.Interfaces;
+
+namespace DorriBex.Mobile.Application.User.Common.Models.Detection
+{
+	/// <summary>
+	/// User-wide proximity defaults; all values are required here.
+	/// </summary>
+	public class BusinessUserProximityConfig : IBusinessUserProximityConfig
+	{
+		public double Alpha {get; set;}
+		public double Beta {get; set;}
+		public double Entry {get; set;}
+		public double Sustain {get; set;}
+		public double Exit {get; set;}
+		public int Duration {get; set;}
+		public int DurationUnder {get; set;}
+		public double ActiveDuration {get; set;}
+		public double ActiveLimit {get; set;}
+	}
+}

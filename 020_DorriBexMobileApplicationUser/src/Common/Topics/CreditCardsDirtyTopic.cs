@@ -1,0 +1,20 @@
+using DorriBex.Common.TopicLib.Interfaces;
+
+namespace DorriBex.Mobile.Application.User.Common.Topics
+{
+    /// <summary>
+    /// Force is fixed at construction and cannot be changed afterwards.
+    /// </summary>
+    public class CreditCardsDirtyTopic : ITopicMessage
+    {
+        public bool Force
+        {
+            get;
+        }
+
+        public CreditCardsDirtyTopic(bool force)
+        {
+            this.Force = force;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using DorriBex.Common.TopicLib.Interfaces;
+
+namespace DorriBex.Mobile.Application.User.Common.Topics {
+    /// <summary>
+    /// Force is fixed at construction and cannot be changed afterwards.
+    /// </summary>
+    public class ProximityConfigDirtyTopic : ITopicMessage {
+        public bool Force {
+            get;
+        }
+
+        public ProximityConfigDirtyTopic(bool force) {
+            this.Force = force;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using DorriBex.Common.TopicLib.Interfaces;
+
+namespace DorriBex.Mobile.Application.User.Common.Topics {
+    /// <summary>
+    /// Force is fixed at construction and cannot be changed afterwards.
+    /// </summary>
+    public class VehiclesDirtyTopic : ITopicMessage {
+        public bool Force {
+            get;
+        }
+
+        public VehiclesDirtyTopic(bool force) {
+            this.Force = force;
+        }
+    }
+}

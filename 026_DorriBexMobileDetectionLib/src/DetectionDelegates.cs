@@ -1,0 +1,8 @@
+using DorriBex.Mobile.DetectionLib.Interfaces;
+
+namespace DorriBex.Mobile.DetectionLib
+{
+    public delegate void ScanReceivedDelegate(IScanData scan);
+
+
+}
