@@ -9,7 +9,7 @@ namespace DorriBex.CommonLib.Serialization
     /// Requires a parameterless constructor because reading creates a fresh T rather than filling
     /// existingValue.
     /// </summary>
-    public class GuidTypedConverter<T> : JsonConverter
+    public class GuidTypedJsonConverter<T> : JsonConverter
        where T : IGuidTyped, new()
     {
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
