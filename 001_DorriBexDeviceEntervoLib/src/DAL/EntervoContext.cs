@@ -1,4 +1,3 @@
-using Oracle.EntityFrameworkCore.Query.ExpressionTranslators.Internal;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Storage;
 using DorriBex.Device.EntervoLib.DAL.DO;
@@ -6,13 +5,13 @@ using DorriBex.Device.EntervoLib.DAL.Base;
 using System.Data;
 using DorriBex.Common.EncryptionLib;
 using DorriBex.Device.EntervoLib.Interfaces;
-using DorriBex.CommonLib.Extensions.Logger;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using NodaTime;
+using NodaTime.Extensions;
 using DorriBex.CommonLib.Extensions;
 
 namespace DorriBex.Device.EntervoLib.DAL

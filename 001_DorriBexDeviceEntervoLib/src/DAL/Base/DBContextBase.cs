@@ -22,11 +22,11 @@ namespace DorriBex.Device.EntervoLib.DAL.Base
             // injection, so an external configuration always wins.
             if (optionsBuilder.IsConfigured == false)
             {
-                // Pre-12 servers get SQL generated in Oracle 11 compatibility mode; without it,
-                // paging and other newer SQL would fail on those servers.
+                // Pre-12 servers get SQL generated in the provider's oldest compatibility mode (19
+                // is the oldest the served provider offers; it dropped the Oracle 11 mode).
                 if (_configuration.IsPreTwelve)
                     optionsBuilder.UseOracle(_configuration.ConnectionString,
-                        options => options.UseOracleSQLCompatibility("11"));
+                        options => options.UseOracleSQLCompatibility(OracleSQLCompatibility.DatabaseVersion19));
                 else
                     optionsBuilder.UseOracle(_configuration.ConnectionString);
             }
