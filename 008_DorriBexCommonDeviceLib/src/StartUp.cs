@@ -23,7 +23,6 @@ using DorriBex.Common.DeviceLib.Providers;
 using DorriBex.Common.DeviceLib.Services;
 using DorriBex.Common.TopicLib.Services;
 using DorriBex.Common.EncryptionLib;
-using DorriBex.Common.TopicLib.Enums;
 using DorriBex.Common.TopicLib.Interfaces;
 using DorriBex.Common.TransportLib.Interfaces;
 using DorriBex.Common.TransportLib.Serialization;

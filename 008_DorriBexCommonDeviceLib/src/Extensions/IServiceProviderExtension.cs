@@ -3,7 +3,6 @@ using DorriBex.Common.DeviceLib.Services.Base;
 using DorriBex.Common.DeviceLib.Services;
 using NodaTime;
 using System;
-using DorriBex.Common.TopicLib.Extension;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 
