@@ -8,10 +8,10 @@ public static class BusObjectProperties
     /// <summary>
     /// The property that is used as the key for the bus object type
     /// </summary>
-    public static string ObjectType = "ObjectType";
+    public static string ObjectType = DorriBex.Common.IotLib.Constants.IotObjectProperties.ObjectType;
 
     /// <summary>
     /// The propert that is used as the key for the bus object correlation
     /// </summary>
-    public static string Correlation = "Correlation";
+    public static string Correlation = DorriBex.Common.IotLib.Constants.IotObjectProperties.Correlation;
 }

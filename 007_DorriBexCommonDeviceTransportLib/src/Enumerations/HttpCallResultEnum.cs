@@ -17,12 +17,15 @@ public enum HttpCallResultEnum
     /// The http call returned an error
     /// </summary>
     HttpError,
+    HttpPostError = HttpError,
     /// <summary>
     /// The server returned a generic error
     /// </summary>
     ServerError,
+    GeneralError = ServerError,
     /// <summary>
     /// The credentials provided were unauthorised
     /// </summary>
     UnAuthorised,
+    Unauthorized = UnAuthorised,
 }
