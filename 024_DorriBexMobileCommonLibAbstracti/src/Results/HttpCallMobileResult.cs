@@ -1,7 +1,6 @@
 using System.Text.Json.Serialization;
 using DorriBex.Common.Mobile.TransportLib.Enumerations;
 using DorriBex.Common.Mobile.TransportLib.Messages.Base;
-using DorriBex.Common.Mobile.TransportLib.Messages.Interfaces;
 
 
 namespace DorriBex.Mobile.CommonLib.Abstractions.Results
@@ -13,18 +12,18 @@ namespace DorriBex.Mobile.CommonLib.Abstractions.Results
         public HttpCallMobileResultEnum HttpResult { get; private set; }
 
         /// <summary>
-        /// Used for non-Ok outcomes; Response stays null, so check HttpResult before reading it.
+        /// Used for non-Success outcomes; Response stays null, so check HttpResult before reading it.
         /// </summary>
         public HttpCallMobileResult(HttpCallMobileResultEnum result)
         {
             HttpResult = result;
         }
         /// <summary>
-        /// A received response always marks the call Ok.
+        /// A received response always marks the call Success.
         /// </summary>
         public HttpCallMobileResult(R response)
         {
-            HttpResult = HttpCallMobileResultEnum.Ok;
+            HttpResult = HttpCallMobileResultEnum.Success;
             Response = response;
         }
     }
