@@ -5,7 +5,7 @@ namespace DorriBex.Common.DeviceLib.DAL.SQLite
   /// <summary>
   /// A thin wrapper over the native SQLite C API; the pointers are raw db and statement handles.
   /// </summary>
-  public interface ISQLiteImports
+  public interface ISQLiteImports : DorriBex.Common.SQLiteLib.DAL.SQLite.ISQLiteImports
   {
     SQLite3.Result Open(string filename, out IntPtr db);
 

@@ -1,0 +1,7 @@
+namespace DorriBex.Common.SQLiteLib.Interfaces
+{
+  public interface ISQLiteConfiguration
+  {
+    string DBFileName { get; }
+  }
+}

@@ -1,0 +1,10 @@
+namespace DorriBex.Common.SQLiteLib.Interfaces.Scopes
+{
+  /// <summary>
+  /// A transaction that rolls back when disposed without Commit.
+  /// </summary>
+  public interface ISQLiteTransactionScope : IDisposable
+  {
+    void Commit();
+  }
+}

@@ -1,0 +1,2 @@
+CREATE TABLE Partial (X INTEGER);
+INSERT INTO Missing VALUES (1);

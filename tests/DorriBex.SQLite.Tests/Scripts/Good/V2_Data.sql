@@ -1,0 +1,1 @@
+INSERT INTO Setting (S_Name, S_Value) VALUES ('Seed', 'a;b');
