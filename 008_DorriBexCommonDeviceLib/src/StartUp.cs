@@ -18,7 +18,6 @@ using DorriBex.Common.DeviceLib.Extensions;
 using DorriBex.Common.DeviceLib.Interfaces;
 using DorriBex.Common.DeviceLib.Iot;
 using DorriBex.Common.DeviceLib.Logging;
-using DorriBex.Common.DeviceLib.Options;
 using DorriBex.Common.DeviceLib.Providers;
 using DorriBex.Common.DeviceLib.Services;
 using DorriBex.Common.TopicLib.Services;

@@ -1,6 +1,6 @@
 using System.Net.Http.Headers;
 
-namespace DorriBex.Common.DeviceLib.HttpClient
+namespace DorriBex.Common.DeviceLib.Http
 {
 	/// <summary>
 	/// Holds no state or members.

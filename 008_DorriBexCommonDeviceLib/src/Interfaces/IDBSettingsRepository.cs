@@ -32,5 +32,6 @@ namespace DorriBex.Common.DeviceLib.Interfaces
     Instant Value_Get(string key, Instant defaultValue);
     LocalDateTime Value_Get(string key, LocalDateTime defaultValue);
     LocalDate Value_Get(string key, LocalDate defaultValue);
+    T Value_Get<T>(string key, T defaultValue);
   }
 }

@@ -9,6 +9,7 @@ using System.Linq;
 using DorriBex.CommonLib.Attributes;
 using System.Threading.Tasks;
 using NodaTime;
+using NodaTime.Extensions;
 using DorriBex.CommonLib.Extensions;
 using NCrontab;
 using DorriBex.Common.DeviceLib.Cron;

@@ -8,6 +8,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using NCrontab;
 using NodaTime;
+using NodaTime.Extensions;
 using DorriBex.Common.DeviceLib.Attributes;
 using DorriBex.Common.DeviceLib.Cron;
 using DorriBex.Common.DeviceLib.Extensions;

@@ -42,5 +42,6 @@ namespace DorriBex.Device.ZIU.Weather.AU.Configuration
         public string LogUploadEndPoint => "/Logging/Site/Interface";
         public string AppVersion { get; private set; }
         public string HardwareVersion { get; private set; }
+        public bool DisableLogUpload { get; set; }
     }
 }

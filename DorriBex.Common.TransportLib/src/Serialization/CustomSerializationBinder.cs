@@ -22,16 +22,17 @@ public class CustomSerializationBinder : ICustomSerializationBinder, ISerializat
     }
 
     /// <summary>
-    /// Registering a type again is harmless; an id already bound to another type throws.
+    /// Registering a type again is harmless; an id already bound to another type throws. A type
+    /// without its own id (e.g. a cron topic) is bound under its full name.
     /// </summary>
     public void RegisterDerivedTypes<TBase>(Assembly assembly)
     {
-        foreach (var type in assembly.GetTypes().Where(x => typeof(TBase).IsAssignableFrom(x)))
+        foreach (var type in assembly.GetTypes().Where(x => typeof(TBase).IsAssignableFrom(x) && !x.IsAbstract))
         {
             // Not inherited: a derived type without its own id must not take its base's.
             var id = type.GetCustomAttribute<JsonObjectAttribute>(false)?.Id;
             if (string.IsNullOrEmpty(id))
-                continue;
+                id = type.FullName;
             var bound = _types.GetOrAdd(id, type);
             if (bound != type)
                 throw new InvalidOperationException($"Serialization id '{id}' is bound to {bound} and {type}");

@@ -12,7 +12,6 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using DorriBex.Common.DeviceLib.Attributes;
-using DorriBex.Common.DeviceLib.ConfigurationModels;
 using DorriBex.Common.DeviceLib.Extensions;
 using DorriBex.Common.DeviceLib.Interfaces;
 using DorriBex.Common.DeviceLib.Responses;
