@@ -7,6 +7,7 @@ namespace DorriBex.CommonLib.Enumerations
     {
         Unknown = 0,
         Android = 1,
-        iOS     = 2
+        iOS     = 2,
+        WindowsMobile = 3
     }
 }

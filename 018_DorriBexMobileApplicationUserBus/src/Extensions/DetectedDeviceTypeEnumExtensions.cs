@@ -20,7 +20,7 @@ public static class DetectedDeviceTypeEnumExtensions
             return false;
         }
 
-        if (deviceType == DetectedDeviceTypeEnum.UnknownAisle)
+        if (deviceType == DetectedDeviceTypeEnum.Unknown)
         {
             return false;
         }

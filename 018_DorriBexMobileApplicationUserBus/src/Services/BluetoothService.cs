@@ -123,21 +123,21 @@ internal sealed class BluetoothService : IBluetoothService
 
         // Door uses 0666
         var doorScanSettings = BluetoothLocator.BluetoothHardware.GetConfigBase();
-        doorScanSettings.Priority = ConfigPriorityEnum.High;
+        doorScanSettings.Priority = ConfigPriorityEnum.DorriBexScanning;
         doorScanSettings.ServiceUUID = "0666";
         doorScanSettings.ScanReceived = BluetoothScanReceivedDoor;
-        doorScanSettings.CallbackThrottle = ScanCallbackThrottleEnum.First;
+        doorScanSettings.CallbackThrottle = ScanCallbackThrottleEnum.Single;
         doorScanSettings.PowerLevel = ScanLevelRequestEnum.Medium;
-        doorScanSettings.Threshold = ScanThresholdEnum.Low;
+        doorScanSettings.Threshold = ScanThresholdEnum.Normal;
 
         // Device uses 0xDEAF
         var deviceScanSettings = BluetoothLocator.BluetoothHardware.GetConfigBase();
-        deviceScanSettings.Priority = ConfigPriorityEnum.High;
+        deviceScanSettings.Priority = ConfigPriorityEnum.DorriBexScanning;
         deviceScanSettings.ServiceUUID = "DEAF";
         deviceScanSettings.ScanReceived = BluetoothScanReceived;
-        deviceScanSettings.CallbackThrottle = ScanCallbackThrottleEnum.First;
+        deviceScanSettings.CallbackThrottle = ScanCallbackThrottleEnum.Single;
         deviceScanSettings.PowerLevel = ScanLevelRequestEnum.Medium;
-        deviceScanSettings.Threshold = ScanThresholdEnum.Low;
+        deviceScanSettings.Threshold = ScanThresholdEnum.Normal;
         
         // Scanning is started on the UI thread, and the method returns before the hardware has
         // started.

@@ -61,16 +61,16 @@ namespace DorriBex.Mobile.Application.User.BusinessLib.Services
 
             // The log call asks the provider again and reports the foreground flag, so the logged
             // value can differ from the one just tested if permissions change in between.
-            if (!_permissionsProvider.IsGranted(BusinessPermissionEnum.LocationAll))
+            if (!_permissionsProvider.IsGranted(BusinessPermissionEnum.LocationManual))
             {
-                _generalLogger.LogDebug("TryStartMonitoring:BadLocationPermissions {LocationPermissionGranted}, {AppInForeground}", _permissionsProvider.IsGranted(BusinessPermissionEnum.LocationAll),
+                _generalLogger.LogDebug("TryStartMonitoring:BadLocationPermissions {LocationPermissionGranted}, {AppInForeground}", _permissionsProvider.IsGranted(BusinessPermissionEnum.LocationManual),
                     _appState.AppInForeground);
                 return false;
             }
 
-            if (!_permissionsProvider.IsGranted(BusinessPermissionEnum.BluetoothAllRequired))
+            if (!_permissionsProvider.IsGranted(BusinessPermissionEnum.Bluetooth))
             {
-                _generalLogger.LogDebug("TryStartMonitoring:BadBluetoothPermissions {BluetoothPermissionGranted}, {AppInForeground}", _permissionsProvider.IsGranted(BusinessPermissionEnum.BluetoothAllRequired),
+                _generalLogger.LogDebug("TryStartMonitoring:BadBluetoothPermissions {BluetoothPermissionGranted}, {AppInForeground}", _permissionsProvider.IsGranted(BusinessPermissionEnum.Bluetooth),
                     _appState.AppInForeground);
                 return false;
             }

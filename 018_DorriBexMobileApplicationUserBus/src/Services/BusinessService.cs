@@ -168,7 +168,7 @@ namespace DorriBex.Mobile.Application.User.BusinessLib.Services
             {
                 // Other platforms only try to start when Bluetooth permission is already granted;
                 // BluetoothScan_CanStart still applies its own checks.
-                if (_permissionProvider.IsGranted(BusinessPermissionEnum.BluetoothAllRequired))
+                if (_permissionProvider.IsGranted(BusinessPermissionEnum.Bluetooth))
                 {
                     BluetoothScan_Start(true);
                 }

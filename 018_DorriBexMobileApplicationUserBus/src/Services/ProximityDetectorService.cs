@@ -141,17 +141,17 @@ namespace DorriBex.Mobile.Application.User.BusinessLib.Services
             
             switch(ConnectedDevice.DeviceType)
             {
-                case DetectedDeviceTypeEnum.Zone_P:
-                case DetectedDeviceTypeEnum.Zone_P_UPL:
-                case DetectedDeviceTypeEnum.Zone_L_Short:
-                case DetectedDeviceTypeEnum.Zone_L_Long:
+                case DetectedDeviceTypeEnum.ManualLaneProximity:
+                case DetectedDeviceTypeEnum.AutoLane:
+                case DetectedDeviceTypeEnum.ManualLaneZone:
+                case DetectedDeviceTypeEnum.AutoLaneSecondary:
                 {
                     OnDeviceOpenResultZone(bluetoothDeviceMac, result, byteResults);
                     break;
                 }
                 
-                case DetectedDeviceTypeEnum.Door_P:
-                case DetectedDeviceTypeEnum.Door_P_UPL:
+                case DetectedDeviceTypeEnum.ManualDoor:
+                case DetectedDeviceTypeEnum.AutoDoor:
                 {
                     OnDeviceOpenResultProximity(bluetoothDeviceMac, result, byteResults);
                     break;
@@ -181,7 +181,7 @@ namespace DorriBex.Mobile.Application.User.BusinessLib.Services
             bool complete = true;
             bool withDebugMessage = false;
             bool publishResult = true;
-            var manualOpenResult = ManualOpenResultEnum.Na;
+            var manualOpenResult = ManualOpenResultEnum.Unknown;
             // The transport reports a failed connect as a string result. Every other outcome comes
             // in the first byte of byteResults.
             if(string.CompareOrdinal(result, DorriBex.Common.BluetoothTransportLib.Constants.BleResponse.Open.FailedToConnect) == 0)
@@ -223,26 +223,26 @@ namespace DorriBex.Mobile.Application.User.BusinessLib.Services
                             title = _localResources.Detection_Door_OpenedTitle;
                         }
                         
-                        manualOpenResult = ManualOpenResultEnum.SessionCreated;
+                        manualOpenResult = ManualOpenResultEnum.Opened;
                         break;
                     
                     case DorriBex.Common.BluetoothTransportLib.Constants.BleResultCode.Proximity.InvalidAccess:
                         title = _localResources.Detection_Door_InvalidAccessTitle;
                         message = _localResources.Detection_Door_InvalidAccessMsg;
-                        manualOpenResult = ManualOpenResultEnum.Door_InvalidAccess;
+                        manualOpenResult = ManualOpenResultEnum.InvalidCredential;
                         break;
 
                     case DorriBex.Common.BluetoothTransportLib.Constants.BleResultCode.Proximity.PresenceCheckPassedOrDoorLocked:
                         title = _localResources.Detection_Door_Presence_Title;
                         message = _localResources.Detection_Door_Presence_Message;
-                        manualOpenResult = ManualOpenResultEnum.Door_LockDetected;
+                        manualOpenResult = ManualOpenResultEnum.InvalidPresence;
                         break;
                 }
             }
             
             // Manual results are reported only when the user is not in auto detection and the
             // outcome maps to a known result.
-            if(IsManual && !manualOpenResult.Equals(ManualOpenResultEnum.Na))
+            if(IsManual && !manualOpenResult.Equals(ManualOpenResultEnum.Unknown))
             {
                 _topicPublisher.Publish(new ManualOpenResultTopic(
                     manualOpenResult, 
@@ -293,7 +293,7 @@ namespace DorriBex.Mobile.Application.User.BusinessLib.Services
             bool complete = false;
             bool withDebugMessage = true;
             bool publishResult = true;
-            var manualOpenResult = ManualOpenResultEnum.Na;
+            var manualOpenResult = ManualOpenResultEnum.Unknown;
             if(string.CompareOrdinal(result, DorriBex.Common.BluetoothTransportLib.Constants.BleResponse.Open.FailedToConnect) == 0)
             {
                 title = "Failed to Connect";
@@ -321,13 +321,13 @@ namespace DorriBex.Mobile.Application.User.BusinessLib.Services
                     case DorriBex.Common.BluetoothTransportLib.Constants.BleResultCode.Zone.CreditCardError:
                         title = _localResources.Detection_CreditCardErrorTitle;
                         message = _localResources.Detection_CreditCardErrorMessage;
-                        manualOpenResult = ManualOpenResultEnum.LPR_CreditCardError;
+                        manualOpenResult = ManualOpenResultEnum.FailedCreditCard;
                         break;
                        
                     case DorriBex.Common.BluetoothTransportLib.Constants.BleResultCode.Zone.MultipleIdsError:
                         title = "Multiple ID's received";
                         message = "Failed to open the gate due to multiple IDs received";
-                        manualOpenResult = ManualOpenResultEnum.LPR_MultipleIdsError;
+                        manualOpenResult = ManualOpenResultEnum.DoubleOpen;
                         break;
                     
                     case DorriBex.Common.BluetoothTransportLib.Constants.BleResultCode.Zone.Ok:
@@ -345,32 +345,32 @@ namespace DorriBex.Mobile.Application.User.BusinessLib.Services
                         // After a gate opens, session sync requests start every 2 minutes until
                         // the sessions change or the iteration limit is reached.
                         SyncTimerStart();
-                        manualOpenResult = ManualOpenResultEnum.SessionCreated;
+                        manualOpenResult = ManualOpenResultEnum.Opened;
                         break;
 
                     case DorriBex.Common.BluetoothTransportLib.Constants.BleResultCode.Zone.NotOnLoop:
                         title = "Not On loop";
                         message = "Failed to open the gate due to 'not on loop'";
-                        manualOpenResult = ManualOpenResultEnum.LPR_NotOnLoop;
+                        manualOpenResult = ManualOpenResultEnum.NotOnLoop;
                         break;
                     
                     case DorriBex.Common.BluetoothTransportLib.Constants.BleResultCode.Zone.InvalidAccess:
                         title = _localResources.Detection_InvalidAccessTitle;
                         message = _localResources.Detection_InvalidAccessMsg;
-                        manualOpenResult = ManualOpenResultEnum.LPR_InvalidAccess;
+                        manualOpenResult = ManualOpenResultEnum.InvalidCredential;
                         break;
                         
                     case DorriBex.Common.BluetoothTransportLib.Constants.BleResultCode.Zone.PresenceCheckPassed:
                         title = _localResources.Detection_P_RespTitle;
                         message = _localResources.Detection_P_RespMsg;
-                        manualOpenResult = ManualOpenResultEnum.LPR_S_AICFloop;
+                        manualOpenResult = ManualOpenResultEnum.InvalidPresence;
                         break;
                 }
             }
 
             // Unlike the door path, this checks the manual open flag, and it reads ConnectedDevice
             // without a null check.
-            if(_isManualOpen && !manualOpenResult.Equals(ManualOpenResultEnum.Na))
+            if(_isManualOpen && !manualOpenResult.Equals(ManualOpenResultEnum.Unknown))
             {
                 _topicPublisher.Publish(new ManualOpenResultTopic(
                     manualOpenResult, 
@@ -467,7 +467,7 @@ namespace DorriBex.Mobile.Application.User.BusinessLib.Services
             }
 
             var sessionTransferorDorriBexId = 
-                _platformService.GetSessionTransferorDorriBexIdForSite(siteGuid.Value, SessionTransferStatusEnum.NotificationWithParkerToOpenSite);
+                _platformService.GetSessionTransferorDorriBexIdForSite(siteGuid.Value, SessionTransferStatusEnum.Approved);
             if (sessionTransferorDorriBexId == null)
             {
                 return _settingsProvider.User_DorriBexId;
@@ -476,8 +476,8 @@ namespace DorriBex.Mobile.Application.User.BusinessLib.Services
             // Moves the handover to its next status so the transferor's id is used only for this
             // one open.
             _platformService.SetSessionTransferStatusForSite(siteGuid.Value, 
-                SessionTransferStatusEnum.NotificationWithParkerToOpenSite, 
-                SessionTransferStatusEnum.NotificationWithParkerExtendedToOpenSite);
+                SessionTransferStatusEnum.Approved, 
+                SessionTransferStatusEnum.Completed);
 
             _generalLogger.LogDebug("Returning session transferor's dorriBexId to open the gate. {TransferorDorriBexId}", sessionTransferorDorriBexId);
             return sessionTransferorDorriBexId.Value;

@@ -3,6 +3,9 @@ namespace DorriBex.Mobile.DetectionLib.Enumerations
     public enum DetectedDeviceTypeEnum
     {
         Unknown = 0,
+        // Beacons broadcasting a gate's MAC (types below 5, which the proximity detector skips).
+        BeaconChirp = 0x01,
+        ConcealedChirp = 0x02,
         AutoLane = 0x05,
         AutoLaneSecondary = 0x06,
         AutoDoor = 0x07,

@@ -61,7 +61,7 @@ namespace DorriBex.Mobile.Application.User.BusinessLib.Services.Base
         /// Doors use the V1 encryption with the connected device's MAC. Lanes use V2 with the MAC
         /// passed in the callback.
         /// </summary>
-        protected readonly Common.BluetoothTransportLib.Providers.DoorBluetoothEncryptionProvider _doorBluetoothEncryptionProvider = new Common.BluetoothTransportLib.Providers.DoorBluetoothEncryptionProvider();
+        protected readonly DoorBluetoothEncryptionProvider _doorBluetoothEncryptionProvider = new DoorBluetoothEncryptionProvider();
         protected readonly LaneBluetoothEncryptionProvider _laneBluetoothEncryptionProvider = new LaneBluetoothEncryptionProvider();
 
         protected DetectionServiceBase(IBluetoothService bluetoothService, 
@@ -196,10 +196,10 @@ namespace DorriBex.Mobile.Application.User.BusinessLib.Services.Base
             byte[] encryptedData;
             switch(ConnectedDevice.DeviceType)
             {
-                case DorriBex.Mobile.DetectionLib.Enumerations.DetectedDeviceTypeEnum.Zone_P:
-                case DorriBex.Mobile.DetectionLib.Enumerations.DetectedDeviceTypeEnum.Zone_P_UPL:
-                case DorriBex.Mobile.DetectionLib.Enumerations.DetectedDeviceTypeEnum.Zone_L_Short:
-                case DorriBex.Mobile.DetectionLib.Enumerations.DetectedDeviceTypeEnum.Zone_L_Long:
+                case DorriBex.Mobile.DetectionLib.Enumerations.DetectedDeviceTypeEnum.ManualLaneProximity:
+                case DorriBex.Mobile.DetectionLib.Enumerations.DetectedDeviceTypeEnum.AutoLane:
+                case DorriBex.Mobile.DetectionLib.Enumerations.DetectedDeviceTypeEnum.ManualLaneZone:
+                case DorriBex.Mobile.DetectionLib.Enumerations.DetectedDeviceTypeEnum.AutoLaneSecondary:
                 {
                     encryptedData = _laneBluetoothEncryptionProvider.EncryptV2(
                         bluetoothDeviceMac,
@@ -209,8 +209,8 @@ namespace DorriBex.Mobile.Application.User.BusinessLib.Services.Base
                     break;
                 }
                 
-                case DorriBex.Mobile.DetectionLib.Enumerations.DetectedDeviceTypeEnum.Door_P:
-                case DorriBex.Mobile.DetectionLib.Enumerations.DetectedDeviceTypeEnum.Door_P_UPL:
+                case DorriBex.Mobile.DetectionLib.Enumerations.DetectedDeviceTypeEnum.ManualDoor:
+                case DorriBex.Mobile.DetectionLib.Enumerations.DetectedDeviceTypeEnum.AutoDoor:
                 {
                     encryptedData = _doorBluetoothEncryptionProvider.EncryptV1(
                         ConnectedDevice.BluetoothMac,
