@@ -3,6 +3,7 @@ using Microsoft.Extensions.DependencyInjection;
 using System;
 using DorriBex.Common.Mobile.TransportLib.Messages.Base;
 using DorriBex.Common.TransportLib.Interfaces;
+using DorriBex.Common.TransportLib.Messages;
 
 namespace DorriBex.Common.Mobile.Application.UserLib
 {
@@ -18,7 +19,8 @@ namespace DorriBex.Common.Mobile.Application.UserLib
 
         /// <summary>
         /// Registers the types in this assembly that derive from each of the three mobile message
-        /// bases with the binder, so they can be resolved when messages are serialized.
+        /// bases, and from MessageBase (the permit and booking form fields and values), with the
+        /// binder, so they can be resolved when messages are serialized.
         /// </summary>
         public static void Initialise(ICustomSerializationBinder customSerializationBinder)
         {
@@ -28,6 +30,8 @@ namespace DorriBex.Common.Mobile.Application.UserLib
                 .RegisterDerivedTypes<MobileRequestMessageBase>(typeof(StartUp).Assembly);
             customSerializationBinder
                 .RegisterDerivedTypes<MobileResponseMessageBase>(typeof(StartUp).Assembly);
+            customSerializationBinder
+                .RegisterDerivedTypes<MessageBase>(typeof(StartUp).Assembly);
         }
     }
 }

@@ -1,5 +1,4 @@
 using DorriBex.CommonLib.Interfaces;
-using DorriBex.CommonLib.Exceptions;
 
 namespace DorriBex.Common.Mobile.Application.UserLib.Enumerations
 {

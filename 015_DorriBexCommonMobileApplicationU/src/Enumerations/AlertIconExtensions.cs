@@ -1,4 +1,3 @@
-using DorriBex.Common.Mobile.Application.UserLib.Interfaces.Localisation;
 
 // ReSharper disable once CheckNamespace
 namespace DorriBex.Common.Mobile.Application.UserLib.Enumerations

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Newtonsoft.Json;
-using DorriBex.Common.Mobile.Application.UserLib.Interfaces.Localisation;
 using DorriBex.CommonLib.Extensions;
 using DorriBex.CommonLib.Interfaces;
 using DorriBex.CommonLib.Serialization;

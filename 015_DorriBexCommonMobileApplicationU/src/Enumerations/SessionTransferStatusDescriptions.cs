@@ -1,4 +1,3 @@
-using DorriBex.CommonLib.Application.Localisation;
 
 namespace DorriBex.Common.Mobile.Application.UserLib.Enumerations
 {

@@ -1,4 +1,5 @@
 #nullable disable
+using LocaleEnum = DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings.Enumerations.LocaleEnum;
 using DorriBex.Common.Mobile.Application.UserLib.Attributes;
 using DorriBex.Common.Mobile.TransportLib.Enumerations;
 
@@ -10,35 +11,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Privacy")]
+        [LocalisableDefault(LocaleEnum.EnUK, "Privacy")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "privacidad")]
+        [LocalisableDefault(LocaleEnum.EsES, "privacidad")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "vie privée")]
+        [LocalisableDefault(LocaleEnum.FrFR, "vie privée")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "隐私")]
+        [LocalisableDefault(LocaleEnum.ZhCN, "隐私")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "隱私")]
+        [LocalisableDefault(LocaleEnum.ZhTW, "隱私")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "隐私")]
+        [LocalisableDefault(LocaleEnum.ZhSG, "隐私")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Sự riêng tư")]
+        [LocalisableDefault(LocaleEnum.ViVN, "Sự riêng tư")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Privatsphäre")]
+        [LocalisableDefault(LocaleEnum.DeDE, "Privatsphäre")]
         public string Privacy_Heading { get; protected set; }
         #endregion Privacy
 
@@ -47,35 +48,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Support")]
+        [LocalisableDefault(LocaleEnum.EnUK, "Support")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "apoyo")]
+        [LocalisableDefault(LocaleEnum.EsES, "apoyo")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "soutien")]
+        [LocalisableDefault(LocaleEnum.FrFR, "soutien")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "支持")]
+        [LocalisableDefault(LocaleEnum.ZhCN, "支持")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "支援")]
+        [LocalisableDefault(LocaleEnum.ZhTW, "支援")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "支持")]
+        [LocalisableDefault(LocaleEnum.ZhSG, "支持")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Hỗ trợ")]
+        [LocalisableDefault(LocaleEnum.ViVN, "Hỗ trợ")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Unterstützen")]
+        [LocalisableDefault(LocaleEnum.DeDE, "Unterstützen")]
         public string Support_Heading { get; protected set; }
         #endregion Support Input
 
@@ -83,35 +84,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Reservations")]
+        [LocalisableDefault(LocaleEnum.EnUK, "Reservations")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Reserva")]
+        [LocalisableDefault(LocaleEnum.EsES, "Reserva")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "Réservation")]
+        [LocalisableDefault(LocaleEnum.FrFR, "Réservation")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "预订")]
+        [LocalisableDefault(LocaleEnum.ZhCN, "预订")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "預訂")]
+        [LocalisableDefault(LocaleEnum.ZhTW, "預訂")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "预订")]
+        [LocalisableDefault(LocaleEnum.ZhSG, "预订")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Đặt chỗ")]
+        [LocalisableDefault(LocaleEnum.ViVN, "Đặt chỗ")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Buchung")]
+        [LocalisableDefault(LocaleEnum.DeDE, "Buchung")]
         public string Booking_Option_Heading { get; protected set; }
         #endregion Booking_Option_Heading
 
@@ -120,35 +121,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "New Reservation")]
+        [LocalisableDefault(LocaleEnum.EnUK, "New Reservation")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Nueva reserva")]
+        [LocalisableDefault(LocaleEnum.EsES, "Nueva reserva")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "Nouvelle réservation")]
+        [LocalisableDefault(LocaleEnum.FrFR, "Nouvelle réservation")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "新预订")]
+        [LocalisableDefault(LocaleEnum.ZhCN, "新预订")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "新預訂")]
+        [LocalisableDefault(LocaleEnum.ZhTW, "新預訂")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "新预订")]
+        [LocalisableDefault(LocaleEnum.ZhSG, "新预订")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Đặt chỗ mới")]
+        [LocalisableDefault(LocaleEnum.ViVN, "Đặt chỗ mới")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Neue Buchung")]
+        [LocalisableDefault(LocaleEnum.DeDE, "Neue Buchung")]
         public string Booking_Form_Heading { get; protected set; }
         #endregion Booking_Form_Heading 
 
@@ -157,35 +158,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Submit")]
+        [LocalisableDefault(LocaleEnum.EnUK, "Submit")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Enviar")]
+        [LocalisableDefault(LocaleEnum.EsES, "Enviar")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "Envoyer")]
+        [LocalisableDefault(LocaleEnum.FrFR, "Envoyer")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "提交")]
+        [LocalisableDefault(LocaleEnum.ZhCN, "提交")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "提交")]
+        [LocalisableDefault(LocaleEnum.ZhTW, "提交")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "提交")]
+        [LocalisableDefault(LocaleEnum.ZhSG, "提交")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Trình")]
+        [LocalisableDefault(LocaleEnum.ViVN, "Trình")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Senden")]
+        [LocalisableDefault(LocaleEnum.DeDE, "Senden")]
         public string Booking_Form_Submit_Button { get; protected set; }
         #endregion Booking_Form_Submit_Button
 
@@ -194,35 +195,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Next")]
+        [LocalisableDefault(LocaleEnum.EnUK, "Next")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "próximo")]
+        [LocalisableDefault(LocaleEnum.EsES, "próximo")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "prochain")]
+        [LocalisableDefault(LocaleEnum.FrFR, "prochain")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "下一个")]
+        [LocalisableDefault(LocaleEnum.ZhCN, "下一个")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "下一個")]
+        [LocalisableDefault(LocaleEnum.ZhTW, "下一個")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "下一个")]
+        [LocalisableDefault(LocaleEnum.ZhSG, "下一个")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Sau")]
+        [LocalisableDefault(LocaleEnum.ViVN, "Sau")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Nächster")]
+        [LocalisableDefault(LocaleEnum.DeDE, "Nächster")]
         public string Booking_Form_Instruction_Button { get; protected set; }
         #endregion Booking_Form_Next_Button
 
@@ -231,35 +232,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Close")]
+        [LocalisableDefault(LocaleEnum.EnUK, "Close")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "cerrar")]
+        [LocalisableDefault(LocaleEnum.EsES, "cerrar")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "fermer")]
+        [LocalisableDefault(LocaleEnum.FrFR, "fermer")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "关闭")]
+        [LocalisableDefault(LocaleEnum.ZhCN, "关闭")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "關閉")]
+        [LocalisableDefault(LocaleEnum.ZhTW, "關閉")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "关闭")]
+        [LocalisableDefault(LocaleEnum.ZhSG, "关闭")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Đóng")]
+        [LocalisableDefault(LocaleEnum.ViVN, "Đóng")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Schließen")]
+        [LocalisableDefault(LocaleEnum.DeDE, "Schließen")]
         public string Booking_Form_Success_Button { get; protected set; }
         #endregion Booking_Form_Close_Button
 
@@ -269,35 +270,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Please Wait...")]
+        [LocalisableDefault(LocaleEnum.EnUK, "Please Wait...")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Espera...")]
+        [LocalisableDefault(LocaleEnum.EsES, "Espera...")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "Veuillez patienter...")]
+        [LocalisableDefault(LocaleEnum.FrFR, "Veuillez patienter...")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "请稍候。。。")]
+        [LocalisableDefault(LocaleEnum.ZhCN, "请稍候。。。")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "請稍候。。。")]
+        [LocalisableDefault(LocaleEnum.ZhTW, "請稍候。。。")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "请稍候。。。")]
+        [LocalisableDefault(LocaleEnum.ZhSG, "请稍候。。。")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Hãy chờ...")]
+        [LocalisableDefault(LocaleEnum.ViVN, "Hãy chờ...")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Bitte warten...")]
+        [LocalisableDefault(LocaleEnum.DeDE, "Bitte warten...")]
         public string Booking_Form_Load_PleaseWait { get; protected set; }
         #endregion Booking_Form_Load_PleaseWait
 
@@ -308,35 +309,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Please Wait...")]
+        [LocalisableDefault(LocaleEnum.EnUK, "Please Wait...")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Espera...")]
+        [LocalisableDefault(LocaleEnum.EsES, "Espera...")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "Veuillez patienter...")]
+        [LocalisableDefault(LocaleEnum.FrFR, "Veuillez patienter...")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "请稍候。。。")]
+        [LocalisableDefault(LocaleEnum.ZhCN, "请稍候。。。")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "請稍候。。。")]
+        [LocalisableDefault(LocaleEnum.ZhTW, "請稍候。。。")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "请稍候。。。")]
+        [LocalisableDefault(LocaleEnum.ZhSG, "请稍候。。。")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Hãy chờ...")]
+        [LocalisableDefault(LocaleEnum.ViVN, "Hãy chờ...")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Bitte warten...")]
+        [LocalisableDefault(LocaleEnum.DeDE, "Bitte warten...")]
         public string Booking_Form_Submit_PleaseWait { get; protected set; }
         #endregion Booking_Form_Submit_PleaseWait
 
@@ -346,35 +347,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Cancel")]
+        [LocalisableDefault(LocaleEnum.EnUK, "Cancel")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Cancelar")]
+        [LocalisableDefault(LocaleEnum.EsES, "Cancelar")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "Annuler")]
+        [LocalisableDefault(LocaleEnum.FrFR, "Annuler")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "取消")]
+        [LocalisableDefault(LocaleEnum.ZhCN, "取消")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "取消")]
+        [LocalisableDefault(LocaleEnum.ZhTW, "取消")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "取消")]
+        [LocalisableDefault(LocaleEnum.ZhSG, "取消")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Hủy")]
+        [LocalisableDefault(LocaleEnum.ViVN, "Hủy")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Abbrechen")]
+        [LocalisableDefault(LocaleEnum.DeDE, "Abbrechen")]
         public string Booking_Form_Popup_Cancel { get; protected set; }
         #endregion Booking_Form_Popup_Cancel
 
@@ -383,35 +384,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Please rectify the errors on the page and try again.")]
+        [LocalisableDefault(LocaleEnum.EnUK, "Please rectify the errors on the page and try again.")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Por favor, rectifique los errores en la página e inténtelo de nuevo.")]
+        [LocalisableDefault(LocaleEnum.EsES, "Por favor, rectifique los errores en la página e inténtelo de nuevo.")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "S’il vous plaît rectifier les erreurs sur la page et essayer à nouveau.")]
+        [LocalisableDefault(LocaleEnum.FrFR, "S’il vous plaît rectifier les erreurs sur la page et essayer à nouveau.")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "请更正页面上的错误，然后重试。")]
+        [LocalisableDefault(LocaleEnum.ZhCN, "请更正页面上的错误，然后重试。")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "請更正頁面上的錯誤，然後重試。")]
+        [LocalisableDefault(LocaleEnum.ZhTW, "請更正頁面上的錯誤，然後重試。")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "请更正页面上的错误，然后重试。")]
+        [LocalisableDefault(LocaleEnum.ZhSG, "请更正页面上的错误，然后重试。")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Vui lòng sửa lỗi trên trang và thử lại.")]
+        [LocalisableDefault(LocaleEnum.ViVN, "Vui lòng sửa lỗi trên trang và thử lại.")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Bitte korrigieren Sie die Fehler auf der Seite und versuchen Sie es erneut.")]
+        [LocalisableDefault(LocaleEnum.DeDE, "Bitte korrigieren Sie die Fehler auf der Seite und versuchen Sie es erneut.")]
         public string Booking_Form_Error_Message { get; protected set; }
         #endregion Booking_Form_Error_Message
 
@@ -420,35 +421,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Reservation Error")]
+        [LocalisableDefault(LocaleEnum.EnUK, "Reservation Error")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Error de reserva")]
+        [LocalisableDefault(LocaleEnum.EsES, "Error de reserva")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "Erreur de réservation")]
+        [LocalisableDefault(LocaleEnum.FrFR, "Erreur de réservation")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "预订错误")]
+        [LocalisableDefault(LocaleEnum.ZhCN, "预订错误")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "預訂錯誤")]
+        [LocalisableDefault(LocaleEnum.ZhTW, "預訂錯誤")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "预订错误")]
+        [LocalisableDefault(LocaleEnum.ZhSG, "预订错误")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Lỗi đặt chỗ")]
+        [LocalisableDefault(LocaleEnum.ViVN, "Lỗi đặt chỗ")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Fehler bei der Buchung")]
+        [LocalisableDefault(LocaleEnum.DeDE, "Fehler bei der Buchung")]
         public string Booking_Form_Error_Title { get; protected set; }
         #endregion Booking_Form_Error_Title
 
@@ -457,35 +458,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Approved")]
+        [LocalisableDefault(LocaleEnum.EnUK, "Approved")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "aprobado")]
+        [LocalisableDefault(LocaleEnum.EsES, "aprobado")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "approuvé")]
+        [LocalisableDefault(LocaleEnum.FrFR, "approuvé")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "批准")]
+        [LocalisableDefault(LocaleEnum.ZhCN, "批准")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "批准")]
+        [LocalisableDefault(LocaleEnum.ZhTW, "批准")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "批准")]
+        [LocalisableDefault(LocaleEnum.ZhSG, "批准")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Chấp thuận")]
+        [LocalisableDefault(LocaleEnum.ViVN, "Chấp thuận")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Gebilligt")]
+        [LocalisableDefault(LocaleEnum.DeDE, "Gebilligt")]
         public string Booking_Status_Approved { get; protected set; }
         #endregion Booking_Status_Approved
 
@@ -494,35 +495,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Rejected")]
+        [LocalisableDefault(LocaleEnum.EnUK, "Rejected")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "rechazado")]
+        [LocalisableDefault(LocaleEnum.EsES, "rechazado")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "rejeté")]
+        [LocalisableDefault(LocaleEnum.FrFR, "rejeté")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "拒绝")]
+        [LocalisableDefault(LocaleEnum.ZhCN, "拒绝")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "拒絕")]
+        [LocalisableDefault(LocaleEnum.ZhTW, "拒絕")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "拒绝")]
+        [LocalisableDefault(LocaleEnum.ZhSG, "拒绝")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Bị từ chối")]
+        [LocalisableDefault(LocaleEnum.ViVN, "Bị từ chối")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Zurückgewiesen")]
+        [LocalisableDefault(LocaleEnum.DeDE, "Zurückgewiesen")]
         public string Booking_Status_Rejected { get; protected set; }
         #endregion Booking_Status_Rejected
 
@@ -531,35 +532,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Used")]
+        [LocalisableDefault(LocaleEnum.EnUK, "Used")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "usado")]
+        [LocalisableDefault(LocaleEnum.EsES, "usado")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "utilisé")]
+        [LocalisableDefault(LocaleEnum.FrFR, "utilisé")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "使用")]
+        [LocalisableDefault(LocaleEnum.ZhCN, "使用")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "使用")]
+        [LocalisableDefault(LocaleEnum.ZhTW, "使用")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "使用")]
+        [LocalisableDefault(LocaleEnum.ZhSG, "使用")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Sử dụng")]
+        [LocalisableDefault(LocaleEnum.ViVN, "Sử dụng")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Gebraucht")]
+        [LocalisableDefault(LocaleEnum.DeDE, "Gebraucht")]
         public string Booking_Status_Used { get; protected set; }
         #endregion Booking_Status_Used
 
@@ -568,35 +569,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Awaiting Approval")]
+        [LocalisableDefault(LocaleEnum.EnUK, "Awaiting Approval")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "A la espera de aprobación")]
+        [LocalisableDefault(LocaleEnum.EsES, "A la espera de aprobación")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "En attente d’approbation")]
+        [LocalisableDefault(LocaleEnum.FrFR, "En attente d’approbation")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "等待批准")]
+        [LocalisableDefault(LocaleEnum.ZhCN, "等待批准")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "等待批准")]
+        [LocalisableDefault(LocaleEnum.ZhTW, "等待批准")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "等待批准")]
+        [LocalisableDefault(LocaleEnum.ZhSG, "等待批准")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Đang chờ phê duyệt")]
+        [LocalisableDefault(LocaleEnum.ViVN, "Đang chờ phê duyệt")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Warten auf Genehmigung")]
+        [LocalisableDefault(LocaleEnum.DeDE, "Warten auf Genehmigung")]
         public string Booking_Status_Awaiting_Approval { get; protected set; }
         #endregion Booking_Status_Awaiting_Approval
 
@@ -606,35 +607,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "No Reservations")]
+        [LocalisableDefault(LocaleEnum.EnUK, "No Reservations")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Sin reservas")]
+        [LocalisableDefault(LocaleEnum.EsES, "Sin reservas")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "Pas de réservations")]
+        [LocalisableDefault(LocaleEnum.FrFR, "Pas de réservations")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "无预订")]
+        [LocalisableDefault(LocaleEnum.ZhCN, "无预订")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "無預訂")]
+        [LocalisableDefault(LocaleEnum.ZhTW, "無預訂")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "无预订")]
+        [LocalisableDefault(LocaleEnum.ZhSG, "无预订")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Không đặt chỗ")]
+        [LocalisableDefault(LocaleEnum.ViVN, "Không đặt chỗ")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Keine Buchungen")]
+        [LocalisableDefault(LocaleEnum.DeDE, "Keine Buchungen")]
         public string Booking_History_No_Bookings { get; protected set; }
         #endregion Booking_History_No_Bookings
 
@@ -643,35 +644,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Reservation History")]
+        [LocalisableDefault(LocaleEnum.EnUK, "Reservation History")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Historial de reservas")]
+        [LocalisableDefault(LocaleEnum.EsES, "Historial de reservas")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "Historique des réservations")]
+        [LocalisableDefault(LocaleEnum.FrFR, "Historique des réservations")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "预订历史")]
+        [LocalisableDefault(LocaleEnum.ZhCN, "预订历史")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "預訂歷史")]
+        [LocalisableDefault(LocaleEnum.ZhTW, "預訂歷史")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "预订历史")]
+        [LocalisableDefault(LocaleEnum.ZhSG, "预订历史")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Lịch sử đặt phòng")]
+        [LocalisableDefault(LocaleEnum.ViVN, "Lịch sử đặt phòng")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Buchungshistorie")]
+        [LocalisableDefault(LocaleEnum.DeDE, "Buchungshistorie")]
         public string Booking_History_Heading { get; protected set; }
         #endregion Booking_History_Heading
 

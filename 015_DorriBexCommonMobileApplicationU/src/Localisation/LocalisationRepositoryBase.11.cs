@@ -4,6 +4,7 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
 
     using DorriBex.Common.Mobile.Application.UserLib.Attributes;
     using DorriBex.Common.Mobile.TransportLib.Enumerations;
+    using LocaleEnum = DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings.Enumerations.LocaleEnum;
 
     public partial class LocalisationRepositoryBase
 	{

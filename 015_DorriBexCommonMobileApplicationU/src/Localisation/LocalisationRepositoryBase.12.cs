@@ -1,3 +1,4 @@
+using LocaleEnum = DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings.Enumerations.LocaleEnum;
 using DorriBex.Common.Mobile.Application.UserLib.Attributes;
 using DorriBex.Common.Mobile.TransportLib.Enumerations;
 namespace DorriBex.Common.Mobile.Application.UserLib.Localisation;

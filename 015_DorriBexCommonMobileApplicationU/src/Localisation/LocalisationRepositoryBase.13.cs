@@ -1,6 +1,6 @@
+using LocaleEnum = DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings.Enumerations.LocaleEnum;
 using DorriBex.Common.Mobile.TransportLib.Enumerations;
 using DorriBex.CommonLib.Extensions;
-using DorriBex.CommonLib.Utils;
 using DorriBex.Common.Mobile.Application.UserLib.Attributes;
 
 namespace DorriBex.Common.Mobile.Application.UserLib.Localisation

@@ -1,5 +1,6 @@
 namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
 {
+    using TransportLib = DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings;
     using DorriBex.Common.Mobile.Application.UserLib.Attributes;
 
     public partial class LocalisationRepositoryBase

@@ -1,9 +1,8 @@
+using LocaleEnum = DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings.Enumerations.LocaleEnum;
 using System.Runtime.CompilerServices;
 using Newtonsoft.Json;
 using DorriBex.Common.Mobile.Application.UserLib.Attributes;
-using DorriBex.Common.Mobile.Application.UserLib.Components;
 using DorriBex.Common.Mobile.Application.UserLib.Constants;
-using DorriBex.Common.Mobile.Application.UserLib.Interfaces;
 using DorriBex.Common.Mobile.TransportLib.Enumerations;
 
 namespace DorriBex.Common.Mobile.Application.UserLib.Localisation;

@@ -1,6 +1,5 @@
+using LocaleEnum = DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings.Enumerations.LocaleEnum;
 using DorriBex.Common.Mobile.Application.UserLib.Attributes;
-using DorriBex.Common.Mobile.Application.UserLib.Interfaces;
-using DorriBex.Common.Mobile.Application.UserLib.Models;
 using DorriBex.Common.Mobile.TransportLib.Enumerations;
 
 namespace DorriBex.Common.Mobile.Application.UserLib.Localisation

@@ -2,6 +2,7 @@ using DorriBex.Common.Mobile.Application.UserLib.Attributes;
 
 namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
 {
+    using TransportLib = DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings;
     // ReSharper disable once ClassNeverInstantiated.Global
     public partial class LocalisationRepositoryBase
     {

@@ -1,6 +1,7 @@
 using DorriBex.Common.Mobile.Application.UserLib.Attributes;
 
 namespace DorriBex.Common.Mobile.Application.UserLib.Localisation;
+using TransportLib = DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings;
 
 /// <summary>
 /// Each string property holds one screen text, and its LocalisableDefault attributes carry the
@@ -10,7 +11,7 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation;
 /// property here lists all eight locales, so a new property should carry one attribute per locale
 /// in the same way.
 /// </summary>
-public class LocalisationRepositoryBase
+public partial class LocalisationRepositoryBase
 {
     [LocalisableDefault(TransportLib.Enumerations.LocaleEnum.EnGB, "New Permit")]
     [LocalisableDefault(TransportLib.Enumerations.LocaleEnum.EsES, "Nuevo permiso")]

@@ -3,13 +3,14 @@ using System.Runtime.CompilerServices;
 using DorriBex.Common.Mobile.Application.UserLib.Attributes;
 
 namespace DorriBex.Common.Mobile.Application.UserLib.Localisation;
+using TransportLib = DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings;
 /// <summary>
 /// Holds the default display texts the app shows per language, one string property per text; each
 /// LocaliseableDefault attribute pairs a LocaleEnum value with the text for that locale, so every
 /// property here carries exactly eight, one for each supported locale. The values are read from
 /// attributes, not from code, so renaming a property changes the key it is looked up by.
 /// </summary>
-public class LocalisationRepositoryBase
+public partial class LocalisationRepositoryBase
 {
     #region caledar
     /// <summary>

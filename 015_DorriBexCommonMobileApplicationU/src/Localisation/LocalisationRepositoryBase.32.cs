@@ -1,4 +1,5 @@
 namespace DorriBex.Common.Mobile.Application.UserLib.Localisation;
+using TransportLib = DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings;
 
 public partial class LocalisationRepositoryBase
 {

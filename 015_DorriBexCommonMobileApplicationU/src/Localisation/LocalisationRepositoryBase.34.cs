@@ -1,6 +1,7 @@
 using DorriBex.Common.Mobile.Application.UserLib.Attributes;
 
 namespace DorriBex.Common.Mobile.Application.UserLib.Localisation;
+using TransportLib = DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings;
 
 public partial class LocalisationRepositoryBase
 {

@@ -1,3 +1,4 @@
+using LocaleEnum = DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings.Enumerations.LocaleEnum;
 /// <summary>
 /// LocalisationRepository Base class.
 /// </summary>
@@ -9,7 +10,7 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation {
     /// <summary>
     /// The LocalisationRepository base class..
     /// </summary>
-    public class LocalisationRepositoryBase {
+    public partial class LocalisationRepositoryBase {
         #region Menu
 
         /// <summary>Gets the Menu Item - App Info.</summary>

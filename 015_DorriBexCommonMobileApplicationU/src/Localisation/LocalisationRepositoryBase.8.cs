@@ -1,3 +1,4 @@
+using LocaleEnum = DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings.Enumerations.LocaleEnum;
 using DorriBex.Common.Mobile.Application.UserLib.Attributes;
 using DorriBex.Common.Mobile.TransportLib.Enumerations;
 
@@ -8,7 +9,7 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
 	/// value used here, eight in all. Setters are protected, so only this class or a derived one
 	/// can replace a text after construction.
 	/// </summary>
-	public class LocalisationRepositoryBase
+	public partial class LocalisationRepositoryBase
     {
         #region Common
 

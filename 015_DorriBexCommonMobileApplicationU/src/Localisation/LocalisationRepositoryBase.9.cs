@@ -2,6 +2,7 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation;
 
 using Attributes;
 using TransportLib.Enumerations;
+using LocaleEnum = DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings.Enumerations.LocaleEnum;
 
     public partial class LocalisationRepositoryBase
     {

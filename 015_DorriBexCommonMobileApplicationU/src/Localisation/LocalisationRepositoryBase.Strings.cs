@@ -1,12 +1,11 @@
+using LocaleEnum = DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings.Enumerations.LocaleEnum;
 using Newtonsoft.Json;
-using DorriBex.Common.Mobile.Application.ComponentLib.Localisation;
 using DorriBex.Common.Mobile.Application.UserLib.Attributes;
 using DorriBex.Common.Mobile.TransportLib.Enumerations;
-using DorriBex.Common.Mobile.UWP.Application.ComponentLib.Localisation;
 
 namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
 {
-    public partial class LocalisationRepositoryBase : AbstractLocalisationRepository
+    public partial class LocalisationRepositoryBase
     {
         /// <summary>
         /// Each property carries one LocalisableDefault per supported locale: USEnglish, Spanish,

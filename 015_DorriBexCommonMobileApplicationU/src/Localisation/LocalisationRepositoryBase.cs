@@ -1,3 +1,4 @@
+using LocaleEnum = DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings.Enumerations.LocaleEnum;
 using System;
 using System.Collections.Generic;
 using System.Reflection;

@@ -1,4 +1,5 @@
 using DorriBex.Mobile.Application.User.CommonLib.Abstractions.Enumerations;
+using DorriBex.Common.Mobile.Application.UserLib.Enumerations;
 
 namespace DorriBex.Mobile.Application.User.BusinessLib.Interfaces;
 

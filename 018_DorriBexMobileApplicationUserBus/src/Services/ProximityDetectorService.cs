@@ -7,6 +7,7 @@ using DorriBex.Common.TopicLib.Interfaces;
 using DorriBex.Mobile.Application.User.BusinessLib.Interfaces;
 using DorriBex.Mobile.BluetoothLib.Abstractions.Interfaces;
 using DorriBex.Mobile.Application.User.CommonLib.Abstractions.Enumerations;
+using DorriBex.Common.Mobile.Application.UserLib.Enumerations;
 using DorriBex.Mobile.Application.User.CommonLib.Abstractions.Logging;
 using DorriBex.Mobile.Application.User.CommonLib.Abstractions.Topics;
 using DorriBex.Mobile.Application.User.BusinessLib.Services.Base;

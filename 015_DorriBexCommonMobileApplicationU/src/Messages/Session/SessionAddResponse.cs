@@ -7,7 +7,6 @@ using DorriBex.Common.Mobile.Application.UserLib.Enumerations;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.LocalResources;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.Session;
 
-using DorriBex.Common.Mobile.Application.UserLib.Messages.Location;
 
 namespace DorriBex.Common.Mobile.Application.UserLib.Messages.Session
 {

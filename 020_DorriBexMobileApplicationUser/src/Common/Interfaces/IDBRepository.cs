@@ -7,6 +7,7 @@ using DorriBex.Common.SQLiteLib.DAL.Interfaces;
 using DorriBex.Mobile.Application.User.BusinessLib.Guids;
 using DorriBex.Mobile.Application.User.Common.DAL.DO;
 using DorriBex.Mobile.Application.User.CommonLib.Abstractions.Enumerations;
+using DorriBex.Common.Mobile.Application.UserLib.Enumerations;
 
 namespace DorriBex.Mobile.Application.User.Common.Interfaces
 {

@@ -1,5 +1,6 @@
 using System;
 using DorriBex.Mobile.Application.User.CommonLib.Abstractions.Enumerations;
+using DorriBex.Common.Mobile.Application.UserLib.Enumerations;
 using DorriBex.Common.SQLiteLib.DAL.Base;
 using DorriBex.Common.SQLiteLib.DAL.Interfaces;
 using DorriBex.Common.SQLiteLib.DAL.SQLite;

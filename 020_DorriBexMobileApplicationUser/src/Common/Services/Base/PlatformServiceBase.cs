@@ -2,6 +2,7 @@ using System;
 using Android.Bluetooth.LE;
 using Microsoft.Extensions.DependencyInjection;
 using DorriBex.Mobile.Application.User.CommonLib.Abstractions.Enumerations;
+using DorriBex.Common.Mobile.Application.UserLib.Enumerations;
 using DorriBex.Mobile.Application.User.Droid.Interfaces;
 using DorriBex.Common.Mobile.Application.UserLib.Guids;
 using DorriBex.Mobile.Application.User.Common.Interfaces;
