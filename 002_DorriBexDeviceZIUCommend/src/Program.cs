@@ -23,8 +23,7 @@ using DorriBex.Device.ZIU.Commend.Interfaces;
 using DorriBex.Device.ZIU.Commend.Services;
 using DorriBex.Device.ZIU.Commend.Services.CommendProcessors;
 using DorriBex.Device.ZIU.Commend.Services.CommendSync;
-using DorriBex.Device.ZIU.Commend.Services.Events;
-using Serilog;
+using ILogger = Microsoft.Extensions.Logging.ILogger;
 using Serilog.Extensions.Logging;
 using StartUp = DorriBex.Common.DeviceLib.StartUp;
 namespace DorriBex.Device.ZIU.Commend
@@ -105,7 +104,7 @@ namespace DorriBex.Device.ZIU.Commend
                 _logger?.LogError("UnhandledException {isTerminating}, {exception}", e.IsTerminating, e.ExceptionObject);
         }
 
-        private static void ConfigureServices(string[] commandLineArgs, IServiceCollection services)
+        internal static void ConfigureServices(string[] commandLineArgs, IServiceCollection services)
         {
             var configBuilder = StartUp.BuildConfig(commandLineArgs, "/etc/ziu.commend/appsettings.json", false);
             var config = configBuilder.Build();
@@ -159,10 +158,11 @@ namespace DorriBex.Device.ZIU.Commend
             DorriBex.Common.ZIULib.StartUp.ConfigureServices(services);
             DorriBex.Common.TransportLib.StartUp.ConfigureServices(services, config);
             DorriBex.Common.Device.TransportLib.StartUp.ConfigureServices(services, config);
-            StartUp.ConfigureServicesLinux(services);
+            StartUp.ConfigureServicesLinux(services, config);
 
             services.AddScoped<IOSCommandService, LinuxCommandService>();
             services.AddScoped<IOSCommandServiceBase, LinuxCommandService>();
+            services.AddScopedMultiInterface<ProvisioningService, IProvisioningService, IInitialisableService>();
 
             services.AddScopedMultiInterface<MonitoringConfigProvider, IMonitoringConfig, IMonitoringConfigBase>();
 
@@ -175,7 +175,7 @@ namespace DorriBex.Device.ZIU.Commend
         /// Wires up library state that needs the built provider. It must run before Initialise uses
         /// those services.
         /// </summary>
-        private static bool Configure(IServiceProvider serviceProvider)
+        internal static bool Configure(IServiceProvider serviceProvider)
         {
             _logger.LogDebug("Initialising");
 
@@ -193,7 +193,7 @@ namespace DorriBex.Device.ZIU.Commend
         /// or updated before InterfaceCode is checked, so a device with code 0 still gets its
         /// schema migrated.
         /// </summary>
-        private static bool Initialise(IServiceProvider serviceProvider)
+        internal static bool Initialise(IServiceProvider serviceProvider)
         {
             var logger = serviceProvider.GetRequiredService<ILogger>();
 
@@ -216,6 +216,7 @@ namespace DorriBex.Device.ZIU.Commend
             // Services are initialised in this order so that subscriptions and events exist before
             // the processors and sync services start.
             StartUp.Initialise(serviceProvider);
+            serviceProvider.GetRequiredService<IOSCommandService>().Initialise();
             serviceProvider.GetRequiredService<IMonitoringService>().Initialise();
             serviceProvider.GetRequiredService<ICloudService>().Initialise();
             serviceProvider.GetRequiredService<IZiuEventService>().Initialise();
@@ -238,7 +239,7 @@ namespace DorriBex.Device.ZIU.Commend
         /// configuration, it deletes the database file and rebuilds it. Local data belongs to one
         /// device code and one backend.
         /// </summary>
-        private static void CreateOrUpdateDatabase(IServiceProvider serviceProvider, IAppSettings appSettings)
+        internal static void CreateOrUpdateDatabase(IServiceProvider serviceProvider, IAppSettings appSettings)
         {
             var recreate = false;
             using (var scope = serviceProvider.CreateScope())

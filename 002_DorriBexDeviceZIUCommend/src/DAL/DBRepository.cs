@@ -102,7 +102,7 @@ namespace DorriBex.Device.ZIU.Commend.DAL
         /// Returns 0 both when no row exists and when the stored level is not a whole number, so
         /// callers cannot tell those cases apart.
         /// </summary>
-        public long SyncLevel_GetLongFor(string objectName)
+        public ulong SyncLevel_GetLongFor(string objectName)
         {
             lock (_dbLock)
             {
@@ -111,7 +111,7 @@ namespace DorriBex.Device.ZIU.Commend.DAL
                 {
                     return 0;
                 }
-                return item.LevelLong;
+                return (ulong)item.LevelLong;
             }
         }
 
@@ -194,9 +194,8 @@ namespace DorriBex.Device.ZIU.Commend.DAL
             }
             lock (_dbLock)
             {
-                // Column and table names come from the data object's constants, so renaming them
-                // there keeps this query in step.
-                var cmd = new SQLiteCommand(_db) { CommandText = $"SELECT MAX({DBVersionDO.ColumnName(x => x.Number)}) FROM [{DBVersionDO.TableName}]" };
+                // The table name comes from the data object's constant; the column is DBVersionDO.Number's.
+                var cmd = new SQLiteCommand(_db) { CommandText = $"SELECT MAX(DBV_Number) FROM [{DBVersionDO.TableName}]" };
                 return (int)cmd.ExecuteScalar<long>();
             }
         }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 
 using DorriBex.Common.DeviceLib.DAL.Base;
+using DorriBex.Common.DeviceLib.Interfaces;
 using DorriBex.Device.ZIU.Commend.DAL.DO;
 
 namespace DorriBex.Device.ZIU.Commend.Interfaces
@@ -9,7 +10,7 @@ namespace DorriBex.Device.ZIU.Commend.Interfaces
     /// Local store for settings, events, monitoring rows, site mappings and sync levels; callers
     /// dispose it when finished.
     /// </summary>
-    public interface IDBRepository : System.IDisposable
+    public interface IDBRepository : IDBRepositoryBase, IDBCronRepository, IDBEventRepository, IDBSyncRepository, IDBMonitoringRepository, System.IDisposable
     {
         void Save(DBBase item);
         bool Setting_Set(string name, string value);

@@ -6,7 +6,6 @@ using DorriBex.Common.DeviceLib.Interfaces;
 using DorriBex.Common.EncryptionLib.Interfaces;
 using DorriBex.Common.TopicLib.Interfaces;
 using DorriBex.Common.DeviceLib.Topics;
-using DorriBex.Common.ZIULib.Helpers;
 using Microsoft.Extensions.DependencyInjection;
 using DorriBex.Device.ZIU.Commend.DAL;
 using DorriBex.Common.DeviceLib.Cron;
@@ -84,7 +83,7 @@ namespace DorriBex.Device.ZIU.Commend.Services
 			using (var scope = _serviceProvider.CreateScope())
 			{
 				var dbRepository = scope.ServiceProvider.GetRequiredService<IDBRepository>();
-				var savedAppVersion = dbRepository.Setting_Get(_dbSetting_AppVersion_Key);
+				var savedAppVersion = dbRepository.Setting_Get(_dbSetting_AppVersion_Key, null);
 
 				// Ordinal compare also treats a missing saved version (null) as a change, so a
 				// fresh database always resets settings.

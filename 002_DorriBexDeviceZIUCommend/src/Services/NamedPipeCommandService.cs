@@ -14,9 +14,7 @@ using System.Threading.Tasks;
 using DorriBex.Common.TransportLib.Interfaces;
 using DorriBex.Device.ZIU.Commend.Topics;
 using DorriBex.Common.TopicLib.Interfaces;
-using DorriBex.Device.ZIU.Commend.Helpers;
 using DorriBex.Device.ZIU.Commend.DAL;
-using DorriBex.Common.ZIULib.Messages.Data;
 
 namespace DorriBex.Device.ZIU.Commend.Services
 {

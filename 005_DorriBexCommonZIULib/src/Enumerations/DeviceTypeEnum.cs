@@ -13,6 +13,7 @@ namespace DorriBex.Common.ZIULib.Enumerations
         Exit = 2,
         AutomaticPayStation = 3,
         ManualPayStation = 4, 
-        TransferColumn = 5
+        TransferColumn = 5,
+        IAK = 6, OAK = 7, CAPT = 8, CPT = 9, UNKW = Unknown // ZIU Entervo (004) types
     }
 }

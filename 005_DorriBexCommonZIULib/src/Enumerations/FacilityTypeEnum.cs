@@ -10,6 +10,7 @@ namespace DorriBex.Common.ZIULib.Enumerations
         /// </summary>
         Unknown = 0,
         Site = 1,
-        CarPark = 2
+        CarPark = 2,
+        Compound = 3, Locker = 4 // ZIU Entervo (004) types
     }
 }

@@ -13,6 +13,7 @@ namespace DorriBex.Common.ZIULib.Enumerations
         Exit = 2,
         Entry_Manual = 3,
         Exit_Manual = 4,
-        SneakThrough = 5
+        SneakThrough = 5,
+        Customer = 6, Subscription = 7, Event = 8, Staff = 9, None = Unknown // ZIU Entervo (004) types
     }
 }

@@ -10,6 +10,7 @@ namespace DorriBex.Common.ZIULib.Enumerations
         /// </summary>
         Unknown = 0,
         Cash = 1,
-        Card = 2
+        Card = 2,
+        OtherCash = 3, Facility = 4 // ZIU Entervo (004) types
     }
 }

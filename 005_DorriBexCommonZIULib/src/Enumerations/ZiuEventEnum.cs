@@ -25,5 +25,16 @@ namespace DorriBex.Common.ZIULib.Enumerations
         HistoryProcessedSuccessfully = 14,
         HistoryProcessedWithError = 15,
         HistoryProcessedNoRecords = 16,
+        // ZIU Commend (002) names for the events above
+        CommendStartup = AppStart, ZiuEvent_Reboot = Reboot, VersionCommend = AppVersion, UptimeCommend = AppUpTime,
+        CommendImportCompleted = ProcessedSuccessfully, CommendImportError = ProcessedWithError, CommendImportNoData = ProcessedNoRecords,
+        ZiuEvent_BlockImportFinished = HistoryProcessedSuccessfully, ZiuEvent_BlockImportFinished_Error = HistoryProcessedWithError, ZiuEvent_BlockImportFinished_NoRecords = HistoryProcessedNoRecords,
+        // ZIU Entervo (004) names for the events above
+        ProcessStarted = AppStart, ZiuReboot = Reboot, StatusApplication = AppVersion, StatusUptime = AppUpTime,
+        ProcessingDAC = ProcessRecords, EntervoParkingAreaImport = ProcessRecords,
+        FacilityImportProcessed = ProcessedSuccessfully, FacilityImportProblem = ProcessedWithError, FacilityImportNone = ProcessedNoRecords,
+        MovementImportSuccess = ProcessedSuccessfully, MovementImportError = ProcessedWithError, MovementImportEmpty = ProcessedNoRecords,
+        EntervoPaymentsImportPass = ProcessedSuccessfully, EntervoPaymentsImportFail = ProcessedWithError, EntervoPaymentsImportSkip = ProcessedNoRecords,
+        EntervoHistorySuccess = HistoryProcessedSuccessfully, EntervoHistoryFailed = HistoryProcessedWithError, EntervoHistoryNoData = HistoryProcessedNoRecords,
     }
 }

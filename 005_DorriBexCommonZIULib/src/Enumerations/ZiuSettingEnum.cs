@@ -48,7 +48,18 @@ namespace DorriBex.Common.ZIULib.Enumerations
         /// <summary>
         /// Has no named overload of its own and is sent as a string value.
         /// </summary>
-        IntercomSiteMapping=32
+        IntercomSiteMapping=32,
+        // ZIU Commend (002) names for the settings above
+        CommendImportCron = IntercomCron, CommendImportHistoryMinutes = IntercomHistoryMinutes, SiteMappings = IntercomSiteMapping,
+        CommendConnectionString = ConnectionString, CommendServerTimeZone = TimeZone,
+        // ZIU Entervo (004) names for the settings above
+        MonitorTemperatureCron = MonitoringTemperatureCron, MonitorSystemCron = MonitoringSystemCron, ZiuTimeZone = TimeZone,
+        EntervoConnectionString = ConnectionString, EntervoEventFineCron = EventFineCron, EntervoEventCoarseCron = EventCoarseCron,
+        EntervoEventFineHistoryMinutes = EventFineHistoryMinutes, EntervoEventCoarseHistoryMinutes = EventCoarseHistoryMinutes, EntervoEventObjectCount = EventBlockCount,
+        EntervoMovementFineCron = MovementFineCron, EntervoMovementCoarseCron = MovementCoarseCron,
+        EntervoMovementFineHistoryMinutes = MovementFineHistoryMinutes, EntervoMovementCoarseHistoryMinutes = MovementCoarseHistoryMinutes, EntervoMovementObjectCount = MovementBlockCount,
+        EntervoPaymentFineCron = PaymentFineCron, EntervoPaymentCoarseCron = PaymentCoarseCron,
+        EntervoPaymentFineHistoryMinutes = PaymentFineHistoryMinutes, EntervoPaymentCoarseHistoryMinutes = PaymentCoarseHistoryMinutes,
 
     }
 }

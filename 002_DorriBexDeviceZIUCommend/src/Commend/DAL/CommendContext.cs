@@ -4,6 +4,8 @@ using System.Data;
 using System.Data.Common;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Storage;
+using NodaTime.Extensions;
 using NodaTime;
 using DorriBex.CommonLib.Extensions;
 using DorriBex.Device.ZIU.Commend.Commend.DAL.Base;

@@ -75,15 +75,15 @@ namespace DorriBex.Device.ZIU.Commend.Services.CommendProcessors {
 			if (importResult != null) {
 				_logger.LogInformation("{processorName}.HistoryProcess Import Complete {fromDateTime} {toDateTime} Added {addCount}, error {errorCount}, passes {passCount} {guid}",
 					importResult.ProcessorName,
-					topic.FromDateTime.ToString("yyyy-MM-dd'T'HH:mm"),
-					topic.ToDateTime.ToString("yyyy-MM-dd'T'HH:mm"),
+					topic.FromDateTime.ToString("yyyy-MM-dd'T'HH:mm", null),
+					topic.ToDateTime.ToString("yyyy-MM-dd'T'HH:mm", null),
 					importResult.AddCount,
 					importResult.ErrorCount,
 					importResult.PassCount,
 					topic.BlockGuid.ToString().ToUpper()
 				);
 
-				var message = $"{importResult.ProcessorName}.HistoryProcess Import Complete {topic.FromDateTime.ToString("yyyy-MM-dd'T'HH:mm")} {topic.ToDateTime.ToString("yyyy-MM-dd'T'HH:mm")} Added {importResult.AddCount}, error {importResult.ErrorCount}, passes {importResult.PassCount} {topic.BlockGuid.ToString().ToUpper()}";
+				var message = $"{importResult.ProcessorName}.HistoryProcess Import Complete {topic.FromDateTime.ToString("yyyy-MM-dd'T'HH:mm", null)} {topic.ToDateTime.ToString("yyyy-MM-dd'T'HH:mm", null)} Added {importResult.AddCount}, error {importResult.ErrorCount}, passes {importResult.PassCount} {topic.BlockGuid.ToString().ToUpper()}";
 				
 				// Errors take precedence: a block with errors reports the error event even when
 				// records were added.

@@ -6,7 +6,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using NodaTime;
 using DorriBex.Common.DeviceLib.Attributes;
-using DorriBex.Common.DeviceLib.Cache.Interfaces;
 using DorriBex.Common.DeviceLib.Cache.Objects;
 using DorriBex.Common.DeviceLib.Cron;
 using DorriBex.Common.DeviceLib.Interfaces;
