@@ -74,6 +74,9 @@ namespace DorriBex.Device.EntervoLib.Enums
         LeisureCentre = 94,
         System = 95,
         UnitGroup = 96,
-        Levels = 97
+        Levels = 97,
+        // Types the ZIU Entervo (004) device and facility maps name; their Entervo codes are not known here
+        InAndOutClosedByEntry = 101, InAndOutOpenByEntry = 102, ExitBackDoor = 103, InAndOutBackDoor = 104, Lpty = 105, LptyBackdoor = 106,
+        TYPE_COMPOUND = 107, TYPE_LOCKER = 108
     }
 }

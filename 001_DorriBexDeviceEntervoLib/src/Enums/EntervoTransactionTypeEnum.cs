@@ -88,6 +88,9 @@ namespace DorriBex.Device.EntervoLib.Enums
         Balance = 91,
         Security = 92,
         Pay_Invoice = 93,
-        Account_Payment = 94
+        Account_Payment = 94,
+        // Types the ZIU Entervo (004) movement map names; their Entervo codes are not known here
+        Session = 101, Reservation = 102, SessionCustomerAdded = 103, SessionCustomerRemoved = 104, Subscription = 105,
+        EventSubscription = 106, EventSession = 107, EventReservation = 108, EventCustomerAdded = 109, Staff = 110
     }
 }

@@ -393,21 +393,21 @@ namespace DorriBex.Device.ZIU.Entervo.DAL
         {
             if (eventDO is ZIUEventDO item)
             {
-                Save(item);
+                Save((DBBase)item);
             }
         }
         public void Save(IMonitoringTempDO monitoringDO)
         {
             if (monitoringDO is ZIUMonitoringTempDO item)
             {
-                Save(item);
+                Save((DBBase)item);
             }
         }
         public void Save(IMonitoringSystemDO monitoringDO)
         {
             if (monitoringDO is ZIUMonitoringSysDO item)
             {
-                Save(item);
+                Save((DBBase)item);
             }
         }
 

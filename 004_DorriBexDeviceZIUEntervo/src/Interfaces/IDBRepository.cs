@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DorriBex.Common.DeviceLib.DAL.Base;
+using DorriBex.Common.DeviceLib.Interfaces;
 using DorriBex.Device.ZIU.Entervo.DAL.DO;
 
 namespace DorriBex.Device.ZIU.Entervo.Interfaces
@@ -9,7 +10,7 @@ namespace DorriBex.Device.ZIU.Entervo.Interfaces
     /// Local store for queued data awaiting upload; callers delete each item only after it has been
     /// sent.
     /// </summary>
-    public interface IDBRepository : IDisposable
+    public interface IDBRepository : IDisposable, IDBRepositoryBase, IDBCronRepository, IDBEventRepository, IDBSyncRepository, IDBMonitoringRepository
     {
         void Save(DBBase item);
 

@@ -1,5 +1,4 @@
 using DorriBex.Common.ZIULib.BusObjects;
-using DorriBex.Common.Device.TransportLib.BusObjects;
 using Microsoft.Extensions.Logging;
 using DorriBex.Common.DeviceLib.Attributes;
 using Microsoft.Extensions.DependencyInjection;
@@ -74,31 +73,31 @@ namespace DorriBex.Device.ZIU.Entervo.Services
         private Task<MessageProcessResponse> HistoryRequest(HistoryRequestBusObject busObject)
         {
             _topicPublisher.Publish<ProcessHistoryTopic>(new ProcessHistoryTopic(busObject.Object, busObject.BlockGuid, busObject.FromDateTime, busObject.ToDateTime));
-            return Task.FromResult(MessageProcessResponse.Successful);
+            return Task.FromResult(MessageProcessResponse.Complete);
         }
 
         private Task<MessageProcessResponse> ProcessNow(ProcessNowBusObject busObject)
         {
             _topicPublisher.Publish<ProcessNowTopic>(new ProcessNowTopic(busObject.ProcessType));
-            return Task.FromResult(MessageProcessResponse.Successful);
+            return Task.FromResult(MessageProcessResponse.Complete);
         }
 
         private Task<MessageProcessResponse> FacilityRequest(FacilityInfoRequestBusObject busObject)
         {
             _topicPublisher.Publish<FacilitiesRequestTopic>(new FacilitiesRequestTopic());
-            return Task.FromResult(MessageProcessResponse.Successful);
+            return Task.FromResult(MessageProcessResponse.Complete);
         }
 
         private Task<MessageProcessResponse> DeviceRequest(DeviceInfoRequestBusObject busObject)
         {
             _topicPublisher.Publish<DevicesRequestTopic>(new DevicesRequestTopic());
-            return Task.FromResult(MessageProcessResponse.Successful);
+            return Task.FromResult(MessageProcessResponse.Complete);
         }
 
         private Task<MessageProcessResponse> TariffRequest(TariffInfoRequestBusObject busObject)
         {
             _topicPublisher.Publish<TariffsRequestTopic>(new TariffsRequestTopic());
-            return Task.FromResult(MessageProcessResponse.Successful);
+            return Task.FromResult(MessageProcessResponse.Complete);
         }
 
         protected override async Task<bool> SyncData()

@@ -8,7 +8,6 @@ using Org.BouncyCastle.Crypto.Parameters;
 using DorriBex.Common.DeviceLib.Interfaces;
 using DorriBex.Common.DeviceLib.Topics;
 using DorriBex.Common.EncryptionLib.Interfaces;
-using DorriBex.Common.LibLog.ExtensionsLogging;
 using DorriBex.Common.TopicLib.Interfaces;
 using DorriBex.Device.EntervoLib.DAL;
 using DorriBex.Device.ZIU.Entervo.Cron;
@@ -131,7 +130,7 @@ namespace DorriBex.Device.ZIU.Entervo.Services
             {
                 // Key generation blocks start-up; nothing after this runs until it finishes.
                 _logger.LogDebug("Creating Keys, this will upto 2 minutes");
-                _rsaKeyProvider.PrivateKeyCreate(ref privateKey);
+                _rsaKeyProvider.PrivateKeyCreate(out privateKey);
                 _provisioningConfig.HostPrivateKey = privateKey;
                 // A new host key invalidates any key exchange held so far, so the server key is
                 // cleared and must be obtained again.

@@ -8,7 +8,6 @@ using DorriBex.Common.DeviceLib.Attributes;
 using DorriBex.Common.DeviceLib.Interfaces;
 using DorriBex.Common.DeviceLib.Services.Base;
 using DorriBex.Common.DeviceLib.Topics;
-using DorriBex.Common.LibLog.ExtensionsLogging;
 using DorriBex.Common.TopicLib.Interfaces;
 using DorriBex.Device.ZIU.Entervo.Interfaces;
 using DorriBex.Device.ZIU.Entervo.Topics;

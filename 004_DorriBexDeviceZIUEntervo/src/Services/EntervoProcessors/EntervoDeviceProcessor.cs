@@ -7,7 +7,6 @@ using DorriBex.Common.DeviceLib.Services.Base;
 using DorriBex.Common.DeviceLib.Topics;
 using DorriBex.Common.TopicLib.Interfaces;
 using DorriBex.Common.ZIULib.Enumerations;
-using DorriBex.Common.ZIULib.Topics;
 using DorriBex.Device.EntervoLib.DAL;
 using DorriBex.Device.EntervoLib.Enums;
 using DorriBex.Device.ZIU.Entervo.Interfaces;
@@ -48,10 +47,10 @@ public class EntervoDeviceProcessor : ProcessorBase<IEntervoDeviceProcessor>, IE
     /// <inheritdoc />
     public void Initialise()
     {
-        // A facilities request always runs the import. A ProcessNow topic runs it only for "*" or
+        // A devices request always runs the import. A ProcessNow topic runs it only for "*" or
         // "SiteInfo".
-        _topicSubscriber.Subscribe<IEntervoDeviceProcessor, FacilitiesRequestTopic>(
-            new ProcessScopedTopicAnonymous<FacilitiesRequestTopic>(ProcessNow_Trigger));
+        _topicSubscriber.Subscribe<IEntervoDeviceProcessor, DevicesRequestTopic>(
+            new ProcessScopedTopicAnonymous<DevicesRequestTopic>(ProcessNow_Trigger));
         _topicSubscriber.Subscribe<IEntervoDeviceProcessor, ProcessNowTopic>(
             new ProcessScopedTopic<ProcessNowTopic>(ProcessNow_Trigger_Topic));
         _logger.LogDebug("{processorName} Initialised", _processorName);

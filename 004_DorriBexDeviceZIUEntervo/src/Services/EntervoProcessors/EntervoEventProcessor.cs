@@ -241,7 +241,7 @@ public class EntervoEventProcessor : ProcessorBase<IEntervoEventProcessor>, IEnt
                     var hash = eventDo.Hash_Get_V1(_unsecureHashProvider);
 
                     // store the datum in the cache and flag as 'processed' by using the hash algorithm as the identifier
-                    if (!useHash && _entervoEventObjectCache.Exists(hash))
+                    if (useHash && _entervoEventObjectCache.Exists(hash))
                     {
                         result.DuplicateCount++;
                         continue;
@@ -296,7 +296,7 @@ public class EntervoEventProcessor : ProcessorBase<IEntervoEventProcessor>, IEnt
                     _entervoEventObjectCache.Add(entervoEvent);
 
                     // add a copy to the duplicate check cache
-                    if (!useHash)
+                    if (useHash)
                     {
                         var hashCacheObject = new HashObjectBase
                         {

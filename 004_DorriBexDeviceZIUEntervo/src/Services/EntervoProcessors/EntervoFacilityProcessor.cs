@@ -1,3 +1,5 @@
+using DorriBex.Device.EntervoLib.Enums;
+
 namespace DorriBex.Device.ZIU.Entervo.Services.EntervoProcessors;
 
 /// <summary>
