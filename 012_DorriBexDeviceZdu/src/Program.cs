@@ -115,6 +115,7 @@ namespace DorriBex.Device.Zdu
             // Lifetime rules are checked before BuildServiceProvider, so a mismatched registration
             // fails at start-up rather than on first resolve.
             serviceCollection.ValidateLifetimes();
+            serviceCollection.ValidateLifeTimes();
 
             var serviceProvider = serviceCollection.BuildServiceProvider();
 
@@ -154,22 +155,25 @@ namespace DorriBex.Device.Zdu
         /// Registration order matters: everything that the auto-registration and the peripheral
         /// choice rely on is added first.
         /// </summary>
-        private static void ConfigureServices(string[] commandLineArgs, IServiceCollection services)
+        internal static void ConfigureServices(string[] commandLineArgs, IServiceCollection services)
         {
             var configBuilder = global::DorriBex.Common.DeviceLib.StartUp.BuildConfig(commandLineArgs, "/etc/zdu/appsettings.json", false);
             var configurationRoot = configBuilder.Build();
 
             var appSettings = configurationRoot.Get<AppSettings>();
             services.AddSingleton(appSettings);
+            services.AddSingleton<IAppSettings>(appSettings);
+            services.AddSingleton<ILogConfig>(appSettings);
+            services.AddSingleton<IVersionInfo>(appSettings);
+            services.AddSingleton<IProxyConfig>(appSettings);
 
-            var logConfiguration = LogManager.CreateLogger(appSettings);
+            var logConfiguration = LogManager.GetLoggerConfigurationWithSinks(appSettings);
             var log = logConfiguration.CreateLogger();
 
             services.AddSQLite();
 
             services.AddDefaultSubscriberErrorHandler();
             services.AddTopicProvider();
-            services.AddIotProvider();
 
             services.AddSingleton<ILoggerFactory, CustomLoggerFactory>();
 
@@ -185,7 +189,7 @@ namespace DorriBex.Device.Zdu
 
             // A separate logger is built outside the container because the static helpers here run
             // before or without a service provider.
-            _logger = new Serilog.Extensions.Logging.SerilogLoggerProvider(LogManager.CreateLogger(appSettings).CreateLogger()).CreateLogger(System.String.Empty);
+            _logger = new Serilog.Extensions.Logging.SerilogLoggerProvider(LogManager.GetLoggerConfigurationWithSinks(appSettings).CreateLogger()).CreateLogger(System.String.Empty);
 
             _injector.RegisterAuto(services, typeof(Program).Assembly);
 
@@ -220,15 +224,17 @@ namespace DorriBex.Device.Zdu
 
             services.AddScoped<IOSCommandService, LinuxCommandService>();
             services.AddScoped<IOSCommandServiceBase, LinuxCommandService>();
+            services.AddScoped<DorriBex.CommonLib.DependencyInjection.IAutoInitialise, LinuxCommandService>();
 
             services.AddCronProvider();
         }
 
-        private static bool Configure(IServiceProvider serviceProvider)
+        internal static bool Configure(IServiceProvider serviceProvider)
         {
             var logger = serviceProvider.GetRequiredService<ILogger>();
             logger.LogDebug("Initialising");
 
+            global::DorriBex.Common.DeviceLib.StartUp.Configure(serviceProvider);
             global::DorriBex.Common.EncryptionLib.StartUp.Configure(serviceProvider);
             global::DorriBex.Common.ZduLib.StartUp.Configure(serviceProvider);
             global::DorriBex.Common.Device.TransportLib.StartUp.Configure(serviceProvider);
@@ -240,7 +246,7 @@ namespace DorriBex.Device.Zdu
         /// <summary>
         /// Returns false, and so stops the service, when DoorCode or SiteCode is zero.
         /// </summary>
-        private static async Task<bool> Initialise(IServiceProvider serviceProvider)
+        internal static async Task<bool> Initialise(IServiceProvider serviceProvider)
         {
             var logger = serviceProvider.GetRequiredService<ILogger>();
             var appSettings = serviceProvider.GetRequiredService<IAppSettings>();
@@ -249,6 +255,9 @@ namespace DorriBex.Device.Zdu
             // may read it.
             CreateOrUpdateDatabase(serviceProvider, appSettings);
 
+            // Starts the IoT provider (its default cloud command handlers first, so the services
+            // below may replace them) before the services subscribe.
+            global::DorriBex.Common.DeviceLib.StartUp.Initialise(serviceProvider);
             await _injector.Initialise(serviceProvider);
 
             logger.LogDebug("Starting");

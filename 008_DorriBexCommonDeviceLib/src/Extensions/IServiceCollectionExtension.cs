@@ -347,6 +347,14 @@ namespace DorriBex.Common.DeviceLib.Extensions
         }
 
 
+        /// <summary>
+        /// One CronProvider for both cron contracts, started by the dependency injector.
+        /// </summary>
+        public static void AddCronProvider(this IServiceCollection serviceCollection)
+        {
+            serviceCollection.AddSingletonMultiInterface<CronProvider, ICronProvider, ICronService, DorriBex.CommonLib.DependencyInjection.IAutoInitialise>();
+        }
+
         public static void AddEvents<I,T>(this IServiceCollection serviceCollection)
             where I: class
             where T: EventServiceBase, I, IEventServiceBase

@@ -16,6 +16,10 @@ namespace DorriBex.Common.DeviceLib.Interfaces
     void Stop();
     Task<bool> MessageSend(ICorrelationContext correlationContext, IotBusObjectBase busObject);
     void Subscribe<I, T>(ProcessBusObject<T> callBack) where T : IotBusObjectBase;
+    /// <summary>
+    /// Handler named on the service (x => x.Method); it takes over a message type the provider handles itself.
+    /// </summary>
+    void Subscribe<TImpl, I, T>(Func<TImpl, ProcessBusObject<T>> handler) where T : IotBusObjectBase;
     void HasNewData();
     void Reconnect();
     List<string> Dump(); // dump current iot state to string log entries

@@ -24,5 +24,10 @@ namespace DorriBex.Common.DeviceLib.Interfaces
     IScopedTopicSubscriber Subscribe<I, T>(ProcessScopedTopicAsync<T> callBack) where T : class, ITopicMessage;
     IScopedTopicSubscriber Subscribe<I, T>(ProcessScopedTopicAnonymous<T> callBack) where T : class, ITopicMessage;
     IScopedTopicSubscriber Subscribe<I, T>(ProcessScopedTopicAnonymousAsync<T> callBack) where T : class, ITopicMessage;
+    /// <summary>
+    /// Handler named on the service (x => x.Method), called on the TImpl resolved for I at delivery.
+    /// </summary>
+    IScopedTopicSubscriber Subscribe<TImpl, I, T>(Func<TImpl, ProcessScopedTopicAnonymous<T>> handler) where T : class, ITopicMessage;
+    IScopedTopicSubscriber Subscribe<TImpl, I, T>(Func<TImpl, ProcessScopedTopicAnonymousAsync<T>> handler) where T : class, ITopicMessage;
   }
 }

@@ -264,6 +264,16 @@ namespace DorriBex.Common.DeviceLib.Iot
 			_delegates.Add(dInfo);
 		}
 
+		public void Subscribe<TImpl, I, T>(Func<TImpl, ProcessBusObject<T>> handler) where T : IotBusObjectBase
+		{
+			var label = _customSerialisationBinder.NameOfType(typeof(T));
+			if (String.IsNullOrEmpty(label)) throw new Exception($"Type ({typeof(T)}) must be registered with the SerialisationBinder");
+			_delegates.RemoveAll(x => x.Label == label && x.Interface == typeof(IIotProvider));
+			if (_delegates.FirstOrDefault(x => x.Label == label) != null) throw new Exception("'" + label + "' callback has already been registered");
+
+			_delegates.Add(new MessageDelegateInfo { Callback = new Func<TImpl, T, Task<MessageProcessResponse>>((x, m) => handler(x)(m)), MessageType = typeof(T), Interface = typeof(I), Label = label });
+		}
+
 		public void DetailedLogging()
 		{
 			_detailedLogging = true;

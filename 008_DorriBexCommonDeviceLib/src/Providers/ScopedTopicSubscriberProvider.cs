@@ -123,6 +123,23 @@ internal class ScopedTopicSubscriberProvider: IScopedTopicSubscriber, ITopicProx
     }
 
 
+    public IScopedTopicSubscriber Subscribe<TImpl, I, T>(Func<TImpl, ProcessScopedTopicAnonymous<T>> handler) where T : class, ITopicMessage
+        => Add<I, T>(new Func<TImpl, bool>(x => handler(x)()), false);
+
+    public IScopedTopicSubscriber Subscribe<TImpl, I, T>(Func<TImpl, ProcessScopedTopicAnonymousAsync<T>> handler) where T : class, ITopicMessage
+        => Add<I, T>(new Func<TImpl, Task<bool>>(x => handler(x)()), true);
+
+    private IScopedTopicSubscriber Add<I, T>(Delegate callback, bool isAsync) where T : class, ITopicMessage
+    {
+        var result = new TopicDelegateInfo { Interface = typeof(I), MessageType = typeof(T), Callback = callback, IsAsync = isAsync, IsAnonymous = true };
+        lock (_delegates)
+        {
+            _delegates.Add(result);
+        }
+        result.TopicSubscriptionToken = (_topicSubscriber as TopicService)?.Subscribe<T>(_ => { }, _ => true, true, this);
+        return this;
+    }
+
     /// <summary>
     /// Method to dynamically route message to correct delegate as defined in subscribe
     /// </summary>

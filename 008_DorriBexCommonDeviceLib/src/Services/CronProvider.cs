@@ -21,7 +21,7 @@ using ElapsedEventArgs = System.Timers.ElapsedEventArgs;
 
 namespace DorriBex.Common.DeviceLib.Services {
   [ServiceLifeTimeMustBe(ServiceLifetime.Singleton)]
-  public class CronProvider : ICronProvider, IAutoInitialise {
+  public class CronProvider : ICronProvider, ICronService, IAutoInitialise {
     static bool        _initialised = false;
     Timer              _pollTimer;
 

@@ -9,4 +9,7 @@ public enum ZduDoorAccessTypeEnum : byte
     NoAccess = 0,
     Public = 1,
     Private = 2,
+    // As the door unit decides: everyone may open, or only the allow and temporary lists.
+    AllowAll = Public,
+    AllowDeny = Private,
 }

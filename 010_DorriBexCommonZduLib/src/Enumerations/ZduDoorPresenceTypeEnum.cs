@@ -8,4 +8,6 @@ public enum ZduDoorPresenceTypeEnum : byte
     PresenceDisabled = 0,
     RequirePresent = 1,
     RequireNotPresent = 2,
+    Present = RequirePresent,
+    NotPresent = RequireNotPresent,
 }

@@ -17,5 +17,16 @@ public enum ZduEventEnum : byte
     Online,
     Offline,
     SystemUpdate,
-    WormholeReset
+    WormholeReset,
+
+    // The door unit's names for the same events.
+    StartUp = AppStart,
+    Restart = Reboot,
+    ManualOpen = DoorOpened,
+    VersionInfo = AppVersion,
+    RunningTime = AppUpTime,
+    PeripheralState = AppInputStatus,
+    DoorOpenTime = AccessGranted,
+    DoorReject = AccessDenied,
+    VersionUpdate = SystemUpdate
 }

@@ -15,5 +15,16 @@ public enum ZduSettingEnum : byte
     MonitoringColumnTimeoutSec,
     MonitoringTemperatureFrequencyMS,
     MonitoringSystemFrequencyMS,
-    BeaconPower
+    BeaconPower,
+
+    // The door unit's names for the same settings.
+    DoorAccess = DoorAccessType,
+    DoorPresence = DoorPresenceType,
+    DoorOutputPort = OutputDoorPort,
+    DoorOutputDuration = OutputDoorDuration,
+    AutoDisconnectTimeOut = AutoDisconnectTimeOutMS,
+    MonitoringColumnFreq = MonitoringColumnFrequencyMS,
+    MonitoringColumnTimeout = MonitoringColumnTimeoutSec,
+    MonitoringTemperatureFreq = MonitoringTemperatureFrequencyMS,
+    MonitoringSystemFrequency = MonitoringSystemFrequencyMS
 }

@@ -7,5 +7,9 @@ public enum ZduUserPresenceEnum : byte
     /// </summary>
     Unknown = 0,
     Present,
-    NotPresent
+    NotPresent,
+    /// <summary>
+    /// Left or passing through: counts as not present.
+    /// </summary>
+    Transient = NotPresent
 }

@@ -7,5 +7,9 @@ public enum ZduUserPresenceTypeEnum : byte
     /// </summary>
     Unknown = 0,
     Disabled,
-    PresenceCheck
+    PresenceCheck,
+    /// <summary>
+    /// The user's setting adds nothing: the door's presence rule applies to them as it stands.
+    /// </summary>
+    Ignore = PresenceCheck
 }

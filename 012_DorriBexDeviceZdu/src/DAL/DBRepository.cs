@@ -7,6 +7,7 @@ using DorriBex.CommonLib.DependencyInjection;
 using DorriBex.Common.DeviceLib.Cron;
 using DorriBex.Common.DeviceLib.DAL;
 using DorriBex.Common.DeviceLib.DAL.Interfaces;
+using DorriBex.Common.DeviceLib.Interfaces;
 using DorriBex.Common.SQLiteLib;
 using DorriBex.Common.SQLiteLib.DAL.Base;
 using DorriBex.Common.SQLiteLib.DAL.Interfaces;
@@ -23,7 +24,12 @@ namespace DorriBex.Device.Zdu.DAL;
 /// one.
 /// </summary>
 [RegisterTransient<IDBRepository>]
-public class DBRepository : IDBRepository
+[RegisterTransient<IDBRepositoryBase>]
+[RegisterTransient<IDBSyncRepository>]
+[RegisterTransient<IDBEventRepository>]
+[RegisterTransient<IDBMonitoringRepository>]
+[RegisterTransient<IDBCronRepository>]
+public class DBRepository : IDBRepository, IDBRepositoryBase, IDBSyncRepository, IDBEventRepository, IDBMonitoringRepository, IDBCronRepository
 {
     private readonly SQLiteConnection _db;
     private readonly ILogger<DBRepository> _logger;
@@ -245,7 +251,7 @@ public class DBRepository : IDBRepository
     {
         if (eventDO is ZduEventDO d)
         {
-            Save(d);
+            Save((SQLiteDOBase)d);
         }
     }
 
@@ -254,7 +260,7 @@ public class DBRepository : IDBRepository
     {
         if (monitoringDO is ZduMonitoringTempDO dO)
         {
-            Save(dO);
+            Save((SQLiteDOBase)dO);
         }
     }
 
@@ -263,7 +269,7 @@ public class DBRepository : IDBRepository
     {
         if (monitoringDO is ZduMonitoringSysDO dO)
         {
-            Save(dO);
+            Save((SQLiteDOBase)dO);
         }
     }
 
@@ -284,7 +290,7 @@ public class DBRepository : IDBRepository
     }
 
     //--------------------------------------------------------
-    public ISettingDO? Setting_Get(string name)
+    public DorriBex.Common.DeviceLib.DAL.Interfaces.ISettingDO? Setting_Get(string name)
     {
         lock (_dbLock)
         {

@@ -10,7 +10,6 @@ using DorriBex.Common.DeviceLib.Interfaces;
 using DorriBex.Common.DeviceLib.Responses;
 using DorriBex.Common.DeviceLib.Services.Base;
 using DorriBex.Common.EncryptionLib.Interfaces;
-using DorriBex.Common.Device.TransportLib.Interfaces;
 using DorriBex.Common.Device.TransportLib.Model;
 using DorriBex.Common.ZduLib.Messages.DataV3;
 using DorriBex.Device.Zdu.Interfaces;
@@ -22,7 +21,10 @@ namespace DorriBex.Device.Zdu.Services
     /// </summary>
     [ServiceLifeTimeMustBe(ServiceLifetime.Scoped, ServiceLifetime.Transient)]
     [RegisterScoped<IApiService>]
-    public class ApiService : ApiServiceBase, IApiService, ILogUploader, IDisposable
+    [RegisterScoped<IApiServiceBase>]
+    [RegisterScoped<IAPIServiceBase>]
+    [RegisterScoped<ILogUploader>]
+    public class ApiService : ApiServiceBase, IApiService, IAPIServiceBase, ILogUploader, IDisposable
     {
         private readonly IAppSettings _appSettings;
         private readonly IWebProxy _webProxy;

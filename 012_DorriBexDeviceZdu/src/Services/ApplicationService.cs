@@ -13,6 +13,7 @@ using DorriBex.Device.Zdu.Interfaces;
 namespace DorriBex.Device.Zdu.Services
 {
     [RegisterScoped<IApplicationService>]
+    [RegisterScoped<IApplicationObfusticationProvider>]
     public class ApplicationService : IApplicationService, IApplicationObfusticationProvider, IAutoInitialise
     {
         private readonly ILogger _logger;

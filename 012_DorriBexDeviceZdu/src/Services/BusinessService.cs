@@ -1,5 +1,4 @@
 using DorriBex.Common.BluetoothTransportLib.Enumerations;
-using DorriBex.Common.BluetoothTransportLib.TransportModels;
 using DorriBex.Common.DeviceLib.Interfaces;
 using DorriBex.CommonLib.DependencyInjection;
 using DorriBex.CommonLib.Enumerations;

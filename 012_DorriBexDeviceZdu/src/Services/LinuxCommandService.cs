@@ -22,7 +22,7 @@ public class LinuxCommandService : LinuxCommandServiceBase, IOSCommandService, I
     /// All commands issued through the base class work relative to the fixed "/opt/zdu" path given
     /// here.
     /// </summary>
-    public LinuxCommandService(IServiceProvider serviceProvider, ILogger logger, IZduEventService eventService) : base(serviceProvider, logger, eventService, $"/opt/zdu")
+    public LinuxCommandService(IServiceProvider serviceProvider, ILogger logger, IZduEventService eventService, IScopedTopicSubscriber topicSubscriber) : base(serviceProvider, logger, eventService, topicSubscriber)
     {
     }
 

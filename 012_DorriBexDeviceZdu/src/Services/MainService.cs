@@ -98,7 +98,7 @@ public class MainService : IMainService
         _logger.LogDebug("Proxy: {proxy}", ((IProxyConfig)_appSettings).ProxyUri);
         _logger.LogDebug("Connection: {connection}", "Iot");
 
-        Init_Dongle();
+        Init_Dongle(Dongles.GetDongles());
 
         Init_Board();
 
@@ -169,7 +169,7 @@ public class MainService : IMainService
         if (_provisioningConfig.HostPrivateKey is null)
         {
             _logger.LogDebug("Creating Keys, this will upto 2 minutes");
-            _rsaKeyProvider.PrivateKeyCreate(ref keyPair);
+            _rsaKeyProvider.PrivateKeyCreate(out keyPair);
             _provisioningConfig.HostPrivateKey = keyPair;
             _provisioningConfig.ServerPublicKey = null;
             _logger.LogDebug("Creating Keys, completed");
@@ -206,7 +206,7 @@ public class MainService : IMainService
         _logger.LogDebug("MainService Stopped");
     }
 
-    private void Init_Board()
+    internal void Init_Board()
     {
         _peripheral.InputBind(1, Board_BeaconToggle);
         _peripheral.InputBind(2, Board_TestOpen);
@@ -295,9 +295,8 @@ public class MainService : IMainService
     /// Waits up to DongleInitMaxWaitTimeMS, polling every 10 ms, for every dongle to report a MAC
     /// address. Dongles still without one are closed and left out.
     /// </summary>
-    private void Init_Dongle()
+    internal void Init_Dongle(IList<IDongleDevice> dongleDevices)
     {
-        IList<IDongleDevice> dongleDevices = Dongles.GetDongles();
         if (dongleDevices == null)
         {
             _logger.LogDebug("Discovered {count} dongles", 0);

@@ -23,6 +23,11 @@ public class NamedPipeService : NamedPipeServiceBase<INamedPipeCommandService>, 
 
     public static bool Log { get; set; } = true;
 
+    /// <summary>
+    /// Auto-initialise starts the pipe server loop.
+    /// </summary>
+    private new Task Initialise() => base.Initialise();
+
     void INamedPipeService.Stop()
     {
         base.Stop();

@@ -12,7 +12,7 @@ namespace DorriBex.Device.Zdu.Services;
 /// </summary>
 public class WindowsCommandService : WindowsCommandServiceBase, IOSCommandService, IAutoInitialise
 {
-    public WindowsCommandService(IServiceProvider serviceProvider, ILogger logger, IZduEventService eventService) : base(serviceProvider, logger, eventService)
+    public WindowsCommandService(IServiceProvider serviceProvider, ILogger logger, IZduEventService eventService, IScopedTopicSubscriber topicSubscriber) : base(serviceProvider, logger, eventService, topicSubscriber)
     {
     }
 

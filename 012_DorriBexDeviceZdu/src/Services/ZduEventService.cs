@@ -11,6 +11,7 @@ namespace DorriBex.Device.Zdu.Services;
 /// Registered only under IZduEventService and scoped, so each scope gets its own instance.
 /// </summary>
 [RegisterScoped<IZduEventService>]
+[RegisterScoped<DorriBex.Common.DeviceLib.Interfaces.IEventServiceBase>]
 public class ZduEventService : EventServiceBase<ZduEventEnum, ZduEventDO>, IZduEventService, IAutoInitialise
 {
     public ZduEventService(IServiceProvider serviceProvider, ILogger logger) : base(serviceProvider, logger)

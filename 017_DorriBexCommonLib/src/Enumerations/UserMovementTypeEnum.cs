@@ -163,6 +163,15 @@ namespace DorriBex.CommonLib.Enumerations
         /// log data, so existing numbers must never be renumbered or reused.
         /// </summary>
         BarcodeEntry = 32,
-        BarcodeExit = 33
+        BarcodeExit = 33,
+
+        /// <summary>
+        /// Door unit (Zdu) movements: None until a phone's request is decided, then opened,
+        /// refused for presence, or refused by the access lists.
+        /// </summary>
+        None = 34,
+        BluetoothOpenAllow = 35,
+        BluetoothRejectPresenceConflict = 36,
+        BluetoothRejectExplicit = 37
     }
 }

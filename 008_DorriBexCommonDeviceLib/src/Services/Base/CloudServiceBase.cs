@@ -54,6 +54,11 @@ public abstract class CloudServiceBase
         _topicSubscriber.Subscribe<T, CloudSyncDataTopic>(SyncData_Topic);
     }
 
+    protected static void InitialiseBase<TImpl, I>(IScopedTopicSubscriber topicSubscriber) where TImpl : CloudServiceBase
+    {
+        topicSubscriber.Subscribe<TImpl, I, CloudSyncDataTopic>(x => x.SyncData_Topic);
+    }
+
     protected bool HasNewData()
     {
         // The provider's answer is discarded; this always reports true.

@@ -16,6 +16,11 @@ namespace DorriBex.Common.DeviceLib.Services.Base;
 public abstract class EventServiceBase
 {
     public abstract void Reboot_Add();
+    // Events a program may record for its updates; none by default.
+    public virtual void ServiceUpdate_Add() { }
+    public virtual void OSUpdate_Add() { }
+    public virtual void DistroUpdate_Add() { }
+    public virtual void WormholeReset_Add() { }
 }
 
 [ServiceLifeTimeMustBe(ServiceLifetime.Scoped)]

@@ -28,6 +28,11 @@ public abstract class LinuxCommandServiceBase : IOSCommandServiceBase
     {
         _topicSubscriber.Subscribe<I, RebootTopic>(Reboot);
     }
+
+    protected static void Init<TImpl, I>(IScopedTopicSubscriber topicSubscriber) where TImpl : LinuxCommandServiceBase
+    {
+        topicSubscriber.Subscribe<TImpl, I, RebootTopic>(x => x.Reboot);
+    }
     
     public bool Reboot()
     {

@@ -53,6 +53,19 @@ public abstract class MonitoringServiceBase
         _topicSubscriber.Subscribe<I, TemperatureMonitoringCron>(TemperatureMonitorNow);
     }
 
+    /// <summary>
+    /// The same subscriptions for a service with a static Initialise, handled on the TImpl resolved for I.
+    /// </summary>
+    protected static void InitialiseBase<TImpl, I>(IScopedTopicSubscriber topicSubscriber) where TImpl : MonitoringServiceBase
+    {
+        topicSubscriber.Subscribe<TImpl, I, ConfigChangedTopic>(x => x.LoadConfig)
+            .Subscribe<TImpl, I, AppRunningTopic>(x => x.MonitorNow)
+            .Subscribe<TImpl, I, SystemMonitoringNowTopic>(x => x.SystemMonitorNow)
+            .Subscribe<TImpl, I, TemperatureMonitoringNowTopic>(x => x.TemperatureMonitorNow)
+            .Subscribe<TImpl, I, SystemMonitoringCron>(x => x.SystemMonitorNow)
+            .Subscribe<TImpl, I, TemperatureMonitoringCron>(x => x.TemperatureMonitorNow);
+    }
+
     public virtual bool MonitorNow()
     {
         TemperatureMonitorNow();

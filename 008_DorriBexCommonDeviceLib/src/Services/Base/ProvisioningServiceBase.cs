@@ -81,6 +81,22 @@ namespace DorriBex.Common.DeviceLib.Services.Base
         }
 
         /// <summary>
+        /// Initialise for a service with a static Initialise: the topics go to the TImpl resolved for I.
+        /// </summary>
+        protected static void InitialiseBase<TImpl, I>(IScopedTopicSubscriber scopedTopicSubscriber, ILogger logger) where TImpl : ProvisioningServiceBase
+        {
+            _pollTimer = new System.Timers.Timer() { Interval = 30 * 1000, AutoReset = true, Enabled = true };
+
+            scopedTopicSubscriber.Subscribe<TImpl, I, DeProvisionedTopic>(x => x.OnDeProvisioned)
+                .Subscribe<TImpl, I, ProvisionedTopic>(x => x.OnProvisioned)
+                .Subscribe<TImpl, I, AppRunningTopic>(x => x.Sync_Do);
+
+            _pollTimer.Elapsed += PollTimerElapsed;
+
+            logger.LogDebug("ProvisioningSyncService Initialised");
+        }
+
+        /// <summary>
         /// Each tick resolves a fresh scope and correlation context so the poll runs with its own
         /// scoped dependencies and log correlation.
         /// </summary>

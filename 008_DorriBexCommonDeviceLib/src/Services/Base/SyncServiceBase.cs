@@ -21,7 +21,7 @@ namespace DorriBex.Common.DeviceLib.Services.Base
                         where Req : DataPushRequestMessageBase, new()
                         where Res : DataPushResponseMessageBase
     {
-        private readonly IProvisioningConfig _provisioningConfig;
+        protected readonly IProvisioningConfig _provisioningConfig;
         private readonly IServiceProvider _serviceProvider;
         private readonly ILogger _logger;
         private readonly IVersionInfo _versionInfo;

@@ -37,6 +37,11 @@ namespace DorriBex.Common.DeviceLib.Services.Base
             _topicSubscriber.Subscribe<I, RebootTopic>(Reboot);
         }
 
+        protected static void Init<TImpl, I>(IScopedTopicSubscriber topicSubscriber) where TImpl : WindowsCommandServiceBase
+        {
+            topicSubscriber.Subscribe<TImpl, I, RebootTopic>(x => x.Reboot);
+        }
+
         public virtual bool Reboot()
         {
             _eventService.Reboot_Add();

@@ -9,7 +9,7 @@ namespace DorriBex.Device.Zdu.DAL.DO
     /// and written through these rows.
     /// </summary>
     [TableName(TableName)]
-    public class SettingDO : SQLiteDOBase, ISettingDO
+    public class SettingDO : SQLiteDOBase, ISettingDO, DorriBex.Common.DeviceLib.DAL.Interfaces.ISettingDO
     {
         public const string TableName = "Setting";
 

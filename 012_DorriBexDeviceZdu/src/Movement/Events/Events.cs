@@ -27,14 +27,14 @@ public abstract class OpenMovementEvent : IMovementEvent
   public bool DidOpen { get; set; }
 
   /// <summary>
-  /// New events start as allowed and in progress; checks downstream switch Access or Presence to
-  /// deny.
+  /// New events start with access undecided (Unknown, which can open) and in progress; checks
+  /// downstream decide Access or switch Presence to deny.
   /// </summary>
   protected OpenMovementEvent(Instant instant, long dorriBexId)
   {
     Instant = instant;
     DorriBexId = dorriBexId;
-    Access = EventAccessEnum.Allow;
+    Access = EventAccessEnum.Unknown;
     Presence = EventPresenceEnum.Allow;
     Response = DoorResponseEnum.InProgress;
     DidOpen = false;
