@@ -15,5 +15,6 @@ public interface ICustomSerialization
 /// </summary>
 public interface ICustomAnonymousSerialization
 {
+    string SerializeObject(object value);
     T DeserializeObject<T>(string value);
 }

@@ -43,6 +43,11 @@ public class CustomAnonymousSerialization : ICustomAnonymousSerialization
 {
     private static readonly JsonSerializerSettings _settings = new JsonSerializerSettings().ConfigureForNodaTime(DateTimeZoneProviders.Tzdb);
 
+    public string SerializeObject(object value)
+    {
+        return JsonConvert.SerializeObject(value, _settings);
+    }
+
     public T DeserializeObject<T>(string value)
     {
         return JsonConvert.DeserializeObject<T>(value, _settings);

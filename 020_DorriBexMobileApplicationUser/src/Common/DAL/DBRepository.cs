@@ -7,14 +7,12 @@ using DorriBex.Common.Mobile.Application.UserLib.Guids;
 using DorriBex.Common.SQLiteLib;
 using DorriBex.Common.SQLiteLib.DAL.SQLite;
 using DorriBex.Common.SQLiteLib.Interfaces;
-using DorriBex.CommonLib.DAL.Interfaces;
 using DorriBex.CommonLib.DependencyInjection;
 using DorriBex.CommonLib.Interfaces;
 using DorriBex.Mobile.Application.User.Common.Interfaces;
 using DorriBex.Mobile.Application.User.Common.DAL.DO;
 using DorriBex.Common.SQLiteLib.Interfaces.Scopes;
 using DorriBex.Common.SQLiteLib.Scopes;
-using DorriBex.Mobile.CommonLib.Abstractions.DAL.Interfaces;
 using DorriBex.Mobile.CommonLib.Droid.DAL.Interfaces;
 using DorriBex.Common.Mobile.Application.UserLib;
 using DorriBex.Common.SQLiteLib.DAL.Base;
@@ -708,9 +706,9 @@ namespace DorriBex.Mobile.Application.User.Common.DAL
             {
                 var cards = _db.Table<CreditCardDO>();
 
-                // Only live cards in the Created state count; cards in any other state make this
+                // Only live cards in the Active state count; cards in any other state make this
                 // false.
-                return cards.Count(x => x.Deleted == false && x.State == CreditCardStateEnum.Created) > 0;
+                return cards.Count(x => x.Deleted == false && x.State == CreditCardStateEnum.Active) > 0;
             }
         }
     }

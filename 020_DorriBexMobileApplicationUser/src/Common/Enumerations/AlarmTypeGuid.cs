@@ -1,4 +1,3 @@
-using DorriBex.Mobile.Application.User.Common.Localisation.Interfaces;
 
 namespace DorriBex.Mobile.Application.User.Common.Enumerations;
 

@@ -2,7 +2,7 @@ using DorriBex.Common.Mobile.Application.UserLib.Messages.Session;
 
 namespace DorriBex.Mobile.Application.User.Common.Interfaces
 {
-    public interface ISessionSyncService : ISyncService
+    public interface ISessionSyncService : ISyncService, DorriBex.CommonLib.DependencyInjection.IAutoInitialise
     {
         /// <summary>
         /// Applies a single session's details instead of running a full sync.

@@ -1,14 +1,8 @@
-using Android.Graphics;
-using Android.Text.Method;
-using Android.Util;
-using Android.Widget;
 using DorriBex.Common.Mobile.Application.UserLib.Localisation;
 using DorriBex.CommonLib.DependencyInjection;
 using DorriBex.CommonLib.Enumerations;
 using DorriBex.Common.Mobile.Application.UserLib.Enumerations;
 using DorriBex.Mobile.Application.User.Common.Enumerations;
-using DorriBex.Common.Mobile.Application.UserLib.Services;
-using Android.Telephony;
 using DorriBex.Mobile.CommonLib.Interfaces;
 using DorriBex.Mobile.Application.User.BusinessLib.Interfaces;
 

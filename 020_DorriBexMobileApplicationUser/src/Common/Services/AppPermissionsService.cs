@@ -20,12 +20,12 @@ public class AppPermissionsService : IAppPermissions
         {
             // A permission not yet asked for counts as unsatisfactory, checked before the grant
             // test so an undecided state never passes.
-            if (_permissionProvider.IsNotDetermined(BusinessPermissionEnum.Location_For_Map))
+            if (_permissionProvider.IsNotDetermined(BusinessPermissionEnum.LocationMap))
             {
                 return false;
             }
 
-            if (!_permissionProvider.IsGranted(BusinessPermissionEnum.Location_For_Map))
+            if (!_permissionProvider.IsGranted(BusinessPermissionEnum.LocationMap))
             {
                 return false;
             }
@@ -42,12 +42,12 @@ public class AppPermissionsService : IAppPermissions
     {
         get
         {
-            if (_permissionProvider.IsNotDetermined(BusinessPermissionEnum.Location_For_Manual))
+            if (_permissionProvider.IsNotDetermined(BusinessPermissionEnum.LocationManual))
             {
                 return false;
             }
 
-            if (!_permissionProvider.IsGranted(BusinessPermissionEnum.Location_For_Manual))
+            if (!_permissionProvider.IsGranted(BusinessPermissionEnum.LocationManual))
             {
                 return false;
             }

@@ -29,8 +29,8 @@ public class ResultProcessorService : IResultProcessorService
     public bool ProcessApiServiceResponseResult<R>(HttpCallMobileResult<R> result)
         where R : MobileResponseMessageBase
     {
-        // Both FileNotFound and ClientError are shown as a network error.
-        if (result.HttpResult is HttpCallMobileResultEnum.FileNotFound or HttpCallMobileResultEnum.ClientError)
+        // An HTTP error status is shown as a network error.
+        if (result.HttpResult is HttpCallMobileResultEnum.HttpError)
         {
             _alertViewFactory.CreateOk(_localisationRepository.Error_Title, _localisationRepository.Error_Network).Show();
             return false;

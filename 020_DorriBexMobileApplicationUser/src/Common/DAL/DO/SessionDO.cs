@@ -4,7 +4,6 @@ using Microsoft.Extensions.DependencyInjection;
 using DorriBex.Common.SQLiteLib.DAL.Base;
 using DorriBex.Common.SQLiteLib.DAL.Interfaces;
 using DorriBex.Common.SQLiteLib.DAL.SQLite;
-using DorriBex.Mobile.Application.User.Droid;
 using NodaTime;
 
 namespace DorriBex.Mobile.Application.User.Common.DAL.DO
@@ -162,7 +161,7 @@ namespace DorriBex.Mobile.Application.User.Common.DAL.DO
         /// </summary>
         public void BeforeSave()
         {
-            var serialization = DorriBexApp.ServiceProvider.GetRequiredService<DorriBex.Common.TransportLib.Interfaces.ICustomAnonymousSerialization>();
+            var serialization = DorriBex.Mobile.CommonLib.Locator.ServiceProvider.GetRequiredService<DorriBex.Common.TransportLib.Interfaces.ICustomAnonymousSerialization>();
 
             this.EventDataEx = serialization.SerializeObject(this.Events);
             this.AddOnDataEx = serialization.SerializeObject(this.AddOns);
@@ -175,7 +174,7 @@ namespace DorriBex.Mobile.Application.User.Common.DAL.DO
         /// </summary>
         public void AfterLoad()
         {
-            var serialization = DorriBexApp.ServiceProvider.GetRequiredService<DorriBex.Common.TransportLib.Interfaces.ICustomAnonymousSerialization>();
+            var serialization = DorriBex.Mobile.CommonLib.Locator.ServiceProvider.GetRequiredService<DorriBex.Common.TransportLib.Interfaces.ICustomAnonymousSerialization>();
 
             if (string.IsNullOrEmpty(this.EventDataEx) == true)
             {

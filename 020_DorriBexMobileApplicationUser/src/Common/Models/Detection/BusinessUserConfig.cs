@@ -9,6 +9,7 @@ namespace DorriBex.Mobile.Application.User.Common.Models.Detection
 	{
 		public long DorriBexId {get; set;}
 		public IBusinessUserZoneConfig ZoneConfig {get; set;}
-		public IBusinessUserProximityConfig ProximityConfig {get; set;}
+		public BusinessUserProximityConfig ProximityConfig {get; set;}
+		IBusinessUserProximityConfig IBusinessUserConfig.ProximityConfig => ProximityConfig;
 	}
 }

@@ -97,7 +97,7 @@ namespace DorriBex.Mobile.Application.User.Common.Models.Localisation
 		/// </summary>
 		public string ValueString(ILocalisationRepository localisationRepository, LocalDate referenceDate)
 		{
-			if (Type == MessageParameterTypeEnum.DateTime)
+			if (Type == MessageParameterTypeEnum.DateTimeType)
 			{
 				var parsed = NodaTime.Text.LocalDateTimePattern.GeneralIso.Parse(Value);
 
@@ -117,7 +117,7 @@ namespace DorriBex.Mobile.Application.User.Common.Models.Localisation
 					return $"{time} {date}";
 				}
 			}
-			else if (Type == MessageParameterTypeEnum.Decimal)
+			else if (Type == MessageParameterTypeEnum.CurrencyType)
 			{
 				// Parsing uses the current culture, so the decimal separator of Value must match
 				// it.

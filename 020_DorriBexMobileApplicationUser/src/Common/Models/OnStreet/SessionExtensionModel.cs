@@ -1,12 +1,9 @@
 using DorriBex.CommonLib.Enumerations;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.LocalResources;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.Session;
-using DorriBex.Common.Mobile.Application.UserLib.Messages.SmsPayment;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.Zone;
 
 using DorriBex.Common.Mobile.Application.UserLib.Guids;
-using DorriBex.Common.Mobile.Application.UserLib.Messages.Common;
-using DorriBex.Common.Mobile.Application.UserLib.Messages.PaymentMethod;
 using DorriBex.Mobile.Application.User.Common.Enumerations;
 using DorriBex.Mobile.Application.User.Common.Models.Localisation;
 using DorriBex.Mobile.Application.User.Common.Models.Payment;

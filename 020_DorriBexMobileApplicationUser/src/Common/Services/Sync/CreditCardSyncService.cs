@@ -57,8 +57,6 @@ public class CreditCardSyncService : SyncServiceBase<CreditCardSyncRequest, Cred
 
     private void Initialise()
     {
-        // Private and uncalled in the shown code, so these subscriptions only exist if something
-        // outside this file invokes Initialise.
         _topicSubscriber.Subscribe<AppInitialisedTopic>(_ => Sync());
 
         // Passing the topic's Force flag lets a dirty notice restart sync from level zero. Level
