@@ -64,7 +64,8 @@ namespace DorriBex.Device.ZIU.Entervo
         {
             var config = StartUp.BuildConfig(commandLineArgs, "/etc/ziu.entervo/appsettings.json", false).Build();
             var appSettings = config.Get<AppSettings>();
-            _logger = new SerilogLoggerProvider(LogManager.GetLoggerConfigurationWithSinks(appSettings).CreateLogger()).CreateLogger("");
+            var loggerProvider = new SerilogLoggerProvider(LogManager.GetLoggerConfigurationWithSinks(appSettings).CreateLogger());
+            _logger = loggerProvider.CreateLogger("");
             services.AddSingleton(_logger);
             services.AddSingletonMultiInterface<AppSettings, IAppSettings, IDBUpdaterConfig, IProxyConfig, IVersionInfo, ILogConfig>(appSettings);
 
@@ -119,7 +120,8 @@ namespace DorriBex.Device.ZIU.Entervo
             services.AddScopedMultiInterface<LinuxCommandService, IOSCommandService, IOSCommandServiceBase, IInitialisableService>();
             services.AddScopedMultiInterface<MonitoringConfigProvider, IMonitoringConfig, IMonitoringConfigBase>();
             DorriBex.Common.EncryptionLib.StartUp.ConfigureServices(services);
-            services.AddLogging();
+            // ILogger<T> (ProvisioningService, SettingsProcessService) writes to the same log.
+            services.AddLogging(builder => builder.AddProvider(loggerProvider));
         }
 
         internal static bool Configure(IServiceProvider serviceProvider)

@@ -1,18 +1,28 @@
+using System.Collections.Concurrent;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using DorriBex.Common.Device.TransportLib.Enumerations;
 using DorriBex.Common.DeviceLib.Cache.Objects;
-using DorriBex.Common.DeviceLib.Cron;
+using DorriBex.Common.DeviceLib.Enumerations;
 using DorriBex.Common.DeviceLib.Interfaces;
+using DorriBex.Common.DeviceLib.Topics;
+using DorriBex.Common.EncryptionLib.Interfaces;
+using DorriBex.Common.IotLib.Constants;
 using DorriBex.Common.TopicLib.Interfaces;
 using DorriBex.Common.TransportLib.Interfaces;
-using DorriBex.Common.TransportLib.Serialization;
 using DorriBex.Common.ZIULib.Enumerations;
+using DorriBex.Common.ZIULib.Messages.DataV1;
 using DorriBex.Device.EntervoLib.DAL;
 using DorriBex.Device.EntervoLib.DAL.DO;
 using DorriBex.Device.EntervoLib.Enums;
 using DorriBex.Device.ZIU.Entervo.Cron;
 using DorriBex.Device.ZIU.Entervo.Entervo.Cache.Interfaces;
 using DorriBex.Device.ZIU.Entervo.Interfaces;
-using DorriBex.Device.ZIU.Entervo.Topics;
+using DorriBex.Device.ZIU.Entervo.Model;
 using PaymentTypeEnum = DorriBex.Common.ZIULib.Enumerations.PaymentTypeEnum;
+using Microsoft.Azure.Devices.Client;
 using Microsoft.Extensions.DependencyInjection;
 using NodaTime;
 using Xunit;
@@ -20,7 +30,7 @@ using Xunit;
 namespace DorriBex.Device.ZIU.Entervo.Tests;
 
 // 004 as its Program joins it, on a SQLite file in a temp folder, with the Entervo (Oracle)
-// database behind 001's IUnitOfWork replaced by the lists of FakeEntervo.
+// database behind 001's IUnitOfWork replaced by the lists of FakeEntervo, and the cloud by Cloud.
 public class EntervoTests : IDisposable
 {
     readonly string _dir = Directory.CreateTempSubdirectory().FullName;
@@ -30,11 +40,11 @@ public class EntervoTests : IDisposable
     ServiceProvider Start(FakeEntervo entervo, params string[] args)
     {
         var services = new ServiceCollection();
-        Program.ConfigureServices([$"--DBFile={_dir}/ziu.db", $"--LogPath={_dir}/logs", "--SiteCode=5", "--InterfaceCode=7", "--CloudHost=http://127.0.0.1:9", .. args], services);
+        Program.ConfigureServices([$"--DBFile={_dir}/ziu.db", $"--LogPath={_dir}/logs", "--SiteCode=5", "--InterfaceCode=7", "--CloudHost=http://127.0.0.1:9", "--DisableLogUpload=true", .. args], services);
         services.AddTransient<IUnitOfWork>(_ => entervo);
         var sp = services.BuildServiceProvider();
         Program.ServiceProvider = sp;
-        ((ICustomSerializationBinder)CustomSerializationBinder.Instance).RegisterDerivedTypes<CronTopicBase>(typeof(Program).Assembly);
+        Program.Configure(sp);
         Program.CreateOrUpdateDatabase(sp, sp.GetRequiredService<IAppSettings>());
         return sp;
     }
@@ -88,7 +98,7 @@ public class EntervoTests : IDisposable
     }
 
     [Fact]
-    public async Task CloudInfoRequests_ImportFacilitiesDevicesTariffsAndEventTypes()
+    public async Task CloudInfoRequests_ReachTheirProcessors_WhichImportFacilitiesDevicesTariffsAndEventTypes()
     {
         var entervo = new FakeEntervo();
         entervo.Facilities.Add(new() { SOBJKEY1 = 1, SDEVTYPE = (int)DevTypeEnum.TYPE_COMPOUND, CLONGTEXT = "Car park" });
@@ -101,19 +111,17 @@ public class EntervoTests : IDisposable
         sp.GetRequiredService<IEntervoDeviceProcessor>().Initialise();
         sp.GetRequiredService<IEntervoTariffProcessor>().Initialise();
         sp.GetRequiredService<IEntervoEventTypeProcessor>().Initialise();
-
-        var publisher = sp.GetRequiredService<ITopicPublisher>();
+        sp.GetRequiredService<ICloudService>().Initialise();
         var repository = sp.GetRequiredService<IDBRepository>();
-        async Task Until(Func<bool> done) { for (var i = 0; i < 100 && !done(); i++) await Task.Delay(50); }
 
-        publisher.Publish(new DevicesRequestTopic());
-        publisher.Publish(new TariffsRequestTopic());
+        Assert.Equal(MessageProcessResponse.Complete, await Receive(sp, "ZIU.DevInfoReqBO"));
+        Assert.Equal(MessageProcessResponse.Complete, await Receive(sp, "ZIU.TarInfoReqBO"));
         await Until(() => repository.EntervoDevices_Count() + repository.EntervoTariffs_Count() == 2);
         var device = Assert.Single(repository.EntervoDevices_Get(10));
         Assert.Equal(("4", "1", (long)DeviceTypeEnum.OAK), (device.Code, device.Facility, device.Type));
         Assert.Equal(8, Assert.Single(repository.EntervoTariffs_Get(10)).Code);
 
-        publisher.Publish(new FacilitiesRequestTopic());
+        Assert.Equal(MessageProcessResponse.Complete, await Receive(sp, "ZIU.FacInfoReqBO"));
         await Until(() => repository.EntervoFacilities_Count() + repository.EntervoEventTypes_Count() == 2);
         var facility = Assert.Single(repository.EntervoFacilities_Get(10));
         Assert.Equal(("1", (long)FacilityTypeEnum.Compound), (facility.Code, facility.Type));
@@ -152,15 +160,101 @@ public class EntervoTests : IDisposable
     }
 
     [Fact]
-    public void SettingsSync_CronSettings_RegisterTheImportCrons()
+    public async Task SettingsSync_FromTheCloud_IsStored_RegistersTheCrons_AndAHistoryChangeResyncsTheHashes()
     {
-        using var sp = Start(new FakeEntervo());
-        using var scope = sp.CreateScope();
-        scope.ServiceProvider.GetRequiredService<ISettingsProcessService>().Process([new(ZiuSettingEnum.EntervoEventFineCron, "*/5 * * * *", 1), new(ZiuSettingEnum.EntervoPaymentCoarseCron, "0 * * * *", 2)]);
-        scope.ServiceProvider.GetRequiredService<IEntervoEventProcessor>().Initialise();
-        scope.ServiceProvider.GetRequiredService<IEntervoPaymentProcessor>().Initialise();
+        using var cloud = new Cloud();
+        using var sp = Start(new FakeEntervo(), $"--CloudHost={cloud.Host}");
+        cloud.Answer = path => path.EndsWith("Settings/Sync")
+            ? new SettingSyncV1ResponseMessage { Provisioned = true, Settings = [new(ZiuSettingEnum.EntervoConnectionString, "Data Source=entervo", 1),
+                new(ZiuSettingEnum.ZiuTimeZone, "Australia/Perth", 2), new(ZiuSettingEnum.EntervoEventFineCron, "*/5 * * * *", 3), new(ZiuSettingEnum.EntervoEventCoarseHistoryMinutes, "1440", 4)] }
+            : new EventHashSyncV1ResponseMessage { Provisioned = true };
+        cloud.Serve(sp);
+        sp.GetRequiredService<ISettingSyncService>().Initialise();
+        sp.GetRequiredService<IEntervoEventProcessor>().Initialise();
+        var settings = sp.GetRequiredService<ISettingsRepository>();
 
-        Assert.Equal(["EntervoEventFineCron", "EntervoPaymentCoarseCron"], sp.GetRequiredService<ICronService>().CronList().Order());
+        sp.GetRequiredService<ITopicPublisher>().Publish(new SettingSyncRequestedTopic());
+        await Until(() => settings.TimeZone == "Australia/Perth" && cloud.Received.Any(x => x.Path.EndsWith("Hash/Event/Sync")));
+        sp.GetRequiredService<IMainService>().LoadConfig();
+
+        Assert.Equal(("Data Source=entervo", 1440), (settings.EntervoConnectionString, settings.EntervoEventCoarseHistoryMinutes));
+        Assert.Equal(["EntervoEventFineCron"], sp.GetRequiredService<ICronService>().CronList());
+    }
+
+    [Fact]
+    public async Task ProcessNowFromTheCloud_ImportsEveryKind_AndTheDataPushSendsThemInBatches()
+    {
+        var entervo = new FakeEntervo();
+        for (var i = 1; i <= 2; i++)
+        {
+            entervo.Facilities.Add(new() { SOBJKEY1 = i, CLONGTEXT = "Car park" });
+            entervo.Devices.Add(new() { SOBJKEY2 = i, SGRPKEY = 1, CLONGTEXT = "Exit" });
+            entervo.Tariffs.Add(new() { LTARIFFDATAID = i, CDESC = "Day" });
+            entervo.EventTypes.Add(new() { EventCode = i, Text = "Door open" });
+            entervo.Events.Add(new() { Datum = $"0120240305143{i}0000000000", DeviceCode = 3, FacilityCode = 2, CellCode = 1, Text = "Door open", EventCode = 9 });
+            entervo.Entries.Add(new() { EPan = "A" + i, DeviceCode = "4", FacilityCode = "2", CellCode = "1", ActionTime = new DateTime(2024, 3, 5, 14, 30, 0), TransactionType = ((int)EntervoTransactionTypeEnum.Session).ToString() });
+            entervo.Payments.Add(new() { IdLocal = i, IdDevice = 6, Block = 3, Sequence = 1, ActionTime = new LocalDateTime(2024, 3, 5, 14, 30), Facility = 2, Device = 6, EPan = "P" + i, ArtClassRef = 1000, ArtRef = 1, Amount = 1100 });
+        }
+        using var cloud = new Cloud();
+        using var sp = Start(entervo, $"--CloudHost={cloud.Host}", "--SyncMaxObjectCount=1");
+        cloud.Answer = _ => new DataPushV1ResponseMessage { Result = DeviceResponseResultEnum.Success, Provisioned = true };
+        cloud.Serve(sp);
+        sp.GetRequiredService<ICloudService>().Initialise();
+        sp.GetRequiredService<IEntervoEventProcessor>().Initialise();
+        sp.GetRequiredService<IEntervoMovementProcessor>().Initialise();
+        sp.GetRequiredService<IEntervoPaymentProcessor>().Initialise();
+        sp.GetRequiredService<IEntervoFacilityProcessor>().Initialise();
+        sp.GetRequiredService<IEntervoDeviceProcessor>().Initialise();
+        sp.GetRequiredService<IEntervoTariffProcessor>().Initialise();
+        sp.GetRequiredService<IEntervoEventTypeProcessor>().Initialise();
+        var db = sp.GetRequiredService<IDBRepository>();
+        var (events, movements, payments) = (sp.GetRequiredService<IEntervoEventObjectCache>(), sp.GetRequiredService<IEntervoMovementObjectCache>(), sp.GetRequiredService<IEntervoPaymentObjectCache>());
+        long[] Held() => [db.EntervoFacilities_Count(), db.EntervoDevices_Count(), db.EntervoTariffs_Count(), db.EntervoEventTypes_Count(), events.Count(), movements.Count(), payments.Count()];
+
+        Assert.Equal(MessageProcessResponse.Complete, await Receive(sp, "ZIU.ProcNowBO", "{\"ProcessType\":\"*\"}"));
+        await Until(() => Held().All(x => x == 2));
+        sp.GetRequiredService<ITopicPublisher>().Publish(new CloudSyncDataTopic());
+        await Until(() => Held().All(x => x == 0));
+
+        var pushes = cloud.Received.Where(x => x.Path.EndsWith("Data/Push")).Select(x => sp.GetRequiredService<ICustomSerialization>().DeserializeObject<DataPushV1RequestMessage>(x.Body)).ToList();
+        Assert.Equal(2, pushes.Count);
+        Assert.All(pushes, p => Assert.Equal([1, 1, 1, 1, 1, 1, 1], new[] { p.Facilities.Count, p.Devices.Count, p.Tariffs.Count, p.EventTypes.Count, p.Events.Count, p.Movements.Count, p.Payments.Count }));
+        Assert.Equal(["1", "2"], pushes.Select(p => p.Facilities[0].FacilityCode));
+    }
+
+    [Fact]
+    public async Task HashSyncs_AfterARestart_TakeTheCloudsHashes_SoRecordsItHoldsAreNotImportedAgain()
+    {
+        var entervo = new FakeEntervo();
+        entervo.Events.Add(new() { Datum = "012024030514300000000000", DeviceCode = 3, FacilityCode = 2, CellCode = 1, Text = "Door open", EventCode = 9 });
+        entervo.Entries.Add(new() { EPan = "A", DeviceCode = "4", FacilityCode = "2", CellCode = "1", ActionTime = new DateTime(2024, 3, 5, 14, 30, 0), TransactionType = ((int)EntervoTransactionTypeEnum.Session).ToString() });
+        entervo.Payments.Add(new() { IdLocal = 1, IdDevice = 6, Block = 3, Sequence = 1, ActionTime = new LocalDateTime(2024, 3, 5, 14, 30), Facility = 2, Device = 6, EPan = "P", ArtClassRef = 1000, ArtRef = 1, Amount = 1100 });
+        async Task<ImportResultModel[]> Import(IServiceProvider sp) => [await sp.GetRequiredService<IEntervoEventProcessor>().ProcessHistory(default, default),
+            await sp.GetRequiredService<IEntervoMovementProcessor>().ProcessHistory(default, default), await sp.GetRequiredService<IEntervoPaymentProcessor>().ProcessHistory(default, default)];
+        Dictionary<string, SyncObjectBase> pushed;
+        using (var before = Start(entervo))
+        {
+            await Import(before);
+            pushed = new() { ["Event"] = before.GetRequiredService<IEntervoEventObjectCache>().Get(1)[0], ["Movement"] = before.GetRequiredService<IEntervoMovementObjectCache>().Get(1)[0], ["Payment"] = before.GetRequiredService<IEntervoPaymentObjectCache>().Get(1)[0] };
+        }
+        using var cloud = new Cloud();
+        using var sp = Start(entervo, $"--CloudHost={cloud.Host}");
+        cloud.Answer = path =>
+        {
+            var kind = path.Split('/')[5];
+            dynamic reply = kind == "Event" ? new EventHashSyncV1ResponseMessage() : kind == "Movement" ? new MovementHashSyncV1ResponseMessage() : new PaymentHashSyncV1ResponseMessage();
+            (reply.Provisioned, reply.Items) = (true, new List<ObjectHashSyncDetail> { new() { Hash = pushed[kind].Hash, Instant = pushed[kind].ImportInstant, SyncLevel = 1 } });
+            return reply;
+        };
+        cloud.Serve(sp);
+
+        sp.GetRequiredService<IEntervoEventHashSyncService>().SyncNow();
+        sp.GetRequiredService<IEntervoMovementHashSyncService>().SyncNow();
+        sp.GetRequiredService<IEntervoPaymentHashSyncService>().SyncNow();
+        await Until(() => sp.GetRequiredService<IEntervoEventObjectCache>().Exists(pushed["Event"].Hash) && sp.GetRequiredService<IEntervoMovementObjectCache>().Exists(pushed["Movement"].Hash)
+            && sp.GetRequiredService<IEntervoPaymentObjectCache>().Exists(pushed["Payment"].Hash));
+
+        Assert.All(await Import(sp), r => Assert.Equal((0L, 1L), (r.AddCount, r.DuplicateCount)));
     }
 
     [Fact]
@@ -177,6 +271,67 @@ public class EntervoTests : IDisposable
 
         Assert.Equal((false, true), (cache.Exists("old"), cache.Exists("new")));
     }
+
+    static async Task Until(Func<bool> done)
+    {
+        for (var end = DateTime.UtcNow.AddSeconds(10); !done(); await Task.Delay(50))
+            Assert.True(DateTime.UtcNow < end, "timed out");
+    }
+
+    // A bus object from the cloud, handed to the IoT provider as its hub connection hands it one.
+    static Task<MessageProcessResponse> Receive(IServiceProvider sp, string objectType, string body = "{}")
+    {
+        var message = new Message(Encoding.UTF8.GetBytes(body));
+        message.Properties[IotObjectProperties.ObjectType] = objectType;
+        var iot = sp.GetRequiredService<IIotProvider>();
+        return (Task<MessageProcessResponse>)iot.GetType().GetMethod("MessageReceived", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(iot, [message]);
+    }
+}
+
+// The cloud at the HTTP boundary: Answer(path) is the reply, signed as 008 checks it (with the server
+// key Serve gives the device, as provisioning would, obfuscated with the device's codes).
+public sealed class Cloud : IDisposable
+{
+    readonly HttpListener _listener = new();
+    public readonly string Host;
+    public readonly ConcurrentQueue<(string Path, string Body)> Received = new();
+    public Func<string, object> Answer;
+
+    public Cloud()
+    {
+        var port = new TcpListener(IPAddress.Loopback, 0);
+        port.Start();
+        Host = $"http://127.0.0.1:{((IPEndPoint)port.LocalEndpoint).Port}";
+        port.Stop();
+        _listener.Prefixes.Add(Host + "/");
+        _listener.Start();
+    }
+
+    public void Serve(IServiceProvider sp)
+    {
+        var scope = sp.CreateScope().ServiceProvider;
+        var rsa = sp.GetRequiredService<IRsaKeyProvider>();
+        rsa.KeyPairCreate(1024, out var hostKey, out _);
+        rsa.KeyPairCreate(1024, out var serverKey, out var serverPublic);
+        var provisioning = scope.GetRequiredService<IProvisioningConfig>();
+        (provisioning.HostPrivateKey, provisioning.ServerPublicKey, provisioning.IotConnection) = (hostKey, serverPublic, "HostName=127.0.0.1:1;DeviceId=ziu;SharedAccessKey=AA==");
+        var (signer, obfuscation, json) = (sp.GetRequiredService<IShaRsaSigningProvider>(), scope.GetRequiredService<IApplicationObfusticationProvider>(), sp.GetRequiredService<ICustomSerialization>());
+        Task.Run(async () =>
+        {
+            while (_listener.IsListening)
+            {
+                var context = await _listener.GetContextAsync();
+                var path = context.Request.Url.AbsolutePath;
+                Received.Enqueue((path, await new StreamReader(context.Request.InputStream).ReadToEndAsync()));
+                var reply = json.SerializeObject(Answer(path));
+                context.Response.Headers["X-Signature"] = Convert.ToBase64String(obfuscation.Obfusticate(signer.Sign(reply, serverKey)));
+                await context.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(reply));
+                context.Response.Close();
+            }
+        });
+    }
+
+    public void Dispose() => _listener.Close();
 }
 
 // Test double of 001's IUnitOfWork: the Entervo database's rows, served as one page.
