@@ -1,18 +1,37 @@
 // 002 ZIU Commend's jobs through its own classes, wired by Program.ConfigureServices as the service is,
-// with a test double for the Commend SQL Server unit of work (that server can't run here).
+// with a test double for the Commend SQL Server unit of work (that server can't run here), and the cloud
+// played at the HTTP boundary by Cloud and at the IoT hub by an MQTT broker, both on 127.0.0.1.
+using System.Collections.Concurrent;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using DorriBex.Common.Device.TransportLib.Enumerations;
 using DorriBex.Common.DeviceLib.Cache.Objects;
 using DorriBex.Common.DeviceLib.Interfaces;
+using DorriBex.Common.DeviceLib.Topics;
+using DorriBex.Common.EncryptionLib.Interfaces;
 using DorriBex.Common.TopicLib.Interfaces;
+using DorriBex.Common.TransportLib.Serialization;
+using DorriBex.Common.ZIULib.BusObjects;
 using DorriBex.Common.ZIULib.Enumerations;
 using DorriBex.Common.ZIULib.Messages;
+using DorriBex.Common.ZIULib.Messages.DataV1;
+using DorriBex.Device.ZIU.Commend.Configuration;
 using DorriBex.Device.ZIU.Commend.Commend.Cache.Interfaces;
 using DorriBex.Device.ZIU.Commend.Commend.DAL;
 using DorriBex.Device.ZIU.Commend.Commend.DAL.DO;
 using DorriBex.Device.ZIU.Commend.Cron;
 using DorriBex.Device.ZIU.Commend.Interfaces;
+using DorriBex.Device.ZIU.Commend.Models;
 using DorriBex.Device.ZIU.Commend.Services;
+using DorriBex.Device.ZIU.Commend.Topics;
 using Microsoft.Extensions.DependencyInjection;
+using MQTTnet;
+using MQTTnet.Packets;
+using MQTTnet.Protocol;
+using MQTTnet.Server;
 using NodaTime;
+using Org.BouncyCastle.Crypto.Parameters;
 using Xunit;
 
 namespace DorriBex.Device.ZIU.Commend.Tests;
@@ -22,10 +41,18 @@ public class CommendTests : IDisposable
     readonly string _dir = Directory.CreateTempSubdirectory("ziu.commend.").FullName;
     static readonly Guid Site = Guid.NewGuid();
 
+    static readonly LocalDateTime At = new(2026, 1, 5, 1, 10); // Commend server time (UTC): 11:10 in Brisbane
+
     class CommendDouble : IUnitOfWork
     {
-        public static List<ConversationDO> Conversations = new();
-        public static List<ConversationBuildupDO> Buildups = new();
+        public static List<ConversationDO> Conversations = [
+            new() { Oid = 1, Call = "12340050", Begin = At, DurationSeconds = 30 },
+            new() { Oid = 2, Call = "12340050", Begin = At.PlusMinutes(30), DurationSeconds = 20 },
+            new() { Oid = 3, Call = "12340051", Begin = At.PlusMinutes(5), DurationSeconds = 10, OperatorLogon = 9 },
+            new() { Oid = 4, Call = "12340050", Begin = At.PlusHours(1), DurationSeconds = 15 },
+            new() { Oid = 5, Call = "12340100", Begin = At, DurationSeconds = 99 }, // outside the mapped range
+            new() { Oid = 6, Call = "1234005", Begin = At, DurationSeconds = 99 }];  // not an 8 digit call
+        public static List<ConversationBuildupDO> Buildups = [new() { Conversation = 1, Duration = 7 }, new() { Conversation = 2, Duration = 3 }];
         public Task<bool> ConnectionTest() => Task.FromResult(true);
         public Task<List<ConversationBuildupDO>> ConversationBuildups_Get(LocalDateTime f, LocalDateTime t) => Task.FromResult(Buildups);
         public Task<List<ConversationDO>> Conversations_Get(LocalDateTime f, LocalDateTime t) => Task.FromResult(Conversations);
@@ -43,6 +70,73 @@ public class CommendTests : IDisposable
         Program.CreateOrUpdateDatabase(provider, provider.GetRequiredService<IAppSettings>());
         return provider;
     }
+
+    // The cloud at the HTTP boundary: records each call and answers it with Answer, signed with the server key
+    // the unit was provisioned with, the way 008 verifies it (as in tests/DorriBex.DeviceLib.Tests).
+    sealed class Cloud : IDisposable
+    {
+        readonly HttpListener _listener = new();
+        public readonly string Host = $"http://127.0.0.1:{FreePort()}";
+        public readonly ConcurrentQueue<string> Bodies = new();
+        public Func<object> Answer;
+        IServiceProvider _unit;
+        RsaPrivateCrtKeyParameters _key;
+
+        public Cloud()
+        {
+            _listener.Prefixes.Add(Host + "/");
+            _listener.Start();
+            Task.Run(async () =>
+            {
+                while (_listener.IsListening)
+                {
+                    var context = await _listener.GetContextAsync();
+                    Bodies.Enqueue(await new StreamReader(context.Request.InputStream).ReadToEndAsync());
+                    var reply = new CustomSerialization().SerializeObject(Answer());
+                    using (var scope = _unit.CreateScope())
+                        context.Response.Headers["X-Signature"] = Convert.ToBase64String(scope.ServiceProvider.GetRequiredService<IApplicationObfusticationProvider>()
+                            .Obfusticate(_unit.GetRequiredService<IShaRsaSigningProvider>().Sign(reply, _key)));
+                    await context.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(reply));
+                    context.Response.Close();
+                }
+            });
+        }
+
+        public void Provision(IServiceProvider unit) => _key = CommendTests.Provision(_unit = unit);
+
+        public void Dispose() => _listener.Close();
+    }
+
+    static int FreePort()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    // As provisioning leaves the unit: its own key, the server's public key and the hub connection; gives the server's key.
+    static RsaPrivateCrtKeyParameters Provision(IServiceProvider sp, string iotConnection = "iot")
+    {
+        var rsa = sp.GetRequiredService<IRsaKeyProvider>();
+        rsa.KeyPairCreate(1024, out var hostKey, out _);
+        rsa.KeyPairCreate(1024, out var serverKey, out var serverPublic);
+        using var scope = sp.CreateScope();
+        var config = scope.ServiceProvider.GetRequiredService<IProvisioningConfig>();
+        (config.HostPrivateKey, config.ServerPublicKey, config.IotConnection) = (hostKey, serverPublic, iotConnection);
+        return serverKey;
+    }
+
+    static Task Until(Func<bool> done) => Task.Run(async () =>
+    {
+        for (var end = DateTime.UtcNow.AddSeconds(20); !done(); await Task.Delay(50))
+            Assert.True(DateTime.UtcNow < end, "timed out");
+    });
+
+    // Three hourly statistics through the Commend seam (2 calls 11:00, 1 NOC call 11:00, 1 call 12:00, Brisbane).
+    static Task<ImportResultModel> Import(IServiceProvider sp) =>
+        sp.GetRequiredService<ICommendIntercomStatisticProcessor>().ProcessHistory(At.PlusHours(-1), At.PlusHours(2));
 
     // The settings sync as the cloud sends it: crons, and the site mapping (calls 1234 0001..0099, Brisbane time).
     static void SyncSettings(IServiceProvider sp) =>
@@ -74,19 +168,8 @@ public class CommendTests : IDisposable
     {
         using var sp = Start();
         SyncSettings(sp);
-        var at = new LocalDateTime(2026, 1, 5, 1, 10); // Commend server time (UTC): 11:10 in Brisbane
-        CommendDouble.Conversations = [
-            new() { Oid = 1, Call = "12340050", Begin = at, DurationSeconds = 30 },
-            new() { Oid = 2, Call = "12340050", Begin = at.PlusMinutes(30), DurationSeconds = 20 },
-            new() { Oid = 3, Call = "12340051", Begin = at.PlusMinutes(5), DurationSeconds = 10, OperatorLogon = 9 },
-            new() { Oid = 4, Call = "12340050", Begin = at.PlusHours(1), DurationSeconds = 15 },
-            new() { Oid = 5, Call = "12340100", Begin = at, DurationSeconds = 99 }, // outside the mapped range
-            new() { Oid = 6, Call = "1234005", Begin = at, DurationSeconds = 99 }];  // not an 8 digit call
-        CommendDouble.Buildups = [new() { Conversation = 1, Duration = 7 }, new() { Conversation = 2, Duration = 3 }];
-        var processor = sp.GetRequiredService<ICommendIntercomStatisticProcessor>();
-
-        var first = await processor.ProcessHistory(at.PlusHours(-1), at.PlusHours(2));
-        var second = await processor.ProcessHistory(at.PlusHours(-1), at.PlusHours(2));
+        var first = await Import(sp);
+        var second = await Import(sp);
 
         Assert.Equal((3, 0), (first.AddCount, first.DuplicateCount));
         Assert.Equal((0, 3), (second.AddCount, second.DuplicateCount));
@@ -154,6 +237,105 @@ public class CommendTests : IDisposable
             Assert.StartsWith("Current UTC = ", lines[0]);
         }
         finally { server.Stop(); }
+    }
+
+    [Fact]
+    public async Task SettingsSync_FromTheCloud_LandsInTheLocalDatabase()
+    {
+        using var cloud = new Cloud();
+        using var sp = Start(cloud.Host);
+        cloud.Provision(sp);
+        cloud.Answer = () => new SettingSyncV1ResponseMessage { Provisioned = true, Settings = [
+            new(ZiuSettingEnum.CommendConnectionString, "Server=commend", 1), new(ZiuSettingEnum.CommendServerTimeZone, "Australia/Perth", 2),
+            new(ZiuSettingEnum.CommendImportHistoryMinutes, "90", 3),
+            new(ZiuSettingEnum.SiteMappings, $"{{\"Items\":[{{\"SiteGuid\":\"{Site}\",\"CallPrefix\":\"1234\",\"CallFrom\":\"0\",\"CallTo\":\"100\",\"TimeZone\":\"Australia/Perth\"}}]}}", 4)] };
+        sp.GetRequiredService<ISyncService>().Initialise();
+
+        sp.GetRequiredService<ITopicPublisher>().Publish(new SettingSyncRequestedTopic());
+
+        var db = sp.GetRequiredService<IDBRepository>();
+        await Until(() => db.SyncLevel_GetFor("Setting")?.LevelLong == 4);
+        var settings = sp.GetRequiredService<ISettingsRepository>();
+        Assert.Equal(("Server=commend", "Australia/Perth", 90), (settings.CommendConnectionString, settings.CommendServerTimeZone, settings.CommendImportHistoryMinutes));
+        Assert.Equal((Site, "Australia/Perth"), db.SiteMapping_Get_All().Select(m => (m.SiteGuid, m.TimeZone)).Single());
+    }
+
+    [Fact]
+    public async Task DataPush_SendsTheStatisticsInBatchesOfSyncMaxObjectCount_AndEmptiesTheCache()
+    {
+        using var cloud = new Cloud();
+        using var sp = Start(cloud.Host);
+        cloud.Provision(sp);
+        cloud.Answer = () => new DataPushV1ResponseMessage { Result = DeviceResponseResultEnum.Success, Provisioned = true };
+        ((AppSettings)sp.GetRequiredService<IAppSettings>()).SyncMaxObjectCount = 2;
+        SyncSettings(sp);
+        await Import(sp);
+        sp.GetRequiredService<ICloudService>().Initialise();
+
+        sp.GetRequiredService<ITopicPublisher>().Publish(new CloudSyncDataTopic());
+
+        var cache = sp.GetRequiredService<ICommendIntercomStatisticObjectCache>();
+        await Until(() => cache.Count() == 0);
+        Assert.Equal([2, 1], cloud.Bodies.Select(b => new CustomSerialization().DeserializeObject<DataPushV1RequestMessage>(b).IntercomStatistics.Count));
+    }
+
+    [Fact]
+    public async Task ImportAfterStart_AwaitsTheHashSync_AndSkipsTheStatisticsTheCloudAlreadyHolds()
+    {
+        using var cloud = new Cloud();
+        List<string> hashes;
+        using (var before = Start(cloud.Host))
+        {
+            SyncSettings(before);
+            await Import(before);
+            hashes = before.GetRequiredService<ICommendIntercomStatisticObjectCache>().Get(10).Select(s => s.Hash).ToList();
+        }
+        using var sp = Start(cloud.Host); // restarted: its hash cache is empty
+        cloud.Provision(sp);
+        cloud.Answer = () => new PaymentHashSyncV1ResponseMessage { Provisioned = true,
+            Items = hashes.Select((h, i) => new ObjectHashSyncDetail { Hash = h, Instant = SystemClock.Instance.GetCurrentInstant(), SyncLevel = (ulong)i + 1 }).ToList() };
+        sp.GetRequiredService<ICommendIntercomStatisticProcessor>().Initialise(); // a new database awaits the hash sync
+
+        sp.GetRequiredService<ITopicPublisher>().Publish(new ProcessNowTopic("IntercomStatistics"));
+
+        var db = sp.GetRequiredService<IDBRepository>();
+        await Until(() => db.ZIUEvents_Get().Count > 0);
+        Assert.Contains("Added 0, duplicate 3", Assert.Single(db.ZIUEvents_Get()).Data);
+        Assert.Equal(0, sp.GetRequiredService<ICommendIntercomStatisticObjectCache>().Count());
+    }
+
+    [Fact]
+    public async Task ProcessNow_FromTheHub_IsDispatchedToCloudService_AndRunsTheImport()
+    {
+        var port = FreePort();
+        using var hub = new MqttServerFactory().CreateMqttServer(new MqttServerOptionsBuilder().WithDefaultEndpoint()
+            .WithDefaultEndpointBoundIPAddress(IPAddress.Loopback).WithDefaultEndpointPort(port).Build());
+        var subscribed = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+        var acks = new ConcurrentQueue<MqttPubAckReasonCode>();
+        hub.ClientSubscribedTopicAsync += _ => { subscribed.TrySetResult(); return Task.CompletedTask; };
+        hub.ClientAcknowledgedPublishPacketAsync += e => { acks.Enqueue(((MqttPubAckPacket)e.AcknowledgePacket).ReasonCode); return Task.CompletedTask; };
+        await hub.StartAsync();
+        using var sp = Start();
+        SyncSettings(sp);
+        sp.GetRequiredService<ISettingsRepository>().CommendIntercomStatisticAwaitingHashSync = false;
+        Provision(sp, $"HostName=127.0.0.1:{port};DeviceId=ziu;SharedAccessKey={Convert.ToBase64String(new byte[32])};UseTls=false");
+        Assert.True(Program.Initialise(sp));
+        try
+        {
+            await subscribed.Task.WaitAsync(TimeSpan.FromSeconds(30)); // the hub connection is first checked 10 s after start
+            await hub.InjectApplicationMessage(new InjectedMqttApplicationMessage(new MqttApplicationMessageBuilder()
+                .WithTopic("devices/ziu/messages/devicebound/ObjectType=ZIU.ProcNowBO").WithPayload(new CustomSerialization().SerializeObject(new ProcessNowBusObject("IntercomStatistics")))
+                .WithQualityOfServiceLevel(MqttQualityOfServiceLevel.AtLeastOnce).Build()) { SenderClientId = "hub" });
+
+            var cache = sp.GetRequiredService<ICommendIntercomStatisticObjectCache>();
+            await Until(() => cache.Count() == 3); // the push to the unreachable cloud fails, so they stay
+            Assert.Equal([MqttPubAckReasonCode.Success], acks);
+        }
+        finally
+        {
+            sp.GetRequiredService<IIotProvider>().Stop();
+            sp.GetRequiredService<INamedPipeService>().Stop();
+        }
     }
 
     public void Dispose() => Directory.Delete(_dir, true);

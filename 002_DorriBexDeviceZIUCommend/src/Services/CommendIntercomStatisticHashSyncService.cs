@@ -37,9 +37,10 @@ namespace DorriBex.Device.ZIU.Commend.Services
         private readonly NodaTime.IClock _clock;
         /// <summary>
         /// Callbacks queued by SyncNow callers, run once after the next completed sync. Access is
-        /// locked because callers may be on other threads.
+        /// locked because callers may be on other threads. Static, as the sync itself runs on
+        /// another scope's instance.
         /// </summary>
-        private readonly List<Action> _afterSyncActions = new List<Action>();
+        private static readonly List<Action> _afterSyncActions = new List<Action>();
         private const string _syncLevelKey = "PaymentHash";
 
         public CommendIntercomStatisticHashSyncService(

@@ -9,7 +9,7 @@ namespace DorriBex.Device.ZIU.Commend.Services
     /// </summary>
     public class ProvisioningService : ProvisioningServiceBase
     {
-        public ProvisioningService(ILogger<ProvisioningService> logger, IServiceProvider serviceProvider)
+        public ProvisioningService(ILogger logger, IServiceProvider serviceProvider)
             : base(serviceProvider, logger)
         {
         }

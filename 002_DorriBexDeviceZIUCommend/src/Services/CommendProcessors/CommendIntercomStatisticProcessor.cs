@@ -130,9 +130,10 @@ namespace DorriBex.Device.ZIU.Commend.Services.CommendProcessors
             {
                 _logger.LogDebug("{processorName}.Process Deferred awaiting HashSync", _processorName);
 
+                // Re-triggered through the topic: this instance's scope is gone by the time the sync completes.
                 _serviceProvider.GetRequiredService<ICommendIntercomStatisticHashSyncService>().SyncNow(() =>
                     {
-                        ProcessNow_Trigger();
+                        _topicPublisher.Publish(new ProcessNowTopic("IntercomStatistics"));
                     }
                 );
 
