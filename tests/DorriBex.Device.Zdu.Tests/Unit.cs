@@ -1,6 +1,6 @@
 // The door unit the tests run: 012's container joined by Program's own ConfigureServices, Configure
 // and Initialise (one per process, as the injector allows), its main service given two dongles on
-// fake serial ports and a fake GPIO board in place of the devices.
+// fake serial ports and a fake GPIO board in place of the devices; its cloud host is Cloud (see CloudJobTests.cs).
 using System.Collections.Concurrent;
 using DorriBex.Common.BluetoothTransportLib.Enumerations;
 using DorriBex.Common.SQLiteLib.DAL.SQLite;
@@ -57,11 +57,12 @@ public sealed class Unit : IDisposable
     public readonly FakePort DoorPort = new(DoorMac), BeaconPort = new("00:07:80:00:00:02");
     public readonly ServiceProvider Services;
     public readonly MainService Main;
+    public readonly Cloud Cloud = new();
 
     public Unit()
     {
         var dir = Directory.CreateTempSubdirectory("zdu").FullName;
-        string[] args = [$"--DBFileName={dir}/zdu.db", $"--LogPath={dir}/log", "--CloudHost=http://127.0.0.1:9", "--LogHost=http://127.0.0.1:9",
+        string[] args = [$"--DBFileName={dir}/zdu.db", $"--LogPath={dir}/log", $"--CloudHost={Cloud.Host}", $"--LogHost={Cloud.Host}",
             "--SiteCode=100", "--DoorCode=7", "--DisableLogUpload=true"];
         SQLite3.Init();
         var services = new ServiceCollection();
@@ -96,7 +97,11 @@ public sealed class Unit : IDisposable
         Main.LoadConfig();
     }
 
-    public void Dispose() => Services.Dispose();
+    public void Dispose()
+    {
+        Services.Dispose();
+        Cloud.Dispose();
+    }
 }
 
 [CollectionDefinition("unit")]

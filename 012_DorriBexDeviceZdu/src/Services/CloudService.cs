@@ -29,13 +29,6 @@ public class CloudService : CloudServiceBase, ICloudService, IAutoInitialise
 	private readonly ITopicPublisher _topicPublisher;
 	private readonly IZduEventService _eventService;
 
-	/// <summary>
-	/// Starts signalled, so the first wait in Sender returns at once and a sync runs as soon as the
-	/// sender starts.
-	/// </summary>
-	private readonly AutoResetEvent _newDataEvent = new(true);
-	private readonly ManualResetEvent _stopEvent = new(false);
-
 	#endregion FIELDS
 
 	#region CTOR
@@ -56,7 +49,8 @@ public class CloudService : CloudServiceBase, ICloudService, IAutoInitialise
 
 	/// <summary>
 	/// Wires cloud commands and local topics to this service. Cloud commands are turned into local
-	/// topics, and the data topics only wake the sender.
+	/// topics, and the data topics only wake the IoT provider's sender, which syncs through
+	/// CloudSyncDataTopic.
 	/// </summary>
 	private static void Initialise(IScopedTopicSubscriber topicSubscriber, IIotProvider iotProvider, ILogger logger)
 	{
@@ -69,8 +63,6 @@ public class CloudService : CloudServiceBase, ICloudService, IAutoInitialise
 		iotProvider.Subscribe<CloudService, ICloudService, DeProvisionBusObject>(x => x.ProcessDeProvision);
 		topicSubscriber.Subscribe<CloudService, ICloudService, UserMovementChangedTopic>(x => x.UserMovementChanged);
 		topicSubscriber.Subscribe<CloudService, ICloudService, EventChangedTopic>(x => x.EventsChanged);
-		topicSubscriber.Subscribe<CloudService, ICloudService, IotConnectedTopic>(x => x.OnConnected);
-		topicSubscriber.Subscribe<CloudService, ICloudService, IotDisconnectedTopic>(x => x.OnDisconnected);
 		topicSubscriber.Subscribe<CloudService, ICloudService, TemperatureMonitoringChangedTopic>(x => x.TemperatureMonitoringChanged);
 		topicSubscriber.Subscribe<CloudService, ICloudService, SystemMonitoringChangedTopic>(x => x.SystemMonitoringChanged);
 		InitialiseBase<CloudService, ICloudService>(topicSubscriber);
@@ -78,80 +70,34 @@ public class CloudService : CloudServiceBase, ICloudService, IAutoInitialise
 	}
 
 	/// <summary>
-	/// Only signals the sender; the actual send happens on the sender's thread. Several signals
-	/// before it wakes collapse into one sync.
+	/// Only signals the IoT provider's sender; the actual send happens on its thread. Several
+	/// signals before it wakes collapse into one sync.
 	/// </summary>
 	public bool EventsChanged()
 	{
-		_newDataEvent.Set();
-		return true;
+		return HasNewData();
 	}
 
 	// ReSharper disable once UnusedMember.Global
 	public bool UserMovementChanged()
 	{
-		_newDataEvent.Set();
-		return true;
+		return HasNewData();
 	}
 
 	// ReSharper disable once UnusedMember.Global
 	public bool ColumnMonitoringChanged()
 	{
-		_newDataEvent.Set();
-		return true;
+		return HasNewData();
 	}
 
 	public bool TemperatureMonitoringChanged()
 	{
-		_newDataEvent.Set();
-		return true;
+		return HasNewData();
 	}
 
 	public bool SystemMonitoringChanged()
 	{
-		_newDataEvent.Set();
-		return true;
-	}
-
-	private async Task Sender()
-	{
-		_logger.LogDebug("CloudService Sender Started");
-
-		var events = new WaitHandle[] { _newDataEvent, _stopEvent };
-
-		while (true)
-		{
-			// Index 0 is new data and index 1 is stop, matching the array order. After 60000 ms
-			// with no signal WaitAny returns WaitHandle.WaitTimeout, which is not 1, so a sync
-			// still runs at least once a minute.
-			var handle = WaitHandle.WaitAny(events, 60000);
-			// Only the stop handle ends the loop. A timeout or a data signal both fall through to
-			// a sync.
-			if (handle == 1) break;
-			await SyncData();
-		}
-
-		_logger.LogDebug("CloudService Sender Stopped");
-	}
-
-	private bool OnConnected()
-	{
-		// Stop stays set after a disconnect, so it must be cleared before the new sender starts.
-		// Otherwise the sender would see it on its first wait and exit at once.
-		_stopEvent.Reset();
-		// Each connect starts its own sender task, which ends only when stop is set.
-		_ = Task.Run(Sender);
-		// Forces a sync on connect so rows stored while offline go out without waiting up to a
-		// minute.
-		_newDataEvent.Set();
-		_eventService.PublishDeferred();
-		return true;
-	}
-
-	private bool OnDisconnected()
-	{
-		_stopEvent.Set();
-		return true;
+		return HasNewData();
 	}
 
 	private Task<MessageProcessResponse> ProcessOpenDoor(OpenDoorBusObject busObject)
