@@ -57,10 +57,10 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Attributes
         /// Both locale and text are required. With AllowMultiple set, one property can carry a
         /// default for each locale.
         /// </summary>
-        public LocalisableDefaultAttribute(LocaleEnum locale, string value)
+        public LocalisableDefaultAttribute(LocaleEnum Locale, string DefaultText)
         {
-            Locale = locale;
-            Value = value;
+            this.Locale = Locale;
+            Value = DefaultText;
         }
         
         public LocaleEnum Locale { get; }

@@ -11,35 +11,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EnUK, "Privacy")]
+        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Privacy")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EsES, "privacidad")]
+        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "privacidad")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(LocaleEnum.FrFR, "vie privée")]
+        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "vie privée")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhCN, "隐私")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "隐私")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhTW, "隱私")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "隱私")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhSG, "隐私")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "隐私")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ViVN, "Sự riêng tư")]
+        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Sự riêng tư")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(LocaleEnum.DeDE, "Privatsphäre")]
+        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Privatsphäre")]
         public string Privacy_Heading { get; protected set; }
         #endregion Privacy
 
@@ -48,35 +48,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EnUK, "Support")]
+        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Support")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EsES, "apoyo")]
+        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "apoyo")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(LocaleEnum.FrFR, "soutien")]
+        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "soutien")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhCN, "支持")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "支持")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhTW, "支援")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "支援")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhSG, "支持")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "支持")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ViVN, "Hỗ trợ")]
+        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Hỗ trợ")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(LocaleEnum.DeDE, "Unterstützen")]
+        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Unterstützen")]
         public string Support_Heading { get; protected set; }
         #endregion Support Input
 
@@ -84,35 +84,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EnUK, "Reservations")]
+        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Reservations")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EsES, "Reserva")]
+        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Reserva")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(LocaleEnum.FrFR, "Réservation")]
+        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "Réservation")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhCN, "预订")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "预订")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhTW, "預訂")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "預訂")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhSG, "预订")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "预订")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ViVN, "Đặt chỗ")]
+        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Đặt chỗ")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(LocaleEnum.DeDE, "Buchung")]
+        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Buchung")]
         public string Booking_Option_Heading { get; protected set; }
         #endregion Booking_Option_Heading
 
@@ -121,35 +121,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EnUK, "New Reservation")]
+        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "New Reservation")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EsES, "Nueva reserva")]
+        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Nueva reserva")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(LocaleEnum.FrFR, "Nouvelle réservation")]
+        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "Nouvelle réservation")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhCN, "新预订")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "新预订")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhTW, "新預訂")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "新預訂")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhSG, "新预订")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "新预订")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ViVN, "Đặt chỗ mới")]
+        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Đặt chỗ mới")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(LocaleEnum.DeDE, "Neue Buchung")]
+        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Neue Buchung")]
         public string Booking_Form_Heading { get; protected set; }
         #endregion Booking_Form_Heading 
 
@@ -158,35 +158,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EnUK, "Submit")]
+        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Submit")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EsES, "Enviar")]
+        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Enviar")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(LocaleEnum.FrFR, "Envoyer")]
+        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "Envoyer")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhCN, "提交")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "提交")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhTW, "提交")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "提交")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhSG, "提交")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "提交")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ViVN, "Trình")]
+        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Trình")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(LocaleEnum.DeDE, "Senden")]
+        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Senden")]
         public string Booking_Form_Submit_Button { get; protected set; }
         #endregion Booking_Form_Submit_Button
 
@@ -195,35 +195,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EnUK, "Next")]
+        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Next")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EsES, "próximo")]
+        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "próximo")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(LocaleEnum.FrFR, "prochain")]
+        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "prochain")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhCN, "下一个")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "下一个")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhTW, "下一個")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "下一個")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhSG, "下一个")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "下一个")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ViVN, "Sau")]
+        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Sau")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(LocaleEnum.DeDE, "Nächster")]
+        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Nächster")]
         public string Booking_Form_Instruction_Button { get; protected set; }
         #endregion Booking_Form_Next_Button
 
@@ -232,35 +232,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EnUK, "Close")]
+        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Close")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EsES, "cerrar")]
+        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "cerrar")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(LocaleEnum.FrFR, "fermer")]
+        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "fermer")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhCN, "关闭")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "关闭")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhTW, "關閉")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "關閉")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhSG, "关闭")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "关闭")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ViVN, "Đóng")]
+        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Đóng")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(LocaleEnum.DeDE, "Schließen")]
+        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Schließen")]
         public string Booking_Form_Success_Button { get; protected set; }
         #endregion Booking_Form_Close_Button
 
@@ -270,35 +270,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EnUK, "Please Wait...")]
+        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Please Wait...")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EsES, "Espera...")]
+        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Espera...")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(LocaleEnum.FrFR, "Veuillez patienter...")]
+        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "Veuillez patienter...")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhCN, "请稍候。。。")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "请稍候。。。")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhTW, "請稍候。。。")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "請稍候。。。")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhSG, "请稍候。。。")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "请稍候。。。")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ViVN, "Hãy chờ...")]
+        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Hãy chờ...")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(LocaleEnum.DeDE, "Bitte warten...")]
+        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Bitte warten...")]
         public string Booking_Form_Load_PleaseWait { get; protected set; }
         #endregion Booking_Form_Load_PleaseWait
 
@@ -309,35 +309,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EnUK, "Please Wait...")]
+        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Please Wait...")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EsES, "Espera...")]
+        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Espera...")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(LocaleEnum.FrFR, "Veuillez patienter...")]
+        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "Veuillez patienter...")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhCN, "请稍候。。。")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "请稍候。。。")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhTW, "請稍候。。。")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "請稍候。。。")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhSG, "请稍候。。。")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "请稍候。。。")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ViVN, "Hãy chờ...")]
+        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Hãy chờ...")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(LocaleEnum.DeDE, "Bitte warten...")]
+        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Bitte warten...")]
         public string Booking_Form_Submit_PleaseWait { get; protected set; }
         #endregion Booking_Form_Submit_PleaseWait
 
@@ -347,35 +347,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EnUK, "Cancel")]
+        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Cancel")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EsES, "Cancelar")]
+        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Cancelar")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(LocaleEnum.FrFR, "Annuler")]
+        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "Annuler")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhCN, "取消")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "取消")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhTW, "取消")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "取消")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhSG, "取消")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "取消")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ViVN, "Hủy")]
+        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Hủy")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(LocaleEnum.DeDE, "Abbrechen")]
+        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Abbrechen")]
         public string Booking_Form_Popup_Cancel { get; protected set; }
         #endregion Booking_Form_Popup_Cancel
 
@@ -384,35 +384,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EnUK, "Please rectify the errors on the page and try again.")]
+        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Please rectify the errors on the page and try again.")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EsES, "Por favor, rectifique los errores en la página e inténtelo de nuevo.")]
+        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Por favor, rectifique los errores en la página e inténtelo de nuevo.")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(LocaleEnum.FrFR, "S’il vous plaît rectifier les erreurs sur la page et essayer à nouveau.")]
+        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "S’il vous plaît rectifier les erreurs sur la page et essayer à nouveau.")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhCN, "请更正页面上的错误，然后重试。")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "请更正页面上的错误，然后重试。")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhTW, "請更正頁面上的錯誤，然後重試。")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "請更正頁面上的錯誤，然後重試。")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhSG, "请更正页面上的错误，然后重试。")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "请更正页面上的错误，然后重试。")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ViVN, "Vui lòng sửa lỗi trên trang và thử lại.")]
+        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Vui lòng sửa lỗi trên trang và thử lại.")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(LocaleEnum.DeDE, "Bitte korrigieren Sie die Fehler auf der Seite und versuchen Sie es erneut.")]
+        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Bitte korrigieren Sie die Fehler auf der Seite und versuchen Sie es erneut.")]
         public string Booking_Form_Error_Message { get; protected set; }
         #endregion Booking_Form_Error_Message
 
@@ -421,35 +421,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EnUK, "Reservation Error")]
+        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Reservation Error")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EsES, "Error de reserva")]
+        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Error de reserva")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(LocaleEnum.FrFR, "Erreur de réservation")]
+        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "Erreur de réservation")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhCN, "预订错误")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "预订错误")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhTW, "預訂錯誤")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "預訂錯誤")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhSG, "预订错误")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "预订错误")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ViVN, "Lỗi đặt chỗ")]
+        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Lỗi đặt chỗ")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(LocaleEnum.DeDE, "Fehler bei der Buchung")]
+        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Fehler bei der Buchung")]
         public string Booking_Form_Error_Title { get; protected set; }
         #endregion Booking_Form_Error_Title
 
@@ -458,35 +458,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EnUK, "Approved")]
+        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Approved")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EsES, "aprobado")]
+        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "aprobado")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(LocaleEnum.FrFR, "approuvé")]
+        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "approuvé")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhCN, "批准")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "批准")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhTW, "批准")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "批准")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhSG, "批准")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "批准")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ViVN, "Chấp thuận")]
+        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Chấp thuận")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(LocaleEnum.DeDE, "Gebilligt")]
+        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Gebilligt")]
         public string Booking_Status_Approved { get; protected set; }
         #endregion Booking_Status_Approved
 
@@ -495,35 +495,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EnUK, "Rejected")]
+        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Rejected")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EsES, "rechazado")]
+        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "rechazado")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(LocaleEnum.FrFR, "rejeté")]
+        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "rejeté")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhCN, "拒绝")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "拒绝")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhTW, "拒絕")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "拒絕")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhSG, "拒绝")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "拒绝")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ViVN, "Bị từ chối")]
+        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Bị từ chối")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(LocaleEnum.DeDE, "Zurückgewiesen")]
+        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Zurückgewiesen")]
         public string Booking_Status_Rejected { get; protected set; }
         #endregion Booking_Status_Rejected
 
@@ -532,35 +532,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EnUK, "Used")]
+        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Used")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EsES, "usado")]
+        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "usado")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(LocaleEnum.FrFR, "utilisé")]
+        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "utilisé")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhCN, "使用")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "使用")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhTW, "使用")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "使用")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhSG, "使用")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "使用")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ViVN, "Sử dụng")]
+        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Sử dụng")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(LocaleEnum.DeDE, "Gebraucht")]
+        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Gebraucht")]
         public string Booking_Status_Used { get; protected set; }
         #endregion Booking_Status_Used
 
@@ -569,35 +569,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EnUK, "Awaiting Approval")]
+        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Awaiting Approval")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EsES, "A la espera de aprobación")]
+        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "A la espera de aprobación")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(LocaleEnum.FrFR, "En attente d’approbation")]
+        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "En attente d’approbation")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhCN, "等待批准")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "等待批准")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhTW, "等待批准")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "等待批准")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhSG, "等待批准")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "等待批准")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ViVN, "Đang chờ phê duyệt")]
+        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Đang chờ phê duyệt")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(LocaleEnum.DeDE, "Warten auf Genehmigung")]
+        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Warten auf Genehmigung")]
         public string Booking_Status_Awaiting_Approval { get; protected set; }
         #endregion Booking_Status_Awaiting_Approval
 
@@ -607,35 +607,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EnUK, "No Reservations")]
+        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "No Reservations")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EsES, "Sin reservas")]
+        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Sin reservas")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(LocaleEnum.FrFR, "Pas de réservations")]
+        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "Pas de réservations")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhCN, "无预订")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "无预订")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhTW, "無預訂")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "無預訂")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhSG, "无预订")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "无预订")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ViVN, "Không đặt chỗ")]
+        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Không đặt chỗ")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(LocaleEnum.DeDE, "Keine Buchungen")]
+        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Keine Buchungen")]
         public string Booking_History_No_Bookings { get; protected set; }
         #endregion Booking_History_No_Bookings
 
@@ -644,35 +644,35 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// <summary>
         /// English - Default
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EnUK, "Reservation History")]
+        [LocalisableDefault(Locale: LocaleEnum.EnUK, DefaultText: "Reservation History")]
         /// <summary>
         /// Spain
         /// </summary>
-        [LocalisableDefault(LocaleEnum.EsES, "Historial de reservas")]
+        [LocalisableDefault(Locale: LocaleEnum.EsES, DefaultText: "Historial de reservas")]
         /// <summary>
         /// France
         /// </summary>
-        [LocalisableDefault(LocaleEnum.FrFR, "Historique des réservations")]
+        [LocalisableDefault(Locale: LocaleEnum.FrFR, DefaultText: "Historique des réservations")]
         /// <summary>
         /// Chinese Simplified Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhCN, "预订历史")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhCN, DefaultText: "预订历史")]
         /// <summary>
         /// Chinese Traditional Characters
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhTW, "預訂歷史")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhTW, DefaultText: "預訂歷史")]
         /// <summary>
         /// Chinese Singapore
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ZhSG, "预订历史")]
+        [LocalisableDefault(Locale: LocaleEnum.ZhSG, DefaultText: "预订历史")]
         /// <summary>
         /// Vietnamese
         /// </summary>
-        [LocalisableDefault(LocaleEnum.ViVN, "Lịch sử đặt phòng")]
+        [LocalisableDefault(Locale: LocaleEnum.ViVN, DefaultText: "Lịch sử đặt phòng")]
         /// <summary>
         /// German
         /// </summary>
-        [LocalisableDefault(LocaleEnum.DeDE, "Buchungshistorie")]
+        [LocalisableDefault(Locale: LocaleEnum.DeDE, DefaultText: "Buchungshistorie")]
         public string Booking_History_Heading { get; protected set; }
         #endregion Booking_History_Heading
 
