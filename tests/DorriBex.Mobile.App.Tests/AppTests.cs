@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Reflection;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging.Abstractions;
@@ -166,6 +167,14 @@ public class AppTests
         using (var repo = app.Get<IDBRepository>()) repo.LocalisedString_Delete(over);
         app.Get<ITopicPublisher>().Publish(new LocalisationChangedTopic());
         Assert.Equal("Error", texts.Error_Title);
+
+        // A culture with no text of its own falls back to en_au; a German device gets the German text.
+        CultureInfo.CurrentUICulture = new CultureInfo("ja-JP");
+        app.Get<ITopicPublisher>().Publish(new LocalisationChangedTopic());
+        Assert.Equal("SAVE", texts.ValueGet("User_DetailsEdit_Next_Button"));
+        CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
+        app.Get<ITopicPublisher>().Publish(new LocalisationChangedTopic());
+        Assert.Equal("RETTEN", texts.ValueGet("User_DetailsEdit_Next_Button"));
     }
 
     [Fact]
