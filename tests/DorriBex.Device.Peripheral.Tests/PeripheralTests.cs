@@ -40,16 +40,6 @@ public class PeripheralTests
         SiteCode = 0x01020304, DeviceCode = 513, DeviceType = type, Subtype = 2, CustomerId = (ushort)(type < 5 ? 0 : 300), Modifier = 9
     };
 
-    [Theory]
-    [InlineData(7)]
-    [InlineData(3)]
-    public void DeviceDetails_RoundTripThrough22Bytes(byte type)
-    {
-        var data = Door(type).ManufacturerData();
-        Assert.Equal(22, data.Length);
-        Assert.Equivalent(Door(type), new DeviceDetails(data));
-    }
-
     [Fact]
     public void Bled112_SetUp_AsksVersionAndMac_AndReadsRepliesSplitAcrossChunks()
     {

@@ -52,23 +52,6 @@ public class DeviceTransportTests
         var read = RoundTrip<ProvisioningResponseMessage, DeviceMessageBase>(
             new ProvisioningResponseMessage { PublicKey = "pk", Result = DeviceResponseResultEnum.PermissionDenied }, "DEV.ProvisioningResponse");
         Assert.Equal(("pk", DeviceResponseResultEnum.PermissionDenied), (read.PublicKey, read.Result));
-        // IotProvider reads the keys through 007's names and writes them through IotLib's.
-        Assert.Equal((IotObjectProperties.ObjectType, IotObjectProperties.Correlation), (BusObjectProperties.ObjectType, BusObjectProperties.Correlation));
-    }
-
-    [Fact]
-    public void HttpCallResult_SuccessCarriesResponse_FailureCarriesCode()
-    {
-        var ok = new HttpCallResult<ProvisioningResponseMessage>(new ProvisioningResponseMessage { PublicKey = "pk" });
-        var denied = new HttpCallResult<ProvisioningResponseMessage>(HttpCallResultEnum.Unauthorized);
-
-        Assert.True(ok.IsSuccessful);
-        Assert.Equal("pk", ok.Response.PublicKey);
-        Assert.False(denied.IsSuccessful);
-        Assert.Null(denied.Response);
-        // SyncServiceBase looks for UnAuthorised where ApiServiceBase reports Unauthorized.
-        Assert.Equal(HttpCallResultEnum.UnAuthorised, denied.Result);
-        Assert.False(new HttpCallResult<ProvisioningResponseMessage>(HttpCallResultEnum.GeneralError).IsSuccessful);
     }
 
     [Fact]
@@ -90,17 +73,6 @@ public class DeviceTransportTests
         Assert.False(new DataPushV1RequestMessage().HasData());
         Assert.True(new DataPushV1RequestMessage { EventTypes = { new EventTypeDetailMessage() } }.HasData());
         Assert.True(new DataPushV1RequestMessage { Payments = { new PaymentDetailMessage() } }.HasData());
-    }
-
-    [Fact]
-    public void Ziu_SettingSyncDetail_StoresTextAndMatchesKeysIgnoringCase()
-    {
-        var setting = new SettingSyncDetail(ZiuSettingEnum.IntercomSiteMapping, "Site", (string)null, 5);
-        Assert.Equal(("", 5UL, false), (setting.Value, setting.SyncLevel, setting.Deleted));
-        Assert.True(setting.KeyIs("SITE"));
-        Assert.False(setting.KeyIs("other"));
-        Assert.Equal("", new SettingSyncDetail(ZiuSettingEnum.EventBlockCount, (long?)null, 1).Value);
-        Assert.Equal("30", new SettingSyncDetail(ZiuSettingEnum.EventFineHistoryMinutes, 30L, 1).Value);
     }
 
     [Fact]

@@ -13,8 +13,4 @@ namespace DorriBex.Device.PeripheralLib.DorriBex
     public delegate void DongleDeviceBroadcasterFoundEvent(IDongleDevice device, string macAddress, DeviceDetails deviceDetails);
     public delegate void DongleDeviceFoundEvent(IDongleDevice device, string address, sbyte rssi, byte deviceId);
     public delegate void DongleDeviceLogEvent(IDongleDevice device, string message);
-    /// <summary>
-    /// Raised with no data, so handlers must query the device for state.
-    /// </summary>
-    public delegate void PingTestFailedEvent();
 }

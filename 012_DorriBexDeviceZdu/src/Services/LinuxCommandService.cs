@@ -18,10 +18,6 @@ namespace DorriBex.Device.Zdu.Services;
 [ServiceLifeTimeMustBe(Microsoft.Extensions.DependencyInjection.ServiceLifetime.Scoped, Microsoft.Extensions.DependencyInjection.ServiceLifetime.Transient)]
 public class LinuxCommandService : LinuxCommandServiceBase, IOSCommandService, IAutoInitialise
 {
-    /// <summary>
-    /// All commands issued through the base class work relative to the fixed "/opt/zdu" path given
-    /// here.
-    /// </summary>
     public LinuxCommandService(IServiceProvider serviceProvider, ILogger logger, IZduEventService eventService, IScopedTopicSubscriber topicSubscriber) : base(serviceProvider, logger, eventService, topicSubscriber)
     {
     }

@@ -166,12 +166,12 @@ namespace DorriBex.CommonLib.Enumerations
         BarcodeExit = 33,
 
         /// <summary>
-        /// Door unit (Zdu) movements: None until a phone's request is decided, then opened,
-        /// refused for presence, or refused by the access lists.
+        /// The door unit's (Zdu) names for the movements above: none until a phone's request is
+        /// decided, then opened, refused for presence, or refused by the access lists.
         /// </summary>
-        None = 34,
-        BluetoothOpenAllow = 35,
-        BluetoothRejectPresenceConflict = 36,
-        BluetoothRejectExplicit = 37
+        None = Unknown,
+        BluetoothOpenAllow = DoorOpened,
+        BluetoothRejectPresenceConflict = WrongPresenceEntryFail,
+        BluetoothRejectExplicit = AccessDenied
     }
 }

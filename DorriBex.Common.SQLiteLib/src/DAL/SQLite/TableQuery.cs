@@ -56,7 +56,10 @@ namespace DorriBex.Common.SQLiteLib.DAL.SQLite
       for (var i = 0; i < _orderBy.Count; i++)
         sql.Append(i == 0 ? " ORDER BY " : ", ").Append(Column(_orderBy[i].Key.Body)).Append(_orderBy[i].Descending ? " DESC" : "");
       if (_limit != null)
-        sql.Append(" LIMIT ").Append(_limit.Value);
+      {
+        sql.Append(" LIMIT ?");
+        args.Add((long)_limit.Value);
+      }
       return new SQLiteCommand(_connection, sql.ToString(), args);
     }
 
