@@ -1,15 +1,10 @@
 // 002 ZIU Commend's jobs through its own classes, wired by Program.ConfigureServices as the service is,
 // with a test double for the Commend SQL Server unit of work (that server can't run here), and the cloud
-// played at the HTTP boundary by Cloud and at the IoT hub by an MQTT broker, both on 127.0.0.1.
-using System.Collections.Concurrent;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
+// played at the HTTP boundary and at the IoT hub by tests/Shared's Cloud and Hub, both on 127.0.0.1.
 using DorriBex.Common.Device.TransportLib.Enumerations;
 using DorriBex.Common.DeviceLib.Cache.Objects;
 using DorriBex.Common.DeviceLib.Interfaces;
 using DorriBex.Common.DeviceLib.Topics;
-using DorriBex.Common.EncryptionLib.Interfaces;
 using DorriBex.Common.TopicLib.Interfaces;
 using DorriBex.Common.TransportLib.Serialization;
 using DorriBex.Common.ZIULib.BusObjects;
@@ -26,12 +21,9 @@ using DorriBex.Device.ZIU.Commend.Models;
 using DorriBex.Device.ZIU.Commend.Services;
 using DorriBex.Device.ZIU.Commend.Topics;
 using Microsoft.Extensions.DependencyInjection;
-using MQTTnet;
-using MQTTnet.Packets;
 using MQTTnet.Protocol;
-using MQTTnet.Server;
 using NodaTime;
-using Org.BouncyCastle.Crypto.Parameters;
+using DorriBex.Tests.Shared;
 using Xunit;
 
 namespace DorriBex.Device.ZIU.Commend.Tests;
@@ -69,63 +61,6 @@ public class CommendTests : IDisposable
         Program.Configure(provider);
         Program.CreateOrUpdateDatabase(provider, provider.GetRequiredService<IAppSettings>());
         return provider;
-    }
-
-    // The cloud at the HTTP boundary: records each call and answers it with Answer, signed with the server key
-    // the unit was provisioned with, the way 008 verifies it (as in tests/DorriBex.DeviceLib.Tests).
-    sealed class Cloud : IDisposable
-    {
-        readonly HttpListener _listener = new();
-        public readonly string Host = $"http://127.0.0.1:{FreePort()}";
-        public readonly ConcurrentQueue<string> Bodies = new();
-        public Func<object> Answer;
-        IServiceProvider _unit;
-        RsaPrivateCrtKeyParameters _key;
-
-        public Cloud()
-        {
-            _listener.Prefixes.Add(Host + "/");
-            _listener.Start();
-            Task.Run(async () =>
-            {
-                while (_listener.IsListening)
-                {
-                    var context = await _listener.GetContextAsync();
-                    Bodies.Enqueue(await new StreamReader(context.Request.InputStream).ReadToEndAsync());
-                    var reply = new CustomSerialization().SerializeObject(Answer());
-                    using (var scope = _unit.CreateScope())
-                        context.Response.Headers["X-Signature"] = Convert.ToBase64String(scope.ServiceProvider.GetRequiredService<IApplicationObfusticationProvider>()
-                            .Obfusticate(_unit.GetRequiredService<IShaRsaSigningProvider>().Sign(reply, _key)));
-                    await context.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(reply));
-                    context.Response.Close();
-                }
-            });
-        }
-
-        public void Provision(IServiceProvider unit) => _key = CommendTests.Provision(_unit = unit);
-
-        public void Dispose() => _listener.Close();
-    }
-
-    static int FreePort()
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        return port;
-    }
-
-    // As provisioning leaves the unit: its own key, the server's public key and the hub connection; gives the server's key.
-    static RsaPrivateCrtKeyParameters Provision(IServiceProvider sp, string iotConnection = "iot")
-    {
-        var rsa = sp.GetRequiredService<IRsaKeyProvider>();
-        rsa.KeyPairCreate(1024, out var hostKey, out _);
-        rsa.KeyPairCreate(1024, out var serverKey, out var serverPublic);
-        using var scope = sp.CreateScope();
-        var config = scope.ServiceProvider.GetRequiredService<IProvisioningConfig>();
-        (config.HostPrivateKey, config.ServerPublicKey, config.IotConnection) = (hostKey, serverPublic, iotConnection);
-        return serverKey;
     }
 
     static Task Until(Func<bool> done) => Task.Run(async () =>
@@ -245,7 +180,7 @@ public class CommendTests : IDisposable
         using var cloud = new Cloud();
         using var sp = Start(cloud.Host);
         cloud.Provision(sp);
-        cloud.Answer = () => new SettingSyncV1ResponseMessage { Provisioned = true, Settings = [
+        cloud.Answer = _ => new SettingSyncV1ResponseMessage { Provisioned = true, Settings = [
             new(ZiuSettingEnum.CommendConnectionString, "Server=commend", 1), new(ZiuSettingEnum.CommendServerTimeZone, "Australia/Perth", 2),
             new(ZiuSettingEnum.CommendImportHistoryMinutes, "90", 3),
             new(ZiuSettingEnum.SiteMappings, $"{{\"Items\":[{{\"SiteGuid\":\"{Site}\",\"CallPrefix\":\"1234\",\"CallFrom\":\"0\",\"CallTo\":\"100\",\"TimeZone\":\"Australia/Perth\"}}]}}", 4)] };
@@ -266,7 +201,7 @@ public class CommendTests : IDisposable
         using var cloud = new Cloud();
         using var sp = Start(cloud.Host);
         cloud.Provision(sp);
-        cloud.Answer = () => new DataPushV1ResponseMessage { Result = DeviceResponseResultEnum.Success, Provisioned = true };
+        cloud.Answer = _ => new DataPushV1ResponseMessage { Result = DeviceResponseResultEnum.Success, Provisioned = true };
         ((AppSettings)sp.GetRequiredService<IAppSettings>()).SyncMaxObjectCount = 2;
         SyncSettings(sp);
         await Import(sp);
@@ -276,7 +211,7 @@ public class CommendTests : IDisposable
 
         var cache = sp.GetRequiredService<ICommendIntercomStatisticObjectCache>();
         await Until(() => cache.Count() == 0);
-        Assert.Equal([2, 1], cloud.Bodies.Select(b => new CustomSerialization().DeserializeObject<DataPushV1RequestMessage>(b).IntercomStatistics.Count));
+        Assert.Equal([2, 1], cloud.Received.Select(x => new CustomSerialization().DeserializeObject<DataPushV1RequestMessage>(x.Body).IntercomStatistics.Count));
     }
 
     [Fact]
@@ -292,7 +227,7 @@ public class CommendTests : IDisposable
         }
         using var sp = Start(cloud.Host); // restarted: its hash cache is empty
         cloud.Provision(sp);
-        cloud.Answer = () => new PaymentHashSyncV1ResponseMessage { Provisioned = true,
+        cloud.Answer = _ => new PaymentHashSyncV1ResponseMessage { Provisioned = true,
             Items = hashes.Select((h, i) => new ObjectHashSyncDetail { Hash = h, Instant = SystemClock.Instance.GetCurrentInstant(), SyncLevel = (ulong)i + 1 }).ToList() };
         sp.GetRequiredService<ICommendIntercomStatisticProcessor>().Initialise(); // a new database awaits the hash sync
 
@@ -307,29 +242,21 @@ public class CommendTests : IDisposable
     [Fact]
     public async Task ProcessNow_FromTheHub_IsDispatchedToCloudService_AndRunsTheImport()
     {
-        var port = FreePort();
-        using var hub = new MqttServerFactory().CreateMqttServer(new MqttServerOptionsBuilder().WithDefaultEndpoint()
-            .WithDefaultEndpointBoundIPAddress(IPAddress.Loopback).WithDefaultEndpointPort(port).Build());
-        var subscribed = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
-        var acks = new ConcurrentQueue<MqttPubAckReasonCode>();
-        hub.ClientSubscribedTopicAsync += _ => { subscribed.TrySetResult(); return Task.CompletedTask; };
-        hub.ClientAcknowledgedPublishPacketAsync += e => { acks.Enqueue(((MqttPubAckPacket)e.AcknowledgePacket).ReasonCode); return Task.CompletedTask; };
-        await hub.StartAsync();
-        using var sp = Start();
+        using var hub = new Hub();
+        using var cloud = new Cloud();
+        using var sp = Start(cloud.Host);
         SyncSettings(sp);
         sp.GetRequiredService<ISettingsRepository>().CommendIntercomStatisticAwaitingHashSync = false;
-        Provision(sp, $"HostName=127.0.0.1:{port};DeviceId=ziu;SharedAccessKey={Convert.ToBase64String(new byte[32])};UseTls=false");
+        cloud.Provision(sp, hub.ConnectionString("ziu"));
         Assert.True(Program.Initialise(sp));
         try
         {
-            await subscribed.Task.WaitAsync(TimeSpan.FromSeconds(30)); // the hub connection is first checked 10 s after start
-            await hub.InjectApplicationMessage(new InjectedMqttApplicationMessage(new MqttApplicationMessageBuilder()
-                .WithTopic("devices/ziu/messages/devicebound/ObjectType=ZIU.ProcNowBO").WithPayload(new CustomSerialization().SerializeObject(new ProcessNowBusObject("IntercomStatistics")))
-                .WithQualityOfServiceLevel(MqttQualityOfServiceLevel.AtLeastOnce).Build()) { SenderClientId = "hub" });
+            await hub.Subscribed.Task.WaitAsync(TimeSpan.FromSeconds(30)); // the hub connection is first checked 10 s after start
+            await hub.Send("ziu", "ZIU.ProcNowBO", new CustomSerialization().SerializeObject(new ProcessNowBusObject("IntercomStatistics")));
 
             var cache = sp.GetRequiredService<ICommendIntercomStatisticObjectCache>();
-            await Until(() => cache.Count() == 3); // the push to the unreachable cloud fails, so they stay
-            Assert.Equal([MqttPubAckReasonCode.Success], acks);
+            await Until(() => cache.Count() == 3); // the cloud refuses the push (404), so they stay
+            Assert.Equal([MqttPubAckReasonCode.Success], hub.Acks);
         }
         finally
         {

@@ -1,6 +1,3 @@
-using System.Collections.Concurrent;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using DorriBex.Common.Device.TransportLib.Enumerations;
@@ -8,7 +5,6 @@ using DorriBex.Common.DeviceLib.Cache.Objects;
 using DorriBex.Common.DeviceLib.Enumerations;
 using DorriBex.Common.DeviceLib.Interfaces;
 using DorriBex.Common.DeviceLib.Topics;
-using DorriBex.Common.EncryptionLib.Interfaces;
 using DorriBex.Common.IotLib.Constants;
 using DorriBex.Common.TopicLib.Interfaces;
 using DorriBex.Common.TransportLib.Interfaces;
@@ -25,6 +21,7 @@ using PaymentTypeEnum = DorriBex.Common.ZIULib.Enumerations.PaymentTypeEnum;
 using Microsoft.Azure.Devices.Client;
 using Microsoft.Extensions.DependencyInjection;
 using NodaTime;
+using DorriBex.Tests.Shared;
 using Xunit;
 
 namespace DorriBex.Device.ZIU.Entervo.Tests;
@@ -168,7 +165,7 @@ public class EntervoTests : IDisposable
             ? new SettingSyncV1ResponseMessage { Provisioned = true, Settings = [new(ZiuSettingEnum.EntervoConnectionString, "Data Source=entervo", 1),
                 new(ZiuSettingEnum.ZiuTimeZone, "Australia/Perth", 2), new(ZiuSettingEnum.EntervoEventFineCron, "*/5 * * * *", 3), new(ZiuSettingEnum.EntervoEventCoarseHistoryMinutes, "1440", 4)] }
             : new EventHashSyncV1ResponseMessage { Provisioned = true };
-        cloud.Serve(sp);
+        cloud.Provision(sp);
         sp.GetRequiredService<ISettingSyncService>().Initialise();
         sp.GetRequiredService<IEntervoEventProcessor>().Initialise();
         var settings = sp.GetRequiredService<ISettingsRepository>();
@@ -198,7 +195,7 @@ public class EntervoTests : IDisposable
         using var cloud = new Cloud();
         using var sp = Start(entervo, $"--CloudHost={cloud.Host}", "--SyncMaxObjectCount=1");
         cloud.Answer = _ => new DataPushV1ResponseMessage { Result = DeviceResponseResultEnum.Success, Provisioned = true };
-        cloud.Serve(sp);
+        cloud.Provision(sp);
         sp.GetRequiredService<ICloudService>().Initialise();
         sp.GetRequiredService<IEntervoEventProcessor>().Initialise();
         sp.GetRequiredService<IEntervoMovementProcessor>().Initialise();
@@ -246,7 +243,7 @@ public class EntervoTests : IDisposable
             (reply.Provisioned, reply.Items) = (true, new List<ObjectHashSyncDetail> { new() { Hash = pushed[kind].Hash, Instant = pushed[kind].ImportInstant, SyncLevel = 1 } });
             return reply;
         };
-        cloud.Serve(sp);
+        cloud.Provision(sp);
 
         sp.GetRequiredService<IEntervoEventHashSyncService>().SyncNow();
         sp.GetRequiredService<IEntervoMovementHashSyncService>().SyncNow();
@@ -286,52 +283,6 @@ public class EntervoTests : IDisposable
         var iot = sp.GetRequiredService<IIotProvider>();
         return (Task<MessageProcessResponse>)iot.GetType().GetMethod("MessageReceived", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(iot, [message]);
     }
-}
-
-// The cloud at the HTTP boundary: Answer(path) is the reply, signed as 008 checks it (with the server
-// key Serve gives the device, as provisioning would, obfuscated with the device's codes).
-public sealed class Cloud : IDisposable
-{
-    readonly HttpListener _listener = new();
-    public readonly string Host;
-    public readonly ConcurrentQueue<(string Path, string Body)> Received = new();
-    public Func<string, object> Answer;
-
-    public Cloud()
-    {
-        var port = new TcpListener(IPAddress.Loopback, 0);
-        port.Start();
-        Host = $"http://127.0.0.1:{((IPEndPoint)port.LocalEndpoint).Port}";
-        port.Stop();
-        _listener.Prefixes.Add(Host + "/");
-        _listener.Start();
-    }
-
-    public void Serve(IServiceProvider sp)
-    {
-        var scope = sp.CreateScope().ServiceProvider;
-        var rsa = sp.GetRequiredService<IRsaKeyProvider>();
-        rsa.KeyPairCreate(1024, out var hostKey, out _);
-        rsa.KeyPairCreate(1024, out var serverKey, out var serverPublic);
-        var provisioning = scope.GetRequiredService<IProvisioningConfig>();
-        (provisioning.HostPrivateKey, provisioning.ServerPublicKey, provisioning.IotConnection) = (hostKey, serverPublic, "HostName=127.0.0.1:1;DeviceId=ziu;SharedAccessKey=AA==");
-        var (signer, obfuscation, json) = (sp.GetRequiredService<IShaRsaSigningProvider>(), scope.GetRequiredService<IApplicationObfusticationProvider>(), sp.GetRequiredService<ICustomSerialization>());
-        Task.Run(async () =>
-        {
-            while (_listener.IsListening)
-            {
-                var context = await _listener.GetContextAsync();
-                var path = context.Request.Url.AbsolutePath;
-                Received.Enqueue((path, await new StreamReader(context.Request.InputStream).ReadToEndAsync()));
-                var reply = json.SerializeObject(Answer(path));
-                context.Response.Headers["X-Signature"] = Convert.ToBase64String(obfuscation.Obfusticate(signer.Sign(reply, serverKey)));
-                await context.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(reply));
-                context.Response.Close();
-            }
-        });
-    }
-
-    public void Dispose() => _listener.Close();
 }
 
 // Test double of 001's IUnitOfWork: the Entervo database's rows, served as one page.

@@ -1,110 +1,38 @@
-// The cloud at the unit's boundaries: its REST API (an HttpListener on 127.0.0.1 whose replies are
-// signed as 012's ApiService verifies them) and, while CloudJobTests run, its IoT hub (an MQTT broker
-// speaking the device client's contract) with the unit provisioned for both.
-using System.Collections.Concurrent;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
+// The cloud jobs with the unit provisioned for tests/Shared's Cloud (its REST API) and Hub (its IoT hub),
+// both on 127.0.0.1.
 using DorriBex.Common.DeviceLib.Interfaces;
-using DorriBex.Common.EncryptionLib.Interfaces;
 using DorriBex.Common.TransportLib.Serialization;
 using DorriBex.Common.ZduLib.BusObjects;
 using DorriBex.Common.ZduLib.Enumerations;
 using DorriBex.Common.ZduLib.Messages.DataV3;
 using DorriBex.Device.Zdu.Interfaces;
 using Microsoft.Extensions.DependencyInjection;
-using MQTTnet;
-using MQTTnet.Protocol;
-using MQTTnet.Server;
 using NodaTime;
+using DorriBex.Tests.Shared;
 using Xunit;
 
 namespace DorriBex.Device.Zdu.Tests;
-
-public sealed class Cloud : IDisposable
-{
-    readonly HttpListener _listener = new();
-    public readonly string Host = $"http://127.0.0.1:{FreePort()}";
-    public readonly ConcurrentQueue<string> Paths = new();
-    /// <summary>The reply to a path (null: 404), its text signed by Sign.</summary>
-    public Func<string, object> Answer = _ => null;
-    public Func<string, string> Sign;
-
-    public Cloud()
-    {
-        _listener.Prefixes.Add(Host + "/");
-        _listener.Start();
-        Task.Run(async () =>
-        {
-            while (_listener.IsListening)
-            {
-                var context = await _listener.GetContextAsync();
-                var reply = Answer(context.Request.Url.AbsolutePath);
-                Paths.Enqueue(context.Request.Url.AbsolutePath);
-                if (reply == null) context.Response.StatusCode = 404;
-                else
-                {
-                    var text = new CustomSerialization().SerializeObject(reply);
-                    context.Response.Headers["X-Signature"] = Sign(text);
-                    await context.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(text));
-                }
-                context.Response.Close();
-            }
-        });
-    }
-
-    public static int FreePort()
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        return port;
-    }
-
-    public void Dispose() => _listener.Close();
-}
 
 /// <summary>The unit provisioned for Unit.Cloud and a hub, connected; unprovisioned again afterwards.</summary>
 public sealed class Connected : IDisposable
 {
     public readonly Unit Unit;
-    readonly MqttServer _hub;
-    public readonly ConcurrentQueue<string> Received = new();
+    readonly Hub _hub = new();
 
     public Connected(Unit unit)
     {
         Unit = unit;
-        var port = Cloud.FreePort();
-        _hub = new MqttServerFactory().CreateMqttServer(new MqttServerOptionsBuilder().WithDefaultEndpoint()
-            .WithDefaultEndpointBoundIPAddress(IPAddress.Loopback).WithDefaultEndpointPort(port).Build());
-        var subscribed = new TaskCompletionSource();
-        _hub.ClientSubscribedTopicAsync += _ => { subscribed.TrySetResult(); return Task.CompletedTask; };
-        _hub.InterceptingPublishAsync += e => { Received.Enqueue(e.ApplicationMessage.ConvertPayloadToString()); return Task.CompletedTask; };
-        _hub.StartAsync().GetAwaiter().GetResult();
-
-        var rsa = unit.Get<IRsaKeyProvider>();
-        var signer = unit.Get<IShaRsaSigningProvider>();
-        rsa.KeyPairCreate(1024, out var hostKey, out _);
-        rsa.KeyPairCreate(1024, out var serverKey, out var serverPublic);
-        using var scope = unit.Services.CreateScope();
-        var obfuscation = scope.ServiceProvider.GetRequiredService<IApplicationObfusticationProvider>();
-        unit.Cloud.Sign = text => Convert.ToBase64String(obfuscation.Obfusticate(signer.Sign(text, serverKey)));
-        var config = scope.ServiceProvider.GetRequiredService<IProvisioningConfig>();
-        (config.HostPrivateKey, config.ServerPublicKey) = (hostKey, serverPublic);
-        config.IotConnection = $"HostName=127.0.0.1:{port};DeviceId=zdu;SharedAccessKey={Convert.ToBase64String(new byte[32])};UseTls=false";
+        unit.Cloud.Provision(unit.Services, _hub.ConnectionString("zdu"));
 
         // IotProvider checks its connection every 10 s; connecting runs the three syncs (answered 404).
-        Assert.True(subscribed.Task.Wait(TimeSpan.FromSeconds(25)));
-        Assert.True(SpinWait.SpinUntil(() => unit.Cloud.Paths.Count(x => x.Contains("/Sync/")) >= 3, 5000));
+        Assert.True(_hub.Subscribed.Task.Wait(TimeSpan.FromSeconds(25)));
+        Assert.True(SpinWait.SpinUntil(() => unit.Cloud.Received.Count(x => x.Path.Contains("/Sync/")) >= 3, 5000));
         Thread.Sleep(500);
     }
 
-    public void Send(string objectType) => _hub.InjectApplicationMessage(new InjectedMqttApplicationMessage(
-        new MqttApplicationMessageBuilder().WithTopic("devices/zdu/messages/devicebound/ObjectType=" + objectType)
-            .WithPayload("{}").WithQualityOfServiceLevel(MqttQualityOfServiceLevel.AtLeastOnce).Build()) { SenderClientId = "hub" }).GetAwaiter().GetResult();
+    public void Send(string objectType) => _hub.Send("zdu", objectType, "{}").GetAwaiter().GetResult();
 
-    public IEnumerable<EventBusObject> Events() => Received.Where(x => x.Contains("\"Zdu.EventsBO\""))
+    public IEnumerable<EventBusObject> Events() => _hub.Received.Where(x => x.Contains("\"Zdu.EventsBO\""))
         .SelectMany(x => new CustomSerialization().DeserializeObject<EventsBusObject>(x).Items);
 
     public void Dispose()

@@ -1,6 +1,6 @@
 // The door unit the tests run: 012's container joined by Program's own ConfigureServices, Configure
 // and Initialise (one per process, as the injector allows), its main service given two dongles on
-// fake serial ports and a fake GPIO board in place of the devices; its cloud host is Cloud (see CloudJobTests.cs).
+// fake serial ports and a fake GPIO board in place of the devices; its cloud host is tests/Shared's Cloud.
 using System.Collections.Concurrent;
 using DorriBex.Common.BluetoothTransportLib.Enumerations;
 using DorriBex.Common.SQLiteLib.DAL.SQLite;
@@ -11,6 +11,7 @@ using DorriBex.Device.Shared;
 using DorriBex.Device.Zdu.Interfaces;
 using DorriBex.Device.Zdu.Services;
 using Microsoft.Extensions.DependencyInjection;
+using DorriBex.Tests.Shared;
 using Xunit;
 
 namespace DorriBex.Device.Zdu.Tests;

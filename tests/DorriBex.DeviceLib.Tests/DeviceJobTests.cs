@@ -1,5 +1,4 @@
 using System.Collections.Concurrent;
-using System.Net;
 using DorriBex.Common.Device.TransportLib.Enumerations;
 using DorriBex.Common.Device.TransportLib.Messages;
 using DorriBex.Common.Device.TransportLib.Model;
@@ -11,10 +10,8 @@ using DorriBex.Common.EncryptionLib.Interfaces;
 using DorriBex.Common.TopicLib.Interfaces;
 using DorriBex.Common.TransportLib.Serialization;
 using Microsoft.Extensions.DependencyInjection;
-using MQTTnet;
-using MQTTnet.Packets;
 using MQTTnet.Protocol;
-using MQTTnet.Server;
+using DorriBex.Tests.Shared;
 using Xunit;
 
 namespace DorriBex.DeviceLib.Tests;
@@ -27,42 +24,29 @@ namespace DorriBex.DeviceLib.Tests;
 public sealed class RunningDevice : IDisposable
 {
     public readonly TestDevice Device = new();
-    readonly MqttServer _hub;
-    public readonly TaskCompletionSource Subscribed = new(TaskCreationOptions.RunContinuationsAsynchronously);
-    public readonly ConcurrentQueue<MqttPubAckReasonCode> Acks = new();
+    public readonly Hub Hub = new();
 
     public RunningDevice()
     {
-        var port = TestDevice.FreePort();
-        _hub = new MqttServerFactory().CreateMqttServer(new MqttServerOptionsBuilder().WithDefaultEndpoint()
-            .WithDefaultEndpointBoundIPAddress(IPAddress.Loopback).WithDefaultEndpointPort(port).Build());
-        _hub.ClientSubscribedTopicAsync += _ => { Subscribed.TrySetResult(); return Task.CompletedTask; };
-        _hub.ClientAcknowledgedPublishPacketAsync += e => { Acks.Enqueue(((MqttPubAckPacket)e.AcknowledgePacket).ReasonCode); return Task.CompletedTask; };
-        _hub.StartAsync().GetAwaiter().GetResult();
-
         Device.Configure();
         using (var scope = Device.Services.CreateScope())
         {
             var provisioning = scope.ServiceProvider.GetRequiredService<IProvisioningConfig>();
             Device.Services.GetRequiredService<IRsaKeyProvider>().KeyPairCreate(1024, out _, out var serverKey);
             provisioning.ServerPublicKey = serverKey;
-            provisioning.IotConnection = $"HostName=127.0.0.1:{port};DeviceId=dev1;SharedAccessKey={Convert.ToBase64String(new byte[32])};UseTls=false";
+            provisioning.IotConnection = Hub.ConnectionString("dev1");
         }
         StartUp.Initialise(Device.Services);
         Device.Services.GetRequiredService<ICloudService>().Initialise();
         Device.Services.GetRequiredService<INamedPipeService>().Initialise();
     }
 
-    public Task Send(string objectType, string body) => _hub.InjectApplicationMessage(new InjectedMqttApplicationMessage(
-        new MqttApplicationMessageBuilder().WithTopic("devices/dev1/messages/devicebound/ObjectType=" + Uri.EscapeDataString(objectType))
-            .WithPayload(body).WithQualityOfServiceLevel(MqttQualityOfServiceLevel.AtLeastOnce).Build()) { SenderClientId = "hub" });
-
     public void Dispose()
     {
         Device.Services.GetRequiredService<IIotProvider>().Stop();
         Device.Services.GetRequiredService<INamedPipeService>().Stop();
         File.Delete(Path.Combine(Path.GetTempPath(), "CoreFxPipe_" + NamedPipeService.PipeName));
-        _hub.Dispose();
+        Hub.Dispose();
         Device.Dispose();
     }
 }
@@ -104,13 +88,13 @@ public class RunningDeviceTests(RunningDevice running) : IClassFixture<RunningDe
     public async Task IotMessage_IsDispatchedByItsObjectType_AndAnUnknownTypeRejected()
     {
         // IotProvider's connection check first runs 10 s after Initialise.
-        await running.Subscribed.Task.WaitAsync(TimeSpan.FromSeconds(20));
+        await running.Hub.Subscribed.Task.WaitAsync(TimeSpan.FromSeconds(20));
 
-        await running.Send("TEST.Unknown", "{}");
-        await running.Send("TEST.PingBO", new CustomSerialization().SerializeObject(new PingBusObject { Text = "hello" }));
+        await running.Hub.Send("dev1", "TEST.Unknown", "{}");
+        await running.Hub.Send("dev1", "TEST.PingBO", new CustomSerialization().SerializeObject(new PingBusObject { Text = "hello" }));
 
-        await TestDevice.Until(() => running.Acks.Count == 2);
-        Assert.Equal(new[] { MqttPubAckReasonCode.UnspecifiedError, MqttPubAckReasonCode.Success }, running.Acks);
+        await TestDevice.Until(() => running.Hub.Acks.Count == 2);
+        Assert.Equal(new[] { MqttPubAckReasonCode.UnspecifiedError, MqttPubAckReasonCode.Success }, running.Hub.Acks);
         Assert.Equal("hello", Assert.Single(CloudService.Pings));
     }
 }

@@ -3,7 +3,6 @@
 // joined to 008 the way 002's Program does. Plus a one-handler cloud on 127.0.0.1.
 using System.Collections.Concurrent;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using DorriBex.Common.DeviceLib;
 using DorriBex.Common.DeviceLib.Attributes;
@@ -249,22 +248,13 @@ public sealed class TestDevice : IDisposable
         for (var end = DateTime.UtcNow.AddMilliseconds(timeoutMs); !done(); await Task.Delay(20))
             Assert.True(DateTime.UtcNow < end, "timed out");
     }
-
-    public static int FreePort()
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        return port;
-    }
 }
 
 /// <summary>The cloud: answers each request with Answer(body, request, response) as the reply body.</summary>
 public sealed class TestCloud : IDisposable
 {
     readonly HttpListener _listener = new();
-    public readonly string Host = $"http://127.0.0.1:{TestDevice.FreePort()}";
+    public readonly string Host = $"http://127.0.0.1:{DorriBex.Tests.Shared.Cloud.FreePort()}";
     public Func<string, HttpListenerRequest, HttpListenerResponse, string> Answer = (_, _, _) => "";
 
     public TestCloud()
