@@ -107,6 +107,11 @@ public static class Program
         var logDir = builder.Configuration["logs"] ?? Path.Combine(Path.GetTempPath(), "dorribex-app-logs");
         var imageDir = builder.Configuration["images"];
         var json = new CustomSerialization();
+        // Replies leave out null members: the app's typed guid converter reads a JSON null as Empty,
+        // so a reply's "SessionGuid": null would read as a session (SessionPaymentHelper checks != null).
+        var write = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto, SerializationBinder = CustomSerializationBinder.Instance, NullValueHandling = NullValueHandling.Ignore }
+            .ConfigureForNodaTime(DateTimeZoneProviders.Tzdb);
+        string Write(MobileResponseMessageBase reply) => JsonConvert.SerializeObject(reply, typeof(object), write);
         var show = JsonSerializer.Create(new JsonSerializerSettings { Formatting = Formatting.Indented }.ConfigureForNodaTime(DateTimeZoneProviders.Tzdb));
 
         IResult Say(int status, string text) => Results.Text(text + "\n", statusCode: status);
@@ -145,7 +150,7 @@ public static class Program
                     if (state.Calls.Count > 200) state.Calls.RemoveAt(0);
                 }
                 Log($"{who} {path}: {reply.Result}");
-                return Results.Text(json.SerializeObject(reply), "application/json", Encoding.UTF8);
+                return Results.Text(Write(reply), "application/json", Encoding.UTF8);
             });
         }
         void Call<TReq, TRes>(string path, Auth auth, Func<TReq, Account, TRes> answer)
@@ -234,7 +239,7 @@ public static class Program
                 state.Images[guid] = bytes.ToArray();
             }
             Log($"form image {file.FileName} ({bytes.Length} bytes) from {user}: {guid}");
-            return Results.Text(json.SerializeObject(new FormImageUploadResponse { Result = MobileResponseResultEnum.Success, ImageGuid = new ImageGuid(guid), PreviewImageGuid = new ImageGuid(guid) }), "application/json", Encoding.UTF8);
+            return Results.Text(Write(new FormImageUploadResponse { Result = MobileResponseResultEnum.Success, ImageGuid = new ImageGuid(guid), PreviewImageGuid = new ImageGuid(guid) }), "application/json", Encoding.UTF8);
         });
 
         // Images: uploaded ones, else the file named {guid}.* in the --images folder.

@@ -498,7 +498,8 @@ public class BackendState
 
     public ZoneInfoResponse ZoneInfo(ZoneInfoRequest request, Account account)
     {
-        var zoneGuid = request.ZoneGuid?.ToGuid() ?? account?.Sessions.FirstOrDefault(x => x.Guid == request.SessionGuid?.ToGuid())?.ZoneGuid.ToGuid();
+        // A null typed guid in the app's JSON reads back as Empty (017's GuidTypedJsonConverter).
+        var zoneGuid = request.ZoneGuid?.ToGuid() is Guid z && z != Guid.Empty ? z : account?.Sessions.FirstOrDefault(x => x.Guid == request.SessionGuid?.ToGuid())?.ZoneGuid.ToGuid();
         var zone = zoneGuid == null ? null : Zone(zoneGuid.Value);
         if (zone == null) return Fail(new ZoneInfoResponse());
         var buttons = zone.Buttons ?? new[] { 30, 60, 120, 240 }.Where(x => x <= zone.MaxDuration)
@@ -648,7 +649,7 @@ public class BackendState
         var p = Polled(account, request.SessionProvisionalGuid.ToGuid());
         return Ok(new SessionZonedProvisionalPollResponse
         {
-            GenericError = p?.Error ?? "", SessionGuid = p?.Result == null ? null : new SessionGuid(p.Result.Value), Session = p?.Result == null ? null : Session(account, p.Result),
+            GenericError = p?.Error ?? "", SessionGuid = p?.Result == null ? (SessionGuid?)null : new SessionGuid(p.Result.Value), Session = p?.Result == null ? null : Session(account, p.Result),
         });
     }
 
@@ -683,7 +684,7 @@ public class BackendState
         var p = Polled(account, request.SessionExtensionGuid.ToGuid());
         return Ok(new SessionZonedExtensionPollResponse
         {
-            GenericError = p?.Error ?? "", SessionGuid = p?.Result == null ? null : new SessionGuid(p.Result.Value), Session = p?.Result == null ? null : Session(account, p.Result),
+            GenericError = p?.Error ?? "", SessionGuid = p?.Result == null ? (SessionGuid?)null : new SessionGuid(p.Result.Value), Session = p?.Result == null ? null : Session(account, p.Result),
         });
     }
 
