@@ -13,7 +13,7 @@
 //   curl http://127.0.0.1:5090/admin/users        the users, their vehicles, cards, sessions ...
 //   curl http://127.0.0.1:5090/admin/state        pending payments, transfers, uploads, logs
 //
-// In a test: var backend = await DorriBex.AppBackend.Program.StartAsync(seedPath);  (a free port;
+// In a test: var backend = await DorriBex.AppBackend.AppBackend.StartAsync(seedPath);  (a free port;
 // backend.Url, backend.State), backend.State.SetCardPays(cardGuid) lets that card's charges pass, and
 // await backend.DisposeAsync() stops it.
 //
@@ -60,6 +60,15 @@ public class AppBackend : IAsyncDisposable
     public BackendState State;
     public string Url;
 
+    /// <summary>Starts the stand-in in this process on 127.0.0.1 (port 0: a free one).</summary>
+    public static Task<AppBackend> StartAsync(string seedPath, int port = 0, string logDir = null, string imageDir = null)
+    {
+        var args = new List<string> { "--urls", $"http://127.0.0.1:{port}", "--seed", seedPath };
+        if (logDir != null) args.AddRange(new[] { "--logs", logDir });
+        if (imageDir != null) args.AddRange(new[] { "--images", imageDir });
+        return Program.Start(args.ToArray());
+    }
+
     public async ValueTask DisposeAsync()
     {
         await App.StopAsync();
@@ -79,16 +88,7 @@ public static class Program
         await backend.App.WaitForShutdownAsync();
     }
 
-    /// <summary>Starts the stand-in in this process on 127.0.0.1 (port 0: a free one).</summary>
-    public static Task<AppBackend> StartAsync(string seedPath, int port = 0, string logDir = null, string imageDir = null)
-    {
-        var args = new List<string> { "--urls", $"http://127.0.0.1:{port}", "--seed", seedPath };
-        if (logDir != null) args.AddRange(new[] { "--logs", logDir });
-        if (imageDir != null) args.AddRange(new[] { "--images", imageDir });
-        return Start(args.ToArray());
-    }
-
-    static async Task<AppBackend> Start(string[] args)
+    internal static async Task<AppBackend> Start(string[] args)
     {
         var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ApplicationName = typeof(Program).Assembly.GetName().Name });
         if (string.IsNullOrEmpty(builder.Configuration["urls"])) builder.WebHost.UseUrls("http://127.0.0.1:5090");
