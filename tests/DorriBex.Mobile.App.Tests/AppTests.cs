@@ -21,6 +21,7 @@ using DorriBex.Mobile.Application.User.Common.Services.Base;
 using DorriBex.Mobile.Application.User.Common.Topics;
 using DorriBex.Mobile.Application.User.CommonLib.Abstractions.Enumerations;
 using DorriBex.Mobile.CommonLib.Abstractions.Results;
+using DorriBex.Mobile.CommonLib.Extensions;
 using Xunit;
 
 namespace DorriBex.Mobile.App.Tests;
@@ -228,5 +229,24 @@ public class AppTests
         Assert.Equal((true, false), (permissions.IsLocation_Satisfactory_ForMap, permissions.IsLocation_Satisfactory_ForManual));
         decided.Clear();
         Assert.False(permissions.IsLocation_Satisfactory_ForMap);
+    }
+
+    [Fact]
+    public void NiceDate_NearbyDaysInWordsOthersInTheSessionDateFormat()
+    {
+        // The relative words and some short names come from the localisation sync (stored rows).
+        var synced = new Dictionary<string, string> { ["Today"] = "Today", ["Tomorrow"] = "Tomorrow", ["Yesterday"] = "Yesterday",
+            ["Next"] = "This {0}", ["Last"] = "Last {0}", ["Thu_Short"] = "Thu", ["Apr_Short"] = "Apr", ["May_Short"] = "May" };
+        using var app = new App().Start(repo =>
+        {
+            foreach (var (key, value) in synced) repo.Save(new LocalisedStringDO { Key = key, Lang = "en_us", Value = value });
+        });
+        var texts = app.Get<ILocalisationRepository>();
+        var wednesday = Noon.Date; // 1 May 2024
+        string Nice(int days) => wednesday.PlusDays(days).NiceDate(wednesday, texts.Session_Date_Format, texts);
+        Assert.Equal(new[] { "Yesterday", "Today", "Tomorrow", "This Mon", "Last Thu" }, new[] { Nice(-1), Nice(0), Nice(1), Nice(5), Nice(-6) });
+        Assert.Equal("Wed 8th May 2024", Nice(7));
+        Assert.Equal(new[] { "Thu 11th Apr 2024", "Tue 21st May 2024", "Wed 22nd May 2024", "Thu 23rd May 2024" },
+            new[] { Nice(-20), Nice(20), Nice(21), Nice(22) });
     }
 }

@@ -5,6 +5,7 @@ using DorriBex.Mobile.CommonLib;
 using DorriBex.Mobile.CommonLib.Attributes;
 using DorriBex.Mobile.CommonLib.Contexts;
 using DorriBex.Mobile.CommonLib.Interfaces;
+using DorriBex.Mobile.CommonLib.Timers;
 using DorriBex.Mobile.CommonLib.Topics;
 using Xunit;
 
@@ -89,5 +90,24 @@ public class MobileCommonTests
         using (new ScreenContext(optional)) { }
         Assert.Null(optional.Model);
         Assert.Throws<InvalidOperationException>(() => new ScreenContext(new NextScreen()));
+    }
+
+    [Fact]
+    public void WatchDogTimer_RunsOnceOnlyAfterItStopsBeingFed()
+    {
+        int runs = 0;
+        var watchDog = new WatchDogTimer(300, () => Interlocked.Increment(ref runs));
+        Thread.Sleep(500);
+        Assert.Equal(0, runs); // not fed yet
+
+        for (int i = 0; i < 8; i++)
+        {
+            watchDog.Feed();
+            Thread.Sleep(100);
+        }
+        Assert.Equal(0, runs);
+
+        Thread.Sleep(700);
+        Assert.Equal(1, runs);
     }
 }

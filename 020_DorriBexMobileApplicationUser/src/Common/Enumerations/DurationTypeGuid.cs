@@ -176,7 +176,7 @@ public static class DurationTypeGuid
         return GetDescription(type.Value, localisationRepository);
     }
 
-    public static string GetDescription(DurationTypeEnum type, IDurationTypeLocaliser localisationRepository) {
+    public static string GetDescription(this DurationTypeEnum type, IDurationTypeLocaliser localisationRepository) {
         switch (type) {
             case DurationTypeEnum.Hours: return localisationRepository.Mobile_Enumeration_DurationType_Hours;
             case DurationTypeEnum.Minutes: return localisationRepository.Mobile_Enumeration_DurationType_Minutes;

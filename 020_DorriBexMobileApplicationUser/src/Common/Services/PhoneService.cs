@@ -68,7 +68,7 @@ public class PhoneService : IPhoneService, IAutoInitialise
     /// </summary>
     private async Task OnPhoneInfo()
     {
-        var webResult = await _apiService.PhoneInfoAsync(new PhoneInfoRequest());
+        var webResult = await _apiService.PhoneInfo(new PhoneInfoRequest());
 
         if (webResult.Response is { ControlMessages: { } controlMessages })
         {

@@ -29,7 +29,7 @@ public class EventService : IEventService, IAutoInitialise
     private readonly ISettingsRepository _settingsRepository;
     private readonly IBluetoothController _bluetoothController;
     private readonly IAppContext _appContext;
-    private readonly Instant _driverDeviceCutOffDate = new DateTime(2020, 08, 20).ToInstant();
+    private readonly Instant _driverDeviceCutOffDate = Instant.FromUtc(2020, 08, 20, 0, 0);
 
     public EventService(
         IQueueService queueService,

@@ -118,7 +118,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Form
             var view = LoadViews(inflater,
                                  container);
 
-            _adapter = new FormSubmitAdapter(formDefinitionGuid: _formService!.FormDefinitionGuid,
+            _adapter = new FormSubmitAdapter(formGuid: _formService!.FormDefinitionGuid,
                                              _type,
                                              _formImageProvider,
                                              OnItemClicked,

@@ -357,7 +357,7 @@ public partial class RegisterPage15Fragment : FragmentBase
                             // alert.
                             string field = firstValidationError.Value.Key;
 
-                            if (string.CompareOrdinal(field, nameof(RegisterModel.Email)) == 0)
+                            if (string.CompareOrdinal(field, nameof(UserRegisterRequest.Email)) == 0)
                                 Navigate_Page1();
                             else if (string.CompareOrdinal(field, nameof(RegisterModel.Password)) == 0)
                                 Navigate_Page1();

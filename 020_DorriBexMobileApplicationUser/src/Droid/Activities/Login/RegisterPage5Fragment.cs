@@ -3,6 +3,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using DorriBex.CommonLib.Extensions;
+using NodaTime.Extensions;
 using DorriBex.Mobile.Application.User.Droid.Activities.Base;
 using DorriBex.Mobile.Application.User.Droid.Views;
 using DorriBex.Mobile.CommonLib.Abstractions.Results;

@@ -291,7 +291,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.OnStreet
                     try
                     {
                         var sessionPaymentHelper = _serviceProvider.GetRequiredService<ISessionPaymentHelper>();
-                        await sessionPaymentHelper.SessionExtend(_model);
+                        await sessionPaymentHelper.SessionExtend(_model, null);
                     }
                     finally
                     {

@@ -4,6 +4,7 @@ using Android.OS;
 using Android.Views;
 using Microsoft.Extensions.DependencyInjection;
 using NodaTime.Text;
+using NodaTime.Extensions;
 using DorriBex.CommonLib;
 using DorriBex.CommonLib.Extensions;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.CreditCard;

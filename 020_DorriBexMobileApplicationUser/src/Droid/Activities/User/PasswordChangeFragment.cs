@@ -305,13 +305,13 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.User
                         var data = result.Response;
 
                         // The server can answer with field errors instead of a success. Only keys
-                        // matching the request's PasswordCurrent and PasswordNew property names
+                        // matching the request's PasswordOld and PasswordNew property names
                         // are placed on fields.
                         if (data.ValidationErrors != null && data.ValidationErrors.Count > 0)
                         {
                             foreach (var entry in data.ValidationErrors)
                             {
-                                if (String.CompareOrdinal(entry.Key, nameof(UserPasswordChangeRequest.PasswordCurrent)) == 0)
+                                if (String.CompareOrdinal(entry.Key, nameof(UserPasswordChangeRequest.PasswordOld)) == 0)
                                     _passwordCurrentInput.ErrorSet(entry.Value, InputIndicatorEnum.Invalid);
                                 
                                 if (String.CompareOrdinal(entry.Key, nameof(UserPasswordChangeRequest.PasswordNew)) == 0)

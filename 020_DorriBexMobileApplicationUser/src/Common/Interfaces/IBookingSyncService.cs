@@ -1,0 +1,6 @@
+namespace DorriBex.Mobile.Application.User.Common.Interfaces
+{
+    public interface IBookingSyncService : ISyncService, DorriBex.CommonLib.DependencyInjection.IAutoInitialise
+    {
+    }
+}
