@@ -11,7 +11,8 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Enumerations
         Unknown = 0,
         Blue = 1,
         Green = 2, 
-        Red = 3
+        Red = 3,
+        YELLOW = 4
     }
 
     /// <summary>

@@ -15,6 +15,18 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Enumerations
         Parking = 5,
         Payment = 6,
         Settings = 7,
-        Permit = 8
+        Permit = 8,
+        CREDIT_CARD = 9,
+        ERROR = 10,
+        CLOCK = 11,
+        MESSAGE = 12,
+        DOG = 13,
+        FontAwesomeExclamationTriangle = 14,
+        FontAwesomeExclamationCircle = 15,
+        FontAwesomeStreetView = 16,
+        FontAwesomeSwatchbook = 17,
+        FontAwesomePoundSign = 18,
+        FontAwesomePoundSignCircle = 19,
+        FontAwesomeInfoSquareSolid = 20
     }
 }

@@ -11,6 +11,8 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Enumerations
         Session = 1,
         Card = 2,
         Permit = 3,
-        Booking = 4
+        Booking = 4,
+        Payment = 5,
+        Task = 6
     }
 }

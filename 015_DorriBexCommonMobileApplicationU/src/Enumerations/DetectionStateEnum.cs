@@ -13,6 +13,8 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Enumerations
         UserOff = 1,
         UserManual = 2,
         UserAuto = 3,
+        DisabledByUser = UserOff,
+        AutomaticWithRationaleAccepted = UserAuto,
 
         SystemOff = 4,
         SystemManual = 5,

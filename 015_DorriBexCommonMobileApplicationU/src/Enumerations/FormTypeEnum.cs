@@ -10,5 +10,6 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Enumerations
         
         Booking = 1,
         Permit = 2,
+        EditJob = 3,
     }
 }

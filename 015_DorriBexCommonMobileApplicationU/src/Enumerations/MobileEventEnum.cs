@@ -26,6 +26,7 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Enumerations
 		BeaconRegionExited,
 		GeoRegionEntered,
 		GeoRegionExited,
-		DriverDevice
+		DriverDevice,
+		InitialScanReceived
 	}
 }

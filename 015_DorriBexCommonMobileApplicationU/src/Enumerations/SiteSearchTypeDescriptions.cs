@@ -23,6 +23,8 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Enumerations
 		OffStreet = 1,
 		OnStreet = 2,
 		Booking = 3,
-		Permit = 4
+		Permit = 4,
+		GrabAndGo = 5,
+		LocationOnly = 6
 	}
 }

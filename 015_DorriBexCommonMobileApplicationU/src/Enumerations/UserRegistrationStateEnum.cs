@@ -7,6 +7,14 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Enumerations
 	{
 		Registered = 1,
 		NotRegistered,
-		Registered_InvalidCC
+		Registered_InvalidCC,
+		UserFound = Registered,
+		MobileRegistered = Registered,
+		CreditCardProblem = Registered_InvalidCC,
+		PaymentError = Registered_InvalidCC,
+		UserValidationFailed = Registered_InvalidCC,
+		LoggedOut,
+		Finished,
+		External
 	}
 }

@@ -6,5 +6,9 @@ public enum LocationServicesStateEnum
     /// Explicit values keep the numeric mapping stable.
     /// </summary>
     TurnedOff = 0,
-    TurnedOn = 1
+    TurnedOn = 1,
+    Disabled = TurnedOff,
+    Enabled = TurnedOn,
+    On = TurnedOn,
+    Permitted = TurnedOn
 }

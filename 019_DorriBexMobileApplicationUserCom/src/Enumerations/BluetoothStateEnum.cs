@@ -6,6 +6,9 @@ namespace DorriBex.Mobile.Application.User.CommonLib.Abstractions.Enumerations
     public enum BluetoothStateEnum
     {
         TurnedOn,
-        TurnedOff
+        TurnedOff,
+        On = TurnedOn,
+        Off = TurnedOff,
+        Disabled = TurnedOff
     }
 }

@@ -6,6 +6,10 @@ namespace DorriBex.Mobile.Application.User.CommonLib.Abstractions.Enumerations
     public enum CreditCardStatusEnum
     {
         Invalid,
-        Valid
+        Valid,
+        /// <summary>
+        /// Not known yet: to be checked again.
+        /// </summary>
+        Unknown
     }
 }

@@ -12,5 +12,12 @@ namespace DorriBex.Mobile.DetectionLib.Enumerations
         ManualLaneProximity = 0x08,
         ManualDoor = 0x09,
         ManualLaneZone = 0x0A,
+        // Devices a person wears or carries.
+        Bandage = 0x0B,
+        MasterBandage = 0x0C,
+        Wristband = 0x0D,
+        MasterWristband = 0x0E,
+        Band = 0x0F,
+        MasterBand = 0x10,
     }
 }

@@ -85,7 +85,7 @@ namespace DorriBex.Mobile.Application.User.Common.Providers
         private static Bitmap.CompressFormat ToBitmapCompressionFormat(ImageFormat imageFormat)
         {
             // Every format other than Jpg is stored as PNG.
-            if (imageFormat == ImageFormat.Jpg)
+            if (imageFormat == ImageFormat.Jpeg)
                 return Bitmap.CompressFormat.Jpeg;
 
             return Bitmap.CompressFormat.Png;

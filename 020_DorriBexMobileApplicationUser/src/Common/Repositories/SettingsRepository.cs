@@ -221,7 +221,7 @@ public class SettingsRepository : ISettingsRepository, IPermissionSettingsReposi
 	}
 	public CountryEnum User_Country
 	{
-		get => (CountryEnum)_dbSettingsRepository.Value_Get(User_Country_Key, (int)CountryEnum.None);
+		get => (CountryEnum)_dbSettingsRepository.Value_Get(User_Country_Key, (int)CountryEnum.Unknown);
 		set => _dbSettingsRepository.Value_Set(User_Country_Key, (int)value);
 	}
 	public LocalDate User_DateOfBirth
@@ -232,7 +232,7 @@ public class SettingsRepository : ISettingsRepository, IPermissionSettingsReposi
 	}
 	public SalutationEnum User_Salutation
 	{
-		get => (SalutationEnum)_dbSettingsRepository.Value_Get(User_Salutation_Key, (int)SalutationEnum.None);
+		get => (SalutationEnum)_dbSettingsRepository.Value_Get(User_Salutation_Key, (int)SalutationEnum.Unknown);
 		set => _dbSettingsRepository.Value_Set(User_Salutation_Key, (int)value);
 	}
 	public long User_DorriBexId

@@ -343,7 +343,7 @@ public class PushNotificationService : IPushNotificationService
     {
         switch (notificationAction)
         {
-            case NotificationAction.SystemNotification:
+            case NotificationAction.Notification:
                 _userNotificationService.SystemNotification(notification.Title, notification.Message);
                 break;
             case NotificationAction.Toast:

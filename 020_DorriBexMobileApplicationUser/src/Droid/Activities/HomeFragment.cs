@@ -849,14 +849,14 @@ public class HomeFragment : FragmentBase, SwipeRefreshLayout.IOnRefreshListener
 
         string content;
         string heading;
-        if (topic.Result == ManualOpenResultEnum.Success)
+        if (topic.Result == ManualOpenResultEnum.Opened)
         {
             content = string.Format(_localisationRepository.ManualOpen_Success_Message, DeviceName(topic.DeviceId, topic.DeviceType, topic.DeviceSubType));
             heading = _localisationRepository.ManualOpen_Success_Heading;
         }
         else
         {
-            if(topic.Result == ManualOpenResultEnum.NoAuth)
+            if(topic.Result == ManualOpenResultEnum.InvalidCredential)
             {
                 content = string.Format(_localisationRepository.ManualOpen_Fail_Message, DeviceName(topic.DeviceId, topic.DeviceType, topic.DeviceSubType), "No Access");
             }

@@ -325,11 +325,11 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities
             {
                 countryCode = "USA";
             }
-            else if (_settingsRepository.User_Country == CountryEnum.CANADA)
+            else if (_settingsRepository.User_Country == CountryEnum.Canada)
             {
                 countryCode = "CANADA";
             }
-            else if (_settingsRepository.User_Country == CountryEnum.AUSTRALIA)
+            else if (_settingsRepository.User_Country == CountryEnum.Australia)
             {
                 countryCode = "AUSTRALIA";
             }

@@ -112,7 +112,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Adapters
                 {
                     _icon.Text = "K";
                 }
-                else if (item.Icon == AlertIconEnum.WARNING)
+                else if (item.Icon == AlertIconEnum.Warning)
                 {
                     _icon.Text = "W";
                 }
@@ -120,7 +120,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Adapters
                 {
                     _icon.Text = "\\";
                 }
-                else if (item.Icon == AlertIconEnum.INFO)
+                else if (item.Icon == AlertIconEnum.Info)
                 {
                     _icon.Text = "G";
                 }
@@ -143,7 +143,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Adapters
                 {
                     _colorView.SetBackgroundResource(Resource.Drawable.view_shape_alert_none);
                 }
-                else if (item.Color == AlertColorEnum.CRIMSON)
+                else if (item.Color == AlertColorEnum.Red)
                 {
                     _colorView.SetBackgroundResource(Resource.Drawable.view_shape_alert_error);
                 }

@@ -13,6 +13,7 @@ using DorriBex.Mobile.Application.User.Common;
 
 namespace DorriBex.Mobile.Application.User.Droid.Adapters
 {
+    using CommonLib = DorriBex.Mobile.CommonLib;
     public class BookingHistoryAdapter : AdapterBase<BookingDO>
     {
         private readonly LocalDate _referenceDate;

@@ -119,7 +119,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Adapters
                 {
                     _siteNamesLabel.Visibility = ViewStates.Gone;
 
-                    if (item.State.HasFlag(CreditCardStateEnum.PRIMARY))
+                    if (item.State.HasFlag(CreditCardStateEnum.Default))
                     {
                         // The state is printed by its enum name, so a combined flag value prints
                         // as a comma-separated list of flag names before the suffix.
@@ -133,13 +133,13 @@ namespace DorriBex.Mobile.Application.User.Droid.Adapters
                     // The colour checks run in sequence and do not exclude one another, so when
                     // several flags are set the last matching check wins: EXPIRED overrides
                     // ACTIVE, which overrides the advisory, invalid and primary colours.
-                    if (item.State.HasFlag(CreditCardStateEnum.PRIMARY))
+                    if (item.State.HasFlag(CreditCardStateEnum.Default))
                     {
                         _statusLabel.SetBackgroundColor_FromResource(Resource.Color.creditcard_status_valid_default_bg);
                         _statusLabel.SetTextColor_FromResource(Resource.Color.creditcard_status_valid_default_txt);
                     }
 
-                    if (item.State.HasFlag(CreditCardStateEnum.INVALID))
+                    if (item.State.HasFlag(CreditCardStateEnum.Invalid))
                     {
                         _statusLabel.SetBackgroundColor_FromResource(Resource.Color.creditcard_status_expired_bg);
                         _statusLabel.SetTextColor_FromResource(Resource.Color.creditcard_status_expired_txt);
@@ -151,13 +151,13 @@ namespace DorriBex.Mobile.Application.User.Droid.Adapters
                         _statusLabel.SetTextColor_FromResource(Resource.Color.creditcard_status_expired_txt);
                     }
 
-                    if (item.State.HasFlag(CreditCardStateEnum.ACTIVE))
+                    if (item.State.HasFlag(CreditCardStateEnum.Active))
                     {
                         _statusLabel.SetBackgroundColor_FromResource(Resource.Color.creditcard_status_valid_not_default_bg);
                         _statusLabel.SetTextColor_FromResource(Resource.Color.creditcard_status_valid_not_default_txt);
                     }
 
-                    if (item.State.HasFlag(CreditCardStateEnum.EXPIRED))
+                    if (item.State.HasFlag(CreditCardStateEnum.Expired))
                     {
                         _statusLabel.SetBackgroundColor_FromResource(Resource.Color.creditcard_status_expired_bg);
                         _statusLabel.SetTextColor_FromResource(Resource.Color.creditcard_status_expired_txt);

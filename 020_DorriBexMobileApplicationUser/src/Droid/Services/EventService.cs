@@ -61,11 +61,11 @@ public class EventService : IEventService, IAutoInitialise
         // Every state other than Disabled is reported as on.
         if (_bluetoothController.State_Get() == BluetoothStateEnum.Disabled)
         {
-            Queue(MobileEventEnum.BluetoothOff);
+            Queue(MobileEventEnum.BluetoothDisabled);
         }
         else
         {
-            Queue(MobileEventEnum.BluetoothOn);
+            Queue(MobileEventEnum.BluetoothEnabled);
         }
     }
 
@@ -73,11 +73,11 @@ public class EventService : IEventService, IAutoInitialise
     {
         if (_permissionProvider.IsGranted(BusinessPermissionEnum.LocationServices))
         {
-            Queue(MobileEventEnum.LocationServicesOn);
+            Queue(MobileEventEnum.LocationEnabled);
         }
         else
         {
-            Queue(MobileEventEnum.LocationServicesOff);
+            Queue(MobileEventEnum.LocationDisabled);
         }
     }
 

@@ -142,11 +142,11 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Form
             // types other than PTW and ITB still leave it null and nothing loads.
             if (_formService is null)
             {
-                if (_type == FormTypeEnum.PTW)
+                if (_type == FormTypeEnum.Permit)
                 {
                     _formService = _serviceProvider.GetRequiredService<IPermitFormDetailService>();
                 }
-                if (_type == FormTypeEnum.ITB)
+                if (_type == FormTypeEnum.Booking)
                 {
                     _formService = _serviceProvider.GetRequiredService<IBookingFormDetailService>();
                 }

@@ -505,7 +505,7 @@ public class RegisterPage6Fragment : FragmentBase, DatePickerDialog.IOnDateSetLi
             }
 
             // A None type means no type has been chosen yet.
-            if (_model.Type == VehicleTypeEnum.None)
+            if (_model.Type == VehicleTypeEnum.Unknown)
             {
                 if (_typeInput.HasEdited)
                 {

@@ -465,7 +465,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.OnStreet
                 _stateInput.ErrorSet(_model.State, "", InputIndicatorEnum.Valid);
             }
 
-            if (_model.Type == VehicleTypeEnum.Undefined)
+            if (_model.Type == VehicleTypeEnum.Unknown)
             {
                 if (_typeInput.HasEdited == true)
                 {

@@ -456,7 +456,7 @@ public class ZoneMapFragment : FragmentBase, IOnMapReadyCallback, GoogleMap.IOnP
 							FillColorSelected = z.FillColorSelected
 						};
 
-						if (area.Type == ZoneAreaTypeEnum.SiteMarker)
+						if (area.Type == ZoneAreaTypeEnum.Marker)
 						{
 							area.SiteMapMarker = z.SiteMapMarker;
 							area.SiteMapMarkerSelected = z.SiteMapMarkerSelected;
@@ -468,7 +468,7 @@ public class ZoneMapFragment : FragmentBase, IOnMapReadyCallback, GoogleMap.IOnP
 							_clusterManager?.AddItem(item);
 						}
 
-						if (area.Type == ZoneAreaTypeEnum.Line)
+						if (area.Type == ZoneAreaTypeEnum.PolyLine)
 						{
 							var options = new PolylineOptions();
 							// Masking with int.MaxValue clears the top alpha bit, e.g. an opaque
@@ -488,7 +488,7 @@ public class ZoneMapFragment : FragmentBase, IOnMapReadyCallback, GoogleMap.IOnP
 							polyline.Tag = index;
 							area.MapObject = polyline;
 						}
-						else if (area.Type == ZoneAreaTypeEnum.Area)
+						else if (area.Type == ZoneAreaTypeEnum.Polygon)
 						{
 							var options = new PolygonOptions();
 							options.InvokeStrokeColor(z.StrokeColor.ColorIntFromHtml() & int.MaxValue);

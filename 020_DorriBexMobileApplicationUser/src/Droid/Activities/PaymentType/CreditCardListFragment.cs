@@ -248,7 +248,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.PaymentType
                     {
                         // Deleted cards sort first (key 0) and all others after (key 1); OrderBy
                         // is stable, so the repository order holds within each group.
-                        foreach (var value in repository.CreditCardSites_GetAll().OrderBy(x => x.State == global::DorriBex.Common.Mobile.Application.UserLib.Enumerations.CreditCardStateEnum.Deleted ? 0 : 1))
+                        foreach (var value in repository.CreditCardSites_GetAll().OrderBy(x => x.State == global::DorriBex.Common.Mobile.Application.UserLib.Enumerations.CreditCardStateEnum.Removed ? 0 : 1))
                         {
                             var model = new CreditCardModel();
                             model.Guid = value.Guid;
@@ -293,7 +293,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.PaymentType
                     }
                     else
                     {
-                        foreach (var value in repository.CreditCards_GetAll().OrderBy(x => x.State == global::DorriBex.Common.Mobile.Application.UserLib.Enumerations.CreditCardStateEnum.Deleted ? 0 : 1))
+                        foreach (var value in repository.CreditCards_GetAll().OrderBy(x => x.State == global::DorriBex.Common.Mobile.Application.UserLib.Enumerations.CreditCardStateEnum.Removed ? 0 : 1))
                         {
                             var model = new CreditCardModel();
                             model.Guid = value.Guid;

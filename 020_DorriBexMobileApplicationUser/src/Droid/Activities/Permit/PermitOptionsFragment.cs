@@ -103,7 +103,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Permit
         private void _permitNewButton_Click(object sender, EventArgs e)
         {
             _navigationProvider?.PushView<SiteMapFragment>(
-                onInitialise: f => { f.Initialise(SiteSearchTypeEnum.PermitSite); });
+                onInitialise: f => { f.Initialise(SiteSearchTypeEnum.Permit); });
         }
 
         /// <summary>

@@ -96,9 +96,9 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Site
         {
             get
             {
-                if (_type == SiteSearchTypeEnum.Bookings)
+                if (_type == SiteSearchTypeEnum.Booking)
                     return PageEnum.Booking;
-                if (_type == SiteSearchTypeEnum.Permits)
+                if (_type == SiteSearchTypeEnum.Permit)
                     return PageEnum.Permit;
                 return PageEnum.FindUs;
             }
