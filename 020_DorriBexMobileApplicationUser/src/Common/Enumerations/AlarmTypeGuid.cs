@@ -343,7 +343,7 @@ public static class AlarmTypeGuid
         return GetDescription(type.Value, localisationRepository);
     }
 
-    public static string GetDescription(AlarmTypeEnum type, IAlarmTypeLocaliser localisationRepository)
+    public static string GetDescription(this AlarmTypeEnum type, IAlarmTypeLocaliser localisationRepository)
     {
         if (type == AlarmTypeEnum.None)
         {

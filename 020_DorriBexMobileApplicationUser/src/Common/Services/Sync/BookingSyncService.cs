@@ -111,7 +111,7 @@ public class BookingSyncService : SyncServiceBase<BookingSyncRequest, BookingSyn
             // so they are not requested again until a forced or reset sync.
             if (site != null)
             {
-                BookingGuid guid = bookingDetails.Guid;
+                BookingGuid guid = new BookingGuid(bookingDetails.Guid);
 
                 var existing = repo.Booking_Get(guid);
 

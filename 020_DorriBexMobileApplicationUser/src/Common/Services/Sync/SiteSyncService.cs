@@ -109,7 +109,7 @@ namespace DorriBex.Mobile.Application.User.Common.Services.Sync
 				// the later change wins.
 				foreach (var item in response.Items.OrderBy(x => x.SyncLevel))
 				{
-					var itemGuid = new Common.Mobile.Application.UserLib.Guids.SiteGuid(item.Guid);
+					var itemGuid = new global::DorriBex.Common.Mobile.Application.UserLib.Guids.SiteGuid(item.Guid);
 
 					var dbObj = repo.Site_Get(itemGuid);
 					// An unknown Guid becomes a new row; deleted items are still saved with the
@@ -124,8 +124,8 @@ namespace DorriBex.Mobile.Application.User.Common.Services.Sync
 
 					dbObj.Address = item.Address;
 					dbObj.Code = item.Code;
-					dbObj.Latitude = item.Lat;
-					dbObj.Longitude = item.Lon;
+					dbObj.Latitude = (double)item.Lat;
+					dbObj.Longitude = (double)item.Lon;
 					dbObj.CountryId = (long)item.Country.ToEnum();
 					dbObj.GeoFenceRadius = item.GeoFenceRadius;
 					dbObj.Name = item.Name;

@@ -100,7 +100,7 @@ namespace DorriBex.Mobile.Application.User.Common.Services.Sync
 				// ones left saved.
 				foreach (var item in response.Items.OrderBy(x => x.SyncLevel))
 				{
-					var itemGuid = new Common.Mobile.Application.UserLib.Guids.VehicleGuid(item.Guid);
+					var itemGuid = new global::DorriBex.Common.Mobile.Application.UserLib.Guids.VehicleGuid(item.Guid);
 
 					var dbObj = repo.Vehicle_Get(itemGuid);
 					if (dbObj == null)
@@ -116,7 +116,7 @@ namespace DorriBex.Mobile.Application.User.Common.Services.Sync
 					dbObj.DisplayName = item.DisplayName;
 					// A direct numeric cast; a server value with no matching enum member is still
 					// stored as that number.
-					dbObj.Type = (Common.Mobile.Application.UserLib.Enumerations.VehicleTypeEnum)item.Type;
+					dbObj.Type = (global::DorriBex.Common.Mobile.Application.UserLib.Enumerations.VehicleTypeEnum)item.Type;
 					dbObj.Lpr = item.Lpr;
 					dbObj.Deleted = item.Deleted;
 					dbObj.ExpiryDateLocal = item.ExpireDateLocal;

@@ -364,7 +364,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Base
                                                              let cModel = new CreditCardModel
                                                              {
                                                                  Guid = o.Guid,
-                                                                 Expiry = o.Expiry.ToString("MM/yyyy"),
+                                                                 Expiry = o.Expiry.ToString("MM/yyyy", null),
                                                                  Number = o.Number,
                                                                  Name = o.DisplayName,
                                                                  Type = _creditCardHelper.CardType_Get(o.Number)

@@ -830,7 +830,7 @@ public class SessionExtensionCreateFragment : FragmentBase, TimePickerDialog.IOn
 
                     // The model is registered before it is filled in and before navigation, so the
                     // confirm screen gets this same object with the server's values in it.
-                    _diContext.RegisterContextualService<SessionCreateModel>(_model);
+                    _diContext.RegisterContextualService<SessionExtensionModel>(_model);
 
                     _model.TotalCost = result.Response.TotalCost;
                     _model.ExpireInstant = result.Response.ExpireInstant;

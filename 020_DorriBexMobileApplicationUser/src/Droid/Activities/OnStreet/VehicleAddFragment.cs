@@ -563,7 +563,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.OnStreet
                     {
                         if (string.IsNullOrEmpty(result.Response.ErrorMessage))
                         {
-                            VehicleGuid vehicleGuid = result.Response.Item.Guid;
+                            VehicleGuid vehicleGuid = new VehicleGuid(result.Response.Item.Guid);
 
                             using (var scope = _factory.CreateScope())
                             {

@@ -254,7 +254,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.PaymentType
                             model.Guid = value.Guid;
                             // Expiry shows as month and year only, e.g. a March 2027 expiry
                             // becomes "03/2027".
-                            model.Expiry = value.Expiry.ToString("MM/yyyy");
+                            model.Expiry = value.Expiry.ToString("MM/yyyy", null);
                             model.Number = value.MaskedCC;
                             model.Name = value.DisplayName;
                             model.State = value.State;
@@ -298,7 +298,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.PaymentType
                             var model = new CreditCardModel();
                             model.Guid = value.Guid;
                             model.SitesNames = "";
-                            model.Expiry = value.Expiry.ToString("MM/yyyy");
+                            model.Expiry = value.Expiry.ToString("MM/yyyy", null);
                             model.Number = value.MaskedCC;
                             model.Name = value.OwnerName;
                             model.State = value.State;

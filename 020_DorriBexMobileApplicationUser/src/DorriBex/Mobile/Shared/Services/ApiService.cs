@@ -675,7 +675,7 @@ public class ApiService : ApiServiceBase, IApiService
             ZoneGuid = model.ZoneGuid,
             BayNumber = model.BayNumber,
             Discount = model.Discount,
-            DurationInMinutes = (long)model.EffectiveDurationInMinutes(clock),
+            DurationInMinutes = (int)model.EffectiveDurationInMinutes(clock),
             VehicleGuid = model.Vehicle.Guid,
             ParkAgainSessionGuid = model.ParkAgainSessionGuid
         };
@@ -762,7 +762,7 @@ public class ApiService : ApiServiceBase, IApiService
         var request = new SessionZonedExtensionRequest
         {
             SessionGuid = model.SessionGuid,
-            ExtensionDurationInMinutes = (long)model.EffectiveDurationInMinutes(clock)
+            ExtensionDurationInMinutes = (int)model.EffectiveDurationInMinutes(clock)
         };
         FillRequest(request);
 
