@@ -20,10 +20,10 @@ namespace DorriBex.Mobile.Application.User.CommonLib.Abstractions.Enumerations
         Bluetooth = 5,
         BluetoothScanning = Bluetooth,
         /// <summary>
-        /// The device's location permissions themselves.
+        /// The map's and the manual open's location, as the Android permission mapping names them.
         /// </summary>
-        CoarseLocation = 6,
-        FineLocation = 7,
+        CoarseLocation = LocationMap,
+        FineLocation = LocationManual,
         LocationServices = FineLocation,
     }
 }
