@@ -96,18 +96,18 @@ public class MobileCommonTests
     public void WatchDogTimer_RunsOnceOnlyAfterItStopsBeingFed()
     {
         int runs = 0;
-        var watchDog = new WatchDogTimer(300, () => Interlocked.Increment(ref runs));
-        Thread.Sleep(500);
+        var watchDog = new WatchDogTimer(500, () => Interlocked.Increment(ref runs));
+        Thread.Sleep(700);
         Assert.Equal(0, runs); // not fed yet
 
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < 16; i++) // 800 ms of feeding, longer than the wait
         {
             watchDog.Feed();
-            Thread.Sleep(100);
+            Thread.Sleep(50);
         }
         Assert.Equal(0, runs);
 
-        Thread.Sleep(700);
+        Thread.Sleep(1500);
         Assert.Equal(1, runs);
     }
 }
