@@ -75,7 +75,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Site
         private readonly IApiService _apiService;
 
         [Inject]
-        private readonly IResultProcessorProvider _resultProcessorProvider;
+        private readonly DorriBex.Mobile.CommonLib.Interfaces.IResultProcessorProvider _resultProcessorProvider;
         
         /// <summary>
         /// Stored in the arguments bundle as an int and read back as the enum.
