@@ -29,7 +29,7 @@ public class EventService : IEventService, IAutoInitialise
     private readonly ISettingsRepository _settingsRepository;
     private readonly IBluetoothController _bluetoothController;
     private readonly IAppContext _appContext;
-    private readonly Instant _driverDeviceCutOffDate = new DateTime(2020, 08, 20).ToInstant();
+    private readonly Instant _driverDeviceCutOffDate = Instant.FromUtc(2020, 08, 20, 0, 0);
 
     public EventService(
         IQueueService queueService,
@@ -61,11 +61,11 @@ public class EventService : IEventService, IAutoInitialise
         // Every state other than Disabled is reported as on.
         if (_bluetoothController.State_Get() == BluetoothStateEnum.Disabled)
         {
-            Queue(MobileEventEnum.BluetoothOff);
+            Queue(MobileEventEnum.BluetoothDisabled);
         }
         else
         {
-            Queue(MobileEventEnum.BluetoothOn);
+            Queue(MobileEventEnum.BluetoothEnabled);
         }
     }
 
@@ -73,11 +73,11 @@ public class EventService : IEventService, IAutoInitialise
     {
         if (_permissionProvider.IsGranted(BusinessPermissionEnum.LocationServices))
         {
-            Queue(MobileEventEnum.LocationServicesOn);
+            Queue(MobileEventEnum.LocationEnabled);
         }
         else
         {
-            Queue(MobileEventEnum.LocationServicesOff);
+            Queue(MobileEventEnum.LocationDisabled);
         }
     }
 

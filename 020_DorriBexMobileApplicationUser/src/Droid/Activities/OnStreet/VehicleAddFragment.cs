@@ -465,7 +465,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.OnStreet
                 _stateInput.ErrorSet(_model.State, "", InputIndicatorEnum.Valid);
             }
 
-            if (_model.Type == VehicleTypeEnum.Undefined)
+            if (_model.Type == VehicleTypeEnum.Unknown)
             {
                 if (_typeInput.HasEdited == true)
                 {
@@ -563,7 +563,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.OnStreet
                     {
                         if (string.IsNullOrEmpty(result.Response.ErrorMessage))
                         {
-                            VehicleGuid vehicleGuid = result.Response.Item.Guid;
+                            VehicleGuid vehicleGuid = new VehicleGuid(result.Response.Item.Guid);
 
                             using (var scope = _factory.CreateScope())
                             {

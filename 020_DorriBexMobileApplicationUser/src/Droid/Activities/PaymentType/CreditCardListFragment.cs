@@ -248,13 +248,13 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.PaymentType
                     {
                         // Deleted cards sort first (key 0) and all others after (key 1); OrderBy
                         // is stable, so the repository order holds within each group.
-                        foreach (var value in repository.CreditCardSites_GetAll().OrderBy(x => x.State == global::DorriBex.Common.Mobile.Application.UserLib.Enumerations.CreditCardStateEnum.Deleted ? 0 : 1))
+                        foreach (var value in repository.CreditCardSites_GetAll().OrderBy(x => x.State == global::DorriBex.Common.Mobile.Application.UserLib.Enumerations.CreditCardStateEnum.Removed ? 0 : 1))
                         {
                             var model = new CreditCardModel();
                             model.Guid = value.Guid;
                             // Expiry shows as month and year only, e.g. a March 2027 expiry
                             // becomes "03/2027".
-                            model.Expiry = value.Expiry.ToString("MM/yyyy");
+                            model.Expiry = value.Expiry.ToString("MM/yyyy", null);
                             model.Number = value.MaskedCC;
                             model.Name = value.DisplayName;
                             model.State = value.State;
@@ -293,12 +293,12 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.PaymentType
                     }
                     else
                     {
-                        foreach (var value in repository.CreditCards_GetAll().OrderBy(x => x.State == global::DorriBex.Common.Mobile.Application.UserLib.Enumerations.CreditCardStateEnum.Deleted ? 0 : 1))
+                        foreach (var value in repository.CreditCards_GetAll().OrderBy(x => x.State == global::DorriBex.Common.Mobile.Application.UserLib.Enumerations.CreditCardStateEnum.Removed ? 0 : 1))
                         {
                             var model = new CreditCardModel();
                             model.Guid = value.Guid;
                             model.SitesNames = "";
-                            model.Expiry = value.Expiry.ToString("MM/yyyy");
+                            model.Expiry = value.Expiry.ToString("MM/yyyy", null);
                             model.Number = value.MaskedCC;
                             model.Name = value.OwnerName;
                             model.State = value.State;
