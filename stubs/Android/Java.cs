@@ -1,0 +1,94 @@
+// Stand-in for the Java runtime types the app uses through .NET for Android's bindings (Java.Lang, Java.Util,
+// Java.IO). Java.Lang.Object is a plain base class: the (IntPtr, JniHandleOwnership) constructor compiles and
+// means nothing more.
+using System.Globalization;
+using Android.Runtime;
+
+namespace Java.Lang
+{
+    public interface IRunnable
+    {
+        void Run();
+    }
+
+    public class Object : IDisposable
+    {
+        public Object() { }
+        public Object(IntPtr handle, JniHandleOwnership transfer) { }
+        public IntPtr Handle => IntPtr.Zero;
+        public void Dispose() { Dispose(true); }
+        protected virtual void Dispose(bool disposing) { }
+    }
+
+    public class Throwable : System.Exception
+    {
+        public Throwable() { }
+        public Throwable(string message) : base(message) { }
+    }
+
+    public class Exception : Throwable
+    {
+        public Exception() { }
+        public Exception(string message) : base(message) { }
+    }
+}
+
+namespace Java.IO
+{
+    /// <summary>A path on this machine.</summary>
+    public class File : Java.Lang.Object
+    {
+        public File(string path) { AbsolutePath = System.IO.Path.GetFullPath(path); }
+        public File(File parent, string child) : this(System.IO.Path.Combine(parent.AbsolutePath, child)) { }
+        public string AbsolutePath { get; }
+        public string Path => AbsolutePath;
+        public string Name => System.IO.Path.GetFileName(AbsolutePath);
+        public bool Exists() => System.IO.File.Exists(AbsolutePath) || Directory.Exists(AbsolutePath);
+        public bool Mkdirs() { Directory.CreateDirectory(AbsolutePath); return true; }
+        public override string ToString() => AbsolutePath;
+    }
+}
+
+namespace Java.Util
+{
+    public sealed class UUID : Java.Lang.Object
+    {
+        private readonly System.Guid _guid;
+        private UUID(System.Guid guid) { _guid = guid; }
+
+        public static UUID FromString(string name) => new UUID(System.Guid.Parse(name));
+        public static UUID RandomUUID() => new UUID(System.Guid.NewGuid());
+
+        /// <summary>The first 8 bytes of the UUID as written, big-endian.</summary>
+        public long MostSignificantBits => Bits(0);
+        public long LeastSignificantBits => Bits(16);
+
+        private long Bits(int start) => Convert.ToInt64(_guid.ToString("N").Substring(start, 16), 16);
+
+        public override bool Equals(object obj) => obj is UUID u && u._guid == _guid;
+        public override int GetHashCode() => _guid.GetHashCode();
+        public override string ToString() => _guid.ToString("D");
+    }
+
+    /// <summary>A locale; Default comes from the current culture.</summary>
+    public sealed class Locale : Java.Lang.Object
+    {
+        public Locale(string language, string country = "") { Language = language; Country = country; }
+
+        public static Locale Default
+        {
+            get
+            {
+                var culture = CultureInfo.CurrentCulture;
+                var parts = culture.Name.Split('-');
+                return new Locale(culture.TwoLetterISOLanguageName, parts.Length > 1 ? parts[^1] : "");
+            }
+        }
+
+        public string Language { get; }
+        public string Country { get; }
+        public string DisplayName => ToString();
+        public string ToLanguageTag() => Country == "" ? Language : $"{Language}-{Country}";
+        public override string ToString() => Country == "" ? Language : $"{Language}_{Country}";
+    }
+}

@@ -1,0 +1,501 @@
+// Stand-in for Android.Views (views, view groups, the window, the layout inflater), Android.Views.InputMethods,
+// Android.Util, Android.Graphics (colours, rects) and Android.Text's event arguments. Views are plain objects
+// in a tree: FindViewById searches a view and its descendants; clicks and text changes raise the events the
+// code subscribes to. LayoutInflater reads layout XML from the designer assembly as /work/notes/CONTRACT.md says.
+using System.Reflection;
+using System.Xml.Linq;
+using Android.Content;
+using Android.Content.Res;
+using Android.Graphics;
+using Android.OS;
+using Android.Runtime;
+using Android.Util;
+
+namespace Android.Views
+{
+    public enum ViewStates
+    {
+        Visible = 0,
+        Invisible = 4,
+        Gone = 8,
+    }
+
+    public interface IViewParent
+    {
+    }
+
+    public class View : Java.Lang.Object
+    {
+        private bool _focused;
+
+        public View(Context context) { Context = context; }
+        public View(Context context, IAttributeSet attrs) : this(context) { }
+        public View(Context context, IAttributeSet attrs, int defStyleAttr) : this(context) { }
+        public View(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : this(context) { }
+        protected View(IntPtr javaReference, JniHandleOwnership transfer) { }
+
+        public Context Context { get; }
+        public Resources Resources => Context?.Resources ?? Resources.System;
+        public virtual int Id { get; set; } = -1;
+        public Java.Lang.Object Tag { get; set; }
+        public virtual ViewStates Visibility { get; set; }
+        public virtual bool Enabled { get; set; } = true;
+        public virtual bool Selected { get; set; }
+        public bool Clickable { get; set; } = true;
+        public bool Focusable { get; set; } = true;
+        public float Alpha { get; set; } = 1f;
+        public int Width { get; set; }
+        public int Height { get; set; }
+        public bool HorizontalScrollBarEnabled { get; set; } = true;
+        public bool VerticalScrollBarEnabled { get; set; } = true;
+        public ViewGroup.LayoutParams LayoutParameters { get; set; }
+        public int BackgroundColor { get; private set; }
+        public IViewParent Parent { get; internal set; }
+        public bool IsShown => Visibility == ViewStates.Visible && (Parent is not View p || p.IsShown);
+        public bool IsFocused => _focused;
+        public IBinder WindowToken { get; } = new Android.OS.Binder();
+
+        public View RootView
+        {
+            get
+            {
+                var view = this;
+                while (view.Parent is View parent) view = parent;
+                return view;
+            }
+        }
+
+        public event EventHandler Click;
+        public event EventHandler<LongClickEventArgs> LongClick;
+        public event EventHandler<FocusChangeEventArgs> FocusChange;
+
+        /// <summary>A tap: nothing happens on a disabled view.</summary>
+        public virtual bool PerformClick()
+        {
+            if (!Enabled) return false;
+            return CallOnClick();
+        }
+
+        public bool CallOnClick()
+        {
+            if (Click == null) return false;
+            Click(this, EventArgs.Empty);
+            return true;
+        }
+
+        public bool PerformLongClick()
+        {
+            if (!Enabled || LongClick == null) return false;
+            var args = new LongClickEventArgs(true);
+            LongClick(this, args);
+            return args.Handled;
+        }
+
+        public void SetOnClickListener(IOnClickListener listener)
+        {
+            Click += (s, e) => listener?.OnClick(this);
+        }
+
+        public bool RequestFocus()
+        {
+            if (RootView.FindFocus() is { } old && old != this)
+            {
+                old._focused = false;
+                old.FocusChange?.Invoke(old, new FocusChangeEventArgs(false));
+            }
+            if (_focused) return true;
+            _focused = true;
+            FocusChange?.Invoke(this, new FocusChangeEventArgs(true));
+            return true;
+        }
+
+        public void ClearFocus()
+        {
+            if (!_focused) return;
+            _focused = false;
+            FocusChange?.Invoke(this, new FocusChangeEventArgs(false));
+        }
+
+        public virtual View FindFocus() => _focused ? this : null;
+
+        public virtual View FindViewById(int id) => id == Id ? this : null;
+
+        public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
+
+        public virtual View FindViewWithTag(Java.Lang.Object tag) => Equals(tag, Tag) ? this : null;
+
+        public void SetBackgroundColor(Color color) => BackgroundColor = color.ToArgb();
+        public void SetBackgroundResource(int resId) { }
+        public void SetPadding(int left, int top, int right, int bottom) { }
+        public void Invalidate() { }
+        public void RequestLayout() { }
+        public void GetWindowVisibleDisplayFrame(Rect outRect) => outRect.Set(0, 0, RootView.Width, RootView.Height);
+        public void GetLocationOnScreen(int[] location) { location[0] = 0; location[1] = 0; }
+        public void GetLocationInWindow(int[] location) { location[0] = 0; location[1] = 0; }
+
+        public bool Post(Action action) => new Handler(Looper.MainLooper).Post(action);
+        public bool PostDelayed(Action action, long delayMillis) => new Handler(Looper.MainLooper).PostDelayed(action, delayMillis);
+
+        public interface IOnClickListener
+        {
+            void OnClick(View v);
+        }
+
+        public class LongClickEventArgs : EventArgs
+        {
+            public LongClickEventArgs(bool handled) { Handled = handled; }
+            public bool Handled { get; set; }
+        }
+
+        public class FocusChangeEventArgs : EventArgs
+        {
+            public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; }
+            public bool HasFocus { get; }
+        }
+    }
+
+    public class ViewGroup : View, IViewParent
+    {
+        private readonly List<View> _children = new();
+
+        public ViewGroup(Context context) : base(context) { }
+        public ViewGroup(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public ViewGroup(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        public ViewGroup(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
+        protected ViewGroup(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        public int ChildCount => _children.Count;
+        public View GetChildAt(int index) => index >= 0 && index < _children.Count ? _children[index] : null;
+        public int IndexOfChild(View child) => _children.IndexOf(child);
+
+        public virtual void AddView(View child) => AddView(child, -1);
+
+        public virtual void AddView(View child, int index)
+        {
+            if (child.Parent != null) throw new InvalidOperationException("The specified child already has a parent.");
+            child.Parent = this;
+            if (index < 0 || index > _children.Count) _children.Add(child);
+            else _children.Insert(index, child);
+        }
+
+        public void AddView(View child, LayoutParams layoutParams)
+        {
+            child.LayoutParameters = layoutParams;
+            AddView(child);
+        }
+
+        public virtual void RemoveView(View child)
+        {
+            if (_children.Remove(child)) child.Parent = null;
+        }
+
+        public virtual void RemoveAllViews()
+        {
+            foreach (var child in _children) child.Parent = null;
+            _children.Clear();
+        }
+
+        public override View FindViewById(int id)
+        {
+            if (id == Id) return this;
+            foreach (var child in _children)
+                if (child.FindViewById(id) is { } found) return found;
+            return null;
+        }
+
+        public override View FindViewWithTag(Java.Lang.Object tag) =>
+            base.FindViewWithTag(tag) ?? _children.Select(c => c.FindViewWithTag(tag)).FirstOrDefault(v => v != null);
+
+        public override View FindFocus() => base.FindFocus() ?? _children.Select(c => c.FindFocus()).FirstOrDefault(v => v != null);
+
+        public void OffsetDescendantRectToMyCoords(View descendant, Rect rect) { }
+
+        public class LayoutParams : Java.Lang.Object
+        {
+            public const int MatchParent = -1;
+            public const int WrapContent = -2;
+
+            public LayoutParams(int width, int height) { Width = width; Height = height; }
+            public int Width { get; set; }
+            public int Height { get; set; }
+        }
+    }
+
+    /// <summary>The window of an activity or dialog: DecorView holds the content view.</summary>
+    public class Window : Java.Lang.Object
+    {
+        internal Window(Context context) { DecorView = new Android.Widget.FrameLayout(context) { Id = Android.Resource.Id.Content }; }
+        public View DecorView { get; }
+        public void SetSoftInputMode(SoftInput mode) { }
+        public void AddFlags(WindowManagerFlags flags) { }
+        public void ClearFlags(WindowManagerFlags flags) { }
+        public void SetStatusBarColor(Color color) { }
+    }
+
+    [Flags]
+    public enum SoftInput
+    {
+        StateHidden = 2,
+        AdjustResize = 16,
+        AdjustPan = 32,
+    }
+
+    [Flags]
+    public enum WindowManagerFlags
+    {
+        KeepScreenOn = 128,
+        Secure = 8192,
+    }
+
+    /// <summary>Builds view trees from layout XML (see the header).</summary>
+    public class LayoutInflater : Java.Lang.Object
+    {
+        private const string AndroidNs = "http://schemas.android.com/apk/res/android";
+        private static readonly Dictionary<string, Type> _types = new();
+
+        protected LayoutInflater(Context context) { Context = context; }
+
+        public Context Context { get; }
+
+        public static LayoutInflater From(Context context) => new LayoutInflater(context);
+
+        public View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
+
+        public View Inflate(int resource, ViewGroup root, bool attachToRoot)
+        {
+            using var stream = ResourceTable.Open(resource)
+                ?? throw new Resources.NotFoundException($"Layout resource 0x{resource:x8} ({ResourceTable.Name(resource)?.name ?? "unknown"}) not found");
+            var view = Create(XDocument.Load(stream).Root!);
+            if (root != null && attachToRoot)
+            {
+                root.AddView(view);
+                return root;
+            }
+            return view;
+        }
+
+        private View Create(XElement element)
+        {
+            var type = ResolveType(element.Name.LocalName);
+            var attrs = new XmlAttributeSet(element);
+            var view = (type.GetConstructor([typeof(Context), typeof(IAttributeSet)]) is { } withAttrs
+                ? withAttrs.Invoke([Context, attrs])
+                : Activator.CreateInstance(type, Context)) as View
+                ?? throw new InflateException($"{element.Name.LocalName} is not a view");
+            if (element.HasElements && view is not ViewGroup)
+                throw new InflateException($"{element.Name.LocalName} is not a ViewGroup but has children");
+            foreach (var child in element.Elements())
+                ((ViewGroup)view).AddView(Create(child));
+            Apply(view, attrs);
+            return view;
+        }
+
+        private static void Apply(View view, XmlAttributeSet attrs)
+        {
+            if (attrs.Get("id") is { } id) view.Id = ResourceTable.Reference(id);
+            if (attrs.Get("visibility") is { } visibility)
+                view.Visibility = visibility switch { "invisible" => ViewStates.Invisible, "gone" => ViewStates.Gone, _ => ViewStates.Visible };
+            if (attrs.Get("enabled") is { } enabled) view.Enabled = enabled == "true";
+            if (view is Android.Widget.TextView text)
+            {
+                if (attrs.Get("text") is { } t) text.Text = ResourceTable.Resolve(t);
+                if (attrs.Get("hint") is { } h) text.Hint = ResourceTable.Resolve(h);
+            }
+            if (view is Android.Widget.CompoundButton compound && attrs.Get("checked") is { } c) compound.Checked = c == "true";
+        }
+
+        /// <summary>
+        /// No dot: Android.Widget, Android.Views, Android.Webkit; dotted: the type whose [Register] carries that
+        /// Java name, in any loaded assembly.
+        /// </summary>
+        private static Type ResolveType(string name)
+        {
+            lock (_types)
+            {
+                if (_types.TryGetValue(name, out var known)) return known;
+                Type type;
+                if (!name.Contains('.'))
+                {
+                    var assembly = typeof(View).Assembly;
+                    type = new[] { "Android.Widget.", "Android.Views.", "Android.Webkit." }.Select(ns => assembly.GetType(ns + name)).FirstOrDefault(t => t != null);
+                }
+                else
+                {
+                    type = AppDomain.CurrentDomain.GetAssemblies()
+                        .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
+                        .FirstOrDefault(t => t.GetCustomAttribute<RegisterAttribute>(false)?.Name.Replace('/', '.') == name);
+                }
+                return _types[name] = type ?? throw new InflateException($"Binary XML: Error inflating class {name}");
+            }
+        }
+
+        private sealed class XmlAttributeSet : Java.Lang.Object, IAttributeSet
+        {
+            private readonly XElement _element;
+            public XmlAttributeSet(XElement element) { _element = element; }
+            public string Get(string name) => (string)_element.Attribute(XName.Get(name, AndroidNs));
+            public int AttributeCount => _element.Attributes().Count();
+            public string GetAttributeValue(string ns, string name) => (string)_element.Attribute(XName.Get(name, ns ?? ""));
+        }
+    }
+
+    public class InflateException : Exception
+    {
+        public InflateException(string message) : base(message) { }
+    }
+}
+
+namespace Android.Views.InputMethods
+{
+    public enum HideSoftInputFlags
+    {
+        None = 0,
+        ImplicitOnly = 1,
+        NotAlways = 2,
+    }
+
+    public enum ShowFlags
+    {
+        Implicit = 1,
+        Forced = 2,
+    }
+
+    /// <summary>There is no soft keyboard here: hiding and showing succeed and change nothing.</summary>
+    public class InputMethodManager : Java.Lang.Object
+    {
+        public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags) => true;
+        public bool ShowSoftInput(View view, ShowFlags flags) => true;
+    }
+}
+
+namespace Android.Util
+{
+    public interface IAttributeSet
+    {
+        int AttributeCount { get; }
+        string GetAttributeValue(string namespaceUri, string name);
+    }
+
+    public enum LogPriority
+    {
+        Verbose = 2,
+        Debug = 3,
+        Info = 4,
+        Warn = 5,
+        Error = 6,
+        Assert = 7,
+    }
+
+    /// <summary>Logcat: lines go to the console's error stream, prefixed "[log] P/tag".</summary>
+    public static class Log
+    {
+        public static int WriteLine(LogPriority priority, string tag, string msg)
+        {
+            Console.Error.WriteLine($"[log] {priority.ToString()[0]}/{tag}: {msg}");
+            return 0;
+        }
+
+        public static int Verbose(string tag, string msg) => WriteLine(LogPriority.Verbose, tag, msg);
+        public static int Debug(string tag, string msg) => WriteLine(LogPriority.Debug, tag, msg);
+        public static int Info(string tag, string msg) => WriteLine(LogPriority.Info, tag, msg);
+        public static int Warn(string tag, string msg) => WriteLine(LogPriority.Warn, tag, msg);
+        public static int Error(string tag, string msg) => WriteLine(LogPriority.Error, tag, msg);
+        public static int Wtf(string tag, string msg) => WriteLine(LogPriority.Assert, tag, msg);
+    }
+}
+
+namespace Android.Graphics
+{
+    public struct Color
+    {
+        private readonly int _argb;
+
+        public Color(int argb) { _argb = argb; }
+        public Color(uint argb) { _argb = unchecked((int)argb); }
+        public Color(int r, int g, int b) : this(r, g, b, 255) { }
+        public Color(int r, int g, int b, int a) { _argb = (a & 0xFF) << 24 | (r & 0xFF) << 16 | (g & 0xFF) << 8 | b & 0xFF; }
+
+        public byte A => (byte)(_argb >> 24);
+        public byte R => (byte)(_argb >> 16);
+        public byte G => (byte)(_argb >> 8);
+        public byte B => (byte)_argb;
+
+        public int ToArgb() => _argb;
+
+        public static Color Argb(int alpha, int red, int green, int blue) => new Color(red, green, blue, alpha);
+        public static Color Rgb(int red, int green, int blue) => new Color(red, green, blue);
+        public static Color ParseColor(string colorString) => new Color(ResourceTable.ParseColor(colorString));
+
+        public static Color Transparent => new Color(0);
+        public static Color Black => new Color(unchecked((int)0xFF000000));
+        public static Color White => new Color(unchecked((int)0xFFFFFFFF));
+        public static Color Red => new Color(unchecked((int)0xFFFF0000));
+        public static Color Green => new Color(unchecked((int)0xFF00FF00));
+        public static Color Blue => new Color(unchecked((int)0xFF0000FF));
+        public static Color Gray => new Color(unchecked((int)0xFF888888));
+
+        public override string ToString() => $"#{_argb:X8}";
+    }
+
+    public class Rect : Java.Lang.Object
+    {
+        public Rect() { }
+        public Rect(int left, int top, int right, int bottom) { Set(left, top, right, bottom); }
+
+        public int Left { get; set; }
+        public int Top { get; set; }
+        public int Right { get; set; }
+        public int Bottom { get; set; }
+
+        public int Width() => Right - Left;
+        public int Height() => Bottom - Top;
+        public void Set(int left, int top, int right, int bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
+    }
+}
+
+namespace Android.Text
+{
+    public class TextChangedEventArgs : EventArgs
+    {
+        public TextChangedEventArgs(IEnumerable<char> text, int start, int before, int after)
+        {
+            Text = text;
+            Start = start;
+            BeforeCount = before;
+            AfterCount = after;
+        }
+
+        public IEnumerable<char> Text { get; }
+        public int Start { get; }
+        public int BeforeCount { get; }
+        public int AfterCount { get; }
+    }
+
+    public enum InputTypes
+    {
+        ClassText = 1,
+        ClassNumber = 2,
+        ClassPhone = 3,
+        TextVariationEmailAddress = 32,
+        TextVariationPassword = 128,
+    }
+}
+
+namespace Android.Text.Method
+{
+    /// <summary>Marks a text view's transformation (e.g. password dots); it changes nothing here.</summary>
+    public class PasswordTransformationMethod : Java.Lang.Object
+    {
+        public static PasswordTransformationMethod Instance { get; } = new();
+    }
+}
+
+namespace Android.Text.Style
+{
+    /// <summary>A span's colour; text styling is not rendered here.</summary>
+    public class ForegroundColorSpan : Java.Lang.Object
+    {
+        public ForegroundColorSpan(Android.Graphics.Color color) { ForegroundColor = color.ToArgb(); }
+        public int ForegroundColor { get; }
+    }
+}
