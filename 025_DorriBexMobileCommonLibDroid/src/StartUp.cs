@@ -6,7 +6,6 @@ using Microsoft.Extensions.DependencyInjection;
 using NodaTime;
 using NodaTime.Extensions;
 using DorriBex.CommonLib.DependencyInjection;
-using DorriBex.Mobile.CommonLib.Constants;
 using DorriBex.Mobile.CommonLib.Droid.Interfaces;
 using DorriBex.Mobile.CommonLib.Droid.Managers;
 

@@ -8,7 +8,7 @@ using Android.Bluetooth.LE;
 using Android.Content;
 using Android.Runtime;
 using DorriBex.Mobile.BluetoothLib.Abstractions.Interfaces;
-using DorriBex.Mobile.BluetoothLib.Abstractions.Locator;
+using static DorriBex.Mobile.BluetoothLib.Abstractions.Locator;
 
 namespace DorriBex.Mobile.BluetoothLib.HAL.Droid.Bluetooth
 {

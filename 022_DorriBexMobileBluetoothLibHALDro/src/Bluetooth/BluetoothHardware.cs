@@ -8,7 +8,7 @@ using Android.Bluetooth.LE;
 using Android.Content;
 using DorriBex.CommonLib.DependencyInjection;
 using DorriBex.Mobile.BluetoothLib.Abstractions.Interfaces;
-using DorriBex.Mobile.BluetoothLib.Abstractions.Locator;
+using static DorriBex.Mobile.BluetoothLib.Abstractions.Locator;
 using DateTime = System.DateTime;
 using Timer = System.Timers.Timer;
 

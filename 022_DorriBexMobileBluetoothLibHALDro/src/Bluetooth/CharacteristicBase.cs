@@ -2,7 +2,7 @@ using System;
 using Android.Bluetooth;
 using Java.Util;
 using DorriBex.Mobile.BluetoothLib.Abstractions.Interfaces;
-using DorriBex.Mobile.BluetoothLib.Abstractions.Locator;
+using static DorriBex.Mobile.BluetoothLib.Abstractions.Locator;
 
 namespace DorriBex.Mobile.BluetoothLib.HAL.Droid.Bluetooth
 {

@@ -20,7 +20,7 @@ namespace DorriBex.Mobile.CommonLib.Droid.Extensions
                                                  (int)(color & 0x0000FF));
     }
 
-    public static global::Android.Graphics.Color ColorFromRGB(int color)
+    public static global::Android.Graphics.Color ColorFromRGB(this int color)
     {
       return global::Android.Graphics.Color.Argb(255,
                                                  (color & 0xFF0000) >> 16,

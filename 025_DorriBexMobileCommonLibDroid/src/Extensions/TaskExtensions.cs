@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Android.Gms.Tasks;
 
 using Java.Lang;
+using Object = Java.Lang.Object;
 
 using DorriBex.CommonLib.Extensions;
 
