@@ -148,7 +148,7 @@ namespace Android.App
                 else MoveTo(old, 1);
         }
 
-        /// <summary>Finishing is posted; the activity below (if any) comes back to the front.</summary>
+        /// <summary>Finishing is posted; the activity below (if any) restarts, gets the result, then resumes.</summary>
         internal static void Finish(Activity activity)
         {
             if (activity.IsFinishing) return;
@@ -158,9 +158,11 @@ namespace Android.App
                 var wasTop = Activities.LastOrDefault() == activity;
                 MoveTo(activity, Math.Min(activity.State, 2));
                 lock (_stack) _stack.Remove(activity);
+                var next = wasTop ? Current : null;
+                if (next != null) MoveTo(next, 2);
                 if (activity.ResultTo is { IsDestroyed: false } to)
                     to.OnActivityResult(activity.RequestCode, activity.ResultCode, activity.ResultData);
-                if (wasTop && Current is { } next) MoveTo(next, 3);
+                if (next != null) MoveTo(next, 3);
                 Destroy(activity);
             });
         }

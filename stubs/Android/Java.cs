@@ -79,7 +79,8 @@ namespace Java.Util
         {
             get
             {
-                var culture = CultureInfo.CurrentCulture;
+                // The invariant culture (no locale set on this machine) stands for en_US, Android's default.
+                var culture = CultureInfo.CurrentCulture.Name == "" ? CultureInfo.GetCultureInfo("en-US") : CultureInfo.CurrentCulture;
                 var parts = culture.Name.Split('-');
                 return new Locale(culture.TwoLetterISOLanguageName, parts.Length > 1 ? parts[^1] : "");
             }

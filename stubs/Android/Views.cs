@@ -321,12 +321,40 @@ namespace Android.Views
                 }
                 else
                 {
-                    type = AppDomain.CurrentDomain.GetAssemblies()
-                        .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
+                    type = Assemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); } })
                         .FirstOrDefault(t => t.GetCustomAttribute<RegisterAttribute>(false)?.Name.Replace('/', '.') == name);
                 }
                 return _types[name] = type ?? throw new InflateException($"Binary XML: Error inflating class {name}");
             }
+        }
+
+        /// <summary>
+        /// The loaded assemblies, those they reference, then the others beside the program (as the app's package
+        /// holds them), loaded as they are reached; the framework's are left out.
+        /// </summary>
+        private static IEnumerable<Assembly> Assemblies()
+        {
+            var seen = new HashSet<string>();
+            var queue = new Queue<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
+            var files = new Queue<string>(Directory.GetFiles(AppContext.BaseDirectory, "*.dll"));
+            while (queue.TryDequeue(out var assembly) || files.TryDequeue(out var file) && TryLoad(file, out assembly))
+            {
+                var name = assembly.GetName().Name!;
+                if (!seen.Add(name) || name.StartsWith("System") || name.StartsWith("Microsoft") || name == "netstandard" || name == "mscorlib") continue;
+                yield return assembly;
+                foreach (var reference in assembly.GetReferencedAssemblies().Where(r => !seen.Contains(r.Name!)))
+                {
+                    try { queue.Enqueue(Assembly.Load(reference)); }
+                    catch (FileNotFoundException) { }
+                }
+            }
+        }
+
+        private static bool TryLoad(string file, out Assembly assembly)
+        {
+            try { assembly = Assembly.Load(AssemblyName.GetAssemblyName(file)); }
+            catch (Exception e) when (e is BadImageFormatException or FileLoadException or FileNotFoundException) { assembly = null; }
+            return assembly != null;
         }
 
         private sealed class XmlAttributeSet : Java.Lang.Object, IAttributeSet
