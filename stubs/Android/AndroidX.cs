@@ -158,7 +158,7 @@ namespace AndroidX.SwipeRefreshLayout.Widget
 
         public event EventHandler Refresh;
 
-        /// <summary>The user's pull-to-refresh: the spinner shows and Refresh is raised.</summary>
+        /// <summary>Stand-in only, for the host: the user's pull-to-refresh (the spinner shows, Refresh is raised).</summary>
         public void PullToRefresh()
         {
             Refreshing = true;

@@ -233,11 +233,11 @@ namespace Android.App
         /// <summary>The button for a DialogButtonType, or null when the dialog has none.</summary>
         public Button GetButton(int whichButton) => _buttons.GetValueOrDefault(whichButton);
 
-        /// <summary>Clicks a button (as a tap on it does): its handler runs, then the dialog closes.</summary>
+        /// <summary>Stand-in only, for the host: taps a button (its handler runs, then the dialog closes).</summary>
         public void Press(DialogButtonType which) =>
             (GetButton((int)which) ?? throw new InvalidOperationException($"The dialog has no {which} button")).PerformClick();
 
-        /// <summary>Taps an item of the list: its handler runs with the index, then the dialog closes.</summary>
+        /// <summary>Stand-in only, for the host: taps an item of the list (its handler runs with the index, then the dialog closes).</summary>
         public void Choose(int index)
         {
             _onItem?.Invoke(this, new DialogClickEventArgs(index));

@@ -11,7 +11,8 @@
 //   Host.Run(() => ...)                   run code on the UI thread and wait for it (e.g. a click)
 //   Host.WaitIdle()                       wait until the UI thread's queue is empty
 //   Host.Dialogs, Host.Press(d, which)    open dialogs; press a dialog's button
-//   Host.Output                           what appeared on the output ("[toast] ...", "[dialog] ...")
+//   Host.Output                           what appeared on the output ("[toast] ...", "[dialog] ...",
+//                                         "[notification] ...")
 //   Host.SetConnected(bool)               switch connectivity; registered receivers get CONNECTIVITY_ACTION
 //   Android.Bluetooth.Air                 the remote BLE devices around (see Bluetooth.cs)
 // Settings: $DORRIBEX_ANDROID_HOME (the device's folders, default /tmp/dorribex-android), $DORRIBEX_ANDROID_SDK
@@ -200,6 +201,7 @@ namespace Android.App
                 {
                     activity.OnStop();
                     activity.WasStopped = true;
+                    if (!activity.IsFinishing) activity.OnSaveInstanceState(new Bundle());
                 }
                 activity.State--;
             }
@@ -262,6 +264,7 @@ namespace Android.App
                     Context.ConnectivityService => new ConnectivityManager(),
                     Context.BluetoothService => new BluetoothManager(),
                     Context.InputMethodService => new InputMethodManager(),
+                    Context.NotificationService => new NotificationManager(),
                     _ => null,
                 };
                 if (service != null) _services[name] = service;
