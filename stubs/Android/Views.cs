@@ -118,7 +118,7 @@ namespace Android.Views
 
         public virtual View FindFocus() => _focused ? this : null;
 
-        public virtual View FindViewById(int id) => id == Id ? this : null;
+        public virtual View FindViewById(int id) => id != -1 && id == Id ? this : null;
 
         public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
 
@@ -197,6 +197,7 @@ namespace Android.Views
 
         public override View FindViewById(int id)
         {
+            if (id == -1) return null;
             if (id == Id) return this;
             foreach (var child in _children)
                 if (child.FindViewById(id) is { } found) return found;
