@@ -1,6 +1,7 @@
 // Stand-in for Android.OS: bundles, the main looper and handlers, Build, ParcelUuid. The main looper is ONE UI
 // thread that the host drives: a dedicated thread with a queue (Android.App.Host waits on it until idle).
 using System.Collections.Concurrent;
+using System.Reflection;
 using Java.Util;
 
 namespace Android.OS
@@ -102,6 +103,8 @@ namespace Android.OS
         private void Loop()
         {
             _mine = this;
+            // As on Android, an await on the UI thread resumes on the UI thread.
+            SynchronizationContext.SetSynchronizationContext(new LooperSynchronizationContext(this));
             foreach (var action in _queue.GetConsumingEnumerable())
             {
                 try
@@ -118,6 +121,36 @@ namespace Android.OS
                 }
             }
         }
+    }
+
+    internal sealed class LooperSynchronizationContext : SynchronizationContext
+    {
+        private readonly Looper _looper;
+
+        public LooperSynchronizationContext(Looper looper) { _looper = looper; }
+
+        public override void Post(SendOrPostCallback d, object state) => _looper.Enqueue(() => d(state));
+
+        public override void Send(SendOrPostCallback d, object state)
+        {
+            if (_looper.IsCurrentThread)
+            {
+                d(state);
+                return;
+            }
+            Exception error = null;
+            using var done = new ManualResetEventSlim();
+            _looper.Enqueue(() =>
+            {
+                try { d(state); }
+                catch (Exception e) { error = e; }
+                finally { done.Set(); }
+            });
+            done.Wait();
+            if (error != null) throw new TargetInvocationException(error);
+        }
+
+        public override SynchronizationContext CreateCopy() => this;
     }
 
     public class Handler : Java.Lang.Object
