@@ -107,4 +107,24 @@ public class BluetoothHardwareTests
         Assert.Empty(manager.DeviceChars);
         Assert.False(encrypted.Ready);
     }
+
+    [Fact]
+    public async Task A_door_out_of_range_is_tried_three_times_then_reported_disconnected_once()
+    {
+        Air.Clear();
+        var hardware = new BluetoothHardware(Application.Context);
+        var device = BluetoothAdapter.DefaultAdapter.GetRemoteDevice("00:07:80:00:00:09");
+        var calls = new ConcurrentQueue<(bool connected, double seconds)>();
+        var started = DateTime.UtcNow;
+
+        var manager = Host.Run(() => hardware.ConnectDevice(device, cm => calls.Enqueue((cm.IsConnected, (DateTime.UtcNow - started).TotalSeconds)), "door"));
+        while (calls.IsEmpty && DateTime.UtcNow - started < TimeSpan.FromSeconds(10)) await Task.Delay(50);
+        await Task.Delay(1500);
+
+        // Each attempt fails with status 133 after a second here: two retries make three.
+        var (connected, seconds) = Assert.Single(calls);
+        Assert.False(connected);
+        Assert.InRange(seconds, 2.9, 6);
+        Assert.False(manager.IsConnected);
+    }
 }
