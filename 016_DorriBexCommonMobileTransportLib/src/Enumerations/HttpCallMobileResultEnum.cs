@@ -30,5 +30,5 @@ public enum HttpCallMobileResultEnum
     /// <summary>
     /// The members above take 0 to 6; ForceLogout is fixed at 101.
     /// </summary>
-    ForceLogout = 101
+    ForceLogout = 101,
 }
