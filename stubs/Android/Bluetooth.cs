@@ -1,8 +1,12 @@
 // Stand-in for Android.Bluetooth and Android.Bluetooth.LE: the adapter is on; an LE scan reports the remote
 // devices "around", which are kept in Android.Bluetooth.Air (a stand-in-only registry, not Android API) where a
-// test, or the dongle link, describes them: address, name, rssi, advertisement bytes (AD structures), GATT
-// services with characteristics and descriptors, and a handler that answers a characteristic write (e.g. with
-// notifications). ConnectGatt, DiscoverServices, descriptor and characteristic writes and notifications reach
+// test describes them: address, name, rssi, advertisement bytes (AD structures), GATT services with
+// characteristics and descriptors, and a handler that answers a characteristic write (e.g. with notifications);
+// and the air the dongle stand-in (stubs/DorriBex.Dongle) shares with the phone: the folder $DORRIBEX_AIR
+// (default /tmp/dorribex-air), where an advertising device is a file "<address>.device" (lines "advertisement
+// <hex AD structures>" and "service <uuid> <characteristic uuids...>") beside its socket "<address>.sock", a Unix
+// stream socket that a GATT connection connects to: lines "<characteristic uuid> <hex value>", a write from the
+// phone, a notification from the device; either side closes it to disconnect. ConnectGatt, DiscoverServices, descriptor and characteristic writes and notifications reach
 // the app through its BluetoothGattCallback, in order, off the UI thread; scan results reach its ScanCallback
 // on the UI thread, with the ScanFilters applied as Android applies them (service UUID in the advertisement).
 using Android.App;
@@ -18,7 +22,19 @@ namespace Android.Bluetooth
     {
         private static readonly Dictionary<string, AirDevice> _devices = new(StringComparer.OrdinalIgnoreCase);
 
-        public static IReadOnlyList<AirDevice> Devices { get { lock (_devices) return _devices.Values.ToList(); } }
+        /// <summary>The folder of the air shared with the dongle stand-in: $DORRIBEX_AIR, default /tmp/dorribex-air.</summary>
+        public static string Folder { get; set; } = Environment.GetEnvironmentVariable("DORRIBEX_AIR") ?? "/tmp/dorribex-air";
+
+        /// <summary>The devices registered here, then those advertising in the air's folder.</summary>
+        public static IReadOnlyList<AirDevice> Devices
+        {
+            get
+            {
+                List<AirDevice> devices;
+                lock (_devices) devices = _devices.Values.ToList();
+                return [.. devices, .. Shared("*").Where(d => devices.All(x => !x.Address.Equals(d.Address, StringComparison.OrdinalIgnoreCase)))];
+            }
+        }
 
         public static AirDevice Add(AirDevice device)
         {
@@ -28,11 +44,60 @@ namespace Android.Bluetooth
 
         public static void Remove(string address) { lock (_devices) _devices.Remove(address); }
         public static void Clear() { lock (_devices) _devices.Clear(); }
-        public static AirDevice Find(string address) { lock (_devices) return _devices.GetValueOrDefault(address); }
+        public static AirDevice Find(string address)
+        {
+            lock (_devices)
+                if (_devices.TryGetValue(address, out var device)) return device;
+            return Shared(address).FirstOrDefault();
+        }
+
+        private static List<AirDevice> Shared(string address)
+        {
+            if (!Directory.Exists(Folder)) return [];
+            var files = Directory.GetFiles(Folder, address + ".device", new EnumerationOptions { MatchCasing = MatchCasing.CaseInsensitive });
+            return files.Select(Described).Where(d => d != null).ToList();
+        }
+
+        /// <summary>A device in the air's folder: a connection opens its socket, writes and notifications are its lines.</summary>
+        private static AirDevice Described(string file)
+        {
+            var device = new AirDevice(Path.GetFileNameWithoutExtension(file));
+            try
+            {
+                foreach (var words in File.ReadAllLines(file).Select(l => l.Split(' ', StringSplitOptions.RemoveEmptyEntries)).Where(w => w.Length > 1))
+                    if (words[0] == "advertisement") device.Advertisement = Convert.FromHexString(words[1]);
+                    else if (words[0] == "service") device.Services.Add(new AirService(words[1], words[2..].Select(c => (AirCharacteristic)c).ToArray()));
+            }
+            catch (IOException) { return null; } // gone in between
+            System.Net.Sockets.Socket socket = null;
+            device.OnConnect = link =>
+            {
+                socket = new(System.Net.Sockets.AddressFamily.Unix, System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Unspecified);
+                socket.Connect(new System.Net.Sockets.UnixDomainSocketEndPoint(Path.ChangeExtension(file, ".sock")));
+                var reader = new StreamReader(new System.Net.Sockets.NetworkStream(socket));
+                new Thread(() =>
+                {
+                    try
+                    {
+                        for (var line = reader.ReadLine(); line != null; line = reader.ReadLine())
+                            if (line.Split(' ') is [var characteristic, var value]) link.Notify(characteristic, Convert.FromHexString(value));
+                    }
+                    catch (Exception e) when (e is IOException or ObjectDisposedException) { }
+                    link.Drop();
+                }) { IsBackground = true }.Start();
+                return socket;
+            };
+            device.OnWrite = (link, characteristic, value) =>
+                socket.Send(System.Text.Encoding.ASCII.GetBytes($"{Short(characteristic)} {Convert.ToHexString(value)}\n"));
+            return device;
+        }
 
         /// <summary>A 16-bit UUID ("DEAF") in the Bluetooth base UUID, or a full UUID; lower case.</summary>
         public static string Uuid(string uuid) =>
             (uuid.Length == 4 ? $"0000{uuid}-0000-1000-8000-00805f9b34fb" : uuid).ToLowerInvariant();
+
+        /// <summary>A UUID in the Bluetooth base UUID as its 16 bits ("d00f"), any other in full.</summary>
+        public static string Short(string uuid) => uuid.Length == 36 && Uuid(uuid[4..8]) == Uuid(uuid) ? uuid[4..8] : uuid;
     }
 
     /// <summary>A remote device as it advertises and answers over GATT.</summary>
@@ -48,6 +113,8 @@ namespace Android.Bluetooth
         public List<AirService> Services { get; } = new();
         /// <summary>Answers a write to a characteristic (full UUID, lower case) on a link: e.g. link.Notify(...).</summary>
         public Action<AirLink, string, byte[]> OnWrite { get; set; }
+        /// <summary>Takes a connection: what it gives is disposed when the connection ends; throwing refuses it.</summary>
+        public Func<AirLink, IDisposable> OnConnect { get; set; }
 
         /// <summary>AD structures: the 16-bit service UUID list (type 0x02) and manufacturer data (type 0xFF).</summary>
         public static byte[] AdvertisementOf(string serviceUuid16, byte[] manufacturerData)
@@ -116,6 +183,11 @@ namespace Android.Bluetooth
 
         /// <summary>Sends a notification; the phone gets it when it subscribed (CCCD written, notifications set).</summary>
         public void Notify(string characteristic, byte[] value) => _gatt.RemoteNotify(Air.Uuid(characteristic), value);
+
+        /// <summary>The remote device ends the connection (the phone gets status 19, remote disconnect).</summary>
+        public void Drop() => _gatt.Drop(this, (GattStatus)19);
+
+        internal IDisposable Held { get; set; }
     }
 
     public enum GattStatus
@@ -220,8 +292,8 @@ namespace Android.Bluetooth
         public string Name { get; }
 
         /// <summary>
-        /// Connects to the device if it is around (the callback gets Connected), else fails after a second with
-        /// status 133 as Android's direct connection does.
+        /// Connects to the device if it is around and takes the connection (the callback gets Connected), else fails
+        /// after a second with status 133 as Android's direct connection does.
         /// </summary>
         public BluetoothGatt ConnectGatt(Context context, bool autoConnect, BluetoothGattCallback callback, BluetoothTransports transport)
         {
@@ -286,32 +358,43 @@ namespace Android.Bluetooth
         public bool Connect()
         {
             var remote = Air.Find(Device.Address);
-            if (remote == null)
+            var link = remote == null ? null : new AirLink(this, remote);
+            try
+            {
+                if (link != null) link.Held = remote.OnConnect?.Invoke(link);
+            }
+            catch (Exception) { link = null; }
+            if (link == null)
             {
                 Callback(c => c.OnConnectionStateChange(this, (GattStatus)133, ProfileState.Disconnected), 1000);
                 return true;
             }
             Callback(c =>
             {
-                _link = new AirLink(this, remote);
+                _link = link;
                 c.OnConnectionStateChange(this, GattStatus.Success, ProfileState.Connected);
             }, 20);
             return true;
         }
 
-        public void Disconnect()
+        public void Disconnect() => Drop(null, GattStatus.Success);
+
+        /// <summary>Ends the connection (the given link's only, if one is given) and tells the callback.</summary>
+        internal void Drop(AirLink link, GattStatus status)
         {
             Callback(c =>
             {
-                if (_link == null) return;
+                if (_link == null || (link != null && link != _link)) return;
+                _link.Held?.Dispose();
                 _link = null;
-                c.OnConnectionStateChange(this, GattStatus.Success, ProfileState.Disconnected);
+                c.OnConnectionStateChange(this, status, ProfileState.Disconnected);
             });
         }
 
         public void Close()
         {
             _closed = true;
+            _link?.Held?.Dispose();
             _link = null;
         }
 
