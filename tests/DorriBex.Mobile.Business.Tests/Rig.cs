@@ -126,6 +126,7 @@ class Rig
     public const long UserId = 123456789;
     public const string Mac = "11:22:33:44:55:66";
     public readonly Radio Radio = new();
+    public IBluetoothHardware Hardware; // the radio unless set
     public readonly List<string> Calls = new();
     public readonly List<ManualOpenResultTopic> Results = new();
     readonly Dictionary<Type, Dictionary<string, object>> _bags = new()
@@ -145,7 +146,7 @@ class Rig
         services.AddLogging().AddDefaultSubscriberErrorHandler().AddTopicProvider();
         foreach (var descriptor in Registered)
             services.Add(descriptor);
-        services.AddSingleton<IServiceCollection>(services).AddSingleton<IBluetoothHardware>(Radio);
+        services.AddSingleton<IServiceCollection>(services).AddSingleton<IBluetoothHardware>(Hardware ?? Radio);
         foreach (var type in new[] { typeof(IAppState), typeof(IThreadManager), typeof(IGeneralLogger), typeof(ISyncLogger), typeof(IBluetoothLogger),
                      typeof(IDetectionLogger), typeof(IAppLogger), typeof(IBusinessSettingsProvider), typeof(IPlatformDetails), typeof(IPermissionProvider),
                      typeof(IBluetoothController), typeof(ILocationServicesController), typeof(IPlatformService), typeof(IBusinessLocalisationProvider),

@@ -2,9 +2,14 @@ using System.Collections.Concurrent;
 using System.Reflection;
 using Android.App;
 using Android.Bluetooth;
+using DorriBex.Common.BluetoothTransportLib.Providers;
+using DorriBex.Device.Shared;
+using DorriBex.Mobile.Application.User.CommonLib.Abstractions.Enumerations;
+using DorriBex.Mobile.Business.Tests;
 using DorriBex.Mobile.BluetoothLib.Abstractions;
 using DorriBex.Mobile.BluetoothLib.Abstractions.Interfaces;
 using DorriBex.Mobile.BluetoothLib.HAL.Droid.Bluetooth;
+using Microsoft.Extensions.Logging.Abstractions;
 using Xunit;
 
 namespace DorriBex.Mobile.Droid.Tests;
@@ -17,7 +22,12 @@ public class BluetoothHardwareTests
         protected override object Invoke(MethodInfo targetMethod, object[] args) => null;
     }
 
-    static BluetoothHardwareTests() => Locator.Register_AppLogger(DispatchProxy.Create<IAppLogger, Quiet>());
+    // Only the devices described here: none from dongle stand-ins running on this machine.
+    static BluetoothHardwareTests()
+    {
+        Locator.Register_AppLogger(DispatchProxy.Create<IAppLogger, Quiet>());
+        Air.Folder = Directory.CreateTempSubdirectory("air").FullName;
+    }
 
     static byte[] Data(byte first) => Enumerable.Range(first, 22).Select(i => (byte)i).ToArray();
 
@@ -39,7 +49,7 @@ public class BluetoothHardwareTests
         Air.Add(new AirDevice("00:07:80:00:00:01") { Rssi = -55, Advertisement = AirDevice.AdvertisementOf("DEAF", Data(1)) });
         Air.Add(new AirDevice("00:07:80:00:00:02") { Advertisement = AirDevice.AdvertisementOf("0666", Data(2)) });
         Air.Add(new AirDevice("00:07:80:00:00:03") { Advertisement = [3, 0x02, 0xAF, 0xDE] });
-        var hardware = new BluetoothHardware(Application.Context);
+        var hardware = new BluetoothHardware(Android.App.Application.Context);
         var seen = new ConcurrentQueue<(string id, byte[] data, double rssi)>();
 
         Scan(hardware, "DEAF", (id, device, data, rssi, utc) => seen.Enqueue((id, data, rssi)));
@@ -75,7 +85,7 @@ public class BluetoothHardwareTests
                 link.Notify("BEEF", [2]);
             },
         });
-        var hardware = new BluetoothHardware(Application.Context);
+        var hardware = new BluetoothHardware(Android.App.Application.Context);
         var found = new TaskCompletionSource<object>();
         Scan(hardware, "DEAF", (id, device, data, rssi, utc) => found.TrySetResult(device));
         var device = await found.Task.WaitAsync(Wait);
@@ -108,11 +118,60 @@ public class BluetoothHardwareTests
         Assert.False(encrypted.Ready);
     }
 
+    static async Task<T> Until<T>(Func<T> value)
+    {
+        for (var start = DateTime.UtcNow; DateTime.UtcNow - start < Wait; await Task.Delay(50))
+            if (value() is { } found) return found;
+        return value();
+    }
+
+    // The app's open-door path, 018 joined as the app joins it over 022, against the door unit's dongle as it
+    // is on the air: the advertisement the unit gives it, and the unit's answer to the phone's write (1, then
+    // its decision) before it disconnects the phone.
+    [Fact]
+    public async Task The_app_opens_a_door_it_scanned_with_its_users_id_encrypted_for_the_door()
+    {
+        const string mac = "00:07:80:00:00:01";
+        Air.Clear();
+        var ids = new ConcurrentQueue<long>();
+        var door = new DeviceDetails { MacAddress = mac, DeviceMacAddress = mac, SiteCode = 7, DeviceCode = 301, DeviceType = 7 };
+        Air.Add(new AirDevice(mac)
+        {
+            Advertisement = AirDevice.AdvertisementOf("0666", door.ManufacturerData()),
+            Services = { new AirService("0666", "D00F", "BEEF", "DEAD") },
+            OnWrite = (link, characteristic, value) =>
+            {
+                var read = new DoorBluetoothEncryptionProvider().Decrypt(value, mac, NullLogger.Instance, out var id, out _);
+                ids.Enqueue(id);
+                link.Notify("BEEF", [1]);
+                link.Notify("BEEF", [(byte)(read && id == Rig.UserId ? 2 : 3)]);
+                link.Drop();
+            },
+        });
+        var hardware = new BluetoothHardware(Android.App.Application.Context);
+        try
+        {
+            var rig = new Rig { Hardware = hardware }.Start();
+            var unit = await Until(() => rig.Business.ActiveDevices.SingleOrDefault());
+            Assert.Equal((7u, (ushort)301, mac), (unit.SiteCode, unit.DeviceId, unit.BluetoothMac));
+
+            rig.Business.OpenDevice_Manual(unit);
+
+            Assert.Equal(ManualOpenResultEnum.Opened, (await Until(() => rig.Results.SingleOrDefault()))?.Result);
+            Assert.Equal([Rig.UserId], ids);
+        }
+        finally
+        {
+            hardware.StopScanning("0666");
+            hardware.StopScanning("DEAF");
+        }
+    }
+
     [Fact]
     public async Task A_door_out_of_range_is_tried_three_times_then_reported_disconnected_once()
     {
         Air.Clear();
-        var hardware = new BluetoothHardware(Application.Context);
+        var hardware = new BluetoothHardware(Android.App.Application.Context);
         var device = BluetoothAdapter.DefaultAdapter.GetRemoteDevice("00:07:80:00:00:09");
         var calls = new ConcurrentQueue<(bool connected, double seconds)>();
         var started = DateTime.UtcNow;

@@ -87,7 +87,7 @@ public class CommonLibDroidTests
         // The app's services as DorriBexApp joins them: 025 registered automatically, then initialised.
         var rows = new Rows();
         IServiceCollection services = new ServiceCollection().AddTopicProvider().AddDefaultSubscriberErrorHandler().AddLogging()
-            .AddSingleton<Context>(Application.Context).AddSingleton<IClock>(SystemClock.Instance).AddSingleton<IQueuedMessageDBRepository>(rows);
+            .AddSingleton<Context>(Android.App.Application.Context).AddSingleton<IClock>(SystemClock.Instance).AddSingleton<IQueuedMessageDBRepository>(rows);
         DorriBex.Common.TransportLib.StartUp.ConfigureServices(services, null);
         var injector = new DependencyInjector();
         injector.RegisterAuto(services, typeof(QueueService).Assembly);
