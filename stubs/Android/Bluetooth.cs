@@ -6,9 +6,10 @@
 // (default /tmp/dorribex-air), where an advertising device is a file "<address>.device" (lines "advertisement
 // <hex AD structures>" and "service <uuid> <characteristic uuids...>") beside its socket "<address>.sock", a Unix
 // stream socket that a GATT connection connects to: lines "<characteristic uuid> <hex value>", a write from the
-// phone, a notification from the device; either side closes it to disconnect. ConnectGatt, DiscoverServices, descriptor and characteristic writes and notifications reach
-// the app through its BluetoothGattCallback, in order, off the UI thread; scan results reach its ScanCallback
-// on the UI thread, with the ScanFilters applied as Android applies them (service UUID in the advertisement).
+// phone, a notification from the device; either side closes it to disconnect. ConnectGatt, DiscoverServices,
+// descriptor and characteristic writes and notifications reach the app through its BluetoothGattCallback, in
+// order, off the UI thread; scan results reach its ScanCallback on the UI thread, with the ScanFilters applied as
+// Android applies them (service UUID in the advertisement).
 using Android.App;
 using Android.Bluetooth.LE;
 using Android.Content;

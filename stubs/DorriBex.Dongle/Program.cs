@@ -50,7 +50,7 @@ listener.Listen();
 new Thread(AcceptPhones) { IsBackground = true }.Start();
 using var onTerm = PosixSignalRegistration.Create(PosixSignal.SIGTERM, _ => Unlink());
 using var onInt = PosixSignalRegistration.Create(PosixSignal.SIGINT, _ => Unlink());
-Log($"pseudo-terminal {path}{(link == null ? "" : " linked as " + link)}; type a DorriBexId to send it from a phone");
+Log($"pseudo-terminal {path}{(link == null ? "" : " linked as " + link)}, on the air in {air}; type a DorriBexId to send it from a phone");
 
 new Thread(ReadUnit) { IsBackground = true }.Start();
 string line;
