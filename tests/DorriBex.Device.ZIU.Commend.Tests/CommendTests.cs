@@ -255,7 +255,7 @@ public class CommendTests : IDisposable
             await hub.Send("ziu", "ZIU.ProcNowBO", new CustomSerialization().SerializeObject(new ProcessNowBusObject("IntercomStatistics")));
 
             var cache = sp.GetRequiredService<ICommendIntercomStatisticObjectCache>();
-            await Until(() => cache.Count() == 3); // the cloud refuses the push (404), so they stay
+            await Until(() => cache.Count() == 3 && !hub.Acks.IsEmpty); // the cloud refuses the push (404), so they stay
             Assert.Equal([MqttPubAckReasonCode.Success], hub.Acks);
         }
         finally
