@@ -497,7 +497,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Site
 
                             if (site.SiteMapMarker.HasValue)
                             {
-                                _mapMarkerImageProvider.LoadImage(site.SiteMapMarker.Value, (Bitmap img) =>
+                                _mapMarkerImageProvider.LoadImage(new ImageGuid(site.SiteMapMarker.Value.ToGuid()), (Bitmap img) =>
                                 {
                                     marker.SetIcon(BitmapDescriptorFactory.FromBitmap(img));
                                 });
