@@ -38,7 +38,7 @@ using DorriBex.Mobile.BluetoothLib.HAL.Droid.Bluetooth;
 using DorriBex.Mobile.CommonLib;
 using DorriBex.Mobile.CommonLib.Abstractions.Results;
 using DorriBex.Mobile.CommonLib.Droid;
-using DorriBex.Mobile.CommonLib.Logging;
+using CustomLoggerFactory = DorriBex.Common.DeviceLib.Logging.CustomLoggerFactory;
 using DorriBex.Mobile.CommonLib.Topics;
 using Serilog;
 

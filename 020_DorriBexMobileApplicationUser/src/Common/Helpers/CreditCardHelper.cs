@@ -3,7 +3,6 @@ using DorriBex.Mobile.Application.User.Common.Enumerations;
 using DorriBex.Mobile.Application.User.Common.Interfaces;
 using DorriBex.Mobile.Application.User.Droid.Views;
 using System.Text.RegularExpressions;
-using DorriBex.Mobile.CommonLib.Abstractions.Services;
 using DorriBex.Mobile.Application.User.Common.Extensions;
 
 namespace DorriBex.Mobile.Application.User.Common.Helpers;

@@ -3,7 +3,7 @@ using DorriBex.Mobile.Application.User.BusinessLib.Interfaces;
 using DorriBex.Mobile.Application.User.CommonLib.Abstractions;
 using DorriBex.Mobile.Application.User.CommonLib.Abstractions.Logging;
 using DorriBex.Mobile.CommonLib.Abstractions.Results;
-using DorriBex.Mobile.CommonLib.Logging;
+using Serilog.Formatting.Json;
 using Microsoft.Extensions.Logging;
 using Serilog;
 using Serilog.Events;

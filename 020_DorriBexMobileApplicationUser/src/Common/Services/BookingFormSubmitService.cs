@@ -21,7 +21,6 @@ using DorriBex.Mobile.Application.User.Droid.Interfaces;
 using DorriBex.Mobile.CommonLib.Abstractions.Interfaces;
 using DorriBex.Mobile.CommonLib.Abstractions.Results;
 using DorriBex.Mobile.CommonLib.Interfaces;
-using DorriBex.Mobile.CommonLib.Utilities;
 
 namespace DorriBex.Mobile.Application.User.Common.Services
 {

@@ -10,7 +10,6 @@ using DorriBex.Mobile.Application.User.Common.Utilities;
 using DorriBex.Mobile.CommonLib.Abstractions.Results;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.Permit;
 using DorriBex.Common.Mobile.TransportLib.Enumerations;
-using DorriBex.Mobile.CommonLib.Abstractions.Extensions;
 
 namespace DorriBex.Mobile.Application.User.Common.Services
 {

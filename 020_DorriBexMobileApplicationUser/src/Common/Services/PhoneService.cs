@@ -8,13 +8,10 @@ using DorriBex.Common.Mobile.Application.UserLib.Messages.Session;
 using DorriBex.Common.Mobile.TransportLib.Enumerations;
 using DorriBex.Common.Mobile.TransportLib.Extensions;
 using DorriBex.Common.Mobile.TransportLib.Messages.Base;
-using DorriBex.Common.Mobile.TransportLib.ValidationAttributes;
 using DorriBex.Common.TopicLib.Interfaces;
 using DorriBex.Mobile.Application.User.BusinessLib.Interfaces;
-using DorriBex.Mobile.Application.User.BusinessLib.Results;
 using DorriBex.Mobile.Application.User.Common.Interfaces;
 using DorriBex.Mobile.Application.User.Common.Topics;
-using DorriBex.Mobile.Application.User.Services;
 using DorriBex.Mobile.Application.User.Droid.Interfaces;
 using DorriBex.Mobile.CommonLib.Enumerations;
 

@@ -12,7 +12,6 @@ using DorriBex.Mobile.CommonLib.Attributes;
 using DorriBex.Mobile.CommonLib.Droid.Extensions;
 using DorriBex.Mobile.CommonLib.Droid.Interfaces;
 using DorriBex.Mobile.CommonLib.Extensions;
-using DorriBex.Mobile.CommonLib.Objects;
 
 namespace DorriBex.Mobile.Application.User.Droid.Activities
 {

@@ -10,7 +10,6 @@ using DorriBex.Mobile.Application.User.Common;
 using DorriBex.Mobile.Application.User.Common.Enumerations;
 using DorriBex.Mobile.Application.User.Common.Models.Payment;
 using DorriBex.Mobile.CommonLib.Droid.Adapters.Base;
-using DorriBex.Mobile.CommonLib.Droid.Controls;
 using DorriBex.Mobile.CommonLib.Droid.Extensions;
 using CreditCardTypeEnum = DorriBex.Mobile.Application.User.Common.Enumerations.CreditCardTypeEnum;
 

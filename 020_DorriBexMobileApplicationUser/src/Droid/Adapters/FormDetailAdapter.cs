@@ -7,7 +7,6 @@ using DorriBex.Common.Mobile.Application.UserLib.Guids;
 using DorriBex.Mobile.Application.User.Common.Interfaces;
 using DorriBex.Mobile.Application.User.Common.Models.FormDetailFields;
 using DorriBex.Mobile.CommonLib.Droid.Adapters.Base;
-using DorriBex.Mobile.CommonLib.Droid.Helpers;
 
 namespace DorriBex.Mobile.Application.User.Droid.Adapters
 {

@@ -13,7 +13,6 @@ using DorriBex.Mobile.CommonLib.Droid.Adapters.Base;
 using DorriBex.Mobile.CommonLib.Droid.Extensions;
 using DorriBex.Mobile.CommonLib.Extensions;
 using DorriBex.Mobile.CommonLib.Interfaces;
-using DurationExtensions = DorriBex.Mobile.CommonLib.Extensions.DurationExtensions;
 
 
 namespace DorriBex.Mobile.Application.User.Droid.Adapters

@@ -1,7 +1,6 @@
 using Android.App;
 using System;
 using DorriBex.CommonLib.DependencyInjection;
-using DorriBex.Mobile.Application.User.BusinessLib.Constants;
 using DorriBex.Mobile.Application.User.Droid.Views;
 using DorriBex.Mobile.CommonLib.Abstractions.Interfaces;
 using DorriBex.Mobile.CommonLib.Droid.Interfaces;

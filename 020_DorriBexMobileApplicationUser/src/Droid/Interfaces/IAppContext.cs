@@ -3,7 +3,6 @@ using DorriBex.CommonLib.Enumerations;
 using DorriBex.Mobile.Application.User.Droid.Activities;
 using DorriBex.Mobile.CommonLib.Abstractions.Results;
 using DorriBex.Mobile.CommonLib.Droid.Interfaces;
-using DorriBex.Mobile.CommonLib.Droid.Utils;
 using DorriBex.Mobile.CommonLib.Interfaces;
 
 namespace DorriBex.Mobile.Application.User.Droid.Interfaces

@@ -22,7 +22,6 @@ using DorriBex.Mobile.Application.User.Droid.Adapters;
 using DorriBex.Mobile.Application.User.Droid.Extensions;
 using DorriBex.Mobile.Application.User.Common.Extensions;
 using DorriBex.Mobile.Application.User.Common.Models.FormDetailFields;
-using DorriBex.Mobile.Application.User.Droid.Views.RecyclerView.Cells;
 using DorriBex.Mobile.CommonLib.Attributes;
 using DorriBex.Mobile.CommonLib.Droid.Attributes;
 using DorriBex.Mobile.CommonLib.Droid.Extensions;

@@ -24,7 +24,6 @@ using DorriBex.Mobile.CommonLib.Attributes;
 using DorriBex.Mobile.CommonLib.Droid.Extensions;
 using DorriBex.Mobile.CommonLib.Extensions;
 using DorriBex.Mobile.CommonLib.Interfaces;
-using DorriBex.Mobile.DetectionLib.Abstractions.Models;
 
 namespace DorriBex.Mobile.Application.User.Droid.Activities.OnStreet;
 

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DorriBex.Mobile.Application.User.Common.Enumerations;
-using DorriBex.Mobile.Application.User.Common.Enumerations.HomeParking;
 using DorriBex.Mobile.Application.User.Common.Extensions;
 using DorriBex.Mobile.Application.User.Common.Interfaces;
 using DorriBex.Mobile.Application.User.Common.Models.OnStreet;

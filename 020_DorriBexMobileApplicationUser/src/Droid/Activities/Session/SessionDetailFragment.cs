@@ -34,7 +34,6 @@ using DorriBex.Mobile.Application.User.Droid.Interfaces;
 using DorriBex.CommonLib.Extensions;
 using DorriBex.Mobile.CommonLib.Abstractions.Results;
 using DorriBex.Mobile.CommonLib.Attributes;
-using DorriBex.Mobile.CommonLib.Droid.Components.Dialogs;
 using DorriBex.Mobile.CommonLib.Droid.Extensions;
 using DorriBex.Mobile.CommonLib.Extensions;
 

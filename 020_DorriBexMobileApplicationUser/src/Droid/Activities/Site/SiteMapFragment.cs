@@ -14,7 +14,6 @@ using System;
 using DorriBex.Mobile.Application.User.BusinessLib.Interfaces;
 using AndroidX.AppCompat.Widget;
 using Android.Net;
-using DorriBex.Common.Exceptions;
 using DorriBex.Common.Mobile.Application.UserLib.Enumerations;
 using DorriBex.Mobile.CommonLib.Timers;
 using DorriBex.Mobile.CommonLib.Attributes;

@@ -7,18 +7,9 @@ using System;
 using System.Collections.Generic;
 using DorriBex.Mobile.Application.User.Common.Enumerations;
 using DorriBex.Mobile.Application.User.Common.Extensions;
-using DorriBex.Mobile.Application.User.Common.Interfaces.Repositories;
-using DorriBex.Mobile.Application.User.CommonLib.Abstractions.Interfaces.HttpClients;
-using DorriBex.Mobile.Application.User.CommonLib.Abstractions.Interfaces.ModelTransports;
 using DorriBex.Mobile.Application.User.Droid.Activities.Base;
-using DorriBex.Mobile.Application.User.Droid.Activities.Providers.Navigation;
-using DorriBex.Mobile.Application.User.Droid.Activities.Providers.ToolBar;
-using DorriBex.Mobile.Application.User.Droid.Activities.Validate;
-using DorriBex.Mobile.Application.User.Droid.Activities.Zip;
-using DorriBex.Mobile.Application.User.Droid.Services.Tasks;
 using DorriBex.Mobile.Application.User.Droid.Views;
 using DorriBex.Mobile.CommonLib.Droid.Extensions;
-using static DorriBex.Mobile.Application.User.Droid.Services.Tasks.TaskHandlerService;
 
 namespace DorriBex.Mobile.Application.User.Droid.Activities.Violations
 {

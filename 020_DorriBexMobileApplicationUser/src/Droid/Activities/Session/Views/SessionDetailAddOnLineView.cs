@@ -2,7 +2,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.ConstraintLayout.Widget;
 using DorriBex.Mobile.Application.User.Common;
-using DorriBex.Mobile.Application.User.Common.Configuration;
 using DorriBex.Mobile.Application.User.Common.DAL.DO;
 using DorriBex.Mobile.CommonLib.Droid.Extensions;
 

@@ -3,7 +3,6 @@ using Android.Widget;
 using AndroidX.CardView.Widget;
 using AndroidX.ConstraintLayout.Widget;
 using DorriBex.Mobile.Application.User.Common;
-using DorriBex.Mobile.Application.User.Common.Configuration;
 using DorriBex.Mobile.Application.User.Common.DAL.DO;
 using DorriBex.Mobile.CommonLib.Droid.Extensions;
 
