@@ -265,6 +265,7 @@ namespace Android.App
                     Context.BluetoothService => new BluetoothManager(),
                     Context.InputMethodService => new InputMethodManager(),
                     Context.NotificationService => new NotificationManager(),
+                    Context.LocationService => new Android.Locations.LocationManager(),
                     _ => null,
                 };
                 if (service != null) _services[name] = service;
