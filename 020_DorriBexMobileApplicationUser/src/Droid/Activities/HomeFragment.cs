@@ -14,6 +14,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Timers;
+using Timer = System.Timers.Timer;
 using DorriBex.Common.Mobile.Application.UserLib.Enumerations;
 using DorriBex.Common.Mobile.Application.UserLib.Guids;
 using DorriBex.Mobile.Application.User.BusinessLib.Enumerations;

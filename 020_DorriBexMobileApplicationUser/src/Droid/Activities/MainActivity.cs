@@ -21,6 +21,7 @@ using DorriBex.Mobile.Application.User.Droid.Activities.Site;
 using DorriBex.Mobile.Application.User.Droid.Activities.User;
 using DorriBex.Mobile.Application.User.Droid.Activities.Violations;
 using DorriBex.Mobile.Application.User.Droid.Views;
+using DorriBex.Mobile.CommonLib.Droid.Views;
 using System;
 using DorriBex.Mobile.CommonLib.Attributes;
 using DorriBex.Mobile.Application.User.Common.Interfaces;

@@ -36,6 +36,7 @@ using DorriBex.Mobile.CommonLib.Abstractions.Results;
 using DorriBex.Mobile.CommonLib.Attributes;
 using DorriBex.Mobile.CommonLib.Droid.Extensions;
 using DorriBex.Mobile.CommonLib.Extensions;
+using R = DorriBex.Mobile.Application.User.Droid.Resource;
 
 
 
