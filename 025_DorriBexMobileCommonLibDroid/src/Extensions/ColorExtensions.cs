@@ -43,7 +43,7 @@ namespace DorriBex.Mobile.CommonLib.Droid.Extensions
       return color;
     }
 
-    public static uint ColorIntFromHtml(string colorString)
+    public static uint ColorIntFromHtml(this string colorString)
     {
       if (colorString.StartsWith("#"))
       {

@@ -15,6 +15,7 @@ using DorriBex.Mobile.Application.User.Common;
 
 namespace DorriBex.Mobile.Application.User.Droid.Adapters
 {
+    using CommonLib = DorriBex.Mobile.CommonLib;
     public class AlertAdapter : AdapterBase<AlertModel>
     {
         private readonly LocalDate _referenceDate;

@@ -15,6 +15,7 @@ using CreditCardTypeEnum = DorriBex.Mobile.Application.User.Common.Enumerations.
 
 namespace DorriBex.Mobile.Application.User.Droid.Adapters
 {
+    using CommonLib = DorriBex.Mobile.CommonLib;
     public class CreditCardSiteAdapter : AdapterBase<SiteBasicModel>
     {
         private readonly ILocalisationRepository _localisationRepository;
