@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using NodaTime;
 using DorriBex.Common.Mobile.Application.UserLib.Guids;
@@ -144,6 +145,10 @@ namespace DorriBex.Mobile.Application.User.Common
         Task<HttpCallMobileResult<SessionResendReceiptResponse>> SessionResendReceiptAsync(SessionGuid sessionGuid);
         Task<HttpCallMobileResult<UserTermsAcceptedResponse>> UserTermsAccepted();
         Task<HttpCallMobileResult<PhoneInfoResponse>> PhoneInfo(PhoneInfoRequest request);
+        /// <summary>
+        /// Handles control messages (serialized notifications a reply carries) as push notifications.
+        /// </summary>
+        Task ProcessControlMessages(List<string> controlMessages);
         Task<HttpCallMobileResult<VehicleEditResponse>> VehicleEdit(VehicleEditRequest request);
         Task<HttpCallMobileResult<VehicleRemoveResponse>> VehicleRemove(VehicleRemoveRequest request);
         /// <summary>

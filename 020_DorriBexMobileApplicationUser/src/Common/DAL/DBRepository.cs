@@ -26,6 +26,7 @@ using DorriBex.Mobile.Application.User.CommonLib.Abstractions.Enumerations;
 namespace DorriBex.Mobile.Application.User.Common.DAL
 {
     [RegisterTransient<IDBRepository>]
+    [RegisterTransient<IQueuedMessageDBRepository>]
     public class DBRepository : IDBRepository, IDisposable, IQueuedMessageDBRepository, ISQLiteRepositoryBase
     {
         private readonly ILogger<DBRepository> _logger;

@@ -15,6 +15,8 @@ namespace DorriBex.Mobile.Application.User.Common.Repositories
     /// underlying store.
     /// </summary>
     [RegisterSingleton<ILocalisationRepository>]
+    [RegisterSingleton<ICommonLocalisationProvider>]
+    [RegisterSingleton<IBusinessLocalisationProvider>]
     public class LocalisationRepository : LocalisationRepositoryBase, ILocalisationRepository, ICommonLocalisationProvider,
         ISalutationLocaliser, ICountryLocaliser, IVehicleTypeLocaliser, IAlarmTypeLocaliser, IDurationTypeLocaliser, IDetectionStateLocaliser, IBusinessLocalisationProvider
     {

@@ -19,6 +19,8 @@ namespace DorriBex.Mobile.Application.User.Common.Repositories;
 /// the life of the app.
 /// </summary>
 [RegisterSingleton<ISettingsRepository>]
+[RegisterSingleton<IPermissionSettingsRepository>]
+[RegisterSingleton<IBusinessSettingsProvider>]
 public class SettingsRepository : ISettingsRepository, IPermissionSettingsRepository, IBusinessSettingsProvider
 
 {

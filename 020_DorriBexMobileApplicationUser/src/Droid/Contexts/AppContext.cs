@@ -20,7 +20,10 @@ using NodaTime;
 namespace DorriBex.Mobile.Application.User.Droid.Contexts
 {
 	[RegisterSingleton<IAppContext>]
-	public class AppContext : IAppContext
+	[RegisterSingleton<IAppContextBase>]
+	[RegisterSingleton<IAppState>]
+	[RegisterSingleton<IPlatformDetails>]
+	public class AppContext : IAppContext, IAppState, IPlatformDetails
 	{
 		private readonly ISettingsRepository _settingsRepository;
 		private readonly IServiceProvider _serviceProvider;

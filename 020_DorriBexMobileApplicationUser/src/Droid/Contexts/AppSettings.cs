@@ -7,6 +7,7 @@ using DorriBex.Mobile.CommonLib.Droid.Extensions;
 namespace DorriBex.Mobile.Application.User.Droid.Contexts
 {
 	[RegisterSingleton<IAppSettings>]
+	[RegisterSingleton<ISQLiteConfiguration>]
 	public class AppSettings : IAppSettings, ISQLiteConfiguration
 	{
 		/// <summary>

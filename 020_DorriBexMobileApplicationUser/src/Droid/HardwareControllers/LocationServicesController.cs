@@ -21,6 +21,7 @@ namespace DorriBex.Mobile.Application.User.Droid.HardwareControllers
 	/// shared by every caller.
 	/// </summary>
 	[RegisterSingleton<INativeLocationServicesController>]
+	[RegisterSingleton<ILocationServicesController>]
 	public class LocationServicesController : INativeLocationServicesController
 	{
 		private readonly IGeneralLogger _generalLogger;

@@ -1,3 +1,4 @@
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using DorriBex.CommonLib.DependencyInjection;
 using DorriBex.Mobile.Application.User.Common;
@@ -43,6 +44,7 @@ namespace DorriBex.Mobile.Shared.Services;
 [RegisterTransient<IApiService>]
 public class ApiService : ApiServiceBase, IApiService
 {
+    private readonly IServiceProvider _serviceProvider;
     private readonly IAppSettings _appSettings;
     private readonly ISettingsRepository _settingsRepository;
     private readonly IAppContext _appContext;
@@ -54,6 +56,7 @@ public class ApiService : ApiServiceBase, IApiService
         IServiceProvider serviceProvider, IAppSettings appSettings, ILogger<ApiService> logger,
         ISettingsRepository settingsRepository, IAppContext appContext) : base(serviceProvider, logger)
     {
+        _serviceProvider = serviceProvider;
         _appSettings = appSettings;
         _settingsRepository = settingsRepository;
         _appContext = appContext;
@@ -738,6 +741,19 @@ public class ApiService : ApiServiceBase, IApiService
     {
         FillRequest(request);
         return MakeRequest<PhoneInfoResponse, PhoneInfoRequest>("V1/Phone/Info", request);
+    }
+
+    /// <summary>
+    /// Each control message is a serialized notification, processed as one that came by push.
+    /// </summary>
+    public Task ProcessControlMessages(List<string> controlMessages)
+    {
+        var pushNotificationService = _serviceProvider.GetRequiredService<IPushNotificationService>();
+        foreach (var controlMessage in controlMessages)
+        {
+            pushNotificationService.ProcessNotification(controlMessage);
+        }
+        return Task.CompletedTask;
     }
     
     /// <summary>
