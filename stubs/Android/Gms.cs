@@ -1,5 +1,6 @@
 // Stand-in for Google Play services' task API (Android.Gms.Tasks): a task completes once, with a result, an
-// exception or cancelled, and tells its complete listeners.
+// exception or cancelled, and tells its complete listeners; its awaitable extensions (Android.Gms.Extensions);
+// and the API exceptions (Android.Gms.Common.Apis) a settings check throws.
 namespace Android.Gms.Tasks
 {
     public interface IOnCompleteListener
@@ -15,6 +16,14 @@ namespace Android.Gms.Tasks
         public abstract Java.Lang.Object Result { get; }
         public abstract Java.Lang.Exception Exception { get; }
         public abstract Task AddOnCompleteListener(IOnCompleteListener listener);
+    }
+
+    /// <summary>A listener that runs an action (the stand-in's own use).</summary>
+    internal sealed class CompleteListener : Java.Lang.Object, IOnCompleteListener
+    {
+        private readonly Action<Task> _action;
+        public CompleteListener(Action<Task> action) { _action = action; }
+        public void OnComplete(Task task) => _action(task);
     }
 
     /// <summary>Completes its Task: SetResult, SetException or SetCanceled.</summary>
@@ -68,5 +77,42 @@ namespace Android.Gms.Tasks
                 foreach (var listener in listeners) listener.OnComplete(this);
             }
         }
+    }
+}
+
+namespace Android.Gms.Extensions
+{
+    public static class TasksExtensions
+    {
+        /// <summary>Completes when the task does: with its result, cancelled, or with its exception.</summary>
+        public static System.Threading.Tasks.Task<TResult> AsAsync<TResult>(this Android.Gms.Tasks.Task task) where TResult : Java.Lang.Object
+        {
+            var source = new TaskCompletionSource<TResult>();
+            task.AddOnCompleteListener(new Android.Gms.Tasks.CompleteListener(t =>
+            {
+                if (t.IsCanceled) source.SetCanceled();
+                else if (t.IsSuccessful) source.SetResult((TResult)t.Result);
+                else source.SetException(t.Exception);
+            }));
+            return source.Task;
+        }
+    }
+}
+
+namespace Android.Gms.Common.Apis
+{
+    public class ApiException : Java.Lang.Exception
+    {
+        public ApiException(int statusCode, string message) : base($"{statusCode}: {message}") { StatusCode = statusCode; }
+        public int StatusCode { get; }
+    }
+
+    /// <summary>A failure the user could resolve in a system dialog; no such dialog here, so it answers cancelled.</summary>
+    public class ResolvableApiException : ApiException
+    {
+        public ResolvableApiException(int statusCode, string message) : base(statusCode, message) { }
+
+        public void StartResolutionForResult(Android.App.Activity activity, int requestCode) =>
+            new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() => activity.OnActivityResult(requestCode, Android.App.Result.Canceled, null));
     }
 }
