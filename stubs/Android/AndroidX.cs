@@ -69,7 +69,7 @@ namespace AndroidX.RecyclerView.Widget
             {
                 var holder = _adapter.OnCreateViewHolder(this, _adapter.GetItemViewType(position));
                 holder.Position = position;
-                _adapter.OnBindViewHolder(holder, position);
+                _adapter.OnBindViewHolder(holder, position, []);
                 _holders.Add(holder);
                 AddView(holder.ItemView);
                 _adapter.OnViewAttachedToWindow(holder);
@@ -86,6 +86,7 @@ namespace AndroidX.RecyclerView.Widget
             public abstract int ItemCount { get; }
             public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
             public abstract void OnBindViewHolder(ViewHolder holder, int position);
+            public virtual void OnBindViewHolder(ViewHolder holder, int position, IList<Java.Lang.Object> payloads) => OnBindViewHolder(holder, position);
             public virtual int GetItemViewType(int position) => 0;
             public virtual long GetItemId(int position) => -1;
 
@@ -101,6 +102,13 @@ namespace AndroidX.RecyclerView.Widget
             /// <summary>Every change binds all items again.</summary>
             public void NotifyDataSetChanged() { foreach (var view in _views.ToList()) view.Render(); }
             public void NotifyItemChanged(int position) => NotifyDataSetChanged();
+
+            /// <summary>A change with a payload binds the shown holder again with it (no new holder).</summary>
+            public void NotifyItemChanged(int position, Java.Lang.Object payload)
+            {
+                foreach (var view in _views.ToList())
+                    if (view.FindViewHolderForAdapterPosition(position) is { } holder) OnBindViewHolder(holder, position, [payload]);
+            }
             public void NotifyItemInserted(int position) => NotifyDataSetChanged();
             public void NotifyItemRemoved(int position) => NotifyDataSetChanged();
             public void NotifyItemRangeChanged(int positionStart, int itemCount) => NotifyDataSetChanged();
@@ -154,15 +162,25 @@ namespace AndroidX.SwipeRefreshLayout.Widget
         public SwipeRefreshLayout(Context context) : base(context) { }
         public SwipeRefreshLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
+        private IOnRefreshListener _listener;
+
         public bool Refreshing { get; set; }
 
         public event EventHandler Refresh;
+
+        public void SetOnRefreshListener(IOnRefreshListener listener) => _listener = listener;
 
         /// <summary>Stand-in only, for the host: the user's pull-to-refresh (the spinner shows, Refresh is raised).</summary>
         public void PullToRefresh()
         {
             Refreshing = true;
             Refresh?.Invoke(this, EventArgs.Empty);
+            _listener?.OnRefresh();
+        }
+
+        public interface IOnRefreshListener
+        {
+            void OnRefresh();
         }
     }
 }
@@ -290,11 +308,22 @@ namespace AndroidX.AppCompat.App
         public virtual void OnDrawerSlide(View drawerView, float slideOffset) { }
         public virtual void OnDrawerStateChanged(int newState) { }
         public void SyncState() { }
+        public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
     }
 }
 
 namespace AndroidX.AppCompat.Widget
 {
+    [Register("androidx/appcompat/widget/AppCompatAutoCompleteTextView")]
+    public class AppCompatAutoCompleteTextView : EditText
+    {
+        public AppCompatAutoCompleteTextView(Context context) : base(context) { }
+        public AppCompatAutoCompleteTextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        /// <summary>The suggestions offered as the user types.</summary>
+        public BaseAdapter Adapter { get; set; }
+    }
+
     [Register("androidx/appcompat/widget/Toolbar")]
     public class Toolbar : ViewGroup
     {
@@ -331,6 +360,13 @@ namespace AndroidX.Fragment.App
             if (SupportFragmentManager.BackStackEntryCount > 0) SupportFragmentManager.PopBackStackImmediate();
             else base.OnBackPressed();
         }
+    }
+
+    [Register("androidx/fragment/app/FragmentContainerView")]
+    public class FragmentContainerView : FrameLayout
+    {
+        public FragmentContainerView(Context context) : base(context) { }
+        public FragmentContainerView(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
     public class Fragment : Java.Lang.Object

@@ -99,6 +99,17 @@ namespace Android.App
         /// <summary>Back: finishes the activity (FragmentActivity pops its back stack first).</summary>
         public virtual void OnBackPressed() => Finish();
 
+        /// <summary>Back pressed on the keyboard: OnBackPressed, as Android does when nothing handles the key.</summary>
+        public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e)
+        {
+            if (keyCode != Keycode.Back) return false;
+            OnBackPressed();
+            return true;
+        }
+
+        public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
+        public void InvalidateOptionsMenu() { }
+
         public virtual void Finish() => Host.Finish(this);
 
         public void SetResult(Result resultCode) => SetResult(resultCode, null);
@@ -119,7 +130,7 @@ namespace Android.App
 
         public bool ShouldShowRequestPermissionRationale(string permission) => false;
 
-        public void SetContentView(int layoutResID) => SetContentView(LayoutInflater.Inflate(layoutResID, null));
+        public virtual void SetContentView(int layoutResID) => SetContentView(LayoutInflater.Inflate(layoutResID, null));
 
         public virtual void SetContentView(View view)
         {
@@ -244,7 +255,7 @@ namespace Android.App
             Dismiss();
         }
 
-        private void AddButton(DialogButtonType which, string text, EventHandler<DialogClickEventArgs> handler)
+        private protected void AddButton(DialogButtonType which, string text, EventHandler<DialogClickEventArgs> handler)
         {
             var button = new Button(Context) { Text = text };
             button.Click += (_, _) =>

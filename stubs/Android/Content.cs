@@ -24,6 +24,8 @@ namespace Android.Content
         ClearTask = 0x00008000,
         NoAnimation = 0x00010000,
         ReorderToFront = 0x00020000,
+        GrantReadUriPermission = 0x00000001,
+        GrantWriteUriPermission = 0x00000002,
     }
 
     public abstract class Context : Java.Lang.Object
@@ -37,10 +39,12 @@ namespace Android.Content
         public const string LayoutInflaterService = "layout_inflater";
         public const string VibratorService = "vibrator";
         public const string ClipboardService = "clipboard";
+        public const string AlarmService = "alarm";
 
         public virtual Context ApplicationContext => Application.Context;
         public virtual string PackageName => Host.PackageName;
         public virtual Resources Resources => Resources.System;
+        public virtual ContentResolver ContentResolver { get; } = new();
 
         public virtual Java.IO.File DataDir => Host.Folder("data");
         public virtual Java.IO.File FilesDir => Host.Folder("data/files");
@@ -80,7 +84,16 @@ namespace Android.Content
     public class Intent : Java.Lang.Object
     {
         public Intent() { }
+        public const string ActionView = "android.intent.action.VIEW";
+        public const string ActionDial = "android.intent.action.DIAL";
+        public const string ActionSendto = "android.intent.action.SENDTO";
+        public const string ActionGetContent = "android.intent.action.GET_CONTENT";
+        public const string ActionChooser = "android.intent.action.CHOOSER";
+        public const string CategoryDefault = "android.intent.category.DEFAULT";
+        public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
+
         public Intent(string action) { Action = action; }
+        public Intent(string action, Android.Net.Uri uri) { Action = action; Data = uri; }
         public Intent(Context packageContext, Type type) { ComponentType = type; }
         public Intent(Intent other)
         {
@@ -97,6 +110,11 @@ namespace Android.Content
         public Type ComponentType { get; set; }
         public ActivityFlags Flags { get; set; }
         public Android.Net.Uri Data { get; set; }
+        public string Type { get; set; }
+
+        /// <summary>A chooser: the host shows the intent it wraps (extra "android.intent.extra.INTENT").</summary>
+        public static Intent CreateChooser(Intent target, string title) =>
+            new Intent(ActionChooser).PutExtra("android.intent.extra.INTENT", target).PutExtra("android.intent.extra.TITLE", title);
 
         /// <summary>A copy of the extras, or null when there are none (as Android gives them).</summary>
         public Bundle Extras => _extras == null ? null : new Bundle(_extras);
@@ -107,12 +125,14 @@ namespace Android.Content
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
+        public Intent SetType(string type) { Type = type; return this; }
 
         public Intent PutExtra(string name, string value) { Put().PutString(name, value); return this; }
         public Intent PutExtra(string name, int value) { Put().PutInt(name, value); return this; }
         public Intent PutExtra(string name, long value) { Put().PutLong(name, value); return this; }
         public Intent PutExtra(string name, bool value) { Put().PutBoolean(name, value); return this; }
         public Intent PutExtra(string name, double value) { Put().PutDouble(name, value); return this; }
+        public Intent PutExtra(string name, Java.Lang.Object value) { Put().Values[name] = value; return this; }
         public Intent PutExtras(Bundle extras) { Put().PutAll(extras); return this; }
         public bool HasExtra(string name) => _extras?.ContainsKey(name) == true;
 
@@ -121,6 +141,12 @@ namespace Android.Content
         public long GetLongExtra(string name, long defaultValue) => _extras?.GetLong(name, defaultValue) ?? defaultValue;
         public bool GetBooleanExtra(string name, bool defaultValue) => _extras?.GetBoolean(name, defaultValue) ?? defaultValue;
         public double GetDoubleExtra(string name, double defaultValue) => _extras?.GetDouble(name, defaultValue) ?? defaultValue;
+    }
+
+    /// <summary>Opens what a file: or content: URI names: the file at its path on this machine.</summary>
+    public class ContentResolver : Java.Lang.Object
+    {
+        public Stream OpenInputStream(Android.Net.Uri uri) => File.OpenRead(uri.Path);
     }
 
     public class IntentFilter : Java.Lang.Object
@@ -289,5 +315,13 @@ namespace Android.Provider
         public const string ActionLocationSourceSettings = "android.settings.LOCATION_SOURCE_SETTINGS";
         public const string ActionBluetoothSettings = "android.settings.BLUETOOTH_SETTINGS";
         public const string ActionApplicationDetailsSettings = "android.settings.APPLICATION_DETAILS_SETTINGS";
+
+        /// <summary>The device's secure settings: location is on (high accuracy).</summary>
+        public static class Secure
+        {
+            public const string LocationMode = "location_mode";
+
+            public static int GetInt(Android.Content.ContentResolver cr, string name, int def) => name == LocationMode ? 3 : def;
+        }
     }
 }

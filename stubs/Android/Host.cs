@@ -11,6 +11,8 @@
 //   Host.Run(() => ...)                   run code on the UI thread and wait for it (e.g. a click)
 //   Host.WaitIdle()                       wait until the UI thread's queue is empty
 //   Host.Dialogs, Host.Press(d, which)    open dialogs; press a dialog's button
+//   Host.Requests, Host.Answer(...)       intents no app activity handles (view, dial, pick or capture an
+//                                         image ...); answer the last one asked for a result
 //   Host.Output                           what appeared on the output ("[toast] ...", "[dialog] ...",
 //                                         "[notification] ...")
 //   Host.SetConnected(bool)               switch connectivity; registered receivers get CONNECTIVITY_ACTION
@@ -29,6 +31,7 @@ namespace Android.App
     {
         private static readonly List<Activity> _stack = new();
         private static readonly List<Dialog> _dialogs = new();
+        private static readonly List<(Intent intent, Activity from, int requestCode)> _requests = new();
         private static readonly List<string> _output = new();
         private static readonly List<(Context context, BroadcastReceiver receiver, IntentFilter filter)> _receivers = new();
         private static readonly Dictionary<string, Java.Lang.Object> _services = new();
@@ -108,10 +111,10 @@ namespace Android.App
             return Current;
         }
 
-        /// <summary>Presses back and waits until the UI thread is idle.</summary>
+        /// <summary>Presses back (the top activity's OnKeyDown, by default OnBackPressed) and waits until the UI thread is idle.</summary>
         public static void Back()
         {
-            Run(() => Current?.OnBackPressed());
+            Run(() => Current?.OnKeyDown(Android.Views.Keycode.Back, new Android.Views.KeyEvent(Android.Views.KeyEventActions.Down, Android.Views.Keycode.Back)));
             WaitIdle();
         }
 
@@ -119,7 +122,8 @@ namespace Android.App
         {
             if (intent.ComponentType == null)
             {
-                Report("activity", $"no activity here for {intent.Action} {intent.Data}");
+                Report("activity", $"outside the app: {intent.Action} {intent.Type} {intent.Data}".TrimEnd());
+                lock (_requests) _requests.Add((intent, requestCode >= 0 ? from : null, requestCode));
                 return;
             }
             new Handler(Looper.MainLooper).Post(() => Launch(intent, from, requestCode));
@@ -207,6 +211,26 @@ namespace Android.App
             }
         }
 
+        /// <summary>The intents started that name no activity of the app, oldest first.</summary>
+        public static IReadOnlyList<Intent> Requests { get { lock (_requests) return _requests.Select(r => r.intent).ToList(); } }
+
+        /// <summary>
+        /// Answers the last intent started for a result outside the app (e.g. a picked image: data with the
+        /// file's Uri): the activity gets OnActivityResult; waits until the UI thread is idle.
+        /// </summary>
+        public static void Answer(Result result, Intent data)
+        {
+            (Intent intent, Activity from, int requestCode) request;
+            lock (_requests)
+            {
+                request = _requests.LastOrDefault(r => r.from != null);
+                if (request.from == null) throw new InvalidOperationException("No intent waits for a result");
+                _requests.Remove(request);
+            }
+            Run(() => request.from.OnActivityResult(request.requestCode, result, data));
+            WaitIdle();
+        }
+
         // ---- dialogs
 
         /// <summary>The dialogs showing, oldest first.</summary>
@@ -266,6 +290,7 @@ namespace Android.App
                     Context.InputMethodService => new InputMethodManager(),
                     Context.NotificationService => new NotificationManager(),
                     Context.LocationService => new Android.Locations.LocationManager(),
+                    Context.AlarmService => new AlarmManager(),
                     _ => null,
                 };
                 if (service != null) _services[name] = service;

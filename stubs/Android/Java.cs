@@ -20,6 +20,27 @@ namespace Java.Lang
         protected virtual void Dispose(bool disposing) { }
     }
 
+    public interface ICharSequence
+    {
+        char CharAt(int index);
+        int Length();
+    }
+
+    /// <summary>Java's boxed boolean and float, as bindings hand them over.</summary>
+    public sealed class Boolean : Object
+    {
+        private readonly bool _value;
+        public Boolean(bool value) { _value = value; }
+        public bool BooleanValue() => _value;
+    }
+
+    public sealed class Float : Object
+    {
+        private readonly float _value;
+        public Float(float value) { _value = value; }
+        public float FloatValue() => _value;
+    }
+
     public class Throwable : System.Exception
     {
         public Throwable() { }
@@ -45,7 +66,19 @@ namespace Java.IO
         public string Name => System.IO.Path.GetFileName(AbsolutePath);
         public bool Exists() => System.IO.File.Exists(AbsolutePath) || Directory.Exists(AbsolutePath);
         public bool Mkdirs() { Directory.CreateDirectory(AbsolutePath); return true; }
+
+        public static File CreateTempFile(string prefix, string suffix, File directory)
+        {
+            var path = System.IO.Path.Combine(directory.AbsolutePath, $"{prefix}{Random.Shared.NextInt64(long.MaxValue)}{suffix ?? ".tmp"}");
+            System.IO.File.WriteAllBytes(path, []);
+            return new File(path);
+        }
         public override string ToString() => AbsolutePath;
+    }
+
+    public class IOException : Java.Lang.Exception
+    {
+        public IOException(string message) : base(message) { }
     }
 }
 

@@ -1,6 +1,7 @@
 // Stand-in for Android's notifications (Android.App.NotificationManager, NotificationChannel, PendingIntent and
 // AndroidX.Core.App's NotificationCompat): a posted notification appears on the host's output as
-// "[notification] title: text"; channels are kept; notifications are enabled.
+// "[notification] title: text"; channels are kept; notifications are enabled. AlarmManager: at its time an
+// alarm's broadcast reaches the receiver class its intent names, on the UI thread.
 using Android.App;
 using Android.Content;
 
@@ -29,12 +30,55 @@ namespace Android.App
 
     public sealed class PendingIntent : Java.Lang.Object
     {
-        private PendingIntent(Intent intent) { Intent = intent; }
+        private PendingIntent(Intent intent, int requestCode = 0) { Intent = intent; RequestCode = requestCode; }
+
+        internal int RequestCode { get; }
 
         /// <summary>The intent the pending intent starts.</summary>
         public Intent Intent { get; }
 
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new(intent);
+        public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new(intent, requestCode);
+
+        /// <summary>Same kind of intent (action, component, data) and request code, as Android matches them.</summary>
+        internal bool Matches(PendingIntent other) => other.RequestCode == RequestCode && other.Intent.Action == Intent.Action
+            && other.Intent.ComponentType == Intent.ComponentType && other.Intent.Data?.ToString() == Intent.Data?.ToString();
+    }
+
+    public enum AlarmType
+    {
+        RtcWakeup = 0,
+        Rtc = 1,
+    }
+
+    public class AlarmManager : Java.Lang.Object
+    {
+        private readonly List<(PendingIntent operation, CancellationTokenSource cancel)> _alarms = new();
+
+        /// <summary>A matching alarm is replaced; at the time the receiver the intent names gets it.</summary>
+        public void SetAndAllowWhileIdle(AlarmType type, long triggerAtMillis, PendingIntent operation)
+        {
+            Cancel(operation);
+            var cancel = new CancellationTokenSource();
+            lock (_alarms) _alarms.Add((operation, cancel));
+            var delay = TimeSpan.FromMilliseconds(Math.Max(0, triggerAtMillis - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()));
+            Task.Delay(delay, cancel.Token).ContinueWith(_ =>
+            {
+                lock (_alarms) _alarms.RemoveAll(a => a.cancel == cancel);
+                var receiver = (BroadcastReceiver)Activator.CreateInstance(operation.Intent.ComponentType!, true)!;
+                new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() => receiver.OnReceive(Application.Context, operation.Intent));
+            }, TaskContinuationOptions.OnlyOnRanToCompletion);
+        }
+
+        public void Cancel(PendingIntent operation)
+        {
+            lock (_alarms)
+                foreach (var alarm in _alarms.Where(a => a.operation.Matches(operation)).ToList())
+                {
+                    alarm.cancel.Cancel();
+                    _alarms.Remove(alarm);
+                }
+        }
     }
 
     public class Notification : Java.Lang.Object

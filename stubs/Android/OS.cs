@@ -114,6 +114,7 @@ namespace Android.OS
                 catch (Exception e)
                 {
                     Android.App.Host.Report("error", $"uncaught on the UI thread: {e}");
+                    Android.Runtime.AndroidEnvironment.Raise(e);
                 }
                 finally
                 {

@@ -30,6 +30,21 @@ namespace Android.Runtime
         public bool Conditional { get; set; }
     }
 
+    public class RaiseThrowableEventArgs : EventArgs
+    {
+        public RaiseThrowableEventArgs(Exception e) { Exception = e; }
+        public Exception Exception { get; }
+        public bool Handled { get; set; }
+    }
+
+    /// <summary>The runtime's environment: an exception uncaught on the UI thread is raised here.</summary>
+    public static class AndroidEnvironment
+    {
+        public static event EventHandler<RaiseThrowableEventArgs> UnhandledExceptionRaiser;
+
+        internal static void Raise(Exception e) => UnhandledExceptionRaiser?.Invoke(null, new RaiseThrowableEventArgs(e));
+    }
+
     public interface IJavaObject : IDisposable
     {
         IntPtr Handle { get; }

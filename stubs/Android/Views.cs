@@ -46,6 +46,12 @@ namespace Android.Views
         public float Alpha { get; set; } = 1f;
         public int Width { get; set; }
         public int Height { get; set; }
+        public int MeasuredWidth => Width;
+        public int MeasuredHeight => Height;
+        public int PaddingLeft { get; private set; }
+        public int PaddingTop { get; private set; }
+        public int PaddingRight { get; private set; }
+        public int PaddingBottom { get; private set; }
         public bool HorizontalScrollBarEnabled { get; set; } = true;
         public bool VerticalScrollBarEnabled { get; set; } = true;
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
@@ -68,6 +74,28 @@ namespace Android.Views
         public event EventHandler Click;
         public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
+        public event EventHandler<TouchEventArgs> Touch;
+        public event EventHandler<LayoutChangeEventArgs> LayoutChange;
+        private bool _layoutPending;
+
+        /// <summary>
+        /// A change in the view tree lays out again: the view and each ancestor with a LayoutChange handler get
+        /// it once, after the current work on the UI thread.
+        /// </summary>
+        public void RequestLayout()
+        {
+            for (var view = this; view != null; view = view.Parent as View)
+                if (view.LayoutChange != null && !view._layoutPending)
+                {
+                    var v = view;
+                    v._layoutPending = true;
+                    Post(() =>
+                    {
+                        v._layoutPending = false;
+                        v.LayoutChange?.Invoke(v, new LayoutChangeEventArgs());
+                    });
+                }
+        }
 
         /// <summary>A tap: nothing happens on a disabled view.</summary>
         public virtual bool PerformClick()
@@ -126,9 +154,8 @@ namespace Android.Views
 
         public void SetBackgroundColor(Color color) => BackgroundColor = color.ToArgb();
         public void SetBackgroundResource(int resId) { }
-        public void SetPadding(int left, int top, int right, int bottom) { }
+        public void SetPadding(int left, int top, int right, int bottom) { PaddingLeft = left; PaddingTop = top; PaddingRight = right; PaddingBottom = bottom; }
         public void Invalidate() { }
-        public void RequestLayout() { }
         public void GetWindowVisibleDisplayFrame(Rect outRect) => outRect.Set(0, 0, RootView.Width, RootView.Height);
         public void GetLocationOnScreen(int[] location) { location[0] = 0; location[1] = 0; }
         public void GetLocationInWindow(int[] location) { location[0] = 0; location[1] = 0; }
@@ -145,6 +172,15 @@ namespace Android.Views
         {
             public LongClickEventArgs(bool handled) { Handled = handled; }
             public bool Handled { get; set; }
+        }
+
+        public class TouchEventArgs : EventArgs
+        {
+            public bool Handled { get; set; }
+        }
+
+        public class LayoutChangeEventArgs : EventArgs
+        {
         }
 
         public class FocusChangeEventArgs : EventArgs
@@ -176,6 +212,7 @@ namespace Android.Views
             child.Parent = this;
             if (index < 0 || index > _children.Count) _children.Add(child);
             else _children.Insert(index, child);
+            RequestLayout();
         }
 
         public void AddView(View child, LayoutParams layoutParams)
@@ -187,12 +224,14 @@ namespace Android.Views
         public virtual void RemoveView(View child)
         {
             if (_children.Remove(child)) child.Parent = null;
+            RequestLayout();
         }
 
         public virtual void RemoveAllViews()
         {
             foreach (var child in _children) child.Parent = null;
             _children.Clear();
+            RequestLayout();
         }
 
         public override View FindViewById(int id)
@@ -227,6 +266,9 @@ namespace Android.Views
     {
         internal Window(Context context) { DecorView = new Android.Widget.FrameLayout(context) { Id = Android.Resource.Id.Content }; }
         public View DecorView { get; }
+        public IWindowManager WindowManager { get; } = new WindowManager();
+        public WindowManagerLayoutParams Attributes { get; set; } = new();
+        public void SetLayout(int width, int height) { Attributes.Width = width; Attributes.Height = height; }
         public void SetSoftInputMode(SoftInput mode) { }
         public void AddFlags(WindowManagerFlags flags) { }
         public void ClearFlags(WindowManagerFlags flags) { }
@@ -521,6 +563,13 @@ namespace Android.Text.Method
 
 namespace Android.Text.Style
 {
+    /// <summary>A span that draws its text itself; nothing is drawn here.</summary>
+    public abstract class ReplacementSpan : Java.Lang.Object
+    {
+        public abstract void Draw(Android.Graphics.Canvas canvas, Java.Lang.ICharSequence text, int start, int end, float x, int top, int y, int bottom, Android.Graphics.Paint paint);
+        public abstract int GetSize(Android.Graphics.Paint paint, Java.Lang.ICharSequence text, int start, int end, Android.Graphics.Paint.FontMetricsInt fm);
+    }
+
     /// <summary>A span's colour; text styling is not rendered here.</summary>
     public class ForegroundColorSpan : Java.Lang.Object
     {

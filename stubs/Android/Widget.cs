@@ -51,6 +51,10 @@ namespace Android.Widget
         public void SetTextColor(Color color) => CurrentTextColor = color.ToArgb();
         public void SetTextSize(ComplexUnitType unit, float size) { }
 
+        /// <summary>What a keyboard types through: it edits the text at the cursor.</summary>
+        public virtual Android.Views.InputMethods.IInputConnection OnCreateInputConnection(Android.Views.InputMethods.EditorInfo outAttrs) =>
+            new Android.Views.InputMethods.TextInputConnection(this);
+
         public enum BufferType
         {
             Normal = 0,
