@@ -14,7 +14,6 @@ using System;
 using DorriBex.Mobile.Application.User.BusinessLib.Interfaces;
 using AndroidX.AppCompat.Widget;
 using Android.Net;
-using DorriBex.Common.Exceptions;
 using DorriBex.Common.Mobile.Application.UserLib.Enumerations;
 using DorriBex.Mobile.CommonLib.Timers;
 using DorriBex.Mobile.CommonLib.Attributes;
@@ -497,7 +496,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Site
 
                             if (site.SiteMapMarker.HasValue)
                             {
-                                _mapMarkerImageProvider.LoadImage(site.SiteMapMarker.Value, (Bitmap img) =>
+                                _mapMarkerImageProvider.LoadImage(new ImageGuid(site.SiteMapMarker.Value.ToGuid()), (Bitmap img) =>
                                 {
                                     marker.SetIcon(BitmapDescriptorFactory.FromBitmap(img));
                                 });
