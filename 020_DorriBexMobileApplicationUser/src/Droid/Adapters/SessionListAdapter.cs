@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Timers;
+using Timer = System.Timers.Timer;
 using Android.Views;
 using Android.Widget;
 using AndroidX.ConstraintLayout.Widget;
@@ -13,7 +14,6 @@ using DorriBex.Mobile.CommonLib.Droid.Adapters.Base;
 using DorriBex.Mobile.CommonLib.Droid.Extensions;
 using DorriBex.Mobile.CommonLib.Extensions;
 using DorriBex.Mobile.CommonLib.Interfaces;
-using DurationExtensions = DorriBex.Mobile.CommonLib.Extensions.DurationExtensions;
 
 
 namespace DorriBex.Mobile.Application.User.Droid.Adapters
