@@ -9,7 +9,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Interfaces
         /// An image picked from storage arrives as a Uri, while a captured image arrives as a
         /// Bitmap.
         /// </summary>
-        void OnImageSelected(Uri imageUri);
+        void OnImageSelected(Android.Net.Uri imageUri);
 
         void OnImageCaptured(Bitmap image);
     }

@@ -3,7 +3,6 @@ using System;
 using Android.Graphics;
 using Android.Text.Style;
 
-using Java.Security;
 
 namespace DorriBex.Mobile.Application.User.Droid.Views
 {

@@ -5,7 +5,6 @@ using Android.Widget;
 
 using AndroidX.RecyclerView.Widget;
 
-using Google.Android.Material.AppBar;
 
 using Microsoft.Extensions.DependencyInjection;
 

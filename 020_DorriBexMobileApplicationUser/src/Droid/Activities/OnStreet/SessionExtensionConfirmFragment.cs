@@ -2,7 +2,6 @@ using System;
 using Android.Graphics;
 using Android.OS;
 using Android.Runtime;
-using Android.Systems;
 using Android.Views;
 using Android.Widget;
 using Microsoft.Extensions.DependencyInjection;

@@ -1,3 +1,4 @@
+using Android.Views;
 using System.Text;
 using AndroidX.AppCompat.Widget;
 using AndroidX.ConstraintLayout.Widget;

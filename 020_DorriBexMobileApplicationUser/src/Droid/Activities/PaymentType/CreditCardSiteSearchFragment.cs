@@ -1,3 +1,4 @@
+using Android.Views;
 using Android.Content.PM;
 using Android.Gms.Location;
 using Android.Text;

@@ -1,3 +1,4 @@
+using Android.Views;
 using AndroidX.CardView.Widget;
 using AndroidX.ConstraintLayout.Widget;
 using DorriBex.Mobile.Application.User.Common.Enumerations;

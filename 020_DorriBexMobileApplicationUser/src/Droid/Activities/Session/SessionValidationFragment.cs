@@ -1,5 +1,4 @@
 using Android.Content.PM;
-using Android.Hardware;
 using Android.Views;
 using Android.Widget;
 using AndroidX.ConstraintLayout.Widget;
