@@ -11,42 +11,27 @@ namespace Firebase
 {
     public sealed class FirebaseOptions : Java.Lang.Object
     {
-        public string ApiKey { get; private init; }
         public string ProjectId { get; private init; }
-        public string ApplicationId { get; private init; }
-        public string DatabaseUrl { get; private init; }
-        public string GcmSenderId { get; private init; }
-        public string StorageBucket { get; private init; }
 
         public sealed class Builder : Java.Lang.Object
         {
-            private string _apiKey, _projectId, _applicationId, _databaseUrl, _gcmSenderId, _storageBucket;
-            public Builder SetApiKey(string value) { _apiKey = value; return this; }
+            private string _projectId;
+            public Builder SetApiKey(string value) => this;
             public Builder SetProjectId(string value) { _projectId = value; return this; }
-            public Builder SetApplicationId(string value) { _applicationId = value; return this; }
-            public Builder SetDatabaseUrl(string value) { _databaseUrl = value; return this; }
-            public Builder SetGcmSenderId(string value) { _gcmSenderId = value; return this; }
-            public Builder SetStorageBucket(string value) { _storageBucket = value; return this; }
-
-            public FirebaseOptions Build() => new FirebaseOptions
-            {
-                ApiKey = _apiKey, ProjectId = _projectId, ApplicationId = _applicationId,
-                DatabaseUrl = _databaseUrl, GcmSenderId = _gcmSenderId, StorageBucket = _storageBucket,
-            };
+            public Builder SetApplicationId(string value) => this;
+            public Builder SetDatabaseUrl(string value) => this;
+            public Builder SetGcmSenderId(string value) => this;
+            public Builder SetStorageBucket(string value) => this;
+            public FirebaseOptions Build() => new FirebaseOptions { ProjectId = _projectId };
         }
     }
 
     public sealed class FirebaseApp : Java.Lang.Object
     {
-        private FirebaseApp(FirebaseOptions options) { Options = options; }
-
-        public static FirebaseApp Instance { get; private set; }
-        public FirebaseOptions Options { get; }
-
         public static FirebaseApp InitializeApp(Context context, FirebaseOptions options)
         {
             Log.Info("FirebaseApp", $"initialised for project {options.ProjectId}");
-            return Instance = new FirebaseApp(options);
+            return new FirebaseApp();
         }
     }
 }

@@ -52,15 +52,10 @@ namespace Android.Gms.Location
 
         public static LocationRequest Create() => new LocationRequest();
 
-        public long Interval { get; private set; } = 3600000;
-        public long FastestInterval { get; private set; } = 600000;
-        public int NumUpdates { get; private set; } = int.MaxValue;
-        public int Priority { get; private set; } = 102;
-
-        public LocationRequest SetInterval(long millis) { Interval = millis; return this; }
-        public LocationRequest SetFastestInterval(long millis) { FastestInterval = millis; return this; }
-        public LocationRequest SetNumUpdates(int numUpdates) { NumUpdates = numUpdates; return this; }
-        public LocationRequest SetPriority(int priority) { Priority = priority; return this; }
+        public LocationRequest SetInterval(long millis) => this;
+        public LocationRequest SetFastestInterval(long millis) => this;
+        public LocationRequest SetNumUpdates(int numUpdates) => this;
+        public LocationRequest SetPriority(int priority) => this;
     }
 
     public class LocationResult : Java.Lang.Object

@@ -28,29 +28,22 @@ namespace Android.Gms.Wallet
 
         public sealed class WalletOptions : Java.Lang.Object
         {
-            public int Environment { get; private init; }
-
             public sealed class Builder : Java.Lang.Object
             {
-                private int _environment = WalletConstants.EnvironmentProduction;
-                public Builder SetEnvironment(int environment) { _environment = environment; return this; }
-                public WalletOptions Build() => new WalletOptions { Environment = _environment };
+                public Builder SetEnvironment(int environment) => this;
+                public WalletOptions Build() => new WalletOptions();
             }
         }
     }
 
     public sealed class IsReadyToPayRequest : Java.Lang.Object
     {
-        private IsReadyToPayRequest(string json) { Json = json; }
-        public string Json { get; }
-        public static IsReadyToPayRequest FromJson(string json) => new IsReadyToPayRequest(json);
+        public static IsReadyToPayRequest FromJson(string json) => new IsReadyToPayRequest();
     }
 
     public sealed class PaymentDataRequest : Java.Lang.Object
     {
-        private PaymentDataRequest(string json) { Json = json; }
-        public string Json { get; }
-        public static PaymentDataRequest FromJson(string json) => new PaymentDataRequest(json);
+        public static PaymentDataRequest FromJson(string json) => new PaymentDataRequest();
     }
 
     public sealed class PaymentData : Java.Lang.Object
