@@ -30,6 +30,7 @@ using DorriBex.Mobile.CommonLib.Droid.Extensions;
 using DorriBex.Mobile.CommonLib.Enumerations;
 using DorriBex.Mobile.CommonLib.Interfaces;
 using Console = System.Console;
+using Resource = DorriBex.Mobile.Application.User.Droid.Resource;
 
 namespace DorriBex.Mobile.Application.User.Common.Services;
 

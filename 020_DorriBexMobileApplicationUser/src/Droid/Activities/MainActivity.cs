@@ -542,7 +542,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities
                 c.AddItem(_localisationRepository.AppInfo_DorriBexId, _settingsRepository.User_DorriBexId_Formatted);
                 // The format puts the time and a trailing space before the zone id, for example
                 // "14:05 Europe/London".
-                c.AddItem(_localisationRepository.AppInfo_CurrentTimeLabel, $"{System.DateTime.Now:HH:mm }{localTimeZone}");
+                c.AddItem(_localisationRepository.AppInfo_CurrentTimeLabel, $"{System.DateTime.Now:HH:mm} {localTimeZone}");
                 c.AddItem(_localisationRepository.AppInfo_AppVersionLabel, _appContext.Version);
                 c.AddItem(_localisationRepository.AppInfo_SystemVersionLabel, $"{_appContext.SystemVersion} ({_appContext.APILevel})");
                 c.AddItem(_localisationRepository.AppInfo_DeviceDetailsLabel, "Android " + _appContext.DeviceDetails);

@@ -14,12 +14,12 @@ namespace DorriBex.Mobile.Application.User.Droid.Interfaces
         void Pop();
         T PushView<T>(bool animated) where T : FragmentBase, new();
         /// <summary>
-        /// initialise is run on the new fragment instance.
+        /// onInitialise is run on the new fragment instance.
         /// </summary>
-        T PushView<T>(bool animated, Action<T> initialise) where T : FragmentBase, new();
+        T PushView<T>(bool isBalloon = true, Action<T> onInitialise = null) where T : FragmentBase, new();
         T PushRootView<T>(bool animated) where T : FragmentBase, new();
         T PushRootView<T>(bool animated, Action<T> initialise) where T : FragmentBase, new();
-        T PopupView<T>(bool animated, Action<T> initialise) where T : DialogFragmentBase, new();
+        T PopupView<T>(bool isBalloon = true, Action<T> onInitialise = null) where T : DialogFragmentBase, new();
         bool PopTo<T>(bool animated) where T : FragmentBase, new();
         /// <summary>
         /// pushIfNotInStack pushes the view when it is not already on the stack; the return value

@@ -365,7 +365,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.PaymentType
 							_navigationProvider?.Pop();
 							if (_siteCreditCard)
 							{
-								_navigationProvider?.PushView<CreditCardDetailFragment>(animated: true, delegate(CreditCardDetailFragment x)
+								_navigationProvider?.PushView<CreditCardDetailFragment>(true, delegate(CreditCardDetailFragment x)
 								{
 									x.Initialise(httpCallMobileResult.Response.CardGuid, _siteCreditCard);
 								});

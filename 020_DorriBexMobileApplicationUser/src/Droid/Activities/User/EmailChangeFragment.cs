@@ -12,6 +12,7 @@ using DorriBex.Mobile.CommonLib.Droid.Extensions;
 using InjectAttribute = DorriBex.Mobile.CommonLib.Attributes.InjectAttribute;
 using DorriBex.Mobile.Application.User.Common.Utilities;
 using PageEnum = DorriBex.Mobile.Application.User.Common.Enumerations.PageEnum;
+using Constants = DorriBex.Mobile.Application.User.Common.Constants;
 
 namespace DorriBex.Mobile.Application.User.Droid.Activities.User;
 
