@@ -43,7 +43,7 @@ namespace DorriBex.Mobile.CommonLib.Droid.Extensions
       return color;
     }
 
-    public static uint ColorIntFromHtml(this string colorString)
+    public static int ColorIntFromHtml(this string colorString)
     {
       if (colorString.StartsWith("#"))
       {
@@ -58,7 +58,7 @@ namespace DorriBex.Mobile.CommonLib.Droid.Extensions
         color |= 0xFF000000;   // Make it opaque if not specified
       }
 
-      return color;
+      return unchecked((int)color);
     }
   }
 }
