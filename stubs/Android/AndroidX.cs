@@ -26,7 +26,13 @@ namespace AndroidX.RecyclerView.Widget
 
         public LayoutManager GetLayoutManager() => _layoutManager;
         private LayoutManager _layoutManager;
-        public void SetLayoutManager(LayoutManager layout) => _layoutManager = layout;
+        public void SetLayoutManager(LayoutManager layout)
+        {
+            _layoutManager = layout;
+            if (layout != null) layout.RecyclerView = this;
+        }
+
+        public void SetItemAnimator(ItemAnimator animator) { }
         public void AddItemDecoration(ItemDecoration decor) { }
         public bool HasFixedSize { get; set; }
         public void SetHasFixedSize(bool hasFixedSize) => HasFixedSize = hasFixedSize;
@@ -130,7 +136,17 @@ namespace AndroidX.RecyclerView.Widget
             public int LayoutPosition => Position;
         }
 
+        /// <summary>Lays out the recycler view's children: all items are shown, so child i is item i.</summary>
         public abstract class LayoutManager : Java.Lang.Object
+        {
+            internal RecyclerView RecyclerView;
+
+            public View GetChildAt(int index) => RecyclerView?.GetChildAt(index);
+            public int ChildCount => RecyclerView?.ChildCount ?? 0;
+            public virtual void ScrollToPosition(int position) { }
+        }
+
+        public abstract class ItemAnimator : Java.Lang.Object
         {
         }
 
@@ -146,6 +162,10 @@ namespace AndroidX.RecyclerView.Widget
 
         public LinearLayoutManager(Context context) { }
         public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { }
+    }
+
+    public class DefaultItemAnimator : RecyclerView.ItemAnimator
+    {
     }
 
     public class DividerItemDecoration : RecyclerView.ItemDecoration
@@ -187,6 +207,12 @@ namespace AndroidX.SwipeRefreshLayout.Widget
 
 namespace AndroidX.Core.Content
 {
+    /// <summary>A file's content: URI is content://authority followed by the file's path on this machine.</summary>
+    public static class FileProvider
+    {
+        public static Android.Net.Uri GetUriForFile(Context context, string authority, Java.IO.File file) => Android.Net.Uri.Parse($"content://{authority}{file.AbsolutePath}");
+    }
+
     public static class ContextCompat
     {
         public static Java.IO.File GetDataDir(Context context) => context.DataDir;
@@ -231,7 +257,31 @@ namespace AndroidX.ConstraintLayout.Widget
         public ConstraintLayout(Context context) : base(context) { }
         public ConstraintLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public ConstraintLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        public ConstraintLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
         protected ConstraintLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+    }
+}
+
+namespace AndroidX.ConstraintLayout.Widget
+{
+    [Register("androidx/constraintlayout/widget/Barrier")]
+    public class Barrier : View
+    {
+        public Barrier(Context context) : base(context) { }
+        public Barrier(Context context, IAttributeSet attrs) : base(context, attrs) { }
+    }
+
+    /// <summary>Constraints between a layout's children; views are not positioned here, so applying changes nothing.</summary>
+    public class ConstraintSet : Java.Lang.Object
+    {
+        public const int Left = 1;
+        public const int Right = 2;
+        public const int Top = 3;
+        public const int Bottom = 4;
+
+        public void Clone(ConstraintLayout constraintLayout) { }
+        public void Connect(int startID, int startSide, int endID, int endSide, int margin) { }
+        public void ApplyTo(ConstraintLayout constraintLayout) { }
     }
 }
 
@@ -261,6 +311,9 @@ namespace AndroidX.DrawerLayout.Widget
         public void RemoveDrawerListener(IDrawerListener listener) => _listeners.Remove(listener);
 
         public bool IsDrawerOpen(int gravity) => IsOpen;
+        public bool IsDrawerOpen(View drawer) => IsOpen;
+        public void OpenDrawer(View drawer) => OpenDrawer(0);
+        public void CloseDrawer(View drawer) => CloseDrawer(0);
 
         public void OpenDrawer(int gravity)
         {
@@ -378,7 +431,11 @@ namespace AndroidX.Fragment.App
         internal int State;
         internal int ContainerId;
 
+        internal FragmentManager Children;
+
         public Bundle Arguments { get; set; }
+        /// <summary>Fragments inside this one: their containers are in its view; they follow its lifecycle.</summary>
+        public FragmentManager ChildFragmentManager => Children ??= new FragmentManager(null, this);
         public FragmentActivity Activity { get; internal set; }
         public Context Context => Activity;
         public View View { get; internal set; }
@@ -480,12 +537,15 @@ namespace AndroidX.Fragment.App
 
     public class FragmentManager : Java.Lang.Object
     {
-        private readonly FragmentActivity _activity;
+        private readonly FragmentActivity _owner;
+        private readonly Fragment _parent;
         private readonly List<Fragment> _added = new();
         private readonly List<(string name, List<(bool add, Fragment fragment)> ops)> _backStack = new();
         private int _state;
 
-        internal FragmentManager(FragmentActivity activity) { _activity = activity; }
+        internal FragmentManager(FragmentActivity activity, Fragment parent = null) { _owner = activity; _parent = parent; }
+
+        private FragmentActivity _activity => _parent?.Activity ?? _owner;
 
         public IList<Fragment> Fragments => _added.ToList();
         public int BackStackEntryCount => _backStack.Count;
@@ -545,7 +605,7 @@ namespace AndroidX.Fragment.App
             fragment.ParentFragmentManager = this;
             fragment.Activity = _activity;
             _added.Add(fragment);
-            Move(fragment, _state);
+            Move(fragment, _parent?.State ?? _state);
         }
 
         /// <summary>A fragment kept on the back stack loses its view only; otherwise it is destroyed and detached.</summary>
@@ -564,6 +624,7 @@ namespace AndroidX.Fragment.App
 
         private void Move(Fragment f, int level)
         {
+            if (level < f.State) f.Children?.MoveAll(level);
             while (f.State < level)
             {
                 switch (f.State)
@@ -603,11 +664,12 @@ namespace AndroidX.Fragment.App
                 }
                 f.State--;
             }
+            if (f.State >= 2) f.Children?.MoveAll(f.State);
         }
 
         private void CreateView(Fragment f)
         {
-            var container = f.ContainerId != 0 ? _activity.FindViewById(f.ContainerId) as ViewGroup : null;
+            var container = f.ContainerId == 0 ? null : (_parent != null ? _parent.View?.FindViewById(f.ContainerId) : _activity.FindViewById(f.ContainerId)) as ViewGroup;
             if (f.ContainerId != 0 && container == null)
                 throw new InvalidOperationException($"No view found for id 0x{f.ContainerId:x8} for fragment {f.GetType().Name}");
             if (f is DialogFragment { ShowsDialog: true } dialogFragment)

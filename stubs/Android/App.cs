@@ -112,6 +112,15 @@ namespace Android.App
 
         public virtual void Finish() => Host.Finish(this);
 
+        /// <summary>Finishes this activity and those below it.</summary>
+        public void FinishAffinity()
+        {
+            foreach (var activity in Host.Activities.TakeWhile(a => a != this)) activity.Finish();
+            Finish();
+        }
+
+        public bool RequestWindowFeature(WindowFeatures featureId) => true;
+
         public void SetResult(Result resultCode) => SetResult(resultCode, null);
 
         public void SetResult(Result resultCode, Intent data)
@@ -356,7 +365,7 @@ namespace Android.App
         public Android.Content.PM.ScreenOrientation ScreenOrientation { get; set; }
         public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
         public Android.Views.SoftInput WindowSoftInputMode { get; set; }
-        public int Icon { get; set; }
+        public string Icon { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -379,6 +388,20 @@ namespace Android.App
         public string Permission { get; set; }
     }
 
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class IntentFilterAttribute : Attribute
+    {
+        public IntentFilterAttribute(string[] actions) { Actions = actions; }
+        public string[] Actions { get; }
+        public string[] Categories { get; set; }
+        public string DataScheme { get; set; }
+        public string DataHost { get; set; }
+        public string DataPathPrefix { get; set; }
+        public string[] DataSchemes { get; set; }
+        public bool AutoVerify { get; set; }
+        public int Priority { get; set; }
+    }
+
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = true)]
     public sealed class MetaDataAttribute : Attribute
     {
@@ -398,21 +421,6 @@ namespace Android.Content
         public bool Exported { get; set; }
         public string Name { get; set; }
     }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class IntentFilterAttribute : Attribute
-    {
-        public IntentFilterAttribute(string[] actions) { Actions = actions; }
-        public string[] Actions { get; }
-        public string[] Categories { get; set; }
-        public string DataScheme { get; set; }
-        public string DataHost { get; set; }
-        public string DataPathPrefix { get; set; }
-        public string[] DataSchemes { get; set; }
-        public bool AutoVerify { get; set; }
-        public int Priority { get; set; }
-    }
-
 }
 
 namespace Android.Content.PM
@@ -441,5 +449,27 @@ namespace Android.Content.PM
         KeyboardHidden = 32,
         Locale = 4,
         UiMode = 512,
+    }
+}
+
+namespace Android.App
+{
+    public enum Importance
+    {
+        Foreground = 100,
+        Visible = 200,
+        Cached = 400,
+    }
+
+    /// <summary>The app's process: foreground while an activity is resumed, visible while one is started.</summary>
+    public class ActivityManager : Java.Lang.Object
+    {
+        public static void GetMyMemoryState(RunningAppProcessInfo outState) =>
+            outState.Importance = Host.Current?.State switch { 3 => Importance.Foreground, 2 => Importance.Visible, _ => Importance.Cached };
+
+        public class RunningAppProcessInfo : Java.Lang.Object
+        {
+            public Importance Importance { get; set; }
+        }
     }
 }

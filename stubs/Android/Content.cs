@@ -45,6 +45,7 @@ namespace Android.Content
         public virtual string PackageName => Host.PackageName;
         public virtual Resources Resources => Resources.System;
         public virtual ContentResolver ContentResolver { get; } = new();
+        public virtual Android.Content.PM.PackageManager PackageManager { get; } = new();
 
         public virtual Java.IO.File DataDir => Host.Folder("data");
         public virtual Java.IO.File FilesDir => Host.Folder("data/files");
@@ -98,6 +99,7 @@ namespace Android.Content
         public Intent(Intent other)
         {
             Action = other.Action;
+            Categories = other.Categories;
             ComponentType = other.ComponentType;
             Flags = other.Flags;
             if (other.Extras != null) _extras = new Bundle(other.Extras);
@@ -111,6 +113,8 @@ namespace Android.Content
         public ActivityFlags Flags { get; set; }
         public Android.Net.Uri Data { get; set; }
         public string Type { get; set; }
+        /// <summary>The categories, or null when there are none (as Android gives them).</summary>
+        public ICollection<string> Categories { get; set; }
 
         /// <summary>A chooser: the host shows the intent it wraps (extra "android.intent.extra.INTENT").</summary>
         public static Intent CreateChooser(Intent target, string title) =>
@@ -298,8 +302,36 @@ namespace Android.Content
     }
 }
 
+namespace Android
+{
+    public static class Manifest
+    {
+        public static class Permission
+        {
+            public const string AccessFineLocation = "android.permission.ACCESS_FINE_LOCATION";
+            public const string BluetoothAdvertise = "android.permission.BLUETOOTH_ADVERTISE";
+            public const string BluetoothConnect = "android.permission.BLUETOOTH_CONNECT";
+            public const string BluetoothScan = "android.permission.BLUETOOTH_SCAN";
+            public const string Camera = "android.permission.CAMERA";
+        }
+    }
+}
+
 namespace Android.Content.PM
 {
+    /// <summary>The installed app: its version is $DORRIBEX_ANDROID_VERSION (default 1.0), version code 1.</summary>
+    public class PackageManager : Java.Lang.Object
+    {
+        public PackageInfo GetPackageInfo(string packageName, int flags) => packageName == Host.PackageName ? new PackageInfo() : null;
+    }
+
+    public class PackageInfo : Java.Lang.Object
+    {
+        public string VersionName => Environment.GetEnvironmentVariable("DORRIBEX_ANDROID_VERSION") is { Length: > 0 } v ? v : "1.0";
+        public long LongVersionCode => 1;
+        public int VersionCode => 1;
+    }
+
     public enum Permission
     {
         Granted = 0,

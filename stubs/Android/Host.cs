@@ -111,6 +111,17 @@ namespace Android.App
             return Current;
         }
 
+        /// <summary>The app's process is killed: "[process] killed"; the activities are dropped without their lifecycle.</summary>
+        internal static void Kill()
+        {
+            Report("process", "killed");
+            lock (_stack)
+            {
+                foreach (var activity in _stack) activity.State = -1;
+                _stack.Clear();
+            }
+        }
+
         /// <summary>Presses back (the top activity's OnKeyDown, by default OnBackPressed) and waits until the UI thread is idle.</summary>
         public static void Back()
         {

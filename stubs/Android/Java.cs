@@ -26,6 +26,15 @@ namespace Java.Lang
         int Length();
     }
 
+    public sealed class String : Object, ICharSequence
+    {
+        private readonly string _value;
+        public String(string value) { _value = value ?? ""; }
+        public char CharAt(int index) => _value[index];
+        public int Length() => _value.Length;
+        public override string ToString() => _value;
+    }
+
     /// <summary>Java's boxed boolean and float, as bindings hand them over.</summary>
     public sealed class Boolean : Object
     {
@@ -107,6 +116,14 @@ namespace Java.Util
     public sealed class Locale : Java.Lang.Object
     {
         public Locale(string language, string country = "") { Language = language; Country = country; }
+
+        public static Locale GetDefault(Category category) => Default;
+
+        public enum Category
+        {
+            Display = 0,
+            Format = 1,
+        }
 
         public static Locale Default
         {

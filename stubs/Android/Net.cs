@@ -25,7 +25,8 @@ namespace Android.Net
         public static Uri Parse(string uriString) => new Uri(uriString);
         public string Scheme => _text.Split(':')[0];
         public string Host => System.Uri.TryCreate(_text, UriKind.Absolute, out var u) ? u.Host : null;
-        public string Path => System.Uri.TryCreate(_text, UriKind.Absolute, out var u) ? u.AbsolutePath : null;
+        public string Path => System.Uri.TryCreate(_text, UriKind.Absolute, out var u) ? System.Uri.UnescapeDataString(u.AbsolutePath) : null;
+        public IList<string> PathSegments => Path?.Split('/', StringSplitOptions.RemoveEmptyEntries) ?? [];
         public string GetQueryParameter(string key) =>
             System.Uri.TryCreate(_text, UriKind.Absolute, out var u) ? System.Web.HttpUtility.ParseQueryString(u.Query)[key] : null;
         public override string ToString() => _text;

@@ -208,6 +208,7 @@ namespace Android.OS
         public static string Model => "stand-in";
         public static string Brand => "DorriBex";
         public static string Device => "stand-in";
+        public static string Hardware => "stand-in";
 
         public static class VERSION
         {
@@ -215,6 +216,14 @@ namespace Android.OS
                 (BuildVersionCodes)(int.TryParse(Environment.GetEnvironmentVariable("DORRIBEX_ANDROID_SDK"), out var sdk) ? sdk : 34);
             public static string Release => ((int)SdkInt - 20).ToString();
         }
+    }
+
+    public static class Process
+    {
+        public static int MyPid() => Environment.ProcessId;
+
+        /// <summary>Killing the app's own process: the host drops its activities at once (no lifecycle runs).</summary>
+        public static void KillProcess(int pid) => Android.App.Host.Kill();
     }
 
     public sealed class ParcelUuid : Java.Lang.Object

@@ -42,6 +42,7 @@ namespace Android.Views
         public virtual bool Enabled { get; set; } = true;
         public virtual bool Selected { get; set; }
         public bool Clickable { get; set; } = true;
+        public bool LongClickable { get; set; } = true;
         public bool Focusable { get; set; } = true;
         public float Alpha { get; set; } = 1f;
         public int Width { get; set; }
@@ -156,6 +157,14 @@ namespace Android.Views
         public void SetBackgroundResource(int resId) { }
         public void SetPadding(int left, int top, int right, int bottom) { PaddingLeft = left; PaddingTop = top; PaddingRight = right; PaddingBottom = bottom; }
         public void Invalidate() { }
+        public void BringToFront() { }
+
+        private static int _nextId = 1;
+
+        /// <summary>An id no resource uses (below 0x01000000, as Android generates them).</summary>
+        public static int GenerateViewId() => Interlocked.Increment(ref _nextId);
+
+        public static View Inflate(Context context, int resource, ViewGroup root) => LayoutInflater.From(context).Inflate(resource, root);
         public void GetWindowVisibleDisplayFrame(Rect outRect) => outRect.Set(0, 0, RootView.Width, RootView.Height);
         public void GetLocationOnScreen(int[] location) { location[0] = 0; location[1] = 0; }
         public void GetLocationInWindow(int[] location) { location[0] = 0; location[1] = 0; }
@@ -273,6 +282,11 @@ namespace Android.Views
         public void AddFlags(WindowManagerFlags flags) { }
         public void ClearFlags(WindowManagerFlags flags) { }
         public void SetStatusBarColor(Color color) { }
+    }
+
+    public enum WindowFeatures
+    {
+        NoTitle = 1,
     }
 
     [Flags]
@@ -447,6 +461,19 @@ namespace Android.Util
         string GetAttributeValue(string namespaceUri, string name);
     }
 
+    public enum ComplexUnitType
+    {
+        Px = 0,
+        Dip = 1,
+        Sp = 2,
+    }
+
+    public static class TypedValue
+    {
+        public static float ApplyDimension(ComplexUnitType unit, float value, Android.Content.Res.DisplayMetrics metrics) =>
+            unit == ComplexUnitType.Px ? value : value * metrics.Density;
+    }
+
     public enum LogPriority
     {
         Verbose = 2,
@@ -547,13 +574,42 @@ namespace Android.Text
         ClassText = 1,
         ClassNumber = 2,
         ClassPhone = 3,
+        ClassDatetime = 4,
+        Null = 0,
+        NumberFlagDecimal = 8192,
         TextVariationEmailAddress = 32,
         TextVariationPassword = 128,
     }
 }
 
+namespace Android.Text
+{
+    public enum FromHtmlOptions
+    {
+        ModeLegacy = 0,
+        ModeCompact = 63,
+    }
+
+    /// <summary>HTML to text: tags are dropped, line breaks and paragraphs become new lines, entities are decoded.</summary>
+    public static class Html
+    {
+        public static Java.Lang.ICharSequence FromHtml(string source, FromHtmlOptions flags)
+        {
+            var text = System.Text.RegularExpressions.Regex.Replace(source ?? "", @"<br\s*/?>|</p>", "\n", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            text = System.Text.RegularExpressions.Regex.Replace(text, "<[^>]*>", "");
+            return new Java.Lang.String(System.Net.WebUtility.HtmlDecode(text).Trim());
+        }
+    }
+}
+
 namespace Android.Text.Method
 {
+    /// <summary>Makes a text view's links tappable; nothing is tapped here.</summary>
+    public class LinkMovementMethod : Java.Lang.Object
+    {
+        public static LinkMovementMethod Instance { get; } = new();
+    }
+
     /// <summary>Marks a text view's transformation (e.g. password dots); it changes nothing here.</summary>
     public class PasswordTransformationMethod : Java.Lang.Object
     {

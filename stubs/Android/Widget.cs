@@ -47,6 +47,16 @@ namespace Android.Widget
         public InputTypes InputType { get; set; }
 
         public void SetText(string text, BufferType type) => Text = text;
+        public void SetText(Java.Lang.ICharSequence text, BufferType type) => Text = text?.ToString();
+
+        /// <summary>The text as a char sequence (e.g. Html.FromHtml's); it is kept as its plain text.</summary>
+        public Java.Lang.ICharSequence TextFormatted
+        {
+            get => new Java.Lang.String(Text);
+            set => Text = value?.ToString();
+        }
+
+        public Android.Text.Method.LinkMovementMethod MovementMethod { get; set; }
         public void SetText(int resId) => Text = Resources.GetString(resId);
         public void SetTextColor(Color color) => CurrentTextColor = color.ToArgb();
         public void SetTextSize(ComplexUnitType unit, float size) { }
@@ -69,17 +79,12 @@ namespace Android.Widget
         public string Editable { get; }
     }
 
-    public enum ComplexUnitType
-    {
-        Px = 0,
-        Dip = 1,
-        Sp = 2,
-    }
-
     public class EditText : TextView
     {
         public EditText(Context context) : base(context) { }
         public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public EditText(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        public EditText(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
         protected EditText(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public int SelectionStart { get; private set; }
@@ -198,10 +203,14 @@ namespace Android.Widget
         public ImageView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
         protected ImageView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        /// <summary>The drawable resource shown, 0 for none.</summary>
+        /// <summary>What is shown: a drawable resource (0 for none), a bitmap or an image's Uri; setting one clears the others.</summary>
         public int ImageResource { get; private set; }
+        public Bitmap ImageBitmap { get; private set; }
+        public Android.Net.Uri ImageUri { get; private set; }
 
-        public void SetImageResource(int resId) => ImageResource = resId;
+        public void SetImageResource(int resId) => (ImageResource, ImageBitmap, ImageUri) = (resId, null, null);
+        public void SetImageBitmap(Bitmap bm) => (ImageResource, ImageBitmap, ImageUri) = (0, bm, null);
+        public void SetImageURI(Android.Net.Uri uri) => (ImageResource, ImageBitmap, ImageUri) = (0, null, uri);
     }
 
     public class ImageButton : ImageView
