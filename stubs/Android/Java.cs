@@ -11,7 +11,7 @@ namespace Java.Lang
         void Run();
     }
 
-    public class Object : IDisposable
+    public class Object : IJavaObject
     {
         public Object() { }
         public Object(IntPtr handle, JniHandleOwnership transfer) { }

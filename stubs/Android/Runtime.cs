@@ -49,4 +49,11 @@ namespace Android.Runtime
     {
         IntPtr Handle { get; }
     }
+
+    public static class Extensions
+    {
+        /// <summary>A cast between bound types: null stays null; an object of another type throws.</summary>
+        public static TResult JavaCast<TResult>(this IJavaObject instance) where TResult : class, IJavaObject =>
+            instance == null ? null : instance as TResult ?? throw new InvalidCastException($"{instance.GetType().Name} is not {typeof(TResult).Name}");
+    }
 }
