@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Timers;
 using Timer = System.Timers.Timer;
+using Barrier = AndroidX.ConstraintLayout.Widget.Barrier;
 using Android.Views;
 using Android.Widget;
 using AndroidX.ConstraintLayout.Widget;

@@ -18,6 +18,7 @@ using DorriBex.Mobile.Application.User.Droid.Activities.Base;
 using DorriBex.Mobile.Application.User.Droid.Adapters;
 using DorriBex.Mobile.Application.User.Droid.Interfaces;
 using DorriBex.Mobile.CommonLib.Attributes;
+using DorriBex.Mobile.CommonLib.Droid.Extensions;
 using DorriBex.Mobile.CommonLib.Interfaces;
 using DorriBex.Mobile.CommonLib.Timers;
 
