@@ -17,5 +17,7 @@ public static class LoggingFactory
         services.AddSingleton<IDetectionLogger>(new Logging.Logger(baseLogger, "DetectionLogger"));
         services.AddSingleton<IGeneralLogger>(new Logging.Logger(baseLogger, "GeneralLogger"));
         services.AddSingleton<ISyncLogger>(new Logging.Logger(baseLogger, "SyncLogger"));
+        // Screens that inject a plain ILogger get the general one.
+        services.AddSingleton<Microsoft.Extensions.Logging.ILogger>(x => x.GetRequiredService<IGeneralLogger>());
     }
 }
