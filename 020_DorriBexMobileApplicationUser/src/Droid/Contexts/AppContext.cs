@@ -23,7 +23,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Contexts
 	[RegisterSingleton<IAppContextBase>]
 	[RegisterSingleton<IAppState>]
 	[RegisterSingleton<IPlatformDetails>]
-	public class AppContext : IAppContext, IAppState, IPlatformDetails
+	public class AppContext : IAppContext, IAppState, IPlatformDetails, IAutoInitialise
 	{
 		private readonly ISettingsRepository _settingsRepository;
 		private readonly IServiceProvider _serviceProvider;
