@@ -22,7 +22,7 @@ namespace DorriBex.Mobile.Application.User.Droid.HardwareControllers
 	/// </summary>
 	[RegisterSingleton<INativeLocationServicesController>]
 	[RegisterSingleton<ILocationServicesController>]
-	public class LocationServicesController : INativeLocationServicesController
+	public class LocationServicesController : INativeLocationServicesController, IAutoInitialise
 	{
 		private readonly IGeneralLogger _generalLogger;
 		private readonly ITopicPublisher _topicPublisher;
