@@ -1,6 +1,6 @@
 // Stand-in for the AndroidX libraries: RecyclerView (an adapter's items are all bound and shown as children),
 // SwipeRefreshLayout, Fragment (FragmentActivity, FragmentManager transactions with a back stack,
-// DialogFragment), AppCompat, DrawerLayout, ConstraintLayout, CardView and AndroidX.Core. Views carry their
+// DialogFragment, child fragments), AppCompat, DrawerLayout, ConstraintLayout, CardView and AndroidX.Core. Views carry their
 // Java names in [Register] so the layout inflater finds them.
 using Android.App;
 using Android.Content;

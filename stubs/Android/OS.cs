@@ -1,4 +1,4 @@
-// Stand-in for Android.OS: bundles, the main looper and handlers, Build, ParcelUuid. The main looper is ONE UI
+// Stand-in for Android.OS: bundles, the main looper and handlers, Build, Process, ParcelUuid. The main looper is ONE UI
 // thread that the host drives: a dedicated thread with a queue (Android.App.Host waits on it until idle).
 using System.Collections.Concurrent;
 using System.Reflection;

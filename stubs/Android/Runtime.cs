@@ -1,5 +1,6 @@
 // Stand-in for Android.Runtime (.NET for Android's binding runtime): the attributes and enums the bindings
-// carry. They are plain: [Register] names the Java class a type stands for (the layout inflater reads it).
+// carry, JavaCast, and AndroidEnvironment, which raises what the UI thread leaves uncaught. They are plain:
+// [Register] names the Java class a type stands for (the layout inflater reads it).
 namespace Android.Runtime
 {
     public enum JniHandleOwnership
