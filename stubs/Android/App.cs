@@ -231,7 +231,12 @@ namespace Android.App
             Dismiss();
         }
 
-        protected virtual string Describe() => Title ?? "";
+        /// <summary>The title, then the texts its content view shows ("'text'").</summary>
+        protected virtual string Describe() => string.Join(" ", new[] { Title }.Concat(Texts(Window.DecorView)).Where(s => !string.IsNullOrEmpty(s)));
+
+        private static IEnumerable<string> Texts(View view) =>
+            view.Visibility != ViewStates.Visible ? [] : view is TextView t ? [t.Text == "" ? null : $"'{t.Text}'"]
+            : view is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => Texts(g.GetChildAt(i))) : [];
     }
 
     /// <summary>A dialog with a title, message, up to three buttons or a list of items.</summary>
@@ -278,6 +283,7 @@ namespace Android.App
         protected override string Describe()
         {
             var text = string.Join(": ", new[] { Title, Message }.Where(s => !string.IsNullOrEmpty(s)));
+            if (((ViewGroup)Window.DecorView).ChildCount > 0) text = base.Describe();
             foreach (var (_, button) in _buttons.OrderBy(b => -b.Key)) text += $" [{button.Text}]";
             if (_items != null) text += " " + string.Join(" ", _items.Select((item, i) => $"{i}) {item}"));
             return text;
