@@ -133,7 +133,8 @@ namespace Android.App
         {
             if (intent.ComponentType == null)
             {
-                Report("activity", $"outside the app: {intent.Action} {intent.Type} {intent.Data}".TrimEnd());
+                var shown = intent.Extras?.Get("android.intent.extra.INTENT") as Intent ?? intent; // a chooser shows what it offers
+                Report("activity", $"outside the app: {shown.Action} {shown.Type} {shown.Data}".TrimEnd());
                 lock (_requests) _requests.Add((intent, requestCode >= 0 ? from : null, requestCode));
                 return;
             }
