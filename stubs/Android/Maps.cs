@@ -288,11 +288,10 @@ namespace Android.Gms.Maps.Model
             (Position, Title, Icon) = (options.Position, options.Title, options.Icon);
         }
 
-        public LatLng Position { get; set; }
-        public string Title { get; set; }
+        public LatLng Position { get; }
+        public string Title { get; }
         public BitmapDescriptor Icon { get; private set; }
         public object Tag { get; set; }
-        public bool Visible { get; set; } = true;
 
         public void SetIcon(BitmapDescriptor icon) => Icon = icon;
         public void ShowInfoWindow() => Map?.ShowInfoWindow(this);
@@ -324,7 +323,7 @@ namespace Android.Gms.Maps.Model
             (Points, Color, Width, Clickable) = (options.Points.ToList(), options.Color, options.Width, options.IsClickable);
         }
 
-        public IList<LatLng> Points { get; set; }
+        public IList<LatLng> Points { get; }
         public int Color { get; set; }
         public float Width { get; set; }
         public bool Clickable { get; set; }
@@ -355,7 +354,7 @@ namespace Android.Gms.Maps.Model
                 (options.Points.ToList(), options.StrokeColor, options.StrokeWidth, options.FillColor, options.IsClickable);
         }
 
-        public IList<LatLng> Points { get; set; }
+        public IList<LatLng> Points { get; }
         public int StrokeColor { get; set; }
         public float StrokeWidth { get; set; }
         public int FillColor { get; set; }
