@@ -1,6 +1,6 @@
 // Stand-in for Android.App: Application, Activity (lifecycle methods as Android has them, dispatched to the
 // application's activity lifecycle callbacks from the base methods), Dialog, AlertDialog, ProgressDialog and
-// the manifest attributes. Android.App.Host (Host.cs) does the host's part: it creates activities and runs
+// the manifest attributes, ActivityManager (the process's importance). Android.App.Host (Host.cs) does the host's part: it creates activities and runs
 // their lifecycles. Dialogs appear on the host's output and can be pressed through the host.
 using Android.Content;
 using Android.Content.PM;
@@ -99,7 +99,27 @@ namespace Android.App
         /// <summary>Back: finishes the activity (FragmentActivity pops its back stack first).</summary>
         public virtual void OnBackPressed() => Finish();
 
+        /// <summary>Back pressed on the keyboard: OnBackPressed, as Android does when nothing handles the key.</summary>
+        public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e)
+        {
+            if (keyCode != Keycode.Back) return false;
+            OnBackPressed();
+            return true;
+        }
+
+        public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
+        public void InvalidateOptionsMenu() { }
+
         public virtual void Finish() => Host.Finish(this);
+
+        /// <summary>Finishes this activity and those below it.</summary>
+        public void FinishAffinity()
+        {
+            foreach (var activity in Host.Activities.TakeWhile(a => a != this)) activity.Finish();
+            Finish();
+        }
+
+        public bool RequestWindowFeature(WindowFeatures featureId) => true;
 
         public void SetResult(Result resultCode) => SetResult(resultCode, null);
 
@@ -119,7 +139,7 @@ namespace Android.App
 
         public bool ShouldShowRequestPermissionRationale(string permission) => false;
 
-        public void SetContentView(int layoutResID) => SetContentView(LayoutInflater.Inflate(layoutResID, null));
+        public virtual void SetContentView(int layoutResID) => SetContentView(LayoutInflater.Inflate(layoutResID, null));
 
         public virtual void SetContentView(View view)
         {
@@ -211,7 +231,12 @@ namespace Android.App
             Dismiss();
         }
 
-        protected virtual string Describe() => Title ?? "";
+        /// <summary>The title, then the texts its content view shows ("'text'").</summary>
+        protected virtual string Describe() => string.Join(" ", new[] { Title }.Concat(Texts(Window.DecorView)).Where(s => !string.IsNullOrEmpty(s)));
+
+        private static IEnumerable<string> Texts(View view) =>
+            view.Visibility != ViewStates.Visible ? [] : view is TextView t ? [t.Text == "" ? null : $"'{t.Text}'"]
+            : view is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => Texts(g.GetChildAt(i))) : [];
     }
 
     /// <summary>A dialog with a title, message, up to three buttons or a list of items.</summary>
@@ -244,7 +269,7 @@ namespace Android.App
             Dismiss();
         }
 
-        private void AddButton(DialogButtonType which, string text, EventHandler<DialogClickEventArgs> handler)
+        private protected void AddButton(DialogButtonType which, string text, EventHandler<DialogClickEventArgs> handler)
         {
             var button = new Button(Context) { Text = text };
             button.Click += (_, _) =>
@@ -258,6 +283,7 @@ namespace Android.App
         protected override string Describe()
         {
             var text = string.Join(": ", new[] { Title, Message }.Where(s => !string.IsNullOrEmpty(s)));
+            if (((ViewGroup)Window.DecorView).ChildCount > 0) text = base.Describe();
             foreach (var (_, button) in _buttons.OrderBy(b => -b.Key)) text += $" [{button.Text}]";
             if (_items != null) text += " " + string.Join(" ", _items.Select((item, i) => $"{i}) {item}"));
             return text;
@@ -345,7 +371,7 @@ namespace Android.App
         public Android.Content.PM.ScreenOrientation ScreenOrientation { get; set; }
         public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
         public Android.Views.SoftInput WindowSoftInputMode { get; set; }
-        public int Icon { get; set; }
+        public string Icon { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -368,6 +394,20 @@ namespace Android.App
         public string Permission { get; set; }
     }
 
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class IntentFilterAttribute : Attribute
+    {
+        public IntentFilterAttribute(string[] actions) { Actions = actions; }
+        public string[] Actions { get; }
+        public string[] Categories { get; set; }
+        public string DataScheme { get; set; }
+        public string DataHost { get; set; }
+        public string DataPathPrefix { get; set; }
+        public string[] DataSchemes { get; set; }
+        public bool AutoVerify { get; set; }
+        public int Priority { get; set; }
+    }
+
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = true)]
     public sealed class MetaDataAttribute : Attribute
     {
@@ -387,21 +427,6 @@ namespace Android.Content
         public bool Exported { get; set; }
         public string Name { get; set; }
     }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class IntentFilterAttribute : Attribute
-    {
-        public IntentFilterAttribute(string[] actions) { Actions = actions; }
-        public string[] Actions { get; }
-        public string[] Categories { get; set; }
-        public string DataScheme { get; set; }
-        public string DataHost { get; set; }
-        public string DataPathPrefix { get; set; }
-        public string[] DataSchemes { get; set; }
-        public bool AutoVerify { get; set; }
-        public int Priority { get; set; }
-    }
-
 }
 
 namespace Android.Content.PM
@@ -430,5 +455,27 @@ namespace Android.Content.PM
         KeyboardHidden = 32,
         Locale = 4,
         UiMode = 512,
+    }
+}
+
+namespace Android.App
+{
+    public enum Importance
+    {
+        Foreground = 100,
+        Visible = 200,
+        Cached = 400,
+    }
+
+    /// <summary>The app's process: foreground while an activity is resumed, visible while one is started.</summary>
+    public class ActivityManager : Java.Lang.Object
+    {
+        public static void GetMyMemoryState(RunningAppProcessInfo outState) =>
+            outState.Importance = Host.Current?.State switch { 3 => Importance.Foreground, 2 => Importance.Visible, _ => Importance.Cached };
+
+        public class RunningAppProcessInfo : Java.Lang.Object
+        {
+            public Importance Importance { get; set; }
+        }
     }
 }

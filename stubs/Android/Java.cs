@@ -11,13 +11,43 @@ namespace Java.Lang
         void Run();
     }
 
-    public class Object : IDisposable
+    public class Object : IJavaObject
     {
         public Object() { }
         public Object(IntPtr handle, JniHandleOwnership transfer) { }
         public IntPtr Handle => IntPtr.Zero;
         public void Dispose() { Dispose(true); }
         protected virtual void Dispose(bool disposing) { }
+    }
+
+    public interface ICharSequence
+    {
+        char CharAt(int index);
+        int Length();
+    }
+
+    public sealed class String : Object, ICharSequence
+    {
+        private readonly string _value;
+        public String(string value) { _value = value ?? ""; }
+        public char CharAt(int index) => _value[index];
+        public int Length() => _value.Length;
+        public override string ToString() => _value;
+    }
+
+    /// <summary>Java's boxed boolean and float, as bindings hand them over.</summary>
+    public sealed class Boolean : Object
+    {
+        private readonly bool _value;
+        public Boolean(bool value) { _value = value; }
+        public bool BooleanValue() => _value;
+    }
+
+    public sealed class Float : Object
+    {
+        private readonly float _value;
+        public Float(float value) { _value = value; }
+        public float FloatValue() => _value;
     }
 
     public class Throwable : System.Exception
@@ -45,7 +75,19 @@ namespace Java.IO
         public string Name => System.IO.Path.GetFileName(AbsolutePath);
         public bool Exists() => System.IO.File.Exists(AbsolutePath) || Directory.Exists(AbsolutePath);
         public bool Mkdirs() { Directory.CreateDirectory(AbsolutePath); return true; }
+
+        public static File CreateTempFile(string prefix, string suffix, File directory)
+        {
+            var path = System.IO.Path.Combine(directory.AbsolutePath, $"{prefix}{Random.Shared.NextInt64(long.MaxValue)}{suffix ?? ".tmp"}");
+            System.IO.File.WriteAllBytes(path, []);
+            return new File(path);
+        }
         public override string ToString() => AbsolutePath;
+    }
+
+    public class IOException : Java.Lang.Exception
+    {
+        public IOException(string message) : base(message) { }
     }
 }
 
@@ -74,6 +116,14 @@ namespace Java.Util
     public sealed class Locale : Java.Lang.Object
     {
         public Locale(string language, string country = "") { Language = language; Country = country; }
+
+        public static Locale GetDefault(Category category) => Default;
+
+        public enum Category
+        {
+            Display = 0,
+            Format = 1,
+        }
 
         public static Locale Default
         {

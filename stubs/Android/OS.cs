@@ -1,4 +1,4 @@
-// Stand-in for Android.OS: bundles, the main looper and handlers, Build, ParcelUuid. The main looper is ONE UI
+// Stand-in for Android.OS: bundles, the main looper and handlers, Build, Process, ParcelUuid. The main looper is ONE UI
 // thread that the host drives: a dedicated thread with a queue (Android.App.Host waits on it until idle).
 using System.Collections.Concurrent;
 using System.Reflection;
@@ -114,6 +114,7 @@ namespace Android.OS
                 catch (Exception e)
                 {
                     Android.App.Host.Report("error", $"uncaught on the UI thread: {e}");
+                    Android.Runtime.AndroidEnvironment.Raise(e);
                 }
                 finally
                 {
@@ -207,6 +208,7 @@ namespace Android.OS
         public static string Model => "stand-in";
         public static string Brand => "DorriBex";
         public static string Device => "stand-in";
+        public static string Hardware => "stand-in";
 
         public static class VERSION
         {
@@ -214,6 +216,14 @@ namespace Android.OS
                 (BuildVersionCodes)(int.TryParse(Environment.GetEnvironmentVariable("DORRIBEX_ANDROID_SDK"), out var sdk) ? sdk : 34);
             public static string Release => ((int)SdkInt - 20).ToString();
         }
+    }
+
+    public static class Process
+    {
+        public static int MyPid() => Environment.ProcessId;
+
+        /// <summary>Killing the app's own process: the host drops its activities at once (no lifecycle runs).</summary>
+        public static void KillProcess(int pid) => Android.App.Host.Kill();
     }
 
     public sealed class ParcelUuid : Java.Lang.Object

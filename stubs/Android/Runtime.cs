@@ -1,5 +1,6 @@
 // Stand-in for Android.Runtime (.NET for Android's binding runtime): the attributes and enums the bindings
-// carry. They are plain: [Register] names the Java class a type stands for (the layout inflater reads it).
+// carry, JavaCast, and AndroidEnvironment, which raises what the UI thread leaves uncaught. They are plain:
+// [Register] names the Java class a type stands for (the layout inflater reads it).
 namespace Android.Runtime
 {
     public enum JniHandleOwnership
@@ -30,8 +31,30 @@ namespace Android.Runtime
         public bool Conditional { get; set; }
     }
 
+    public class RaiseThrowableEventArgs : EventArgs
+    {
+        public RaiseThrowableEventArgs(Exception e) { Exception = e; }
+        public Exception Exception { get; }
+        public bool Handled { get; set; }
+    }
+
+    /// <summary>The runtime's environment: an exception uncaught on the UI thread is raised here.</summary>
+    public static class AndroidEnvironment
+    {
+        public static event EventHandler<RaiseThrowableEventArgs> UnhandledExceptionRaiser;
+
+        internal static void Raise(Exception e) => UnhandledExceptionRaiser?.Invoke(null, new RaiseThrowableEventArgs(e));
+    }
+
     public interface IJavaObject : IDisposable
     {
         IntPtr Handle { get; }
+    }
+
+    public static class Extensions
+    {
+        /// <summary>A cast between bound types: null stays null; an object of another type throws.</summary>
+        public static TResult JavaCast<TResult>(this IJavaObject instance) where TResult : class, IJavaObject =>
+            instance == null ? null : instance as TResult ?? throw new InvalidCastException($"{instance.GetType().Name} is not {typeof(TResult).Name}");
     }
 }

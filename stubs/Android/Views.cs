@@ -1,7 +1,7 @@
 // Stand-in for Android.Views (views, view groups, the window, the layout inflater), Android.Views.InputMethods,
-// Android.Util, Android.Graphics (colours, rects) and Android.Text's event arguments. Views are plain objects
-// in a tree: FindViewById searches a view and its descendants; clicks and text changes raise the events the
-// code subscribes to. LayoutInflater reads layout XML from the designer assembly as /work/notes/CONTRACT.md says.
+// Android.Util, Android.Graphics (colours, rects) and Android.Text (event arguments, Html as plain text, spans).
+// Views are plain objects in a tree: FindViewById searches a view and its descendants; clicks and text changes
+// raise the events the code subscribes to; a change in the tree raises LayoutChange once it is done. LayoutInflater reads layout XML from the designer assembly as /work/notes/CONTRACT.md says.
 using System.Reflection;
 using System.Xml.Linq;
 using Android.Content;
@@ -42,10 +42,17 @@ namespace Android.Views
         public virtual bool Enabled { get; set; } = true;
         public virtual bool Selected { get; set; }
         public bool Clickable { get; set; } = true;
+        public bool LongClickable { get; set; } = true;
         public bool Focusable { get; set; } = true;
         public float Alpha { get; set; } = 1f;
         public int Width { get; set; }
         public int Height { get; set; }
+        public int MeasuredWidth => Width;
+        public int MeasuredHeight => Height;
+        public int PaddingLeft { get; private set; }
+        public int PaddingTop { get; private set; }
+        public int PaddingRight { get; private set; }
+        public int PaddingBottom { get; private set; }
         public bool HorizontalScrollBarEnabled { get; set; } = true;
         public bool VerticalScrollBarEnabled { get; set; } = true;
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
@@ -68,6 +75,28 @@ namespace Android.Views
         public event EventHandler Click;
         public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
+        public event EventHandler<TouchEventArgs> Touch;
+        public event EventHandler<LayoutChangeEventArgs> LayoutChange;
+        private bool _layoutPending;
+
+        /// <summary>
+        /// A change in the view tree lays out again: the view and each ancestor with a LayoutChange handler get
+        /// it once, after the current work on the UI thread.
+        /// </summary>
+        public void RequestLayout()
+        {
+            for (var view = this; view != null; view = view.Parent as View)
+                if (view.LayoutChange != null && !view._layoutPending)
+                {
+                    var v = view;
+                    v._layoutPending = true;
+                    Post(() =>
+                    {
+                        v._layoutPending = false;
+                        v.LayoutChange?.Invoke(v, new LayoutChangeEventArgs());
+                    });
+                }
+        }
 
         /// <summary>A tap: nothing happens on a disabled view.</summary>
         public virtual bool PerformClick()
@@ -126,9 +155,16 @@ namespace Android.Views
 
         public void SetBackgroundColor(Color color) => BackgroundColor = color.ToArgb();
         public void SetBackgroundResource(int resId) { }
-        public void SetPadding(int left, int top, int right, int bottom) { }
+        public void SetPadding(int left, int top, int right, int bottom) { PaddingLeft = left; PaddingTop = top; PaddingRight = right; PaddingBottom = bottom; }
         public void Invalidate() { }
-        public void RequestLayout() { }
+        public void BringToFront() { }
+
+        private static int _nextId = 1;
+
+        /// <summary>An id no resource uses (below 0x01000000, as Android generates them).</summary>
+        public static int GenerateViewId() => Interlocked.Increment(ref _nextId);
+
+        public static View Inflate(Context context, int resource, ViewGroup root) => LayoutInflater.From(context).Inflate(resource, root);
         public void GetWindowVisibleDisplayFrame(Rect outRect) => outRect.Set(0, 0, RootView.Width, RootView.Height);
         public void GetLocationOnScreen(int[] location) { location[0] = 0; location[1] = 0; }
         public void GetLocationInWindow(int[] location) { location[0] = 0; location[1] = 0; }
@@ -145,6 +181,15 @@ namespace Android.Views
         {
             public LongClickEventArgs(bool handled) { Handled = handled; }
             public bool Handled { get; set; }
+        }
+
+        public class TouchEventArgs : EventArgs
+        {
+            public bool Handled { get; set; }
+        }
+
+        public class LayoutChangeEventArgs : EventArgs
+        {
         }
 
         public class FocusChangeEventArgs : EventArgs
@@ -176,6 +221,7 @@ namespace Android.Views
             child.Parent = this;
             if (index < 0 || index > _children.Count) _children.Add(child);
             else _children.Insert(index, child);
+            RequestLayout();
         }
 
         public void AddView(View child, LayoutParams layoutParams)
@@ -187,12 +233,14 @@ namespace Android.Views
         public virtual void RemoveView(View child)
         {
             if (_children.Remove(child)) child.Parent = null;
+            RequestLayout();
         }
 
         public virtual void RemoveAllViews()
         {
             foreach (var child in _children) child.Parent = null;
             _children.Clear();
+            RequestLayout();
         }
 
         public override View FindViewById(int id)
@@ -227,10 +275,18 @@ namespace Android.Views
     {
         internal Window(Context context) { DecorView = new Android.Widget.FrameLayout(context) { Id = Android.Resource.Id.Content }; }
         public View DecorView { get; }
+        public IWindowManager WindowManager { get; } = new WindowManager();
+        public WindowManagerLayoutParams Attributes { get; set; } = new();
+        public void SetLayout(int width, int height) { Attributes.Width = width; Attributes.Height = height; }
         public void SetSoftInputMode(SoftInput mode) { }
         public void AddFlags(WindowManagerFlags flags) { }
         public void ClearFlags(WindowManagerFlags flags) { }
         public void SetStatusBarColor(Color color) { }
+    }
+
+    public enum WindowFeatures
+    {
+        NoTitle = 1,
     }
 
     [Flags]
@@ -405,6 +461,19 @@ namespace Android.Util
         string GetAttributeValue(string namespaceUri, string name);
     }
 
+    public enum ComplexUnitType
+    {
+        Px = 0,
+        Dip = 1,
+        Sp = 2,
+    }
+
+    public static class TypedValue
+    {
+        public static float ApplyDimension(ComplexUnitType unit, float value, Android.Content.Res.DisplayMetrics metrics) =>
+            unit == ComplexUnitType.Px ? value : value * metrics.Density;
+    }
+
     public enum LogPriority
     {
         Verbose = 2,
@@ -505,13 +574,42 @@ namespace Android.Text
         ClassText = 1,
         ClassNumber = 2,
         ClassPhone = 3,
+        ClassDatetime = 4,
+        Null = 0,
+        NumberFlagDecimal = 8192,
         TextVariationEmailAddress = 32,
         TextVariationPassword = 128,
     }
 }
 
+namespace Android.Text
+{
+    public enum FromHtmlOptions
+    {
+        ModeLegacy = 0,
+        ModeCompact = 63,
+    }
+
+    /// <summary>HTML to text: tags are dropped, line breaks and paragraphs become new lines, entities are decoded.</summary>
+    public static class Html
+    {
+        public static Java.Lang.ICharSequence FromHtml(string source, FromHtmlOptions flags)
+        {
+            var text = System.Text.RegularExpressions.Regex.Replace(source ?? "", @"<br\s*/?>|</p>", "\n", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            text = System.Text.RegularExpressions.Regex.Replace(text, "<[^>]*>", "");
+            return new Java.Lang.String(System.Net.WebUtility.HtmlDecode(text).Trim());
+        }
+    }
+}
+
 namespace Android.Text.Method
 {
+    /// <summary>Makes a text view's links tappable; nothing is tapped here.</summary>
+    public class LinkMovementMethod : Java.Lang.Object
+    {
+        public static LinkMovementMethod Instance { get; } = new();
+    }
+
     /// <summary>Marks a text view's transformation (e.g. password dots); it changes nothing here.</summary>
     public class PasswordTransformationMethod : Java.Lang.Object
     {
@@ -521,6 +619,13 @@ namespace Android.Text.Method
 
 namespace Android.Text.Style
 {
+    /// <summary>A span that draws its text itself; nothing is drawn here.</summary>
+    public abstract class ReplacementSpan : Java.Lang.Object
+    {
+        public abstract void Draw(Android.Graphics.Canvas canvas, Java.Lang.ICharSequence text, int start, int end, float x, int top, int y, int bottom, Android.Graphics.Paint paint);
+        public abstract int GetSize(Android.Graphics.Paint paint, Java.Lang.ICharSequence text, int start, int end, Android.Graphics.Paint.FontMetricsInt fm);
+    }
+
     /// <summary>A span's colour; text styling is not rendered here.</summary>
     public class ForegroundColorSpan : Java.Lang.Object
     {

@@ -24,14 +24,13 @@ using DorriBex.Mobile.Application.User.Common.Interfaces;
 using DorriBex.Mobile.Application.User.CommonLib.Abstractions.Enumerations;
 using DorriBex.Mobile.Application.User.CommonLib.Abstractions.Topics;
 using DorriBex.Mobile.Application.User.Common.Topics;
-using DorriBex.Mobile.Application.User.Services;
 using DorriBex.Mobile.Application.User.Droid.Interfaces;
 using DorriBex.Mobile.CommonLib.Abstractions.Interfaces;
-using DorriBex.Mobile.CommonLib.Droid.Controls;
 using DorriBex.Mobile.CommonLib.Droid.Extensions;
 using DorriBex.Mobile.CommonLib.Enumerations;
 using DorriBex.Mobile.CommonLib.Interfaces;
 using Console = System.Console;
+using Resource = DorriBex.Mobile.Application.User.Droid.Resource;
 
 namespace DorriBex.Mobile.Application.User.Common.Services;
 

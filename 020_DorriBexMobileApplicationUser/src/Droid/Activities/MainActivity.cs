@@ -21,6 +21,7 @@ using DorriBex.Mobile.Application.User.Droid.Activities.Site;
 using DorriBex.Mobile.Application.User.Droid.Activities.User;
 using DorriBex.Mobile.Application.User.Droid.Activities.Violations;
 using DorriBex.Mobile.Application.User.Droid.Views;
+using DorriBex.Mobile.CommonLib.Droid.Views;
 using System;
 using DorriBex.Mobile.CommonLib.Attributes;
 using DorriBex.Mobile.Application.User.Common.Interfaces;
@@ -541,7 +542,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities
                 c.AddItem(_localisationRepository.AppInfo_DorriBexId, _settingsRepository.User_DorriBexId_Formatted);
                 // The format puts the time and a trailing space before the zone id, for example
                 // "14:05 Europe/London".
-                c.AddItem(_localisationRepository.AppInfo_CurrentTimeLabel, $"{System.DateTime.Now:HH:mm }{localTimeZone}");
+                c.AddItem(_localisationRepository.AppInfo_CurrentTimeLabel, $"{System.DateTime.Now:HH:mm} {localTimeZone}");
                 c.AddItem(_localisationRepository.AppInfo_AppVersionLabel, _appContext.Version);
                 c.AddItem(_localisationRepository.AppInfo_SystemVersionLabel, $"{_appContext.SystemVersion} ({_appContext.APILevel})");
                 c.AddItem(_localisationRepository.AppInfo_DeviceDetailsLabel, "Android " + _appContext.DeviceDetails);

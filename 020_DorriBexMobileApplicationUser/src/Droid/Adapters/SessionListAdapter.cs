@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Timers;
+using Timer = System.Timers.Timer;
+using Barrier = AndroidX.ConstraintLayout.Widget.Barrier;
 using Android.Views;
 using Android.Widget;
 using AndroidX.ConstraintLayout.Widget;
@@ -13,7 +15,6 @@ using DorriBex.Mobile.CommonLib.Droid.Adapters.Base;
 using DorriBex.Mobile.CommonLib.Droid.Extensions;
 using DorriBex.Mobile.CommonLib.Extensions;
 using DorriBex.Mobile.CommonLib.Interfaces;
-using DurationExtensions = DorriBex.Mobile.CommonLib.Extensions.DurationExtensions;
 
 
 namespace DorriBex.Mobile.Application.User.Droid.Adapters

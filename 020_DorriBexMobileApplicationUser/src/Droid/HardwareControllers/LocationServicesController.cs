@@ -21,7 +21,8 @@ namespace DorriBex.Mobile.Application.User.Droid.HardwareControllers
 	/// shared by every caller.
 	/// </summary>
 	[RegisterSingleton<INativeLocationServicesController>]
-	public class LocationServicesController : INativeLocationServicesController
+	[RegisterSingleton<ILocationServicesController>]
+	public class LocationServicesController : INativeLocationServicesController, IAutoInitialise
 	{
 		private readonly IGeneralLogger _generalLogger;
 		private readonly ITopicPublisher _topicPublisher;

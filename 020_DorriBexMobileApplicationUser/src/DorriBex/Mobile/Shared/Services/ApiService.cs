@@ -1,3 +1,4 @@
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using DorriBex.CommonLib.DependencyInjection;
 using DorriBex.Mobile.Application.User.Common;
@@ -23,25 +24,12 @@ using DorriBex.Common.Mobile.Application.UserLib.Messages.Session;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.SessionZoned;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.Settings;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.Site;
-using DorriBex.Common.Mobile.Application.UserLib.Messages.Sync;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.User;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.Vehicle;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.Zone;
-using DorriBex.Common.Mobile.Application.UserLib.Messages.Auto;
-using DorriBex.Common.Mobile.Application.UserLib.Messages.AutoParkAuthorisation;
-using DorriBex.Common.Mobile.Application.UserLib.Messages.Autostart;
-using DorriBex.Common.Mobile.Application.UserLib.Messages.UserAutoPay;
-using DorriBex.Common.Mobile.Application.UserLib.Messages.UserBookingAutostart;
-using DorriBex.Common.Mobile.Application.UserLib.Messages.UserOffStreetSession;
-using DorriBex.Common.Mobile.Application.UserLib.Messages.UserOffStreetSessionSharing;
 using DorriBex.Mobile.Application.User.Common.Services.Base;
 using DorriBex.Mobile.CommonLib.Abstractions.Results;
 using DorriBex.CommonLib.Extensions;
-using DorriBex.CommonLib.Serialisation;
-using DorriBex.Common.Mobile.Application.UserLib.Messages.OffStreet;
-using DorriBex.Common.Mobile.Application.UserLib.Messages.Session.AutoCheckInCheckOut;
-using DorriBex.Common.Mobile.Application.UserLib.Messages.Session.CancelCompletedSession;
-using DorriBex.Common.Mobile.Application.UserLib.Messages.User.UserSharingPreferences;
 using DorriBex.Mobile.Application.User.Common.Interfaces;
 using DorriBex.Common.Mobile.TransportLib.Messages.LocalResources;
 using DorriBex.Mobile.CommonLib.Enumerations;
@@ -56,6 +44,7 @@ namespace DorriBex.Mobile.Shared.Services;
 [RegisterTransient<IApiService>]
 public class ApiService : ApiServiceBase, IApiService
 {
+    private readonly IServiceProvider _serviceProvider;
     private readonly IAppSettings _appSettings;
     private readonly ISettingsRepository _settingsRepository;
     private readonly IAppContext _appContext;
@@ -67,6 +56,7 @@ public class ApiService : ApiServiceBase, IApiService
         IServiceProvider serviceProvider, IAppSettings appSettings, ILogger<ApiService> logger,
         ISettingsRepository settingsRepository, IAppContext appContext) : base(serviceProvider, logger)
     {
+        _serviceProvider = serviceProvider;
         _appSettings = appSettings;
         _settingsRepository = settingsRepository;
         _appContext = appContext;
@@ -751,6 +741,19 @@ public class ApiService : ApiServiceBase, IApiService
     {
         FillRequest(request);
         return MakeRequest<PhoneInfoResponse, PhoneInfoRequest>("V1/Phone/Info", request);
+    }
+
+    /// <summary>
+    /// Each control message is a serialized notification, processed as one that came by push.
+    /// </summary>
+    public Task ProcessControlMessages(List<string> controlMessages)
+    {
+        var pushNotificationService = _serviceProvider.GetRequiredService<IPushNotificationService>();
+        foreach (var controlMessage in controlMessages)
+        {
+            pushNotificationService.ProcessNotification(controlMessage);
+        }
+        return Task.CompletedTask;
     }
     
     /// <summary>
