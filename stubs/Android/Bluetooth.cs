@@ -269,6 +269,8 @@ namespace Android.Bluetooth
 
         public bool CancelDiscovery() => true;
         public bool Enable() => true;
+        // From API 33 on an app may no longer switch the adapter off: the request is refused.
+        public bool Disable() => false;
 
         public BluetoothDevice GetRemoteDevice(string address) => new(address, Air.Find(address)?.Name);
 
