@@ -7,7 +7,7 @@
 //   Host.Start<MyApp>()                   create the Application and run OnCreate on the UI thread
 //   Host.StartActivity(intent)            start the activity an Intent names (as a launcher or the app does)
 //   Host.Current / Host.Activities        the resumed activity / the back stack (bottom first)
-//   Host.Back()                           press back (the top activity's OnBackPressed)
+//   Host.Back()                           press back (the top dialog cancels, else the activity's OnBackPressed)
 //   Host.Run(() => ...)                   run code on the UI thread and wait for it (e.g. a click)
 //   Host.WaitIdle()                       wait until the UI thread's queue is empty
 //   Host.Dialogs, Host.Press(d, which)    open dialogs; press a dialog's button
@@ -120,12 +120,23 @@ namespace Android.App
                 foreach (var activity in _stack) activity.State = -1;
                 _stack.Clear();
             }
+            lock (_dialogs) _dialogs.Clear();
         }
 
-        /// <summary>Presses back (the top activity's OnKeyDown, by default OnBackPressed) and waits until the UI thread is idle.</summary>
+        /// <summary>
+        /// Presses back and waits until the UI thread is idle: the dialog on top is cancelled (if it may be),
+        /// else the top activity gets OnKeyDown (by default OnBackPressed).
+        /// </summary>
         public static void Back()
         {
-            Run(() => Current?.OnKeyDown(Android.Views.Keycode.Back, new Android.Views.KeyEvent(Android.Views.KeyEventActions.Down, Android.Views.Keycode.Back)));
+            Run(() =>
+            {
+                if (Dialogs.LastOrDefault() is { } dialog)
+                {
+                    if (dialog.Cancelable) dialog.Cancel();
+                }
+                else Current?.OnKeyDown(Android.Views.Keycode.Back, new Android.Views.KeyEvent(Android.Views.KeyEventActions.Down, Android.Views.Keycode.Back));
+            });
             WaitIdle();
         }
 
@@ -191,6 +202,7 @@ namespace Android.App
             lock (_stack) _stack.Remove(activity);
             activity.OnDestroy();
             activity.State = -1;
+            foreach (var dialog in Dialogs.Where(d => d.Context == activity)) dialog.Dismiss(); // its windows go with it
             Report("activity", $"destroyed {activity.GetType().Name}");
         }
 
