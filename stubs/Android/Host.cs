@@ -5,7 +5,8 @@
 //
 // Driven by a test or an example:
 //   Host.Start<MyApp>()                   create the Application and run OnCreate on the UI thread
-//   Host.StartActivity(intent)            start the activity an Intent names (as a launcher or the app does)
+//   Host.StartActivity(intent)            start the activity an Intent names (as a launcher or the app does; launch
+//                                         modes and ClearTop hand it to a running one's OnNewIntent)
 //   Host.Current / Host.Activities        the resumed activity / the back stack (bottom first)
 //   Host.Back()                           press back (the top dialog cancels, else the activity's OnBackPressed)
 //   Host.Run(() => ...)                   run code on the UI thread and wait for it (e.g. a click)
@@ -155,6 +156,7 @@ namespace Android.App
         private static void Launch(Intent intent, Activity from, int requestCode)
         {
             var clear = intent.Flags.HasFlag(ActivityFlags.NewTask) && intent.Flags.HasFlag(ActivityFlags.ClearTask);
+            if (!clear && Reuse(intent)) return;
             var below = Activities;
             foreach (var old in below) MoveTo(old, Math.Min(old.State, 2));
 
@@ -174,6 +176,29 @@ namespace Android.App
             foreach (var old in below)
                 if (clear) Destroy(old);
                 else MoveTo(old, 1);
+        }
+
+        /// <summary>
+        /// The launch modes and flags that hand the intent to a running instance (OnNewIntent) rather than a new
+        /// one: singleTask and singleInstance, ClearTop (those above it finish), singleTop when it is on top.
+        /// ClearTop alone, on a standard activity, finishes the instance too and a new one starts.
+        /// </summary>
+        private static bool Reuse(Intent intent)
+        {
+            var existing = Activities.LastOrDefault(a => a.GetType() == intent.ComponentType && !a.IsFinishing);
+            if (existing == null) return false;
+            var mode = intent.ComponentType.GetCustomAttributes(typeof(ActivityAttribute), true).OfType<ActivityAttribute>().FirstOrDefault()?.LaunchMode ?? Android.Content.PM.LaunchMode.Multiple;
+            var singleTop = mode == Android.Content.PM.LaunchMode.SingleTop || intent.Flags.HasFlag(ActivityFlags.SingleTop);
+            var clearTop = intent.Flags.HasFlag(ActivityFlags.ClearTop);
+            foreach (var above in Activities.SkipWhile(a => a != existing).Skip(1))
+                if (clearTop || mode >= Android.Content.PM.LaunchMode.SingleTask) above.Finish();
+            if (clearTop && !singleTop && mode == Android.Content.PM.LaunchMode.Multiple) existing.Finish();
+            if (existing.IsFinishing || (!clearTop && mode < Android.Content.PM.LaunchMode.SingleTask && (!singleTop || existing != Current))) return false;
+            var resumed = existing.State == 3;
+            if (resumed) MoveTo(existing, 2);
+            existing.OnNewIntent(intent);
+            if (resumed) MoveTo(existing, 3);
+            return true;
         }
 
         /// <summary>Finishing is posted; the activity below (if any) restarts, gets the result, then resumes.</summary>
