@@ -142,7 +142,6 @@ namespace AndroidX.RecyclerView.Widget
             internal RecyclerView RecyclerView;
 
             public View GetChildAt(int index) => RecyclerView?.GetChildAt(index);
-            public int ChildCount => RecyclerView?.ChildCount ?? 0;
             public virtual void ScrollToPosition(int position) { }
         }
 

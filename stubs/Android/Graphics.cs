@@ -51,7 +51,6 @@ namespace Android.Graphics
         {
             Jpeg = 0,
             Png = 1,
-            Webp = 2,
         }
     }
 

@@ -10,7 +10,6 @@ namespace Android.Views
     public enum Keycode
     {
         Back = 4,
-        Enter = 66,
         Del = 67,
     }
 

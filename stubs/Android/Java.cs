@@ -122,7 +122,6 @@ namespace Java.Util
         public enum Category
         {
             Display = 0,
-            Format = 1,
         }
 
         public static Locale Default

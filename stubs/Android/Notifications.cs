@@ -48,7 +48,6 @@ namespace Android.App
     public enum AlarmType
     {
         RtcWakeup = 0,
-        Rtc = 1,
     }
 
     public class AlarmManager : Java.Lang.Object

@@ -4,7 +4,6 @@
 // UpdateTime(...)) and presses OK (Host.Press(dialog, DialogButtonType.Positive)): the listener gets it.
 // Months count from 0, as on Android.
 using Android.Content;
-using Android.Util;
 using Android.Widget;
 
 namespace Android.Widget
@@ -12,7 +11,6 @@ namespace Android.Widget
     public class DatePicker : FrameLayout
     {
         public DatePicker(Context context) : base(context) { }
-        public DatePicker(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public int Year { get; private set; }
         public int Month { get; private set; }
@@ -24,7 +22,6 @@ namespace Android.Widget
     public class TimePicker : FrameLayout
     {
         public TimePicker(Context context) : base(context) { }
-        public TimePicker(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public int Hour { get; set; }
         public int Minute { get; set; }

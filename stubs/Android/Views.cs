@@ -75,7 +75,8 @@ namespace Android.Views
         public event EventHandler Click;
         public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
-        public event EventHandler<TouchEventArgs> Touch;
+        /// <summary>There is no touch screen here: raw touches never come (taps are PerformClick).</summary>
+        public event EventHandler<TouchEventArgs> Touch { add { } remove { } }
         public event EventHandler<LayoutChangeEventArgs> LayoutChange;
         private bool _layoutPending;
 
