@@ -1,7 +1,7 @@
 // Stand-in for the AndroidX libraries: RecyclerView (an adapter's items are all bound and shown as children),
 // SwipeRefreshLayout, Fragment (FragmentActivity, FragmentManager transactions with a back stack,
-// DialogFragment, child fragments), AppCompat, DrawerLayout, ConstraintLayout, CardView and AndroidX.Core. Views carry their
-// Java names in [Register] so the layout inflater finds them.
+// DialogFragment, child fragments), AppCompat, DrawerLayout, ConstraintLayout, CardView and AndroidX.Core.
+// Views carry their Java names in [Register] so the layout inflater finds them.
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
@@ -259,10 +259,7 @@ namespace AndroidX.ConstraintLayout.Widget
         public ConstraintLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
         protected ConstraintLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
-}
 
-namespace AndroidX.ConstraintLayout.Widget
-{
     [Register("androidx/constraintlayout/widget/Barrier")]
     public class Barrier : View
     {
