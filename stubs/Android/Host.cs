@@ -17,7 +17,6 @@
 //   Host.Output                           what appeared on the output ("[toast] ...", "[dialog] ...",
 //                                         "[notification] ...")
 //   Host.SetConnected(bool)               switch connectivity; registered receivers get CONNECTIVITY_ACTION
-//   Host.Reset()                          a fresh device for the next app (the host is one per process)
 //   Android.Bluetooth.Air                 the remote BLE devices around (see Bluetooth.cs)
 // Settings: $DORRIBEX_ANDROID_HOME (the device's folders, default /tmp/dorribex-android), $DORRIBEX_ANDROID_SDK
 // (the API level, default 34).
@@ -111,22 +110,6 @@ namespace Android.App
             StartActivity(intent, null, -1);
             WaitIdle();
             return Current;
-        }
-
-        /// <summary>
-        /// A fresh device for the next app (e.g. between tests): the UI thread finishes its work, the process is
-        /// killed, and receivers, requests, output, system services and connectivity start over.
-        /// </summary>
-        public static void Reset()
-        {
-            WaitIdle();
-            Kill();
-            lock (_receivers) _receivers.Clear();
-            lock (_requests) _requests.Clear();
-            lock (_output) _output.Clear();
-            lock (_services) _services.Clear();
-            App = null;
-            Connected = true;
         }
 
         /// <summary>The app's process is killed: "[process] killed"; the activities are dropped without their lifecycle.</summary>
