@@ -1,7 +1,8 @@
 // Stand-in for Android.App: Application, Activity (lifecycle methods as Android has them, dispatched to the
-// application's activity lifecycle callbacks from the base methods), Dialog, AlertDialog, ProgressDialog and
-// the manifest attributes, ActivityManager (the process's importance). Android.App.Host (Host.cs) does the host's part: it creates activities and runs
-// their lifecycles. Dialogs appear on the host's output and can be pressed through the host.
+// application's activity lifecycle callbacks from the base methods), Dialog, AlertDialog, ProgressDialog, the
+// manifest attributes and ActivityManager (the process's importance). Android.App.Host (Host.cs) does the
+// host's part: it creates activities and runs their lifecycles. Dialogs appear on the host's output and can be
+// pressed through the host.
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;

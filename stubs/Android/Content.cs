@@ -1,6 +1,7 @@
 // Stand-in for Android.Content (contexts, intents, broadcasts, shared preferences, dialog interfaces, the
-// content resolver), Android.Content.PM (the app's package), Android.Manifest and Android.Provider. A context's files, cache, database and data folders lie under
-// Host.Home on this machine; shared preferences are a JSON file per name there; permissions are granted.
+// content resolver), Android.Content.PM (the app's package), Android.Manifest and Android.Provider. A
+// context's files, cache, database and data folders lie under Host.Home on this machine; shared preferences
+// are a JSON file per name there; permissions are granted.
 using System.Text.Json;
 using Android.App;
 using Android.Content.Res;
