@@ -1,5 +1,6 @@
-// Stand-in for Android.OS: bundles, the main looper and handlers, Build, Process, ParcelUuid. The main looper is ONE UI
-// thread that the host drives: a dedicated thread with a queue (Android.App.Host waits on it until idle).
+// Stand-in for Android.OS: bundles, the main looper and handlers, Build, Process, ParcelUuid. The main looper
+// is ONE UI thread that the host drives: a dedicated thread with a queue (Android.App.Host waits on it until
+// idle).
 using System.Collections.Concurrent;
 using System.Reflection;
 using Java.Util;

@@ -1,7 +1,8 @@
 // Stand-in for Android.Views (views, view groups, the window, the layout inflater), Android.Views.InputMethods,
 // Android.Util, Android.Graphics (colours, rects) and Android.Text (event arguments, Html as plain text, spans).
 // Views are plain objects in a tree: FindViewById searches a view and its descendants; clicks and text changes
-// raise the events the code subscribes to; a change in the tree raises LayoutChange once it is done. LayoutInflater reads layout XML from the designer assembly as /work/notes/CONTRACT.md says.
+// raise the events the code subscribes to; a change in the tree raises LayoutChange once it is done.
+// LayoutInflater reads layout XML from the designer assembly as /work/notes/CONTRACT.md says.
 using System.Reflection;
 using System.Xml.Linq;
 using Android.Content;

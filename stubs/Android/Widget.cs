@@ -1,5 +1,6 @@
 // Stand-in for Android.Widget: text views, buttons, compound buttons, images, layouts, scroll views, toasts.
-// Text, hint, checked, selection and an image view's image are plain properties; changing them raises the events Android raises.
+// Text, hint, checked, selection and an image view's image are plain properties; changing them raises the
+// events Android raises.
 // A toast appears on the host's output ("[toast] ...").
 using Android.App;
 using Android.Content;
