@@ -541,7 +541,8 @@ namespace AndroidX.Fragment.App
 
         internal FragmentManager(FragmentActivity activity, Fragment parent = null) { _owner = activity; _parent = parent; }
 
-        private FragmentActivity _activity => _parent?.Activity ?? _owner;
+        /// <summary>The activity the fragments live in (a child manager's is its parent fragment's).</summary>
+        private FragmentActivity Owner => _parent?.Activity ?? _owner;
 
         public IList<Fragment> Fragments => _added.ToList();
         public int BackStackEntryCount => _backStack.Count;
@@ -599,7 +600,7 @@ namespace AndroidX.Fragment.App
             fragment.Tag = tag;
             fragment.IsRemoving = false;
             fragment.ParentFragmentManager = this;
-            fragment.Activity = _activity;
+            fragment.Activity = Owner;
             _added.Add(fragment);
             Move(fragment, _parent?.State ?? _state);
         }
@@ -626,8 +627,8 @@ namespace AndroidX.Fragment.App
                 switch (f.State)
                 {
                     case 0:
-                        f.Activity = _activity;
-                        f.OnAttach(_activity);
+                        f.Activity = Owner;
+                        f.OnAttach(Owner);
                         f.OnCreate(null);
                         break;
                     case 1:
@@ -665,7 +666,7 @@ namespace AndroidX.Fragment.App
 
         private void CreateView(Fragment f)
         {
-            var container = f.ContainerId == 0 ? null : (_parent != null ? _parent.View?.FindViewById(f.ContainerId) : _activity.FindViewById(f.ContainerId)) as ViewGroup;
+            var container = f.ContainerId == 0 ? null : (_parent != null ? _parent.View?.FindViewById(f.ContainerId) : Owner.FindViewById(f.ContainerId)) as ViewGroup;
             if (f.ContainerId != 0 && container == null)
                 throw new InvalidOperationException($"No view found for id 0x{f.ContainerId:x8} for fragment {f.GetType().Name}");
             if (f is DialogFragment { ShowsDialog: true } dialogFragment)
@@ -675,7 +676,7 @@ namespace AndroidX.Fragment.App
                 dialogFragment.Dialog.SetOnDismissListener(dialogFragment);
                 dialogFragment.Dialog.SetOnCancelListener(dialogFragment);
             }
-            f.View = f.OnCreateView(LayoutInflater.From(_activity), container, null);
+            f.View = f.OnCreateView(LayoutInflater.From(Owner), container, null);
             if (f.View == null) return;
             if (f is DialogFragment { Dialog: { } dialog }) dialog.SetContentView(f.View);
             else container?.AddView(f.View);
