@@ -676,11 +676,33 @@ namespace AndroidX.Fragment.App
                 dialogFragment.Dialog.SetOnDismissListener(dialogFragment);
                 dialogFragment.Dialog.SetOnCancelListener(dialogFragment);
             }
-            f.View = f.OnCreateView(LayoutInflater.From(Owner), container, null);
+            f.View = f.OnCreateView(new LayoutInflater(Owner, f.ChildFragmentManager), container, null);
             if (f.View == null) return;
             if (f is DialogFragment { Dialog: { } dialog }) dialog.SetContentView(f.View);
             else container?.AddView(f.View);
             f.OnViewCreated(f.View, null);
+        }
+
+        /// <summary>
+        /// A fragment its parent's layout names (&lt;fragment android:name android:id&gt;): found again by its id or
+        /// made, and its view made at once; it then follows its parent's state.
+        /// </summary>
+        internal View FromLayout(Type type, int id)
+        {
+            var f = FindFragmentById(id);
+            if (f == null)
+            {
+                f = (Fragment)Activator.CreateInstance(type);
+                f.ContainerId = id;
+                f.ParentFragmentManager = this;
+                _added.Add(f);
+                Move(f, 1);
+            }
+            f.View = f.OnCreateView(new LayoutInflater(Owner, f.ChildFragmentManager), null, null);
+            f.View.Id = id;
+            f.OnViewCreated(f.View, null);
+            f.State = 2;
+            return f.View;
         }
 
         private static void DestroyView(Fragment f)

@@ -314,6 +314,11 @@ namespace Android.Views
 
         protected LayoutInflater(Context context) { Context = context; }
 
+        /// <summary>A fragment's inflater: a layout's &lt;fragment&gt; joins that fragment's child fragments.</summary>
+        internal LayoutInflater(Context context, AndroidX.Fragment.App.FragmentManager fragments) : this(context) { _fragments = fragments; }
+
+        private readonly AndroidX.Fragment.App.FragmentManager _fragments;
+
         public Context Context { get; }
 
         public static LayoutInflater From(Context context) => new LayoutInflater(context);
@@ -335,8 +340,11 @@ namespace Android.Views
 
         private View Create(XElement element)
         {
-            var type = ResolveType(element.Name.LocalName);
             var attrs = new XmlAttributeSet(element);
+            if (element.Name.LocalName == "fragment")
+                return (_fragments ?? throw new InflateException("<fragment> outside a fragment's layout"))
+                    .FromLayout(ResolveType(attrs.Get("name")), ResourceTable.Reference(attrs.Get("id")));
+            var type = ResolveType(element.Name.LocalName);
             var view = (type.GetConstructor([typeof(Context), typeof(IAttributeSet)]) is { } withAttrs
                 ? withAttrs.Invoke([Context, attrs])
                 : Activator.CreateInstance(type, Context)) as View
