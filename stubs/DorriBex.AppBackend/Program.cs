@@ -15,7 +15,8 @@
 //
 // In a test: var backend = await DorriBex.AppBackend.AppBackend.StartAsync(seedPath);  (a free port;
 // backend.Url, backend.State), backend.State.SetCardPays(cardGuid) lets that card's charges pass, and
-// await backend.DisposeAsync() stops it.
+// await backend.DisposeAsync() stops it. backend.State.QueueControlMessage(email, notification) hands the
+// user's next phone info reply a control message.
 //
 // Sign-in checks the password; its token is then required on every call that needs a user, and a call
 // carrying an unknown token gets Result Fail|ForceLogout. Billing declines every charge (the poll of a

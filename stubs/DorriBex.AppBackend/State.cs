@@ -10,6 +10,7 @@ using DorriBex.Common.Mobile.Application.UserLib.Messages.Authentication;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.Booking;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.CreditCard;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.Notification;
+using DorriBex.Common.Mobile.Application.UserLib.Notification;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.ParkingValidation;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.Payment;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.Payment.Base;
@@ -111,6 +112,7 @@ public class Account : SeedUser
     public Dictionary<Guid, List<PermitFieldValue>> PermitFields = new();
     public HashSet<Guid> PermitRenewCancelled = new();
     public HashSet<string> PreAuthTokens = new();
+    public List<string> ControlMessages = new();
 }
 
 /// <summary>A priced session or extension waiting for its confirm (and payment).</summary>
@@ -982,6 +984,17 @@ public class BackendState
     {
         foreach (var (key, value) in request.Info)
             (account?.PhoneInfo ?? (AnonymousPhoneInfo[request.InstallId.ToString()] = AnonymousPhoneInfo.GetValueOrDefault(request.InstallId.ToString()) ?? new()))[key] = value;
-        return Ok(new PhoneInfoResponse());
+        var reply = Ok(new PhoneInfoResponse { ControlMessages = account?.ControlMessages.ToList() ?? new() });
+        account?.ControlMessages.Clear();
+        return reply;
+    }
+
+    /// <summary>
+    /// Queues a control message (a push notification, serialized with its $type) for the user's next
+    /// phone info reply; a test hosting the stand-in in-process calls it, there is no route for it.
+    /// </summary>
+    public void QueueControlMessage(string email, NotificationBase notification)
+    {
+        lock (this) ByEmail(email).ControlMessages.Add(new CustomSerialization().SerializeObject(notification));
     }
 }
