@@ -36,7 +36,6 @@ public sealed class AppFixture : IAsyncLifetime
         Host.StartActivity(new Intent(Host.App, typeof(Splash)));
         SignIn();
         WaitFor(() => Calls("V2/Sync/LocStrings").Count() >= 2 && Calls("V1/Sync/Alerts").Any(), "the first syncs", 30);
-        lock (Backend.State) Console.WriteLine("CALLS-AFTER " + string.Join(" ", Backend.State.Calls.Select(c => c.Time.ToString("ss.fff") + " " + c.Path + ":" + ((JToken)c.Request)["SyncLevel"])));
     }
 
     /// <summary>The seed user signs in on the login screen, and the app goes home.</summary>
@@ -62,7 +61,7 @@ public sealed class AppFixture : IAsyncLifetime
     {
         for (var i = 0; i < seconds * 20 && !done(); i++) Thread.Sleep(50);
         Host.WaitIdle();
-        Assert.True(done(), "waited for " + what);
+        Assert.True(done(), $"waited for {what}; the host showed: {string.Join(" | ", Host.Output.TakeLast(12))}");
     }
 
     public async Task DisposeAsync()
