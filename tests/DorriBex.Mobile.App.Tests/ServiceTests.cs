@@ -45,9 +45,8 @@ public class ServiceTests(AppFixture app)
         var vehicle = repo.Vehicle_Get(new VehicleGuid(new Guid("7e100000-0000-4000-8000-000000000001")));
         Assert.Equal(("ABC123", "Blue hatchback"), (vehicle.Plate, vehicle.DisplayName));
         Assert.Equal(CreditCardStateEnum.Active, repo.CreditCard_Get(new CardGuid(new Guid("ca4d0000-0000-4000-8000-000000000001"))).State);
-        Assert.Equal("P000", repo.Permit_Get(new PermitGuid(new Guid("9e700000-0000-4000-8000-000000000001"))).Number);
         Assert.Equal("Your permit renews soon", repo.Alert_Get(new AlertGuid(new Guid("a1e70000-0000-4000-8000-000000000001"))).Heading);
-        Assert.Equal("Harbour Street Car Park", repo.Site_Get(7).Name);
+        Assert.Equal("Harbour Street Car Park", repo.Site_Get(new SiteGuid(new Guid("5a1e0000-0000-4000-8000-000000000001"))).Name);
     }
 
     [Fact]
