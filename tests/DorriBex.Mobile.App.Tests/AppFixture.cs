@@ -66,7 +66,6 @@ public sealed class AppFixture : IAsyncLifetime
 
     public async Task DisposeAsync()
     {
-        Host.Reset();
         await Backend.DisposeAsync();
         try { Directory.Delete(_home, true); } catch (IOException) { }
     }
