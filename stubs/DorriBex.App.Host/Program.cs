@@ -1,0 +1,218 @@
+// The HOST's part of running the parking app here, not app logic: what Android's launcher and a person at the
+// phone do around the app. It creates DorriBexApp on the Android stand-in (Host.Start runs its OnCreate),
+// points the app's URL settings at the backend stand-in through the app's own settings repository, starts
+// Splash (the MainLauncher activity) with a launcher's Intent, and then prints the screen after each step and
+// takes typed commands. Screens, navigation, services and syncs run in the app's own classes.
+//
+// Usage:
+//   dotnet run --project stubs/DorriBex.App.Host -- --api http://127.0.0.1:5090
+// The device's folders (the app's database with its settings and sign-in) are under $DORRIBEX_ANDROID_HOME
+// (default /tmp/dorribex-android): remove that folder for a fresh install.
+//
+// Commands, one a line. A view is named by its id name; A/B is view B inside view A, LIST/N row N of a list.
+//   show                 print the screen again
+//   tap VIEW             tap a view (a list row: tap LIST/N)
+//   type VIEW [TEXT]     type TEXT into a text field, or into the first one inside VIEW (no TEXT: clear it)
+//   pick N               pick entry N of the top dialog's list
+//   pick VIEW N          pick row N of list VIEW, or suggestion N of the drop-down text field VIEW
+//   refresh [VIEW]       pull to refresh (VIEW, or the screen's first swipe-refresh layout)
+//   back                 press back (an open dialog that can be cancelled is cancelled)
+//   press BUTTON         press the top dialog's button: positive, negative, neutral or the button's text
+//   scan TEXT            hold a code with TEXT in front of the scanner
+//   wait [SECONDS]       let the app work (default 5 s), then print the screen
+//   quit
+using System.Text;
+using Android.App;
+using Android.Content;
+using Android.Views;
+using Android.Widget;
+using AndroidX.AppCompat.Widget;
+using AndroidX.Fragment.App;
+using AndroidX.RecyclerView.Widget;
+using AndroidX.SwipeRefreshLayout.Widget;
+using Microsoft.Extensions.DependencyInjection;
+using DorriBex.Mobile.Application.User.Common.Interfaces;
+using DorriBex.Mobile.Application.User.Droid;
+using DorriBex.Mobile.Application.User.Droid.Activities;
+
+var api = args.SkipWhile(a => a != "--api").Skip(1).FirstOrDefault() ?? "http://127.0.0.1:5090";
+var ids = typeof(_Microsoft.Android.Resource.Designer.ResourceConstant.Id).GetFields()
+    .Where(f => f.IsLiteral).GroupBy(f => (int)f.GetRawConstantValue()!).ToDictionary(g => g.Key, g => g.First().Name);
+var seen = 0;
+
+Host.Start<DorriBexApp>();
+Host.Run(() =>
+{
+    var settings = DorriBexApp.ServiceProvider.GetRequiredService<ISettingsRepository>();
+    settings.ApiServiceUrl = settings.DiagnosticLogUploadUrl = settings.EventLogUploadUrl = settings.DetectionLogUrl = settings.SiteInfoUrl = api;
+});
+Host.StartActivity(new Intent(Application.Context, typeof(Splash))
+{
+    Action = "android.intent.action.MAIN",
+    Categories = new List<string> { "android.intent.category.LAUNCHER" },
+    Flags = ActivityFlags.NewTask,
+});
+Settle(30);
+
+while (Console.ReadLine() is { } line)
+{
+    var words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+    if (words.Length == 0) continue;
+    string Word(int i) => words.Length > i ? words[i] : null;
+    try
+    {
+        switch (words[0])
+        {
+            case "show": break;
+            case "quit": Environment.Exit(0); break;
+            case "tap":
+                var tapped = Find(Word(1));
+                if (!Host.Run(() => tapped.PerformClick())) Console.WriteLine("(nothing happens: the view is disabled or has no click handler)");
+                break;
+            case "type":
+                var field = Find(Word(1));
+                var edit = field as TextView ?? Tree(field).OfType<EditText>().FirstOrDefault() ?? throw new ArgumentException($"{Word(1)} holds no text field");
+                Host.Run(() =>
+                {
+                    edit.RequestFocus();
+                    edit.Text = Word(2) ?? "";
+                });
+                break;
+            case "pick" when words.Length == 2:
+                var list = Host.Dialogs.LastOrDefault() as AlertDialog ?? throw new ArgumentException("No dialog with a list is open");
+                Host.Run(() => list.Choose(int.Parse(Word(1))));
+                break;
+            case "pick":
+                var picked = Find(Word(1));
+                var n = int.Parse(Word(2));
+                if (picked is AppCompatAutoCompleteTextView drop)
+                    Host.Run(() => drop.Text = (string)drop.Adapter.GetType().GetMethod("GetItem")!.Invoke(drop.Adapter, [n])!.ToString());
+                else if (!Host.Run(() => ((ViewGroup)picked).GetChildAt(n)?.PerformClick() ?? throw new ArgumentException($"{Word(1)} has no row {n}")))
+                    Console.WriteLine("(nothing happens: the row has no click handler)");
+                break;
+            case "refresh":
+                var swipe = (words.Length > 1 ? Find(Word(1)) : Roots().SelectMany(Tree).FirstOrDefault(v => v is SwipeRefreshLayout)) as SwipeRefreshLayout
+                    ?? throw new ArgumentException("No swipe-refresh layout on the screen");
+                Host.Run(swipe.PullToRefresh);
+                break;
+            case "back":
+                if (Host.Dialogs.LastOrDefault() is { } open)
+                {
+                    if (open.Cancelable) Host.Run(open.Cancel);
+                    else Console.WriteLine("(the dialog can't be cancelled)");
+                }
+                else Host.Back();
+                break;
+            case "press":
+                var dialog = Host.Dialogs.LastOrDefault() as AlertDialog ?? throw new ArgumentException("No alert dialog is open");
+                var which = Enum.GetValues<DialogButtonType>().FirstOrDefault(b =>
+                    string.Equals(b.ToString(), Word(1), StringComparison.OrdinalIgnoreCase) || dialog.GetButton((int)b)?.Text == line.Trim()[6..].Trim());
+                Host.Press(dialog, which == 0 ? throw new ArgumentException($"The dialog has no button {Word(1)}") : which);
+                break;
+            case "scan":
+                Mobile.BarcodeScanner.Droid.ZXingScannerFragmentX.ShowCode(line.Trim()[5..].Trim());
+                break;
+            case "wait":
+                Thread.Sleep(TimeSpan.FromSeconds(words.Length > 1 ? double.Parse(Word(1)) : 5));
+                break;
+            default:
+                Console.WriteLine("commands: show, tap VIEW, type VIEW [TEXT], pick [VIEW] N, refresh [VIEW], back, press BUTTON, scan TEXT, wait [SECONDS], quit");
+                continue;
+        }
+    }
+    catch (Exception e)
+    {
+        Console.WriteLine($"(error: {(e is ArgumentException ? e.Message : e.ToString())})");
+    }
+    Settle(30);
+}
+
+// Waits until the screen has stayed the same for 2 s (and no progress shows), or the time is up; then prints it
+// with the toasts shown since the last print.
+void Settle(double seconds)
+{
+    var end = DateTime.UtcNow.AddSeconds(seconds);
+    var (last, since) = ((string)null, DateTime.UtcNow);
+    while (DateTime.UtcNow < end)
+    {
+        Host.WaitIdle();
+        var (now, busy) = Host.Run(() => (Screen(), Host.Dialogs.Any(d => d is ProgressDialog || Tree(d.Window.DecorView).Any(v => v is ProgressBar))));
+        if (now != last) (last, since) = (now, DateTime.UtcNow);
+        else if (DateTime.UtcNow - since > TimeSpan.FromSeconds(2) && !busy) break;
+        Thread.Sleep(250);
+    }
+    var output = Host.Output;
+    var toasts = output.Skip(seen).Where(l => l.StartsWith("[toast]")).ToList();
+    seen = output.Count;
+    Console.WriteLine(last + string.Concat(toasts.Select(t => $"  {t}\n")) + (DateTime.UtcNow >= end ? "(still busy)\n" : "") + "> ");
+}
+
+// The activity, its fragment on top, each view with an id or a text, and the open dialogs with theirs.
+string Screen()
+{
+    var activity = Host.Current;
+    var fragment = (activity as FragmentActivity)?.SupportFragmentManager.Fragments.LastOrDefault(f => f is not DialogFragment);
+    var text = new StringBuilder($"== {activity?.GetType().Name ?? "(no activity)"}{(fragment == null ? "" : " > " + fragment.GetType().Name)}\n");
+    if (activity != null) Print(text, activity.Window.DecorView, 1);
+    foreach (var dialog in Host.Dialogs)
+    {
+        text.Append($"-- {dialog.GetType().Name} {dialog.Title}");
+        if (dialog is AlertDialog alert)
+        {
+            text.Append(alert.Message is { Length: > 0 } message ? $": {message}" : "");
+            foreach (var button in Enum.GetValues<DialogButtonType>().Where(b => alert.GetButton((int)b) != null))
+                text.Append($" [{alert.GetButton((int)button).Text}]({button.ToString().ToLower()})");
+            text.Append(string.Concat(alert.Items.Select((item, i) => $" {i}) {item}")));
+        }
+        Print(text.Append('\n'), dialog.Window.DecorView, 1);
+    }
+    return text.ToString();
+}
+
+void Print(StringBuilder text, View view, int depth)
+{
+    var name = ids.GetValueOrDefault(view.Id);
+    var value = (view as TextView)?.Text is { Length: > 0 } t ? t : null;
+    var row = view.Parent is RecyclerView list ? list.IndexOfChild(view) : -1;
+    var line = row >= 0 || name != null || value != null;
+    if (line)
+    {
+        text.Append(new string(' ', depth * 2)).Append(row >= 0 ? $"[{row}] " : "").Append(name ?? "-").Append(' ').Append(view.GetType().Name);
+        if (value != null) text.Append($" '{(value.Length > 100 ? value[..100] + "..." : value).Replace("\n", "\\n")}'");
+        if (view is EditText { Text: "", Hint.Length: > 0 } hinted) text.Append($" hint='{hinted.Hint}'");
+        if (view is TextView { Error.Length: > 0 } error) text.Append($" error='{error.Error}'");
+        if (view.Visibility != ViewStates.Visible) text.Append(' ').Append(view.Visibility.ToString().ToLower());
+        if (!view.Enabled) text.Append(" disabled");
+        if (view is CompoundButton compound) text.Append(compound.Checked ? " checked" : " unchecked");
+        if (view is SwipeRefreshLayout { Refreshing: true }) text.Append(" refreshing");
+        if (view is AppCompatAutoCompleteTextView { Adapter: { Count: > 0 } adapter })
+            text.Append(" suggestions:" + string.Concat(Enumerable.Range(0, adapter.Count).Select(i => $" {i}) {adapter.GetType().GetMethod("GetItem")!.Invoke(adapter, [i])}")));
+        text.Append('\n');
+    }
+    if (view.Visibility == ViewStates.Visible && view is ViewGroup group)
+        for (var i = 0; i < group.ChildCount; i++) Print(text, group.GetChildAt(i), depth + (line ? 1 : 0));
+}
+
+// The view a person can touch: searched in the open dialogs (top first), then in the activity; shown views first.
+View Find(string path)
+{
+    if (path == null) throw new ArgumentException("Name a view");
+    return Host.Run(() => Roots().Select(root => path.Split('/').Aggregate(root, (view, part) => view == null ? null
+            : int.TryParse(part, out var n) ? (view as ViewGroup)?.GetChildAt(n)
+            : Tree(view).Skip(1).Where(v => ids.GetValueOrDefault(v.Id) == part).OrderBy(v => !v.IsShown).FirstOrDefault()))
+        .FirstOrDefault(v => v != null)) ?? throw new ArgumentException($"No view {path} on the screen");
+}
+
+IEnumerable<View> Roots() => Host.Dialogs.Reverse().Select(d => d.Window.DecorView).Append(Host.Current?.Window.DecorView).Where(v => v != null);
+
+// A view and all inside it, breadth first.
+IEnumerable<View> Tree(View root)
+{
+    var queue = new Queue<View>([root]);
+    while (queue.TryDequeue(out var view))
+    {
+        yield return view;
+        if (view is ViewGroup group)
+            for (var i = 0; i < group.ChildCount; i++) queue.Enqueue(group.GetChildAt(i));
+    }
+}
