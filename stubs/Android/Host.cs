@@ -90,6 +90,10 @@ namespace Android.App
         /// <summary>Runs the application's OnCreate on the UI thread, then waits until the UI thread is idle.</summary>
         public static Application Start(Application app)
         {
+            // As Android's runtime does, the process takes the device's locale as its culture (Java.Util.Locale.Default).
+            if (System.Globalization.CultureInfo.CurrentCulture.Name == "")
+                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentUICulture =
+                    System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.CurrentUICulture = System.Globalization.CultureInfo.GetCultureInfo(Java.Util.Locale.Default.ToLanguageTag());
             Run(() =>
             {
                 App = app;
