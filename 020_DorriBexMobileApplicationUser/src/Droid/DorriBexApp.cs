@@ -229,6 +229,7 @@ public class DorriBexApp : global::Android.App.Application, global::Android.App.
 	{
 		var logger = serviceProvider.GetRequiredService<ILogger<DorriBexApp>>();
 
+		DorriBex.Common.Mobile.TransportLib.StartUp.Configure(serviceProvider);
 		DorriBex.Common.Mobile.Application.UserLib.StartUp.Initialise(serviceProvider.GetRequiredService<DorriBex.Common.TransportLib.Interfaces.ICustomSerializationBinder>());
 		global::DorriBex.Mobile.CommonLib.StartUp.Configure(serviceProvider);
 		global::DorriBex.Mobile.CommonLib.Droid.StartUp.Configure(serviceProvider);
