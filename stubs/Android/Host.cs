@@ -5,9 +5,10 @@
 //
 // Driven by a test or an example:
 //   Host.Start<MyApp>()                   create the Application and run OnCreate on the UI thread
-//   Host.StartActivity(intent)            start the activity an Intent names (as a launcher or the app does)
+//   Host.StartActivity(intent)            start the activity an Intent names (as a launcher or the app does; launch
+//                                         modes and ClearTop hand it to a running one's OnNewIntent)
 //   Host.Current / Host.Activities        the resumed activity / the back stack (bottom first)
-//   Host.Back()                           press back (the top activity's OnBackPressed)
+//   Host.Back()                           press back (the top dialog cancels, else the activity's OnBackPressed)
 //   Host.Run(() => ...)                   run code on the UI thread and wait for it (e.g. a click)
 //   Host.WaitIdle()                       wait until the UI thread's queue is empty
 //   Host.Dialogs, Host.Press(d, which)    open dialogs; press a dialog's button
@@ -124,12 +125,23 @@ namespace Android.App
                 foreach (var activity in _stack) activity.State = -1;
                 _stack.Clear();
             }
+            lock (_dialogs) _dialogs.Clear();
         }
 
-        /// <summary>Presses back (the top activity's OnKeyDown, by default OnBackPressed) and waits until the UI thread is idle.</summary>
+        /// <summary>
+        /// Presses back and waits until the UI thread is idle: the dialog on top is cancelled (if it may be),
+        /// else the top activity gets OnKeyDown (by default OnBackPressed).
+        /// </summary>
         public static void Back()
         {
-            Run(() => Current?.OnKeyDown(Android.Views.Keycode.Back, new Android.Views.KeyEvent(Android.Views.KeyEventActions.Down, Android.Views.Keycode.Back)));
+            Run(() =>
+            {
+                if (Dialogs.LastOrDefault() is { } dialog)
+                {
+                    if (dialog.Cancelable) dialog.Cancel();
+                }
+                else Current?.OnKeyDown(Android.Views.Keycode.Back, new Android.Views.KeyEvent(Android.Views.KeyEventActions.Down, Android.Views.Keycode.Back));
+            });
             WaitIdle();
         }
 
@@ -148,6 +160,7 @@ namespace Android.App
         private static void Launch(Intent intent, Activity from, int requestCode)
         {
             var clear = intent.Flags.HasFlag(ActivityFlags.NewTask) && intent.Flags.HasFlag(ActivityFlags.ClearTask);
+            if (!clear && Reuse(intent)) return;
             var below = Activities;
             foreach (var old in below) MoveTo(old, Math.Min(old.State, 2));
 
@@ -167,6 +180,29 @@ namespace Android.App
             foreach (var old in below)
                 if (clear) Destroy(old);
                 else MoveTo(old, 1);
+        }
+
+        /// <summary>
+        /// The launch modes and flags that hand the intent to a running instance (OnNewIntent) rather than a new
+        /// one: singleTask and singleInstance, ClearTop (those above it finish), singleTop when it is on top.
+        /// ClearTop alone, on a standard activity, finishes the instance too and a new one starts.
+        /// </summary>
+        private static bool Reuse(Intent intent)
+        {
+            var existing = Activities.LastOrDefault(a => a.GetType() == intent.ComponentType && !a.IsFinishing);
+            if (existing == null) return false;
+            var mode = intent.ComponentType.GetCustomAttributes(typeof(ActivityAttribute), true).OfType<ActivityAttribute>().FirstOrDefault()?.LaunchMode ?? Android.Content.PM.LaunchMode.Multiple;
+            var singleTop = mode == Android.Content.PM.LaunchMode.SingleTop || intent.Flags.HasFlag(ActivityFlags.SingleTop);
+            var clearTop = intent.Flags.HasFlag(ActivityFlags.ClearTop);
+            foreach (var above in Activities.SkipWhile(a => a != existing).Skip(1))
+                if (clearTop || mode >= Android.Content.PM.LaunchMode.SingleTask) above.Finish();
+            if (clearTop && !singleTop && mode == Android.Content.PM.LaunchMode.Multiple) existing.Finish();
+            if (existing.IsFinishing || (!clearTop && mode < Android.Content.PM.LaunchMode.SingleTask && (!singleTop || existing != Current))) return false;
+            var resumed = existing.State == 3;
+            if (resumed) MoveTo(existing, 2);
+            existing.OnNewIntent(intent);
+            if (resumed) MoveTo(existing, 3);
+            return true;
         }
 
         /// <summary>Finishing is posted; the activity below (if any) restarts, gets the result, then resumes.</summary>
@@ -195,6 +231,7 @@ namespace Android.App
             lock (_stack) _stack.Remove(activity);
             activity.OnDestroy();
             activity.State = -1;
+            foreach (var dialog in Dialogs.Where(d => d.Context == activity)) dialog.Dismiss(); // its windows go with it
             Report("activity", $"destroyed {activity.GetType().Name}");
             // Its window goes, and with it the dialogs still shown on it (Android logs them as leaked; no dismiss listener runs).
             foreach (var dialog in Dialogs.Where(d => d.Context == activity))
