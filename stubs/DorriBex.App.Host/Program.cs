@@ -9,7 +9,8 @@
 // The device's folders (the app's database with its settings and sign-in) are under $DORRIBEX_ANDROID_HOME
 // (default /tmp/dorribex-android): remove that folder for a fresh install.
 //
-// Commands, one a line. A view is named by its id name; A/B is view B inside view A, LIST/N row N of a list.
+// Commands, one a line. A view is named by its id name; A/B is view B inside view A, A/N child N of A (the screen
+// shows a view with no id name as #N), LIST/N row N of a list.
 //   show                 print the screen again
 //   tap VIEW             tap a view (a list row: tap LIST/N)
 //   type VIEW [TEXT]     type TEXT into a text field, or into the first one inside VIEW (no TEXT: clear it)
@@ -177,7 +178,7 @@ void Print(StringBuilder text, View view, int depth)
     var line = row >= 0 || name != null || value != null;
     if (line)
     {
-        text.Append(new string(' ', depth * 2)).Append(row >= 0 ? $"[{row}] " : "").Append(name ?? "-").Append(' ').Append(view.GetType().Name);
+        text.Append(new string(' ', depth * 2)).Append(row >= 0 ? $"[{row}] " : "").Append(name ?? (row >= 0 ? "-" : $"#{(view.Parent as ViewGroup)?.IndexOfChild(view)}")).Append(' ').Append(view.GetType().Name);
         if (value != null) text.Append($" '{(value.Length > 100 ? value[..100] + "..." : value).Replace("\n", "\\n")}'");
         if (view is EditText { Text: "", Hint.Length: > 0 } hinted) text.Append($" hint='{hinted.Hint}'");
         if (view is TextView { Error.Length: > 0 } error) text.Append($" error='{error.Error}'");
