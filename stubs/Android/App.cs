@@ -211,6 +211,7 @@ namespace Android.App
             Host.Report(Kind, Describe());
             _onShow?.OnShow(this);
             ShowEvent?.Invoke(this, EventArgs.Empty);
+            Window.DecorView.Post(Window.DecorView.LayoutAll);
         }
 
         public virtual void Dismiss()

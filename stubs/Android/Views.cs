@@ -100,6 +100,14 @@ namespace Android.Views
                 }
         }
 
+        /// <summary>A window's first layout pass, once it shows: each view in it with a LayoutChange handler gets it.</summary>
+        internal void LayoutAll()
+        {
+            LayoutChange?.Invoke(this, new LayoutChangeEventArgs());
+            if (this is ViewGroup group)
+                for (var i = 0; i < group.ChildCount; i++) group.GetChildAt(i).LayoutAll();
+        }
+
         /// <summary>A tap: nothing happens on a disabled view.</summary>
         public virtual bool PerformClick()
         {
