@@ -14,7 +14,7 @@
 //   show                 print the screen again
 //   tap VIEW             tap a view (a list row: tap LIST/N)
 //   type VIEW [TEXT]     type TEXT into a text field, or into the first one inside VIEW (no TEXT: clear it)
-//   pick N               pick entry N of the top dialog's list
+//   pick N               pick entry N of the top dialog's list (its items, or the rows of the list in it)
 //   pick VIEW N          pick row N of list VIEW, or suggestion N of the drop-down text field VIEW
 //   refresh [VIEW]       pull to refresh (VIEW, or the screen's first swipe-refresh layout)
 //   back                 press back (an open dialog that can be cancelled is cancelled)
@@ -79,16 +79,15 @@ while (Console.ReadLine() is { } line)
                     edit.Text = Word(2) ?? "";
                 });
                 break;
-            case "pick" when words.Length == 2:
-                var list = Host.Dialogs.LastOrDefault() as AlertDialog ?? throw new ArgumentException("No dialog with a list is open");
-                Host.Run(() => list.Choose(int.Parse(Word(1))));
-                break;
             case "pick":
-                var picked = Find(Word(1));
-                var n = int.Parse(Word(2));
-                if (picked is AppCompatAutoCompleteTextView drop)
-                    Host.Run(() => drop.Text = (string)drop.Adapter.GetType().GetMethod("GetItem")!.Invoke(drop.Adapter, [n])!.ToString());
-                else if (!Host.Run(() => ((ViewGroup)picked).GetChildAt(n)?.PerformClick() ?? throw new ArgumentException($"{Word(1)} has no row {n}")))
+                var n = int.Parse(words[^1]);
+                var top = words.Length > 2 ? null : Host.Dialogs.LastOrDefault() ?? throw new ArgumentException("No dialog is open");
+                var picked = top == null ? Find(Word(1)) : top is AlertDialog { Items.Count: > 0 } ? null
+                    : Tree(top.Window.DecorView).OfType<RecyclerView>().FirstOrDefault() ?? throw new ArgumentException("The dialog has no list");
+                if (picked == null) Host.Run(() => ((AlertDialog)top).Choose(n));
+                else if (picked is AppCompatAutoCompleteTextView drop)
+                    Host.Run(() => drop.Text = drop.Adapter.GetType().GetMethod("GetItem")!.Invoke(drop.Adapter, [n])!.ToString());
+                else if (!Host.Run(() => (picked as ViewGroup)?.GetChildAt(n)?.PerformClick() ?? throw new ArgumentException($"There is no row {n}")))
                     Console.WriteLine("(nothing happens: the row has no click handler)");
                 break;
             case "refresh":
