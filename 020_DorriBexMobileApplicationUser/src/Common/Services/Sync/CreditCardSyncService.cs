@@ -174,6 +174,8 @@ public class CreditCardSyncService : SyncServiceBase<CreditCardSyncRequest, Cred
                                 OwnerName = newCreditCard.DisplayName,
                                 Expiry = newCreditCard.Expiry,
                                 MaskedCC = newCreditCard.Number,
+                                State = newCreditCard.State,
+                                Deleted = newCreditCard.Deleted,
                         };
                     }
                     else
