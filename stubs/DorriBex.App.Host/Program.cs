@@ -1,8 +1,9 @@
 // The HOST's part of running the parking app here, not app logic: what Android's launcher and a person at the
-// phone do around the app. It creates DorriBexApp on the Android stand-in (Host.Start runs its OnCreate),
-// points the app's URL settings at the backend stand-in through the app's own settings repository, starts
-// Splash (the MainLauncher activity) with a launcher's Intent, and then prints the screen after each step and
-// takes typed commands. Screens, navigation, services and syncs run in the app's own classes.
+// phone do around the app. It creates DorriBexApp on the Android stand-in (Host.Start runs its OnCreate), points
+// the app's URL settings at the backend stand-in through the app's own settings repository (again after a log out
+// has put back the code's defaults), starts Splash (the MainLauncher activity) with a launcher's Intent, and then
+// prints the screen after each step and takes typed commands. Screens, navigation, services and syncs run in the
+// app's own classes.
 //
 // Usage:
 //   dotnet run --project stubs/DorriBex.App.Host -- --api http://127.0.0.1:5090
@@ -42,11 +43,7 @@ var ids = typeof(_Microsoft.Android.Resource.Designer.ResourceConstant.Id).GetFi
 var seen = 0;
 
 Host.Start<DorriBexApp>();
-Host.Run(() =>
-{
-    var settings = DorriBexApp.ServiceProvider.GetRequiredService<ISettingsRepository>();
-    settings.ApiServiceUrl = settings.DiagnosticLogUploadUrl = settings.EventLogUploadUrl = settings.DetectionLogUrl = settings.SiteInfoUrl = api;
-});
+PointAtBackend();
 Host.StartActivity(new Intent(Application.Context, typeof(Splash))
 {
     Action = "android.intent.action.MAIN",
@@ -62,6 +59,7 @@ while (Console.ReadLine() is { } line)
     string Word(int i) => words.Length > i ? words[i] : null;
     try
     {
+        PointAtBackend();
         switch (words[0])
         {
             case "show": break;
@@ -126,6 +124,14 @@ while (Console.ReadLine() is { } line)
     }
     Settle(30);
 }
+
+// The app's URL settings name the backend stand-in (again after a log out has put back the code's defaults).
+void PointAtBackend() => Host.Run(() =>
+{
+    var settings = DorriBexApp.ServiceProvider.GetRequiredService<ISettingsRepository>();
+    if (settings.ApiServiceUrl != api)
+        settings.ApiServiceUrl = settings.DiagnosticLogUploadUrl = settings.EventLogUploadUrl = settings.DetectionLogUrl = settings.SiteInfoUrl = api;
+});
 
 // Waits until the screen has stayed the same for 2 s (and no progress shows), or the time is up; then prints it
 // with the toasts shown since the last print.
