@@ -233,12 +233,6 @@ namespace Android.App
             activity.State = -1;
             foreach (var dialog in Dialogs.Where(d => d.Context == activity)) dialog.Dismiss(); // its windows go with it
             Report("activity", $"destroyed {activity.GetType().Name}");
-            // Its window goes, and with it the dialogs still shown on it (Android logs them as leaked; no dismiss listener runs).
-            foreach (var dialog in Dialogs.Where(d => d.Context == activity))
-            {
-                Closed(dialog);
-                Report("dialog", $"gone with {activity.GetType().Name}: {dialog.Title}");
-            }
         }
 
         /// <summary>Runs lifecycle methods until the activity is at the level (1 created, 2 started, 3 resumed).</summary>

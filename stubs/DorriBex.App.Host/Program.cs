@@ -94,12 +94,7 @@ while (Console.ReadLine() is { } line)
                 Host.Run(swipe.PullToRefresh);
                 break;
             case "back":
-                if (Host.Dialogs.LastOrDefault() is { } open)
-                {
-                    if (open.Cancelable) Host.Run(open.Cancel);
-                    else Console.WriteLine("(the dialog can't be cancelled)");
-                }
-                else Host.Back();
+                Host.Back();
                 break;
             case "press":
                 var dialog = Host.Dialogs.LastOrDefault() as AlertDialog ?? throw new ArgumentException("No alert dialog is open");
