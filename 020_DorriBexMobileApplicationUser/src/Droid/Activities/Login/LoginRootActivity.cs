@@ -57,11 +57,12 @@ public class LoginRootActivity: RootActivityBase
         _actionBar?.SetButtons("A", null);
 
         // Only add the login page if this is the first activity run.
-        if (_fragmentStack.Count == 0)
+        if (savedInstanceState == null)
         {
-            // When the activity is recreated the fragment stack is not empty, so the login page is
-            // pushed only on the first run and is never stacked twice.
-            PushView<LoginFragment>(false);
+            // A recreated activity has its saved state, so the login page is pushed only on the first run
+            // and is never stacked twice; as the root, since the static stack still holds the pages of the
+            // activity a log out left.
+            PushRootView<LoginFragment>(false);
         }
     }
 
