@@ -162,7 +162,8 @@ public class CoreTests(AppFixture app)
             repo.LocalisedString_Delete(over);
             TextsReload();
         }
-        Assert.Equal("Error", texts.Error_Title);
+        // The files' English defaults under a UK spelling reach an en-US device.
+        Assert.Equal(("Error", "CONTACTLESS PARKING"), (texts.Error_Title, texts.Login_Instructions));
 
         // A culture with no text of its own falls back to en_au, with the en_au rows the sync stored;
         // a German device gets the German text.

@@ -9,7 +9,9 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings.Enum
 public static class LocaleEnum
 {
     public const Locale en = Locale.en, EN = en, eng = en, English = en, ENGLISH = en, en_Default = en;
-    public const Locale en_uk = Locale.en_uk, EnUK = en_uk, EN_GB = en_uk, EnGb = en_uk, EnGB = en_uk, en_GB = en_uk, UK = en_uk, unitedKingdom = en_uk;
+    // The files' UK spellings mark their English default (".10: English - Default"): en, the layer every English
+    // device loads; LocalResourceManager maps no culture to en_uk.
+    public const Locale en_uk = Locale.en_uk, EnUK = en, EN_GB = en, EnGb = en, EnGB = en, en_GB = en, UK = en, unitedKingdom = en;
     public const Locale en_us = Locale.en_us, EN_US = en_us, EnUs = en_us, en_US = en_us, En_US = en_us, enUS = en_us, EnglishUSA = en_us, English_US = en_us, English_United_States = en_us, USEnglish = en_us, eng_USA = en_us;
     public const Locale en_au = Locale.en_au, AU = en_au, AU_en = en_au, en_AU = en_au, En_AU = en_au, English_AU = en_au;
     public const Locale es = Locale.es, ES = es, Es = es, ES_ES = es, ES_es = es, EsES = es, EsEs = es, Es_ES = es, es_ES = es, esES = es, Spanish = es, SPANISH = es, Spanish_ES = es, spa = es, spa_ESA = es, spain = es, ES_MX = es, SpanishMX = es, mXICO = es, ESCO = es;
