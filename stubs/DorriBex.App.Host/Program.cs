@@ -128,8 +128,8 @@ void PointAtBackend() => Host.Run(() =>
         settings.ApiServiceUrl = settings.DiagnosticLogUploadUrl = settings.EventLogUploadUrl = settings.DetectionLogUrl = settings.SiteInfoUrl = api;
 });
 
-// Waits until the screen has stayed the same for 2 s (and no progress shows), or the time is up; then prints it
-// with the toasts shown since the last print.
+// Waits until the screen has stayed the same for 2 s, but for its numbers (a dialog's countdown), and no progress
+// shows, or the time is up; then prints it with the toasts shown since the last print.
 void Settle(double seconds)
 {
     var end = DateTime.UtcNow.AddSeconds(seconds);
@@ -138,7 +138,9 @@ void Settle(double seconds)
     {
         Host.WaitIdle();
         var (now, busy) = Host.Run(() => (Screen(), Host.Dialogs.Any(d => d is ProgressDialog || Tree(d.Window.DecorView).Any(v => v is ProgressBar))));
-        if (now != last) (last, since) = (now, DateTime.UtcNow);
+        var changed = System.Text.RegularExpressions.Regex.Replace(now, @"\d+", "") != System.Text.RegularExpressions.Regex.Replace(last ?? "", @"\d+", "");
+        last = now;
+        if (changed) since = DateTime.UtcNow;
         else if (DateTime.UtcNow - since > TimeSpan.FromSeconds(2) && !busy) break;
         Thread.Sleep(250);
     }
