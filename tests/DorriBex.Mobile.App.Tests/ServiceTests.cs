@@ -30,11 +30,11 @@ public class ServiceTests(AppFixture app)
     [Fact]
     public void Sync_PagesFromTheStoredLevelUntilNoMoreData()
     {
-        // Seven strings at levels 7..13, five a page: the second page starts at the fifth one's level.
+        // The seed's strings at levels 7..16, five a page: the second page starts at the fifth one's level.
         var levels = app.Calls("V2/Sync/LocStrings").Take(2).Select(r => (ulong)r["SyncLevel"]);
         Assert.Equal(new ulong[] { 0, 11 }, levels);
         var repo = Repo();
-        Assert.Equal(13UL, repo.SyncLevel_GetLongFor("LocalisedString"));
+        Assert.Equal(16UL, repo.SyncLevel_GetLongFor("LocalisedString"));
         Assert.Equal("Something went wrong", repo.LocalisedString_GetBy_KeyLangPair("Error_Title", "en").Value);
     }
 
