@@ -305,16 +305,16 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.User
                         var data = result.Response;
 
                         // The server can answer with field errors instead of a success. Only keys
-                        // matching the request's PasswordOld and PasswordNew property names
-                        // are placed on fields.
+                        // matching the model's PasswordCurrent and PasswordNew property names (the
+                        // API service renames PasswordOld) are placed on fields.
                         if (data.ValidationErrors != null && data.ValidationErrors.Count > 0)
                         {
                             foreach (var entry in data.ValidationErrors)
                             {
-                                if (String.CompareOrdinal(entry.Key, nameof(UserPasswordChangeRequest.PasswordOld)) == 0)
+                                if (String.CompareOrdinal(entry.Key, nameof(PasswordChangeModel.PasswordCurrent)) == 0)
                                     _passwordCurrentInput.ErrorSet(entry.Value, InputIndicatorEnum.Invalid);
                                 
-                                if (String.CompareOrdinal(entry.Key, nameof(UserPasswordChangeRequest.PasswordNew)) == 0)
+                                if (String.CompareOrdinal(entry.Key, nameof(PasswordChangeModel.PasswordNew)) == 0)
                                     _passwordNewInput.ErrorSet(entry.Value, InputIndicatorEnum.Invalid);
                             }
 
