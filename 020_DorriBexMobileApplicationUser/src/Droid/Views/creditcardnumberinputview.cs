@@ -94,7 +94,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Views
             if (_indicator != indicator)
             {
                 _indicator = indicator;
-                DropDownInputView.IndicatorShow(_indicatorLabel, indicator);
+                TextInputView.IndicatorShow(_indicatorLabel, indicator);
             }
         }
 

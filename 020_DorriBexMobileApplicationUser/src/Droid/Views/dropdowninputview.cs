@@ -1,7 +1,6 @@
 using System;
 
 using DorriBex.Mobile.Application.User.Common.Enumerations;
-using DorriBex.Mobile.CommonLib.Droid.Extensions;
 
 using Android.Content;
 using Android.Runtime;
@@ -106,29 +105,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Views
         {
             if (_indicator == indicator) { return; }
             _indicator = indicator;
-            IndicatorShow(_indicatorLabel, indicator);
-        }
-
-        /// <summary>
-        /// Draws the indicator as the text input does.
-        /// </summary>
-        internal static void IndicatorShow(TextView label, InputIndicatorEnum indicator)
-        {
-            if (indicator == InputIndicatorEnum.Valid)
-            {
-                label.Text = "G";
-                label.SetTextColor_FromResource(Resource.Color.zippy_green);
-            }
-            else if (indicator == InputIndicatorEnum.Invalid)
-            {
-                label.Text = "V";
-                label.SetTextColor_FromResource(Resource.Color.zippy_red);
-            }
-            else
-            {
-                label.Text = "G";
-                label.SetTextColor_FromResource(Resource.Color.zippy_warning);
-            }
+            TextInputView.IndicatorShow(_indicatorLabel, indicator);
         }
     }
 }

@@ -191,20 +191,28 @@ namespace DorriBex.Mobile.Application.User.Droid.Views
         {
             if (_view == null) { return; }
 
-            if (_indicator == InputIndicatorEnum.Valid)
+            IndicatorShow(_view.IndicatorLabel, _indicator);
+        }
+
+        /// <summary>
+        /// Draws an indicator on its label; the drop-down and card number inputs draw theirs the same way.
+        /// </summary>
+        internal static void IndicatorShow(TextView label, InputIndicatorEnum indicator)
+        {
+            if (indicator == InputIndicatorEnum.Valid)
             {
-                _view.IndicatorLabel.Text = "G";
-                _view.IndicatorLabel.SetTextColor_FromResource(Resource.Color.zippy_green);
+                label.Text = "G";
+                label.SetTextColor_FromResource(Resource.Color.zippy_green);
             }
-            else if (_indicator == InputIndicatorEnum.Invalid)
+            else if (indicator == InputIndicatorEnum.Invalid)
             {
-                _view.IndicatorLabel.Text = "V";
-                _view.IndicatorLabel.SetTextColor_FromResource(Resource.Color.zippy_red);
+                label.Text = "V";
+                label.SetTextColor_FromResource(Resource.Color.zippy_red);
             }
             else
             {
-                _view.IndicatorLabel.Text = "G";
-                _view.IndicatorLabel.SetTextColor_FromResource(Resource.Color.zippy_warning);
+                label.Text = "G";
+                label.SetTextColor_FromResource(Resource.Color.zippy_warning);
             }
         }
 
