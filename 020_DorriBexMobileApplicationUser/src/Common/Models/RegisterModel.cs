@@ -1,27 +1,13 @@
-using System;
 using DorriBex.Mobile.CommonLib.Interfaces;
 
 namespace DorriBex.Mobile.Application.User.Common.Models
 {
     /// <summary>
     /// What the sign-up pages collect, one instance shared through the DI context from the login
-    /// screen to the last page. Texts start empty rather than null; Age 0 means none was entered.
+    /// screen to the last page: the user's details and the password.
     /// </summary>
-    public class RegisterModel : IContextualService
+    public class RegisterModel : DetailsEditModel, IContextualService
     {
-        public string EmailAddress { get; set; } = "";
         public string Password { get; set; } = "";
-        public string Salutation_Text { get; set; } = "";
-        public Guid Salutation_Guid { get; set; }
-        public string GivenName { get; set; } = "";
-        public string Surname { get; set; } = "";
-        public string Country_Text { get; set; } = "";
-        public Guid Country_Guid { get; set; }
-        public string Address { get; set; } = "";
-        public string Suburb { get; set; } = "";
-        public string PostCode { get; set; } = "";
-        public string State { get; set; } = "";
-        public string PhoneNumber { get; set; } = "";
-        public long Age { get; set; }
     }
 }
