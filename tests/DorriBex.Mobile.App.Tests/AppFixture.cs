@@ -1,6 +1,7 @@
 using System.Globalization;
 using Android.App;
 using Android.Content;
+using Android.Views;
 using Android.Widget;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
@@ -49,6 +50,44 @@ public sealed class AppFixture : IAsyncLifetime
             screen.FindViewById<Button>(Resource.Id.SignInButton).PerformClick();
         });
         WaitFor(() => Get<IAppContext>().UserLoggedIn && Host.Current is MainActivity, "sign-in");
+    }
+
+    /// <summary>The view with the id: in the top dialog that holds one, else on the current screen.</summary>
+    public static T View<T>(int id) where T : View => Host.Run(() =>
+        Host.Dialogs.Reverse().Select(d => d.Window.DecorView.FindViewById<T>(id)).FirstOrDefault(v => v != null) ?? Host.Current.FindViewById<T>(id));
+
+    /// <summary>A person taps the view; waits until the UI thread is idle.</summary>
+    public static void Tap(int id)
+    {
+        Host.Run(() => View<View>(id).PerformClick());
+        Host.WaitIdle();
+    }
+
+    /// <summary>A person types the text into the view, or into the first text field inside it.</summary>
+    public static void Type(int id, string text)
+    {
+        Host.Run(() =>
+        {
+            var edit = Tree(View<View>(id)).OfType<EditText>().First();
+            edit.RequestFocus();
+            edit.Text = text;
+        });
+        Host.WaitIdle();
+    }
+
+    static IEnumerable<View> Tree(View view) =>
+        new[] { view }.Concat(view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Tree(group.GetChildAt(i))) : []);
+
+    /// <summary>Back to the home page as a person gets there: dialogs and other screens closed, then home.</summary>
+    public static void Home()
+    {
+        for (var i = 0; i < 10 && (Host.Dialogs.Count > 0 || Host.Current is not MainActivity); i++)
+        {
+            Host.Back();
+            Host.WaitIdle();
+        }
+        Host.Run(() => ((MainActivity)Host.Current).Navigate_Home());
+        Host.WaitIdle();
     }
 
     /// <summary>The requests the app sent to a backend path, oldest first.</summary>
