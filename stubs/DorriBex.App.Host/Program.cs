@@ -21,6 +21,8 @@
 //   back                 press back (an open dialog that can be cancelled is cancelled)
 //   press BUTTON         press the top dialog's button: positive, negative, neutral or the button's text
 //   scan TEXT            hold a code with TEXT in front of the scanner
+//   push TYPE            the server's push message: a notification TYPE (e.g. VehiclesDirtiedNotification) for the
+//                        signed-in user, delivered through Firebase to the app's messaging service
 //   wait [SECONDS]       let the app work (default 5 s), then print the screen
 //   quit
 using System.Text;
@@ -105,11 +107,20 @@ while (Console.ReadLine() is { } line)
             case "scan":
                 Mobile.BarcodeScanner.Droid.ZXingScannerFragmentX.ShowCode(line.Trim()[5..].Trim());
                 break;
+            case "push":
+                var settings = DorriBexApp.ServiceProvider.GetRequiredService<ISettingsRepository>();
+                var noteType = typeof(DorriBex.Common.Mobile.Application.UserLib.Notification.NotificationBase);
+                var note = (DorriBex.Common.Mobile.Application.UserLib.Notification.NotificationBase)Activator.CreateInstance(
+                    noteType.Assembly.GetType($"{noteType.Namespace}.{Word(1)}") ?? throw new ArgumentException($"No notification {Word(1)}"));
+                (note.UserGuid, note.Environment) = (settings.User_Guid, settings.Environment);
+                var json = DorriBexApp.ServiceProvider.GetRequiredService<DorriBex.Common.TransportLib.Interfaces.ICustomSerialization>().SerializeObject(note);
+                Firebase.Messaging.FirebaseMessaging.Send(new Firebase.Messaging.RemoteMessage(new Dictionary<string, string> { ["Notification"] = json }));
+                break;
             case "wait":
                 Thread.Sleep(TimeSpan.FromSeconds(words.Length > 1 ? double.Parse(Word(1)) : 5));
                 break;
             default:
-                Console.WriteLine("commands: show, tap VIEW, type VIEW [TEXT], pick [VIEW] N, refresh [VIEW], back, press BUTTON, scan TEXT, wait [SECONDS], quit");
+                Console.WriteLine("commands: show, tap VIEW, type VIEW [TEXT], pick [VIEW] N, refresh [VIEW], back, press BUTTON, scan TEXT, push TYPE, wait [SECONDS], quit");
                 continue;
         }
     }

@@ -412,7 +412,7 @@ public class BackendState
         var card = Touch(new CreditCardDetails
         {
             Guid = Guid.NewGuid(), DisplayName = string.IsNullOrWhiteSpace(request.DisplayName) ? request.NameOnCard : request.DisplayName,
-            Number = masked, State = CreditCardStateEnum.Active, Expiry = request.Expiry.AtMidnight(),
+            Number = masked, State = CreditCardStateEnum.Active, Expiry = request.Expiry.AtMidnight(), IsSite = request.Hold,
         });
         account.Cards.Add(card);
         account.DefaultCard ??= card.Guid;
@@ -427,7 +427,7 @@ public class BackendState
             return Ok(new CreditCardRemoveResponse { ConfirmationMessage = $"Remove the card {card.DisplayName} ({card.Number})?", CreditCardDetails = Cards(account) });
         Touch(card).Deleted = true;
         if (account.DefaultCard == card.Guid) account.DefaultCard = Cards(account).FirstOrDefault()?.Guid;
-        return Ok(new CreditCardRemoveResponse { CreditCardDetails = Cards(account) });
+        return Ok(new CreditCardRemoveResponse { CreditCardDetails = Cards(account).Append(card).ToList() }); // the removed card as Deleted
     }
 
     public CreditCardDefaultResponse CardDefault(CreditCardDefaultRequest request, Account account)

@@ -291,12 +291,9 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.PaymentType
                     return;
                 }
 
-                // The list is cleared on the background thread and refilled on the UI thread, so a
-                // filter running in between can see an empty list.
-                _sites.Clear();
-
                 _threadManager.RunOnUiThread(() =>
                 {
+                    _sites.Clear();
                     foreach (var value in result.Response!.Items)
                     {
                         var model = new SiteBasicModel();

@@ -1,0 +1,175 @@
+using Android.App;
+using Android.Content;
+using Android.Views;
+using Android.Widget;
+using DorriBex.Common.Mobile.Application.UserLib.Enumerations;
+using DorriBex.Common.Mobile.Application.UserLib.Guids;
+using DorriBex.Mobile.Application.User.Common;
+using DorriBex.Mobile.Application.User.Common.Interfaces;
+using DorriBex.Mobile.Application.User.Droid;
+using DorriBex.Mobile.Application.User.Droid.Views;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+using static DorriBex.Mobile.App.Tests.AppFixture;
+
+namespace DorriBex.Mobile.App.Tests;
+
+// The payment types (the user's cards and the cards held for sites) and the vehicles, from the menu.
+[Collection("App")]
+public class CardTests(AppFixture app)
+{
+    const string SeedCard = "ca4d0000-0000-4000-8000-000000000001";
+
+    static IEnumerable<View> Tree(View view) =>
+        new[] { view }.Concat(view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Tree(group.GetChildAt(i))) : []);
+
+    /// <summary>A person taps row N of the list (or of the list in the top dialog).</summary>
+    static void Pick(int row, int list = 0)
+    {
+        Host.Run(() => (list != 0 ? View<ViewGroup>(list) : Tree(Host.Dialogs.Last().Window.DecorView).OfType<AndroidX.RecyclerView.Widget.RecyclerView>().First()).GetChildAt(row).PerformClick());
+        Host.WaitIdle();
+    }
+
+    /// <summary>The texts of the views with the id in each row of the list.</summary>
+    static string[] Rows(int list, int id) => Host.Run(() =>
+        Tree(View<View>(list)).Skip(1).Where(v => v.Id == id).Select(v => ((TextView)v).Text).ToArray());
+
+    static string Alert()
+    {
+        WaitFor(() => Host.Dialogs.LastOrDefault() is AlertDialog, "an alert");
+        return ((AlertDialog)Host.Dialogs.Last()).Message;
+    }
+
+    static void Ok() => Host.Press((AlertDialog)Host.Dialogs.Last(), DialogButtonType.Positive);
+
+    AppBackend.Account Account()
+    {
+        lock (app.Backend.State) return app.Backend.State.Accounts.Single(a => a.Details.Email == Email);
+    }
+
+    /// <summary>The card form filled in as a person types it; the number goes into its four fields.</summary>
+    static void CardForm(string name, string[] number, string expiry)
+    {
+        Type(Resource.Id.creditCardAdd_displayNameInput, name);
+        Type(Resource.Id.creditCardAdd_nameOnCardInput, "Sam Driver");
+        var fields = Host.Run(() => Tree(View<CreditCardNumberInputView>(Resource.Id.creditCardAdd_cardNumberInput)).OfType<EditText>().ToList());
+        for (var i = 0; i < 4; i++) Host.Run(() => fields[i].Text = number[i]);
+        Type(Resource.Id.creditCardAdd_expiryInput, expiry);
+        Type(Resource.Id.creditCardAdd_cvvInput, "123");
+    }
+
+    /// <summary>The card's detail: remove, confirmed; the list is shown again without it.</summary>
+    void Remove(string name, int list)
+    {
+        Pick(Array.IndexOf(Rows(list, Resource.Id.name_label), name), list);
+        Tap(Resource.Id.removeButton);
+        Assert.StartsWith($"Remove the card {name}", Alert());
+        Ok();
+        WaitFor(() => Host.Run(() => View<View>(list) != null && !Rows(list, Resource.Id.name_label).Contains(name)), "the list without the card");
+    }
+
+    [Fact]
+    public void CreditCard_AFieldErrorThenAdded_MadeDefault_AndRemoved()
+    {
+        Home();
+        Pick(2, Resource.Id.leftDrawer);
+        Tap(Resource.Id.payment_type_screen_button);
+        const int list = Resource.Id.credit_card_list_screen_recyclerView;
+        Assert.Equal(new[] { "Everyday Visa" }, Rows(list, Resource.Id.name_label));
+
+        Tap(Resource.Id.credit_card_list_screen_add_button);
+        CardForm("Test card", ["4111", "1111", "1111", "1112"], "12/29"); // fails the check digit
+        Assert.Equal(app.Get<ILocalisationRepository>().CreditCard_CardNumber_Invalid,
+            Host.Run(() => View<CreditCardNumberInputView>(Resource.Id.creditCardAdd_cardNumberInput).FindViewById<TextView>(Resource.Id.error_label).Text));
+        Assert.False(View<Button>(Resource.Id.creditCardAdd_nextButton).Enabled);
+        CardForm("Test card", ["4111", "1111", "1111", "1111"], "12/29");
+        Tap(Resource.Id.creditCardAdd_nextButton);
+        WaitFor(() => Host.Run(() => View<View>(list) != null && Rows(list, Resource.Id.name_label).Length == 2), "the new card in the list");
+        var sent = app.Calls("V1/CreditCard/Add").Last();
+        Assert.Equal(("4111", "1111", "2029-12-31", false), ((string)sent["CardPart1"], (string)sent["CardPart4"], (string)sent["Expiry"], (bool)sent["Hold"]));
+        Assert.Equal(new[] { "Available", "InUse" }, Rows(list, Resource.Id.status_label)); // the new card is the one in use
+        var added = Account().Cards.Single(c => c.DisplayName == "Test card");
+
+        Pick(1, list);
+        Tap(Resource.Id.activateButton);
+        WaitFor(() => Account().DefaultCard == added.Guid, "the new default card");
+        using (var scope = app.Get<IServiceScopeFactory>().CreateScope()) // the reply's states replace the app's own
+            WaitFor(() => scope.ServiceProvider.GetRequiredService<IDBRepository>().CreditCard_Get(new CardGuid(new Guid(SeedCard))).State == CreditCardStateEnum.Active, "the states from the reply");
+        Assert.Equal("Active", View<TextView>(Resource.Id.statusLabel).Text);
+        Host.Back();
+        Host.WaitIdle();
+
+        Remove("Test card", list);
+        Assert.True(added.Deleted);
+        Assert.Equal(new Guid(SeedCard), Account().DefaultCard);
+    }
+
+    [Fact]
+    public void SiteCard_SaveNeedsASite_ThenTheSearchedSiteIsSaved()
+    {
+        Home();
+        Pick(2, Resource.Id.leftDrawer);
+        Tap(Resource.Id.payment_type_screen_button_2);
+        const int list = Resource.Id.credit_card_list_screen_recyclerView;
+        Tap(Resource.Id.credit_card_list_screen_add_button);
+        CardForm("Site test card", ["5555", "5555", "5555", "4444"], "11/30");
+        Tap(Resource.Id.creditCardAdd_nextButton);
+        WaitFor(() => Host.Run(() => View<View>(Resource.Id.saveButton)?.Visibility == ViewStates.Visible), "the held card's detail");
+        Assert.True((bool)app.Calls("V1/CreditCard/Add").Last()["Hold"]);
+
+        Tap(Resource.Id.saveButton);
+        Assert.Equal(app.Get<ILocalisationRepository>().CreditCard_NoSites, Alert());
+        Ok();
+
+        Tap(Resource.Id.addButton);
+        Thread.Sleep(1000); // the location's searches
+        Host.WaitIdle();
+        Type(Resource.Id.creditCardSiteSearch_screen_textbox_search, "harb");
+        const int found = Resource.Id.creditCardSiteSearch_screen_recyclerView;
+        WaitFor(() => Rows(found, Resource.Id.name_label).Length > 0, "the sites found");
+        Assert.Equal(new[] { "Harbour Street Car Park" }, Rows(found, Resource.Id.name_label));
+        Pick(0, found);
+        Tap(Resource.Id.saveButton);
+        WaitFor(() => Host.Run(() => View<View>(list) != null), "the site cards");
+        var card = Account().Cards.Single(c => c.DisplayName == "Site test card" && !c.Deleted);
+        Assert.Equal(new[] { new Guid("5a1e0000-0000-4000-8000-000000000001") }, card.SiteGuids.Select(g => g.ToGuid()));
+        Assert.Equal(new[] { "Harbour Street Car Park" }, Rows(list, Resource.Id.sitenames_label));
+
+        Remove("Site test card", list);
+        Assert.True(card.Deleted);
+    }
+
+    [Fact]
+    public void Vehicle_ATakenPlateRefused_ThenAdded_Edited_AndRemoved()
+    {
+        Home();
+        Pick(1, Resource.Id.leftDrawer);
+        Assert.Equal(new[] { "Blue hatchback" }, Rows(Resource.Id.mainTable, Resource.Id.txtPickListValue));
+
+        Tap(Resource.Id.add_button);
+        Type(Resource.Id.DisplayNameInput, "Test van");
+        Type(Resource.Id.NumberInput, "abc123");
+        Tap(Resource.Id.StateInput);
+        Pick(4);
+        Tap(Resource.Id.NextButton);
+        Assert.Equal("ABC123 is already one of your vehicles.", Alert());
+        Ok();
+        Type(Resource.Id.NumberInput, "TST987");
+        Tap(Resource.Id.NextButton);
+        WaitFor(() => Host.Run(() => View<View>(Resource.Id.mainTable) != null) && Rows(Resource.Id.mainTable, Resource.Id.txtPickListValue).Length == 2, "the new vehicle");
+        var vehicle = Account().Vehicles.Single(v => v.Plate == "TST987");
+        Assert.Equal(("Test van", "Victoria (VIC)"), (vehicle.DisplayName, vehicle.State));
+
+        Pick(1, Resource.Id.mainTable);
+        Assert.Equal("TST987 (VIC)", View<TextView>(Resource.Id.plate_details_text).Text);
+        Type(Resource.Id.displayName_input, "Test van 2");
+        Tap(Resource.Id.next_button);
+        WaitFor(() => Host.Run(() => View<View>(Resource.Id.mainTable) != null) && Rows(Resource.Id.mainTable, Resource.Id.txtPickListValue).Contains("Test van 2"), "the edited vehicle");
+        Assert.Equal("Test van 2", vehicle.DisplayName);
+
+        Pick(1, Resource.Id.mainTable);
+        Tap(Resource.Id.delete_button);
+        WaitFor(() => Host.Run(() => View<View>(Resource.Id.mainTable) != null) && Rows(Resource.Id.mainTable, Resource.Id.txtPickListValue).Length == 1, "the list without it");
+        Assert.True(vehicle.Deleted);
+    }
+}

@@ -1,0 +1,102 @@
+using Android.App;
+using Android.Views;
+using Android.Widget;
+using AndroidX.SwipeRefreshLayout.Widget;
+using DorriBex.Common.Mobile.Application.UserLib.Guids;
+using DorriBex.Common.Mobile.TransportLib.Guids;
+using DorriBex.Common.Mobile.Application.UserLib.Messages.Vehicle;
+using DorriBex.Common.Mobile.Application.UserLib.Notification;
+using DorriBex.Common.TransportLib.Interfaces;
+using DorriBex.Mobile.Application.User.BusinessLib.Interfaces;
+using DorriBex.Mobile.Application.User.Common.Interfaces;
+using DorriBex.Mobile.Application.User.Droid;
+using DorriBex.Mobile.Application.User.Droid.Interfaces;
+using DorriBex.Mobile.Application.User.Droid.Services;
+using Firebase.Messaging;
+using Xunit;
+using static DorriBex.Mobile.App.Tests.AppFixture;
+
+namespace DorriBex.Mobile.App.Tests;
+
+// What the app starts by itself: the syncs on pull to refresh and on a push message, the log upload and the
+// notification token's registration.
+[Collection("App")]
+public class SyncTests(AppFixture app)
+{
+    AppBackend.Account Account()
+    {
+        lock (app.Backend.State) return app.Backend.State.Accounts.Single(a => a.Details.Email == Email);
+    }
+
+    static string[] Vehicles() => Host.Run(() =>
+    {
+        var list = (ViewGroup)View<View>(Resource.Id.mainTable);
+        return Enumerable.Range(0, list.ChildCount).Select(i => list.GetChildAt(i).FindViewById<TextView>(Resource.Id.txtPickListValue).Text).ToArray();
+    });
+
+    /// <summary>The server's push message, as Firebase hands it to the app's messaging service.</summary>
+    void Push(NotificationBase notification)
+    {
+        notification.Environment = app.Get<ISettingsRepository>().Environment;
+        FirebaseMessaging.Send(new RemoteMessage(new Dictionary<string, string> { ["Notification"] = app.Get<ICustomSerialization>().SerializeObject(notification) }));
+        Host.WaitIdle();
+    }
+
+    [Fact]
+    public void VehicleList_FollowsTheServer_OnPullToRefresh_AndOnAPushForThisUserOnly()
+    {
+        Home();
+        Host.Run(() => View<ViewGroup>(Resource.Id.leftDrawer).GetChildAt(1).PerformClick());
+        Host.WaitIdle();
+        VehicleDetails other;
+        lock (app.Backend.State) // another phone of the user's adds a vehicle
+            other = app.Backend.State.VehicleAdd(new VehicleAddRequest { DisplayName = "Other phone's car", Plate = "SRV100", State = "Victoria (VIC)" }, Account()).Item;
+
+        Host.Run(() => View<SwipeRefreshLayout>(Resource.Id.swipeRefresh).PullToRefresh());
+        WaitFor(() => Vehicles().Contains("Other phone's car"), "the refreshed list");
+
+        lock (app.Backend.State)
+            app.Backend.State.VehicleRemove(new VehicleRemoveRequest { Guid = new VehicleGuid(other.Guid) }, Account());
+        Push(new VehiclesDirtiedNotification { UserGuid = new UserGuid(Guid.NewGuid()) }); // another user's
+        Thread.Sleep(500);
+        Host.WaitIdle();
+        Assert.Contains("Other phone's car", Vehicles());
+        Push(new VehiclesDirtiedNotification { UserGuid = app.Get<ISettingsRepository>().User_Guid });
+        WaitFor(() => !Vehicles().Contains("Other phone's car"), "the list after the push");
+    }
+
+    [Fact]
+    public void LogUpload_SendsAndDeletesTheWrittenLogs_NotTheOneInUse()
+    {
+        app.Get<ISettingsRepository>().DetectionLogUrl = app.Backend.Url; // as the host points the app's URLs at the backend
+        var settings = app.Get<IBusinessSettingsProvider>();
+        var detection = Directory.CreateDirectory(settings.DetectionDataLogDirectory).FullName;
+        var file = Path.Combine(detection, "20261201_101500.log");
+        File.WriteAllText(file, "{\"detection\":1}");
+        var current = Directory.GetFiles(Path.Combine(Path.GetDirectoryName(detection)!, app.Get<IAppSettings>().LogDirectoryName)).Single();
+
+        app.Get<DorriBex.Mobile.Application.User.CommonLib.Abstractions.Logging.ILogManager>().ProcessNow();
+        WaitFor(() => !File.Exists(file), "the upload");
+        lock (app.Backend.State)
+            Assert.Contains(app.Backend.State.Logs, l => l.EndsWith("-detection-20261201_101500.log") && File.ReadAllText(l) == "{\"detection\":1}");
+        Assert.True(File.Exists(current));
+    }
+
+    [Fact]
+    public void NotificationToken_RegisteredAtSignIn_AndANewOneReplacesIt()
+    {
+        var token = app.Get<ISettingsRepository>().NotificationToken_Token; // Firebase's token for the device
+        Assert.Equal(token, Account().NotificationToken);
+        try
+        {
+            new FcmMessagingService().OnNewToken("new-device-token");
+            WaitFor(() => Account().NotificationToken == "new-device-token", "the new token's registration");
+            Assert.Equal("new-device-token", app.Get<ISettingsRepository>().NotificationToken_Token);
+        }
+        finally
+        {
+            new FcmMessagingService().OnNewToken(token);
+            WaitFor(() => Account().NotificationToken == token, "the token back");
+        }
+    }
+}
