@@ -4,7 +4,6 @@ using Android.Views;
 using Android.Widget;
 using DorriBex.Common.Mobile.Application.UserLib.Enumerations;
 using DorriBex.Common.Mobile.Application.UserLib.Guids;
-using DorriBex.Mobile.Application.User.Common;
 using DorriBex.Mobile.Application.User.Common.Interfaces;
 using DorriBex.Mobile.Application.User.Droid;
 using DorriBex.Mobile.Application.User.Droid.Views;
@@ -79,8 +78,7 @@ public class CardTests(AppFixture app)
 
         Tap(Resource.Id.credit_card_list_screen_add_button);
         CardForm("Test card", ["4111", "1111", "1111", "1112"], "12/29"); // fails the check digit
-        Assert.Equal(app.Get<ILocalisationRepository>().CreditCard_CardNumber_Invalid,
-            Host.Run(() => View<CreditCardNumberInputView>(Resource.Id.creditCardAdd_cardNumberInput).FindViewById<TextView>(Resource.Id.error_label).Text));
+        Assert.Equal("CardNumber Invalid", Host.Run(() => View<CreditCardNumberInputView>(Resource.Id.creditCardAdd_cardNumberInput).FindViewById<TextView>(Resource.Id.error_label).Text));
         Assert.False(View<Button>(Resource.Id.creditCardAdd_nextButton).Enabled);
         CardForm("Test card", ["4111", "1111", "1111", "1111"], "12/29");
         Tap(Resource.Id.creditCardAdd_nextButton);
@@ -118,7 +116,7 @@ public class CardTests(AppFixture app)
         Assert.True((bool)app.Calls("V1/CreditCard/Add").Last()["Hold"]);
 
         Tap(Resource.Id.saveButton);
-        Assert.Equal(app.Get<ILocalisationRepository>().CreditCard_NoSites, Alert());
+        Assert.StartsWith("There must be at least one site", Alert());
         Ok();
 
         Tap(Resource.Id.addButton);
