@@ -102,37 +102,57 @@ public class CardTests(AppFixture app)
         Assert.Equal(new Guid(SeedCard), Account().DefaultCard);
     }
 
+    /// <summary>A card held for sites, added from the site cards' list: its detail.</summary>
+    void AddHeldCard(string name)
+    {
+        Tap(Resource.Id.credit_card_list_screen_add_button);
+        CardForm(name, ["5555", "5555", "5555", "4444"], "11/30");
+        Tap(Resource.Id.creditCardAdd_nextButton);
+        WaitFor(() => Host.Run(() => View<View>(Resource.Id.saveButton)?.Visibility == ViewStates.Visible), "the held card's detail");
+    }
+
+    /// <summary>The site search from the card's detail: the sites near the phone, filtered by the typed text.</summary>
+    static void AddSite(string search, string site)
+    {
+        Tap(Resource.Id.addButton);
+        Thread.Sleep(1000); // the location's searches
+        Host.WaitIdle();
+        Type(Resource.Id.creditCardSiteSearch_screen_textbox_search, search);
+        const int found = Resource.Id.creditCardSiteSearch_screen_recyclerView;
+        WaitFor(() => Rows(found, Resource.Id.name_label).Length > 0, "the sites found");
+        Assert.Equal(new[] { site }, Rows(found, Resource.Id.name_label));
+        Pick(0, found);
+    }
+
     [Fact]
-    public void SiteCard_SaveNeedsASite_ThenTheSearchedSiteIsSaved()
+    public void SiteCard_SaveNeedsASiteOfItsOwn_ThenTheSearchedSiteIsSaved()
     {
         Home();
         Pick(2, Resource.Id.leftDrawer);
         Tap(Resource.Id.payment_type_screen_button_2);
         const int list = Resource.Id.credit_card_list_screen_recyclerView;
-        Tap(Resource.Id.credit_card_list_screen_add_button);
-        CardForm("Site test card", ["5555", "5555", "5555", "4444"], "11/30");
-        Tap(Resource.Id.creditCardAdd_nextButton);
-        WaitFor(() => Host.Run(() => View<View>(Resource.Id.saveButton)?.Visibility == ViewStates.Visible), "the held card's detail");
+        AddHeldCard("Site test card");
         Assert.True((bool)app.Calls("V1/CreditCard/Add").Last()["Hold"]);
-
         Tap(Resource.Id.saveButton);
         Assert.StartsWith("There must be at least one site", Alert());
         Ok();
 
-        Tap(Resource.Id.addButton);
-        Thread.Sleep(1000); // the location's searches
-        Host.WaitIdle();
-        Type(Resource.Id.creditCardSiteSearch_screen_textbox_search, "harb");
-        const int found = Resource.Id.creditCardSiteSearch_screen_recyclerView;
-        WaitFor(() => Rows(found, Resource.Id.name_label).Length > 0, "the sites found");
-        Assert.Equal(new[] { "Harbour Street Car Park" }, Rows(found, Resource.Id.name_label));
-        Pick(0, found);
+        AddSite("harb", "Harbour Street Car Park");
         Tap(Resource.Id.saveButton);
         WaitFor(() => Host.Run(() => View<View>(list) != null), "the site cards");
         var card = Account().Cards.Single(c => c.DisplayName == "Site test card" && !c.Deleted);
         Assert.Equal(new[] { new Guid("5a1e0000-0000-4000-8000-000000000001") }, card.SiteGuids.Select(g => g.ToGuid()));
         Assert.Equal(new[] { "Harbour Street Car Park" }, Rows(list, Resource.Id.sitenames_label));
 
+        AddHeldCard("Second site card");
+        AddSite("harb", "Harbour Street Car Park");
+        Tap(Resource.Id.saveButton);
+        Assert.StartsWith("Atleast one site is already associated with another credit card.", Alert());
+        Ok();
+        Host.Back();
+        Host.WaitIdle();
+
+        Remove("Second site card", list);
         Remove("Site test card", list);
         Assert.True(card.Deleted);
     }
