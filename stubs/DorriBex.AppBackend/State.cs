@@ -199,7 +199,7 @@ public class BackendState
 
     public Account AccountFor(string token) => token != null && Tokens.TryGetValue(token, out var account) ? account : null;
 
-    T Touch<T>(T item) where T : SyncMessageBase
+    public T Touch<T>(T item) where T : SyncMessageBase
     {
         item.SyncLevel = ++_level;
         return item;
