@@ -410,6 +410,7 @@ namespace Android.Gms.Maps.Utils.Clustering
 
         public bool AddItem(IClusterItem item) { lock (_items) _items.Add(item); return true; }
         public bool RemoveItem(IClusterItem item) { lock (_items) return _items.Remove(item); }
+        public void ClearItems() { lock (_items) _items.Clear(); }
 
         public void SetOnClusterItemClickListener(IOnClusterItemClickListener listener) => _itemClick = listener;
 

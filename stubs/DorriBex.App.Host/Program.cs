@@ -21,7 +21,6 @@
 //   back                 press back (an open dialog that can be cancelled is cancelled)
 //   press BUTTON         press the top dialog's button: positive, negative, neutral or the button's text
 //   scan TEXT            hold a code with TEXT in front of the scanner
-//   map [KIND N]         list the shown map's markers, polygons and polylines; or tap one (KIND: marker, polygon, polyline)
 //   wait [SECONDS]       let the app work (default 5 s), then print the screen
 //   quit
 using System.Text;
@@ -106,24 +105,11 @@ while (Console.ReadLine() is { } line)
             case "scan":
                 Mobile.BarcodeScanner.Droid.ZXingScannerFragmentX.ShowCode(line.Trim()[5..].Trim());
                 break;
-            case "map":
-                var map = Android.Gms.Maps.GoogleMap.Last ?? throw new ArgumentException("No map is shown");
-                var shapes = map.Markers.Select(m => ("marker", (Java.Lang.Object)m, m.Position)).Concat(map.Polygons.Select(p => ("polygon", (Java.Lang.Object)p, p.Points[0])))
-                    .Concat(map.Polylines.Select(p => ("polyline", (Java.Lang.Object)p, p.Points[0]))).GroupBy(x => x.Item1).SelectMany(g => g.Select((x, i) => (x.Item1, i, x.Item2, x.Item3))).ToList();
-                if (words.Length < 3) Console.WriteLine(string.Concat(shapes.Select(x => $"  {x.Item1} {x.i} at {x.Item4}\n")));
-                else switch (shapes.FirstOrDefault(x => x.Item1 == Word(1) && x.i == int.Parse(Word(2))).Item3)
-                {
-                    case Android.Gms.Maps.Model.Marker m: map.Click(m); break;
-                    case Android.Gms.Maps.Model.Polygon p: map.Click(p); break;
-                    case Android.Gms.Maps.Model.Polyline p: map.Click(p); break;
-                    default: throw new ArgumentException($"The map has no {Word(1)} {Word(2)}");
-                }
-                break;
             case "wait":
                 Thread.Sleep(TimeSpan.FromSeconds(words.Length > 1 ? double.Parse(Word(1)) : 5));
                 break;
             default:
-                Console.WriteLine("commands: show, tap VIEW, type VIEW [TEXT], pick [VIEW] N, refresh [VIEW], back, press BUTTON, scan TEXT, map [KIND N], wait [SECONDS], quit");
+                Console.WriteLine("commands: show, tap VIEW, type VIEW [TEXT], pick [VIEW] N, refresh [VIEW], back, press BUTTON, scan TEXT, wait [SECONDS], quit");
                 continue;
         }
     }

@@ -24,8 +24,11 @@ namespace DorriBex.Mobile.App.Tests;
 // and a session's history, detail actions, transfer and validation. Sessions a test needs are added to the seed
 // user's backend account here; sessions left running are ended again, so no open session outlasts a test.
 [Collection("App")]
-public class SessionTests(AppFixture app)
+public class SessionTests(AppFixture app) : IDisposable
 {
+    // A test ends with the app's work done: no progress or alert left open for the next one.
+    public void Dispose() => WaitFor(() => Host.Run(() => Host.Dialogs.Count == 0), "the dialogs to close");
+
     static readonly Guid Card = new("ca4d0000-0000-4000-8000-000000000001"), Vehicle = new("7e100000-0000-4000-8000-000000000001");
     static readonly Guid Harbour = new("5a1e0000-0000-4000-8000-000000000001"), Beach = new("5a1e0000-0000-4000-8000-000000000002");
     static readonly ZoneGuid BeachNorth = new(new Guid("20e00000-0000-4000-8000-000000000002"));
@@ -39,6 +42,7 @@ public class SessionTests(AppFixture app)
     /// <summary>Waits for the alert with the text, and closes it.</summary>
     static string AlertSays(string text)
     {
+        Assert.NotEmpty(text);
         WaitFor(() => Alert()?.Message.Contains(text) == true, $"an alert saying {text}", 20);
         var alert = Alert();
         Host.Press(alert, DialogButtonType.Positive);
@@ -132,6 +136,8 @@ public class SessionTests(AppFixture app)
         map.Click(map.Markers.First(m => m.Position.Latitude == -33.8688));
         Assert.Equal(("1201", "Level 1", "Harbour Street Car Park", ViewStates.Visible),
             (Text(Resource.Id.zoneId), Text(Resource.Id.zoneName), Text(Resource.Id.siteName), Host.Run(() => View<View>(Resource.Id.detailPanel).Visibility)));
+        // Each position the map gets rebuilds its zones: one marker for the site, however many came.
+        Assert.Single(map.Markers);
         map.Click(map.Polylines[0]);
         Assert.Equal(("2601", "Beach Road North"), (Text(Resource.Id.zoneId), Text(Resource.Id.zoneName)));
     }
@@ -171,18 +177,22 @@ public class SessionTests(AppFixture app)
         var sessions = Driver.Sessions.Count;
         ToPayment();
         app.Backend.State.SetCardPays(Card);
+        SessionDetails paid = null;
         try
         {
             Tap(Resource.Id.pay_button);
-            WaitFor(() => Driver.Sessions.Count > sessions && app.Calls("V2/Session/Zoned/Provisional/Poll").Any(), "the paid session");
-            var paid = Driver.Sessions.Last();
+            AlertSays(app.Get<ILocalisationRepository>().Session_Confirm_Success_Message); // then home
+            paid = Driver.Sessions.Skip(sessions).Single();
             Assert.Equal((3.50m, "ABC123", BeachNorth), (paid.Amount, paid.Vehicle, paid.ZoneGuid));
             Assert.Equal(30, (paid.EndTimeUTC.Value - paid.StartTimeUTC).TotalMinutes);
-            Home();
             Row(Resource.Id.recyclerview, "Beach Road North");
-            Assert.Equal("ADD MORE TIME", Text(Resource.Id.button1Text).ToUpper());
+            Assert.Equal(("$ 3.50", "ABC123"), (Text(Resource.Id.costTotalValue), Text(Resource.Id.vehicleValue)));
         }
-        finally { app.Backend.State.SetCardPays(Card, false); }
+        finally
+        {
+            app.Backend.State.SetCardPays(Card, false);
+            if (paid != null) End(paid);
+        }
     }
 
     [Fact]
@@ -208,7 +218,7 @@ public class SessionTests(AppFixture app)
         try
         {
             Tap(Resource.Id.pay_button);
-            WaitFor(() => Backend(session.Guid).Amount > 7, "the paid extension");
+            AlertSays(app.Get<ILocalisationRepository>().Session_Extension_Confirm_Success_Message);
             Assert.Equal(90, (Backend(session.Guid).EndTimeUTC.Value - start).TotalMinutes);
             Assert.Equal(7 + 3.50m, Backend(session.Guid).Amount);
         }

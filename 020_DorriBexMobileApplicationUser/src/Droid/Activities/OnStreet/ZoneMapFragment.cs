@@ -422,6 +422,7 @@ public class ZoneMapFragment : FragmentBase, IOnMapReadyCallback, GoogleMap.IOnP
 				// The whole map is rebuilt per response; Index values restart at 0, so old Tags
 				// cannot point into the new list.
 				_map?.Clear();
+				_clusterManager?.ClearItems();
 				_zones.Clear();
 
 				var index = 0;
