@@ -742,6 +742,11 @@ public class BackendState
         var transfer = new Transfer { Guid = Guid.NewGuid(), Session = s.Guid, From = account.Details.DorriBexId, To = to.Details.DorriBexId, Status = SessionTransferStatusEnum.New };
         Transfers.Add(transfer);
         Program.Log($"session transfer {transfer.Guid}: {transfer.From} -> {transfer.To}");
+        QueueControlMessage(to.Details.Email, new SessionTransferInitiatedNotification
+        {
+            UserGuid = to.Details.UserGuid, Environment = Seed.Environment, SessionTransferGuid = transfer.Guid, Message = $"{account.Details.GivenName} offers you the session at {s.Location}.",
+            Options = { [SessionTransferStatusGuid.Approved.ToGuid()] = "Accept", [SessionTransferStatusGuid.Rejected.ToGuid()] = "Decline" },
+        });
         return Ok(new SessionTransferResponse { Success = true, Message = $"The session was offered to {to.Details.GivenName}." });
     }
 
@@ -751,7 +756,12 @@ public class BackendState
         var from = t == null ? null : Accounts.FirstOrDefault(x => x.Details.DorriBexId == t.From);
         var s = from == null ? null : Session(from, t.Session);
         if (s == null) return Ok(new SessionTransferProcessResponse { Message = "This transfer is no longer open." });
-        if (request.Option != SessionTransferStatusGuid.Approved.ToGuid())
+        var accepted = request.Option == SessionTransferStatusGuid.Approved.ToGuid();
+        QueueControlMessage(from.Details.Email, new SessionTransferProcessNotification
+        {
+            UserGuid = from.Details.UserGuid, Environment = Seed.Environment, Message = $"{account.Details.GivenName} {(accepted ? "accepted" : "declined")} the session at {s.Location}.",
+        });
+        if (!accepted)
         {
             t.Status = SessionTransferStatusEnum.Rejected;
             return Ok(new SessionTransferProcessResponse { Success = true, Message = "The transfer was declined." });

@@ -11,7 +11,9 @@ using DorriBex.AppBackend;
 using DorriBex.Common.Mobile.Application.UserLib.Enumerations;
 using DorriBex.Common.Mobile.Application.UserLib.Guids;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.Session;
+using DorriBex.Common.TopicLib.Interfaces;
 using DorriBex.Mobile.Application.User.Common;
+using DorriBex.Mobile.Application.User.Common.Topics;
 using DorriBex.Mobile.Application.User.Droid;
 using DorriBex.Mobile.Application.User.Droid.Activities;
 using DorriBex.Mobile.Application.User.Droid.Activities.OnStreet;
@@ -319,4 +321,35 @@ public class SessionTests(AppFixture app) : IDisposable
         }
         finally { End(session); }
     }
+
+    [Fact]
+    public void SessionTransfer_OfferedByAnotherUser_AcceptedBecomesMine()
+    {
+        Home();
+        SessionDetails offered;
+        lock (app.Backend.State)
+        {
+            var visitor = app.Backend.State.Accounts.Single(a => a.Details.DorriBexId == 1002);
+            var start = Now.Minus(Duration.FromHours(1));
+            visitor.Sessions.Add(offered = app.Backend.State.Touch(new SessionDetails
+            {
+                Guid = Guid.NewGuid(), Location = $"Harbour Street Car Park, gate {Guid.NewGuid().ToString()[..4]}", SiteGuid = new SiteGuid(Harbour), IsOffStreet = true,
+                StartTimeUTC = start, StartTimeLocal = start.InUtc().LocalDateTime, Vehicle = "XYZ789", Currency = "AUD", DiscountCalcText = "", DiscountName = "",
+            }));
+            // The other user offers it from their phone; the backend tells this one with its next phone info.
+            app.Backend.State.TransferInitiate(new SessionTransferRequest { SessionId = new SessionGuid(offered.Guid), RecipientDorriBexId = 1001 }, visitor);
+        }
+        app.Get<ITopicPublisher>().Publish(new PhoneInfoTopic());
+        Button Accept() => Host.Dialogs.OfType<AlertDialog>().Where(d => d.Message == $"Kim offers you the session at {offered.Location}.").SelectMany(d => All(d.Window.DecorView))
+            .OfType<Button>().FirstOrDefault(b => b.Text == "Accept" && b.Visibility == ViewStates.Visible);
+        WaitFor(() => Host.Run(Accept) != null, "the offer");
+        Host.Run(() => Accept().PerformClick());
+        AlertSays("The session is now yours; attach one of your vehicles to it.");
+
+        var mine = Driver.Sessions.Single(s => s.Location == offered.Location);
+        try { Assert.Equal(("", true, true), (mine.Vehicle, mine.RequireVehicle, offered.Deleted)); }
+        finally { End(mine); }
+    }
+
+    static IEnumerable<View> All(View view) => new[] { view }.Concat(view is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => All(g.GetChildAt(i))) : []);
 }
