@@ -30,11 +30,11 @@ public class ServiceTests(AppFixture app)
     [Fact]
     public void Sync_PagesFromTheStoredLevelUntilNoMoreData()
     {
-        // The seed's strings at levels 7..16, five a page: the second page starts at the fifth one's level.
+        // The seed's strings at levels 7..17, five a page: the second page starts at the fifth one's level.
         var levels = app.Calls("V2/Sync/LocStrings").Take(2).Select(r => (ulong)r["SyncLevel"]);
         Assert.Equal(new ulong[] { 0, 11 }, levels);
         var repo = Repo();
-        Assert.Equal(16UL, repo.SyncLevel_GetLongFor("LocalisedString"));
+        AppFixture.WaitFor(() => repo.SyncLevel_GetLongFor("LocalisedString") == 17UL, "the third page");
         Assert.Equal("Something went wrong", repo.LocalisedString_GetBy_KeyLangPair("Error_Title", "en").Value);
     }
 
@@ -123,8 +123,9 @@ public class ServiceTests(AppFixture app)
                 case DateTimeFieldSubmitModel date: date.Value = field.Title == "Arrive" ? now : now.PlusHours(3); break;
                 case TextFieldSubmitModel text: text.Value = "Visit"; break;
             }
+        var shown = Host.Output.Count;
         Host.Run(() => form.Submit(() => { }));
-        AppFixture.WaitFor(() => Host.Output.Any(l => l.Contains("declined")), "the declined charge");
+        AppFixture.WaitFor(() => Host.Output.Skip(shown).Any(l => l.Contains("declined")), "the declined charge");
         Host.Press((AlertDialog)Host.Dialogs.Last(), DialogButtonType.Positive);
     }
 
