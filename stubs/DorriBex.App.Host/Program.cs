@@ -21,6 +21,9 @@
 //   back                 press back (an open dialog that can be cancelled is cancelled)
 //   press BUTTON         press the top dialog's button: positive, negative, neutral or the button's text
 //   scan TEXT            hold a code with TEXT in front of the scanner
+//   marker N|window      tap marker N of the map on the screen (its info window shows), or tap the info window
+//   answer FILE|cancel   answer the app's image pick or capture with the picture in FILE, or cancel it
+//   set VALUE            set the top date or time picker dialog to VALUE (2027-01-31 or 14:30); then press positive
 //   wait [SECONDS]       let the app work (default 5 s), then print the screen
 //   quit
 using System.Text;
@@ -105,11 +108,28 @@ while (Console.ReadLine() is { } line)
             case "scan":
                 Mobile.BarcodeScanner.Droid.ZXingScannerFragmentX.ShowCode(line.Trim()[5..].Trim());
                 break;
+            case "marker":
+                var map = Android.Gms.Maps.GoogleMap.Last ?? throw new ArgumentException("No map is shown");
+                if (Word(1) == "window") map.ClickInfoWindow();
+                else map.Click(map.Markers.ElementAtOrDefault(int.Parse(Word(1))) ?? throw new ArgumentException($"There is no marker {Word(1)}"));
+                break;
+            case "answer":
+                var asked = Host.Requests.LastOrDefault() ?? throw new ArgumentException("Nothing waits for an answer");
+                var picture = Word(1) is null or "cancel" ? null : Path.GetFullPath(Word(1));
+                if (picture != null && asked.Extras?.Get("output") is Android.Net.Uri output) File.Copy(picture, output.Path, true); // a capture: the camera writes the file
+                Host.Answer(picture == null ? Result.Canceled : Result.Ok, picture == null ? null : new Intent { Data = Android.Net.Uri.Parse("file://" + picture) });
+                break;
+            case "set":
+                var picker = Host.Dialogs.LastOrDefault();
+                if (picker is DatePickerDialog date && DateTime.TryParse(Word(1), out var day)) Host.Run(() => date.UpdateDate(day.Year, day.Month - 1, day.Day));
+                else if (picker is TimePickerDialog time && TimeSpan.TryParse(Word(1), out var hour)) Host.Run(() => time.UpdateTime(hour.Hours, hour.Minutes));
+                else throw new ArgumentException("No date or time picker is open, or the value is not a date or time");
+                break;
             case "wait":
                 Thread.Sleep(TimeSpan.FromSeconds(words.Length > 1 ? double.Parse(Word(1)) : 5));
                 break;
             default:
-                Console.WriteLine("commands: show, tap VIEW, type VIEW [TEXT], pick [VIEW] N, refresh [VIEW], back, press BUTTON, scan TEXT, wait [SECONDS], quit");
+                Console.WriteLine("commands: show, tap VIEW, type VIEW [TEXT], pick [VIEW] N, refresh [VIEW], back, press BUTTON, scan TEXT, marker N|window, answer FILE|cancel, set VALUE, wait [SECONDS], quit");
                 continue;
         }
     }
@@ -157,6 +177,11 @@ string Screen()
     var fragment = (activity as FragmentActivity)?.SupportFragmentManager.Fragments.LastOrDefault(f => f is not DialogFragment);
     var text = new StringBuilder($"== {activity?.GetType().Name ?? "(no activity)"}{(fragment == null ? "" : " > " + fragment.GetType().Name)}\n");
     if (activity != null) Print(text, activity.Window.DecorView, 1);
+    if (fragment?.ChildFragmentManager.Fragments.Any(f => f is Android.Gms.Maps.SupportMapFragment) == true && Android.Gms.Maps.GoogleMap.Last is { } map)
+    {
+        text.Append("-- map, markers:" + string.Concat(map.Markers.Select((m, i) => $" {i}) {m.Title}")) + (map.InfoWindowMarker is { } shown ? $"; info window of {shown.Title}:" : "") + "\n");
+        if (map.InfoWindow != null) Print(text, map.InfoWindow, 1);
+    }
     foreach (var dialog in Host.Dialogs)
     {
         text.Append($"-- {dialog.GetType().Name} {dialog.Title}");
