@@ -431,12 +431,11 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Site
                     return;
                 }
 
-                // _sites is cleared on the background thread but refilled on the UI thread. Until
-                // then the info window adapter and the search see an empty list.
-                _sites.Clear();
-
                 _threadManager.RunOnUiThread(() =>
                 {
+                    // _sites is cleared here with the markers, so two answers arriving together
+                    // never fill it twice.
+                    _sites.Clear();
                     _autoCompleteAdapter.Clear();
                     // Old markers, the marker list and the autocomplete entries are all reset
                     // together. This keeps Index, marker Tag and _sites position in step.

@@ -1,0 +1,240 @@
+using Android.App;
+using Android.Content;
+using Android.Gms.Maps;
+using Android.Views;
+using Android.Widget;
+using NodaTime;
+using DorriBex.Common.Mobile.Application.UserLib.Enumerations;
+using DorriBex.Common.Mobile.Application.UserLib.Messages.Permit;
+using DorriBex.Mobile.Application.User.Common;
+using DorriBex.Mobile.Application.User.Droid;
+using DorriBex.Mobile.Application.User.Droid.Activities;
+using DorriBex.Mobile.Application.User.Droid.Activities.Form;
+using DorriBex.Mobile.Application.User.Droid.Activities.Site;
+using Xunit;
+using static DorriBex.Mobile.App.Tests.AppFixture;
+
+namespace DorriBex.Mobile.App.Tests;
+
+// Sites, bookings and permits as a person reaches them: the tabs, the site map's markers and their
+// info windows, the site's page, the forms (pickers, an image picked through the host) and the lists.
+// The seed's B900 and P900 are these tests' own (cancelled here); bookings and permits made here are new.
+[Collection("App")]
+public class SiteTests(AppFixture app)
+{
+    const string Harbour = "Harbour Street Car Park";
+    static readonly Guid Card = new("ca4d0000-0000-4000-8000-000000000001");
+
+    DorriBex.AppBackend.Account Driver() => app.Backend.State.Accounts.Single(a => a.Details.Email == Email);
+
+    static bool On<T>() => Host.Run(() => (Host.Current as MainActivity)?.SupportFragmentManager.FindFragmentById(Resource.Id.fragment_container) is T);
+
+    static View Row(int list, int n) => Host.Run(() => View<ViewGroup>(list).GetChildAt(n));
+
+    static string Text(View row, int id) => Host.Run(() => row.FindViewById<TextView>(id).Text);
+
+    static void TapIn(View row, int id)
+    {
+        Host.Run(() => row.FindViewById<View>(id).PerformClick());
+        Host.WaitIdle();
+    }
+
+    static IEnumerable<View> Tree(View view) =>
+        new[] { view }.Concat(view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Tree(group.GetChildAt(i))) : []);
+
+    /// <summary>Taps the shown view with the text (a button the screen added in code has no id).</summary>
+    static void TapText(string text)
+    {
+        Host.Run(() => Tree(Host.Current.Window.DecorView).First(v => v.IsShown && (v as TextView)?.Text == text).PerformClick());
+        Host.WaitIdle();
+    }
+
+    static AlertDialog Alert(string message)
+    {
+        WaitFor(() => Host.Dialogs.LastOrDefault() is AlertDialog a && a.Message.Contains(message), $"the alert '{message}'");
+        return (AlertDialog)Host.Dialogs.Last();
+    }
+
+    /// <summary>A date or time field of a form row: its picker opens, is set, and OK is pressed.</summary>
+    static void Picker(int row, int id, Action<AlertDialog> set)
+    {
+        TapIn(Row(Resource.Id.Main_Table, row), id);
+        var picker = (AlertDialog)Host.Dialogs.Last();
+        Host.Run(() => set(picker));
+        Host.Press(picker, DialogButtonType.Positive);
+    }
+
+    static void Save()
+    {
+        TapIn(Row(Resource.Id.Main_Table, Host.Run(() => View<ViewGroup>(Resource.Id.Main_Table).ChildCount) - 1), Resource.Id.actionButton);
+    }
+
+    /// <summary>The site map (already open) shows the sites; Harbour Street's marker and then its info window are tapped.</summary>
+    static void OpenHarbourFromTheMap(int sites)
+    {
+        WaitFor(() => On<SiteMapFragment>() && GoogleMap.Last?.Markers.Count == sites && GoogleMap.Last.Markers.Any(m => m.Title == Harbour), "the site markers");
+        var map = GoogleMap.Last;
+        map.Click(map.Markers.Single(m => m.Title == Harbour));
+        map.ClickInfoWindow();
+        WaitFor(() => On<SiteDetailFragment>() && View<TextView>(Resource.Id.siteName)?.Text == Harbour, "the site's page");
+    }
+
+    /// <summary>From the site's page: the form's button, its instructions, then the form.</summary>
+    static void OpenForm(string button)
+    {
+        TapText(button);
+        WaitFor(() => On<FormSubmitInstructionsFragment>(), "the form's instructions");
+        Tap(Resource.Id.HtmlButton);
+        WaitFor(() => On<FormSubmitFragment>(), "the form");
+    }
+
+    [Fact]
+    public void SiteMap_MarkerWindowOpensTheSitePage_WithItsZoneBookingAndPermitButtons()
+    {
+        Home();
+        Tap(Resource.Id.button_findus);
+        OpenHarbourFromTheMap(2);
+        Assert.Equal("12 Harbour Street, Sydney NSW 2000", View<TextView>(Resource.Id.address).Text);
+        var buttons = Host.Run(() => Tree(View<View>(Resource.Id.mainLayout)).OfType<Button>().Select(b => b.Text).ToList());
+        Assert.Equal(new[] { "Level 1", "Book a bay", "Resident permit" }, buttons);
+        Assert.Equal("5a1e0000-0000-4000-8000-000000000001", (string)app.Calls("V2/Site/Info").Last()["SiteGuid"]);
+    }
+
+    [Fact]
+    public void SiteSearch_ThreeLettersOfOneSiteShowItsWindow_TwoDoNothing()
+    {
+        Home();
+        Tap(Resource.Id.button_findus);
+        WaitFor(() => On<SiteMapFragment>() && GoogleMap.Last?.Markers.Count == 2, "the site markers");
+        Type(Resource.Id.siteMapSearchField, "be");
+        Thread.Sleep(1000);
+        Host.WaitIdle();
+        Assert.Null(GoogleMap.Last.InfoWindowMarker);
+
+        Type(Resource.Id.siteMapSearchField, "bea");
+        WaitFor(() => GoogleMap.Last.InfoWindowMarker?.Title == "Beach Road", "the searched site's window");
+        Assert.Equal((-33.8915, 151.2767, 17f), (GoogleMap.Last.CameraPosition.Target.Latitude, GoogleMap.Last.CameraPosition.Target.Longitude, GoogleMap.Last.CameraPosition.Zoom));
+    }
+
+    [Fact]
+    public void Booking_NewFromTheOptions_FieldErrors_DeclinedCard_ThenConfirmed()
+    {
+        Home();
+        Tap(Resource.Id.button_booking);
+        Tap(Resource.Id.newBookingButton);
+        OpenHarbourFromTheMap(1); // only the sites that take bookings
+        OpenForm("Book a bay");
+
+        Save();
+        Host.Press(Alert("Please check the form."), DialogButtonType.Positive);
+        Assert.Equal("The end comes after the start.", Text(Row(Resource.Id.Main_Table, 1), Resource.Id.errorMessageText));
+        Assert.Equal("Required.", Text(Row(Resource.Id.Main_Table, 2), Resource.Id.errorMessageText));
+
+        Picker(0, Resource.Id.dateText, d => ((DatePickerDialog)d).UpdateDate(2030, 4, 6));
+        Picker(0, Resource.Id.timeText, d => ((TimePickerDialog)d).UpdateTime(9, 0));
+        Picker(1, Resource.Id.dateText, d => ((DatePickerDialog)d).UpdateDate(2030, 4, 6));
+        Picker(1, Resource.Id.timeText, d => ((TimePickerDialog)d).UpdateTime(11, 30));
+        Type(Resource.Id.detailsText, "Delivery");
+        Save();
+        Host.Press(Alert("declined"), DialogButtonType.Positive);
+        Assert.True(On<FormSubmitFragment>());
+
+        app.Backend.State.SetCardPays(Card);
+        try
+        {
+            Save();
+            WaitFor(() => On<FormSubmitCompletedFragment>(), "the completed booking");
+        }
+        finally
+        {
+            app.Backend.State.SetCardPays(Card, false);
+        }
+        var booking = Driver().Bookings.Last();
+        Assert.Equal($"Booking {booking.BookingNumber} is confirmed.", View<TextView>(Resource.Id.textView_main).Text);
+        Assert.Equal((new LocalDateTime(2030, 5, 6, 9, 0), new LocalDateTime(2030, 5, 6, 11, 30), "Delivery"), (booking.StartTimeLocal, booking.EndTimeLocal, booking.Notes));
+        Tap(Resource.Id.button_complete);
+        WaitFor(() => On<HomeFragment>(), "home");
+    }
+
+    [Fact]
+    public void Permit_FormWithAPickedImage_RequiredFieldsFirst_ThenSubmittedAwaitingPayment()
+    {
+        Home();
+        Tap(Resource.Id.button_permit);
+        Tap(Resource.Id.IA07PermitOptions_TopCard);
+        OpenHarbourFromTheMap(1); // only the sites with permits
+        OpenForm("Resident permit");
+
+        Save();
+        Host.Press(Alert("Please check the form."), DialogButtonType.Positive);
+        Assert.Equal("Required.", Text(Row(Resource.Id.Main_Table, 0), Resource.Id.errorMessageText));
+
+        Type(Resource.Id.detailsText, "3 Harbour Street");
+        Picker(1, Resource.Id.dateText, d => ((DatePickerDialog)d).UpdateDate(2027, 1, 1));
+        TapIn(Row(Resource.Id.Main_Table, 2), Resource.Id.selectButton);
+        Assert.Equal(Intent.ActionGetContent, Host.Requests.Last().Action);
+        var png = Path.Combine(Path.GetTempPath(), $"proof-{Guid.NewGuid()}.png");
+        File.WriteAllBytes(png, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg=="));
+        Host.Answer(Result.Ok, new Intent { Data = Android.Net.Uri.Parse("file://" + png) });
+        WaitFor(() => Host.Run(() => Row(Resource.Id.Main_Table, 2).FindViewById<View>(Resource.Id.removeButton).Visibility) == ViewStates.Visible, "the uploaded picture");
+        File.Delete(png);
+
+        Save();
+        WaitFor(() => On<FormSubmitCompletedFragment>(), "the submitted permit");
+        var permit = Driver().Permits.Last();
+        Assert.Equal($"The payment was declined by the card issuer. Permit {permit.Number} waits for its payment.", View<TextView>(Resource.Id.textView_main).Text);
+        Assert.Equal((new LocalDate(2027, 2, 1), PermitStatusEnum.AwaitingPrePayment), (permit.StartDateLocal, permit.Status));
+        var fields = Driver().PermitFields[permit.Guid];
+        Assert.Equal("3 Harbour Street", fields.Single(f => f.Title == "Street address").ValueString);
+        Assert.True(app.Backend.State.Images.ContainsKey(fields.OfType<PermitImageFieldValue>().Single().Image.Value.ToGuid()));
+        Tap(Resource.Id.button_complete);
+        WaitFor(() => On<HomeFragment>(), "home");
+    }
+
+    /// <summary>The row of the list that shows the number.</summary>
+    static View Numbered(int list, string number) =>
+        Host.Run(() => Tree(View<View>(list)).FirstOrDefault(v => v.Parent is AndroidX.RecyclerView.Widget.RecyclerView && (v.FindViewById<TextView>(Resource.Id.number_label)?.Text == number)));
+
+    [Fact]
+    public void BookingHistory_PastAndCurrentLists_DetailCancelsAFutureBooking()
+    {
+        Home();
+        Tap(Resource.Id.button_booking);
+        Tap(Resource.Id.historicalBookingButton);
+        WaitFor(() => Numbered(Resource.Id.mainTable, "B000") != null, "the past booking");
+        Assert.Null(Numbered(Resource.Id.mainTable, "B900"));
+        Host.Back();
+        Host.WaitIdle();
+        Tap(Resource.Id.currentBookingButton);
+        WaitFor(() => Numbered(Resource.Id.mainTable, "B900") != null, "the current booking");
+        Assert.Null(Numbered(Resource.Id.mainTable, "B000"));
+
+        Host.Run(() => Numbered(Resource.Id.mainTable, "B900").PerformClick());
+        WaitFor(() => On<FormDetailFragment>() && View<View>(Resource.Id.form_button) != null, "the booking's detail");
+        TapText(app.Get<ILocalisationRepository>().Booking_Cancel_Button);
+        Host.Press((AlertDialog)Host.Dialogs.Last(), DialogButtonType.Positive);
+        Host.Press(Alert("Booking B900 is cancelled."), DialogButtonType.Positive);
+        Assert.Equal(BookingStatusEnum.Cancelled, Driver().Bookings.Single(b => b.BookingNumber == "B900").Status);
+    }
+
+    [Fact]
+    public void PermitHistory_ExpiredAndCurrentLists_DetailCancelsAPermit()
+    {
+        Home();
+        Tap(Resource.Id.button_permit);
+        Tap(Resource.Id.IA07PermitOptions_BottomCard);
+        WaitFor(() => Numbered(Resource.Id.IA07PermitHistory_RecyclerView, "P000") != null, "the expired permit");
+        Host.Back();
+        Host.WaitIdle();
+        Tap(Resource.Id.IA07PermitOptions_MiddleCard);
+        WaitFor(() => Numbered(Resource.Id.IA07PermitHistory_RecyclerView, "P900") != null, "the current permit");
+        Assert.Null(Numbered(Resource.Id.IA07PermitHistory_RecyclerView, "P000"));
+
+        Host.Run(() => Numbered(Resource.Id.IA07PermitHistory_RecyclerView, "P900").PerformClick());
+        WaitFor(() => On<FormDetailFragment>() && View<View>(Resource.Id.form_button) != null, "the permit's detail");
+        TapText(app.Get<ILocalisationRepository>().Permit_Cancel_Button);
+        Host.Press((AlertDialog)Host.Dialogs.Last(), DialogButtonType.Positive);
+        Host.Press(Alert("Permit P900 is cancelled."), DialogButtonType.Positive);
+        Assert.Equal(PermitStatusEnum.Cancelled, Driver().Permits.Single(p => p.Number == "P900").Status);
+    }
+}
