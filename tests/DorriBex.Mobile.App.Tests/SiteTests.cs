@@ -6,7 +6,9 @@ using Android.Widget;
 using NodaTime;
 using DorriBex.Common.Mobile.Application.UserLib.Enumerations;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.Permit;
+using DorriBex.Common.TopicLib.Interfaces;
 using DorriBex.Mobile.Application.User.Common;
+using DorriBex.Mobile.Application.User.Common.Topics;
 using DorriBex.Mobile.Application.User.Droid;
 using DorriBex.Mobile.Application.User.Droid.Activities;
 using DorriBex.Mobile.Application.User.Droid.Activities.Form;
@@ -29,7 +31,10 @@ public class SiteTests(AppFixture app)
 
     static bool On<T>() => Host.Run(() => (Host.Current as MainActivity)?.SupportFragmentManager.FindFragmentById(Resource.Id.fragment_container) is T);
 
-    static View Row(int list, int n) => Host.Run(() => View<ViewGroup>(list).GetChildAt(n));
+    /// <summary>The shown view with the id (views of screens further back may hold the same id).</summary>
+    static T Shown<T>(int id) where T : View => Host.Run(() => Tree(Host.Current.Window.DecorView).OfType<T>().FirstOrDefault(v => v.Id == id && v.IsShown));
+
+    static View Row(int list, int n) => Shown<ViewGroup>(list).GetChildAt(n);
 
     static string Text(View row, int id) => Host.Run(() => row.FindViewById<TextView>(id).Text);
 
@@ -51,8 +56,9 @@ public class SiteTests(AppFixture app)
 
     static AlertDialog Alert(string message)
     {
-        WaitFor(() => Host.Dialogs.LastOrDefault() is AlertDialog a && a.Message.Contains(message), $"the alert '{message}'");
-        return (AlertDialog)Host.Dialogs.Last();
+        AlertDialog Shown() => Host.Dialogs.OfType<AlertDialog>().LastOrDefault(a => a.Message?.Contains(message) == true);
+        WaitFor(() => Shown() != null, $"the alert '{message}'");
+        return Shown();
     }
 
     /// <summary>A date or time field of a form row: its picker opens, is set, and OK is pressed.</summary>
@@ -66,17 +72,31 @@ public class SiteTests(AppFixture app)
 
     static void Save()
     {
-        TapIn(Row(Resource.Id.Main_Table, Host.Run(() => View<ViewGroup>(Resource.Id.Main_Table).ChildCount) - 1), Resource.Id.actionButton);
+        TapIn(Row(Resource.Id.Main_Table, Shown<ViewGroup>(Resource.Id.Main_Table).ChildCount - 1), Resource.Id.actionButton);
     }
 
-    /// <summary>The site map (already open) shows the sites; Harbour Street's marker and then its info window are tapped.</summary>
-    static void OpenHarbourFromTheMap(int sites)
+    /// <summary>
+    /// The tap opens the site map; it shows the sites once both of its searches (the last known
+    /// place, then the fresh one) have answered and refilled the map.
+    /// </summary>
+    void OpenMap(int tab, int sites)
     {
-        WaitFor(() => On<SiteMapFragment>() && GoogleMap.Last?.Markers.Count == sites && GoogleMap.Last.Markers.Any(m => m.Title == Harbour), "the site markers");
+        var opened = DateTime.Now;
+        Tap(tab);
+        bool Searched() { lock (app.Backend.State) return app.Backend.State.Calls.Count(c => c.Path == "V2/Site/Search" && c.Time >= opened) >= 2; }
+        WaitFor(() => On<SiteMapFragment>() && Searched() && GoogleMap.Last?.Markers.Count == sites, "the site markers");
+        Thread.Sleep(300);
+        Host.WaitIdle();
+    }
+
+    /// <summary>Harbour Street's marker on the map, then its info window, are tapped.</summary>
+    void OpenHarbourFromTheMap(int tab, int sites)
+    {
+        OpenMap(tab, sites);
         var map = GoogleMap.Last;
         map.Click(map.Markers.Single(m => m.Title == Harbour));
         map.ClickInfoWindow();
-        WaitFor(() => On<SiteDetailFragment>() && View<TextView>(Resource.Id.siteName)?.Text == Harbour, "the site's page");
+        WaitFor(() => On<SiteDetailFragment>() && Shown<TextView>(Resource.Id.siteName)?.Text == Harbour, "the site's page");
     }
 
     /// <summary>From the site's page: the form's button, its instructions, then the form.</summary>
@@ -92,10 +112,9 @@ public class SiteTests(AppFixture app)
     public void SiteMap_MarkerWindowOpensTheSitePage_WithItsZoneBookingAndPermitButtons()
     {
         Home();
-        Tap(Resource.Id.button_findus);
-        OpenHarbourFromTheMap(2);
-        Assert.Equal("12 Harbour Street, Sydney NSW 2000", View<TextView>(Resource.Id.address).Text);
-        var buttons = Host.Run(() => Tree(View<View>(Resource.Id.mainLayout)).OfType<Button>().Select(b => b.Text).ToList());
+        OpenHarbourFromTheMap(Resource.Id.button_findus, 2);
+        Assert.Equal("12 Harbour Street, Sydney NSW 2000", Shown<TextView>(Resource.Id.address).Text);
+        var buttons = Host.Run(() => Tree(Shown<View>(Resource.Id.mainLayout)).OfType<Button>().Select(b => b.Text).ToList());
         Assert.Equal(new[] { "Level 1", "Book a bay", "Resident permit" }, buttons);
         Assert.Equal("5a1e0000-0000-4000-8000-000000000001", (string)app.Calls("V2/Site/Info").Last()["SiteGuid"]);
     }
@@ -104,8 +123,7 @@ public class SiteTests(AppFixture app)
     public void SiteSearch_ThreeLettersOfOneSiteShowItsWindow_TwoDoNothing()
     {
         Home();
-        Tap(Resource.Id.button_findus);
-        WaitFor(() => On<SiteMapFragment>() && GoogleMap.Last?.Markers.Count == 2, "the site markers");
+        OpenMap(Resource.Id.button_findus, 2);
         Type(Resource.Id.siteMapSearchField, "be");
         Thread.Sleep(1000);
         Host.WaitIdle();
@@ -121,8 +139,7 @@ public class SiteTests(AppFixture app)
     {
         Home();
         Tap(Resource.Id.button_booking);
-        Tap(Resource.Id.newBookingButton);
-        OpenHarbourFromTheMap(1); // only the sites that take bookings
+        OpenHarbourFromTheMap(Resource.Id.newBookingButton, 1); // only the sites that take bookings
         OpenForm("Book a bay");
 
         Save();
@@ -150,7 +167,7 @@ public class SiteTests(AppFixture app)
             app.Backend.State.SetCardPays(Card, false);
         }
         var booking = Driver().Bookings.Last();
-        Assert.Equal($"Booking {booking.BookingNumber} is confirmed.", View<TextView>(Resource.Id.textView_main).Text);
+        Assert.Equal($"Booking {booking.BookingNumber} is confirmed.", Shown<TextView>(Resource.Id.textView_main).Text);
         Assert.Equal((new LocalDateTime(2030, 5, 6, 9, 0), new LocalDateTime(2030, 5, 6, 11, 30), "Delivery"), (booking.StartTimeLocal, booking.EndTimeLocal, booking.Notes));
         Tap(Resource.Id.button_complete);
         WaitFor(() => On<HomeFragment>(), "home");
@@ -161,8 +178,7 @@ public class SiteTests(AppFixture app)
     {
         Home();
         Tap(Resource.Id.button_permit);
-        Tap(Resource.Id.IA07PermitOptions_TopCard);
-        OpenHarbourFromTheMap(1); // only the sites with permits
+        OpenHarbourFromTheMap(Resource.Id.IA07PermitOptions_TopCard, 1); // only the sites with permits
         OpenForm("Resident permit");
 
         Save();
@@ -182,7 +198,7 @@ public class SiteTests(AppFixture app)
         Save();
         WaitFor(() => On<FormSubmitCompletedFragment>(), "the submitted permit");
         var permit = Driver().Permits.Last();
-        Assert.Equal($"The payment was declined by the card issuer. Permit {permit.Number} waits for its payment.", View<TextView>(Resource.Id.textView_main).Text);
+        Assert.Equal($"The payment was declined by the card issuer. Permit {permit.Number} waits for its payment.", Shown<TextView>(Resource.Id.textView_main).Text);
         Assert.Equal((new LocalDate(2027, 2, 1), PermitStatusEnum.AwaitingPrePayment), (permit.StartDateLocal, permit.Status));
         var fields = Driver().PermitFields[permit.Guid];
         Assert.Equal("3 Harbour Street", fields.Single(f => f.Title == "Street address").ValueString);
@@ -191,9 +207,17 @@ public class SiteTests(AppFixture app)
         WaitFor(() => On<HomeFragment>(), "home");
     }
 
+    /// <summary>
+    /// A push marks the items dirty, and the app syncs them all again: the start-up sync skips the
+    /// bookings and permits of a site not stored yet (when it answers before the sites' sync) and
+    /// asks only for later changes after that.
+    /// </summary>
+    void ForcedSync<T>(T dirty) where T : class, ITopicMessage => app.Get<ITopicPublisher>().Publish(dirty);
+
     /// <summary>The row of the list that shows the number.</summary>
     static View Numbered(int list, string number) =>
-        Host.Run(() => Tree(View<View>(list)).FirstOrDefault(v => v.Parent is AndroidX.RecyclerView.Widget.RecyclerView && (v.FindViewById<TextView>(Resource.Id.number_label)?.Text == number)));
+        Host.Run(() => Shown<ViewGroup>(list) is { } shown
+            ? Enumerable.Range(0, shown.ChildCount).Select(shown.GetChildAt).FirstOrDefault(row => row.FindViewById<TextView>(Resource.Id.number_label)?.Text == number) : null);
 
     [Fact]
     public void BookingHistory_PastAndCurrentLists_DetailCancelsAFutureBooking()
@@ -201,6 +225,8 @@ public class SiteTests(AppFixture app)
         Home();
         Tap(Resource.Id.button_booking);
         Tap(Resource.Id.historicalBookingButton);
+        Thread.Sleep(3000);
+        ForcedSync(new BookingsDirtyTopic(true));
         WaitFor(() => Numbered(Resource.Id.mainTable, "B000") != null, "the past booking");
         Assert.Null(Numbered(Resource.Id.mainTable, "B900"));
         Host.Back();
@@ -210,9 +236,9 @@ public class SiteTests(AppFixture app)
         Assert.Null(Numbered(Resource.Id.mainTable, "B000"));
 
         Host.Run(() => Numbered(Resource.Id.mainTable, "B900").PerformClick());
-        WaitFor(() => On<FormDetailFragment>() && View<View>(Resource.Id.form_button) != null, "the booking's detail");
+        WaitFor(() => On<FormDetailFragment>() && Shown<View>(Resource.Id.form_button) != null, "the booking's detail");
         TapText(app.Get<ILocalisationRepository>().Booking_Cancel_Button);
-        Host.Press((AlertDialog)Host.Dialogs.Last(), DialogButtonType.Positive);
+        Host.Press(Alert("Are you sure"), DialogButtonType.Positive);
         Host.Press(Alert("Booking B900 is cancelled."), DialogButtonType.Positive);
         Assert.Equal(BookingStatusEnum.Cancelled, Driver().Bookings.Single(b => b.BookingNumber == "B900").Status);
     }
@@ -223,6 +249,7 @@ public class SiteTests(AppFixture app)
         Home();
         Tap(Resource.Id.button_permit);
         Tap(Resource.Id.IA07PermitOptions_BottomCard);
+        ForcedSync(new PermitsDirtyTopic(true));
         WaitFor(() => Numbered(Resource.Id.IA07PermitHistory_RecyclerView, "P000") != null, "the expired permit");
         Host.Back();
         Host.WaitIdle();
@@ -231,9 +258,9 @@ public class SiteTests(AppFixture app)
         Assert.Null(Numbered(Resource.Id.IA07PermitHistory_RecyclerView, "P000"));
 
         Host.Run(() => Numbered(Resource.Id.IA07PermitHistory_RecyclerView, "P900").PerformClick());
-        WaitFor(() => On<FormDetailFragment>() && View<View>(Resource.Id.form_button) != null, "the permit's detail");
+        WaitFor(() => On<FormDetailFragment>() && Shown<View>(Resource.Id.form_button) != null, "the permit's detail");
         TapText(app.Get<ILocalisationRepository>().Permit_Cancel_Button);
-        Host.Press((AlertDialog)Host.Dialogs.Last(), DialogButtonType.Positive);
+        Host.Press(Alert("Are you sure"), DialogButtonType.Positive);
         Host.Press(Alert("Permit P900 is cancelled."), DialogButtonType.Positive);
         Assert.Equal(PermitStatusEnum.Cancelled, Driver().Permits.Single(p => p.Number == "P900").Status);
     }
