@@ -118,6 +118,7 @@ while (Console.ReadLine() is { } line)
                 (note.UserGuid, note.Environment) = (settings.User_Guid, settings.Environment);
                 var json = DorriBexApp.ServiceProvider.GetRequiredService<DorriBex.Common.TransportLib.Interfaces.ICustomSerialization>().SerializeObject(note);
                 Firebase.Messaging.FirebaseMessaging.Send(new Firebase.Messaging.RemoteMessage(new Dictionary<string, string> { ["Notification"] = json }));
+                break;
             case "marker":
                 var map = Android.Gms.Maps.GoogleMap.Last ?? throw new ArgumentException("No map is shown");
                 if (Word(1) == "window") map.ClickInfoWindow();
