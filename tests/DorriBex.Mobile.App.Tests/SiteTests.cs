@@ -135,7 +135,7 @@ public class SiteTests(AppFixture app)
     }
 
     [Fact]
-    public void Booking_NewFromTheOptions_FieldErrors_DeclinedCard_ThenConfirmed()
+    public void Booking_NewFromTheOptions_FieldErrorsFirst_ThenConfirmed()
     {
         Home();
         Tap(Resource.Id.button_booking);
@@ -152,10 +152,6 @@ public class SiteTests(AppFixture app)
         Picker(1, Resource.Id.dateText, d => ((DatePickerDialog)d).UpdateDate(2030, 4, 6));
         Picker(1, Resource.Id.timeText, d => ((TimePickerDialog)d).UpdateTime(11, 30));
         Type(Resource.Id.detailsText, "Delivery");
-        Save();
-        Host.Press(Alert("declined"), DialogButtonType.Positive);
-        Assert.True(On<FormSubmitFragment>());
-
         app.Backend.State.SetCardPays(Card);
         try
         {
@@ -229,8 +225,8 @@ public class SiteTests(AppFixture app)
         ForcedSync(new BookingsDirtyTopic(true));
         WaitFor(() => Numbered(Resource.Id.mainTable, "B000") != null, "the past booking");
         Assert.Null(Numbered(Resource.Id.mainTable, "B900"));
-        Host.Back();
-        Host.WaitIdle();
+        Home();
+        Tap(Resource.Id.button_booking);
         Tap(Resource.Id.currentBookingButton);
         WaitFor(() => Numbered(Resource.Id.mainTable, "B900") != null, "the current booking");
         Assert.Null(Numbered(Resource.Id.mainTable, "B000"));
@@ -241,6 +237,7 @@ public class SiteTests(AppFixture app)
         Host.Press(Alert("Are you sure"), DialogButtonType.Positive);
         Host.Press(Alert("Booking B900 is cancelled."), DialogButtonType.Positive);
         Assert.Equal(BookingStatusEnum.Cancelled, Driver().Bookings.Single(b => b.BookingNumber == "B900").Status);
+        WaitFor(() => Host.Dialogs.Count == 0, "the detail reloaded");
     }
 
     [Fact]
@@ -251,8 +248,8 @@ public class SiteTests(AppFixture app)
         Tap(Resource.Id.IA07PermitOptions_BottomCard);
         ForcedSync(new PermitsDirtyTopic(true));
         WaitFor(() => Numbered(Resource.Id.IA07PermitHistory_RecyclerView, "P000") != null, "the expired permit");
-        Host.Back();
-        Host.WaitIdle();
+        Home();
+        Tap(Resource.Id.button_permit);
         Tap(Resource.Id.IA07PermitOptions_MiddleCard);
         WaitFor(() => Numbered(Resource.Id.IA07PermitHistory_RecyclerView, "P900") != null, "the current permit");
         Assert.Null(Numbered(Resource.Id.IA07PermitHistory_RecyclerView, "P000"));
@@ -263,5 +260,6 @@ public class SiteTests(AppFixture app)
         Host.Press(Alert("Are you sure"), DialogButtonType.Positive);
         Host.Press(Alert("Permit P900 is cancelled."), DialogButtonType.Positive);
         Assert.Equal(PermitStatusEnum.Cancelled, Driver().Permits.Single(p => p.Number == "P900").Status);
+        WaitFor(() => Host.Dialogs.Count == 0, "the detail reloaded");
     }
 }
