@@ -21,8 +21,8 @@
 //   back                 press back (an open dialog that can be cancelled is cancelled)
 //   press BUTTON         press the top dialog's button: positive, negative, neutral or the button's text
 //   scan TEXT            hold a code with TEXT in front of the scanner
-//   push TYPE            the server's push message: a notification TYPE (e.g. VehiclesDirtiedNotification) for the
-//                        signed-in user, delivered through Firebase to the app's messaging service
+//   push TYPE [force]    the server's push message: a notification TYPE (e.g. VehiclesDirtiedNotification) for the
+//                        signed-in user, delivered through Firebase to the app's messaging service (force: its Force set)
 //   marker N|window      tap marker N of the map on the screen (its info window shows), or tap the info window
 //   answer FILE|cancel   answer the app's image pick or capture with the picture in FILE, or cancel it
 //   set VALUE            set the top date or time picker dialog to VALUE (2027-01-31 or 14:30); then press positive
@@ -116,6 +116,7 @@ while (Console.ReadLine() is { } line)
                 var note = (DorriBex.Common.Mobile.Application.UserLib.Notification.NotificationBase)Activator.CreateInstance(
                     noteType.Assembly.GetType($"{noteType.Namespace}.{Word(1)}") ?? throw new ArgumentException($"No notification {Word(1)}"));
                 (note.UserGuid, note.Environment) = (settings.User_Guid, settings.Environment);
+                if (Word(2) == "force") note.GetType().GetProperty("Force")?.SetValue(note, true);
                 var json = DorriBexApp.ServiceProvider.GetRequiredService<DorriBex.Common.TransportLib.Interfaces.ICustomSerialization>().SerializeObject(note);
                 Firebase.Messaging.FirebaseMessaging.Send(new Firebase.Messaging.RemoteMessage(new Dictionary<string, string> { ["Notification"] = json }));
                 break;
@@ -140,7 +141,7 @@ while (Console.ReadLine() is { } line)
                 Thread.Sleep(TimeSpan.FromSeconds(words.Length > 1 ? double.Parse(Word(1)) : 5));
                 break;
             default:
-                Console.WriteLine("commands: show, tap VIEW, type VIEW [TEXT], pick [VIEW] N, refresh [VIEW], back, press BUTTON, scan TEXT, push TYPE, marker N|window, answer FILE|cancel, set VALUE, wait [SECONDS], quit");
+                Console.WriteLine("commands: show, tap VIEW, type VIEW [TEXT], pick [VIEW] N, refresh [VIEW], back, press BUTTON, scan TEXT, push TYPE [force], marker N|window, answer FILE|cancel, set VALUE, wait [SECONDS], quit");
                 continue;
         }
     }
