@@ -148,7 +148,7 @@ public static class Program
                     else
                         reply = answer(context, request, account);
                     state.Calls.Add(new Call(DateTime.Now, path, who, JToken.FromObject(request, show), JToken.FromObject(reply, show)));
-                    if (state.Calls.Count > 200) state.Calls.RemoveAt(0);
+                    if (state.Calls.Count > 1000) state.Calls.RemoveAt(0);
                 }
                 Log($"{who} {path}: {reply.Result}");
                 return Results.Text(Write(reply), "application/json", Encoding.UTF8);

@@ -2,7 +2,6 @@ using Android.App;
 using Android.Content;
 using Android.Views;
 using Android.Widget;
-using AndroidX.RecyclerView.Widget;
 using DorriBex.Common.Mobile.Application.UserLib.Guids;
 using DorriBex.Mobile.Application.User.Common.Interfaces;
 using DorriBex.Mobile.Application.User.Droid;
@@ -23,26 +22,7 @@ public class AccountTests(AppFixture app)
 {
     const string Password = "parking123";
 
-    static IEnumerable<View> Tree(View view) =>
-        new[] { view }.Concat(view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Tree(group.GetChildAt(i))) : []);
-
-    /// <summary>A person taps row N of the list (or of the list in the top dialog, with no id).</summary>
-    static void Pick(int row, int list = 0)
-    {
-        Host.Run(() => (list != 0 ? View<ViewGroup>(list) : Tree(Host.Dialogs.Last().Window.DecorView).OfType<RecyclerView>().First()).GetChildAt(row).PerformClick());
-        Host.WaitIdle();
-    }
-
     static string Error(int input) => Host.Run(() => View<TextInputView>(input).FindViewById<TextView>(Resource.Id.error_label)?.Text);
-
-    static void Ok() => Host.Press((AlertDialog)Host.Dialogs.Last(), DialogButtonType.Positive);
-
-    /// <summary>The message of the alert the app shows next.</summary>
-    static string Alert()
-    {
-        WaitFor(() => Host.Dialogs.LastOrDefault() is AlertDialog, "an alert");
-        return ((AlertDialog)Host.Dialogs.Last()).Message;
-    }
 
     /// <summary>The drawer's log out, confirmed: the login screen; the URL settings point at the backend again, as the host does.</summary>
     void LogOut()
@@ -57,9 +37,9 @@ public class AccountTests(AppFixture app)
     /// <summary>The seed user signs in again, and the app's syncs fill its store.</summary>
     void SignInAgain()
     {
-        var before = app.Calls("V1/Sync/Alerts").Count();
+        var since = DateTime.Now;
         app.SignIn();
-        WaitFor(() => app.Calls("V1/Sync/Alerts").Count() > before, "the syncs after sign-in", 30);
+        WaitFor(() => app.Calls("V1/Sync/Alerts", since).Any(), "the syncs after sign-in", 30);
     }
 
     AppBackend.Account Account(string email)

@@ -75,7 +75,24 @@ public sealed class AppFixture : IAsyncLifetime
         Host.WaitIdle();
     }
 
-    static IEnumerable<View> Tree(View view) =>
+    /// <summary>A person taps row N of the list (or of the list in the top dialog, with no id).</summary>
+    public static void Pick(int row, int list = 0)
+    {
+        Host.Run(() => (list != 0 ? View<ViewGroup>(list) : Tree(Host.Dialogs.Last().Window.DecorView).OfType<AndroidX.RecyclerView.Widget.RecyclerView>().First()).GetChildAt(row).PerformClick());
+        Host.WaitIdle();
+    }
+
+    /// <summary>The message of the alert the app shows next.</summary>
+    public static string Alert()
+    {
+        WaitFor(() => Host.Dialogs.LastOrDefault() is AlertDialog, "an alert");
+        return ((AlertDialog)Host.Dialogs.Last()).Message;
+    }
+
+    public static void Ok() => Host.Press((AlertDialog)Host.Dialogs.Last(), DialogButtonType.Positive);
+
+    /// <summary>The view and each view inside it.</summary>
+    public static IEnumerable<View> Tree(View view) =>
         new[] { view }.Concat(view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Tree(group.GetChildAt(i))) : []);
 
     /// <summary>Back to the home page as a person gets there: dialogs and other screens closed, then home.</summary>
@@ -90,10 +107,10 @@ public sealed class AppFixture : IAsyncLifetime
         Host.WaitIdle();
     }
 
-    /// <summary>The requests the app sent to a backend path, oldest first.</summary>
-    public IEnumerable<JToken> Calls(string path)
+    /// <summary>The requests the app sent to a backend path (since the time), oldest first.</summary>
+    public IEnumerable<JToken> Calls(string path, DateTime since = default)
     {
-        lock (Backend.State) return Backend.State.Calls.Where(c => c.Path == path).Select(c => (JToken)c.Request).ToList();
+        lock (Backend.State) return Backend.State.Calls.Where(c => c.Path == path && c.Time >= since).Select(c => (JToken)c.Request).ToList();
     }
 
     public static void WaitFor(Func<bool> done, string what, int seconds = 15)

@@ -19,27 +19,9 @@ public class CardTests(AppFixture app)
 {
     const string SeedCard = "ca4d0000-0000-4000-8000-000000000001";
 
-    static IEnumerable<View> Tree(View view) =>
-        new[] { view }.Concat(view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Tree(group.GetChildAt(i))) : []);
-
-    /// <summary>A person taps row N of the list (or of the list in the top dialog).</summary>
-    static void Pick(int row, int list = 0)
-    {
-        Host.Run(() => (list != 0 ? View<ViewGroup>(list) : Tree(Host.Dialogs.Last().Window.DecorView).OfType<AndroidX.RecyclerView.Widget.RecyclerView>().First()).GetChildAt(row).PerformClick());
-        Host.WaitIdle();
-    }
-
     /// <summary>The texts of the views with the id in each row of the list.</summary>
     static string[] Rows(int list, int id) => Host.Run(() =>
         Tree(View<View>(list)).Skip(1).Where(v => v.Id == id).Select(v => ((TextView)v).Text).ToArray());
-
-    static string Alert()
-    {
-        WaitFor(() => Host.Dialogs.LastOrDefault() is AlertDialog, "an alert");
-        return ((AlertDialog)Host.Dialogs.Last()).Message;
-    }
-
-    static void Ok() => Host.Press((AlertDialog)Host.Dialogs.Last(), DialogButtonType.Positive);
 
     AppBackend.Account Account()
     {

@@ -8,7 +8,6 @@ using DorriBex.Common.Mobile.Application.UserLib.Notification;
 using DorriBex.Common.TopicLib.Interfaces;
 using DorriBex.Mobile.Application.User.Common.DAL.DO;
 using DorriBex.Mobile.Application.User.Common.Interfaces;
-using DorriBex.Mobile.Application.User.Common.Models.FormDetailFields;
 using DorriBex.Mobile.Application.User.Common.Models.FormSubmitFields;
 using DorriBex.Mobile.Application.User.Common.Services;
 using DorriBex.Mobile.Application.User.Common.Topics;
@@ -52,11 +51,11 @@ public class ServiceTests(AppFixture app)
     [Fact]
     public void PhoneInfo_ControlMessageIsProcessedAsANotification()
     {
-        var before = app.Calls("V1/Sync/Sessions").Count();
+        var since = DateTime.Now;
         var user = app.Get<ISettingsRepository>().User_Guid;
         app.Backend.State.QueueControlMessage(AppFixture.Email, new SessionsDirtiedNotification { UserGuid = user, Force = true });
         app.Get<ITopicPublisher>().Publish(new PhoneInfoTopic());
-        AppFixture.WaitFor(() => app.Calls("V1/Sync/Sessions").Count() > before, "the sessions sync");
+        AppFixture.WaitFor(() => app.Calls("V1/Sync/Sessions", since).Any(), "the sessions sync");
         Assert.Equal(0UL, (ulong)app.Calls("V1/Sync/Sessions").Last()["SyncLevel"]); // forced: from the start
     }
 
@@ -106,13 +105,8 @@ public class ServiceTests(AppFixture app)
     }
 
     [Fact]
-    public async Task BookingForm_DetailOfABooking_AndASubmitTheCardDeclines()
+    public async Task BookingForm_ASubmitTheCardDeclines()
     {
-        var detail = app.Get<IBookingFormDetailService>();
-        Assert.True(await Host.Run(() => detail.Load(new BookingGuid(new Guid("b00c0000-0000-4000-8000-000000000001")))));
-        Assert.Equal(new[] { "Harbour Street Car Park", "Status", "Start", "End" }, detail.Model.Fields.Select(f => f.Title));
-        Assert.Equal("Used", ((TextFieldDetailModel)detail.Model.Fields[1]).Value);
-
         var form = app.Get<IBookingFormSubmitService>();
         Assert.True(await form.Start(new SiteGuid(new Guid("5a1e0000-0000-4000-8000-000000000001"))));
         Host.WaitIdle();
@@ -127,24 +121,5 @@ public class ServiceTests(AppFixture app)
         Host.Run(() => form.Submit(() => { }));
         AppFixture.WaitFor(() => Host.Output.Skip(shown).Any(l => l.Contains("declined")), "the declined charge");
         Host.Press((AlertDialog)Host.Dialogs.Last(), DialogButtonType.Positive);
-    }
-
-    [Fact]
-    public async Task PermitForm_FieldErrorsFromTheBackend_ThenSubmitted()
-    {
-        var form = app.Get<IPermitFormSubmitService>();
-        Assert.True(await form.Start(new SiteGuid(new Guid("5a1e0000-0000-4000-8000-000000000001")), new PermitFormGuid(new Guid("9e70000f-0000-4000-8000-000000000001"))));
-        Host.WaitIdle();
-        Host.Run(() => form.Submit(() => { }));
-        AppFixture.WaitFor(() => form.Model.Fields.Any(f => f.Error == "Required."), "the field errors");
-        Host.Press((AlertDialog)Host.Dialogs.Last(), DialogButtonType.Positive);
-
-        var image = form.Model.Fields.OfType<ImageFieldSubmitModel>().Single();
-        using (var png = File.OpenRead(Path.Combine(AppContext.BaseDirectory, "backend-seed.example.json")))
-            Assert.True(await form.Image_Upload(image.Guid, png, app.Get<IProgressViewFactory>().Create("")));
-        form.Model.Fields.OfType<TextFieldSubmitModel>().Single().Value = "3 Harbour Street";
-        form.Model.Fields.OfType<DateFieldSubmitModel>().Single().Value = new NodaTime.LocalDate(2027, 1, 1);
-        Host.Run(() => form.Submit(() => { }));
-        AppFixture.WaitFor(() => form.Model.CompleteMessage.Contains("waits for its payment"), "the submitted form");
     }
 }

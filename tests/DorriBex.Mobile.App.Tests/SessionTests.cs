@@ -94,11 +94,11 @@ public class SessionTests(AppFixture app) : IDisposable
     void History()
     {
         Home();
-        var before = app.Calls("V1/Sync/Sessions").Count();
+        var since = DateTime.Now;
         Host.Run(() => View<RecyclerView>(Resource.Id.leftDrawer).GetChildAt(4).PerformClick());
         Host.WaitIdle();
         Host.Run(() => View<SwipeRefreshLayout>(Resource.Id.appSessionHistoryFragment_swipeRefresh).PullToRefresh());
-        WaitFor(() => app.Calls("V1/Sync/Sessions").Count() > before && !Host.Run(() => View<SwipeRefreshLayout>(Resource.Id.appSessionHistoryFragment_swipeRefresh).Refreshing), "the sessions sync");
+        WaitFor(() => app.Calls("V1/Sync/Sessions", since).Any() && !Host.Run(() => View<SwipeRefreshLayout>(Resource.Id.appSessionHistoryFragment_swipeRefresh).Refreshing), "the sessions sync");
     }
 
     /// <summary>Ends a session the test left running, and syncs it.</summary>
@@ -131,9 +131,9 @@ public class SessionTests(AppFixture app) : IDisposable
     public void ZoneMap_TappingAZoneMarkerSelectsItsZone()
     {
         Home();
-        var before = app.Calls("V1/Zone/Map").Count();
+        var since = DateTime.Now;
         Tap(Resource.Id.layout_onstreet_button);
-        WaitFor(() => app.Calls("V1/Zone/Map").Count() > before && GoogleMap.Last?.Markers.Count > 0 && GoogleMap.Last.Polylines.Count > 0, "the zones on the map");
+        WaitFor(() => app.Calls("V1/Zone/Map", since).Any() && GoogleMap.Last?.Markers.Count > 0 && GoogleMap.Last.Polylines.Count > 0, "the zones on the map");
         var map = GoogleMap.Last;
         map.Click(map.Markers.First(m => m.Position.Latitude == -33.8688));
         Assert.Equal(("1201", "Level 1", "Harbour Street Car Park", ViewStates.Visible),
@@ -340,7 +340,7 @@ public class SessionTests(AppFixture app) : IDisposable
             app.Backend.State.TransferInitiate(new SessionTransferRequest { SessionId = new SessionGuid(offered.Guid), RecipientDorriBexId = 1001 }, visitor);
         }
         app.Get<ITopicPublisher>().Publish(new PhoneInfoTopic());
-        Button Accept() => Host.Dialogs.OfType<AlertDialog>().Where(d => d.Message == $"Kim offers you the session at {offered.Location}.").SelectMany(d => All(d.Window.DecorView))
+        Button Accept() => Host.Dialogs.OfType<AlertDialog>().Where(d => d.Message == $"Kim offers you the session at {offered.Location}.").SelectMany(d => Tree(d.Window.DecorView))
             .OfType<Button>().FirstOrDefault(b => b.Text == "Accept" && b.Visibility == ViewStates.Visible);
         WaitFor(() => Host.Run(Accept) != null, "the offer");
         Host.Run(() => Accept().PerformClick());
@@ -351,5 +351,4 @@ public class SessionTests(AppFixture app) : IDisposable
         finally { End(mine); }
     }
 
-    static IEnumerable<View> All(View view) => new[] { view }.Concat(view is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => All(g.GetChildAt(i))) : []);
 }

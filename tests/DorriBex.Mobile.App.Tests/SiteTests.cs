@@ -44,9 +44,6 @@ public class SiteTests(AppFixture app)
         Host.WaitIdle();
     }
 
-    static IEnumerable<View> Tree(View view) =>
-        new[] { view }.Concat(view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Tree(group.GetChildAt(i))) : []);
-
     /// <summary>Taps the shown view with the text (a button the screen added in code has no id).</summary>
     static void TapText(string text)
     {
