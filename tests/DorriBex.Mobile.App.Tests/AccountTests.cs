@@ -7,6 +7,7 @@ using DorriBex.Mobile.Application.User.Common.Interfaces;
 using DorriBex.Mobile.Application.User.Droid;
 using DorriBex.Mobile.Application.User.Droid.Activities;
 using DorriBex.Mobile.Application.User.Droid.Activities.Login;
+using DorriBex.Mobile.Application.User.Droid.Activities.User;
 using DorriBex.Mobile.Application.User.Droid.Interfaces;
 using DorriBex.Mobile.Application.User.Droid.Views;
 using Microsoft.Extensions.DependencyInjection;
@@ -133,6 +134,50 @@ public class AccountTests(AppFixture app)
     }
 
     [Fact]
+    public void RegisterPages2To4_ReachedByNothing_CollectTheAddress_AndAPasswordRefusedGoesBackToPage1()
+    {
+        Home();
+        LogOut();
+        Tap(Resource.Id.RegisterButton);
+        Type(Resource.Id.emailInput, "kai@example.com");
+        Type(Resource.Id.passwordInput, "abc");
+        Host.Run(() => ((LoginRootActivity)Host.Current).PushView<RegisterPage2Fragment>(true));
+        Host.WaitIdle();
+        Tap(Resource.Id.salutationInput);
+        WaitFor(() => Host.Dialogs.Count > 0, "the salutations");
+        Pick(0);
+        Type(Resource.Id.givenNameInput, "Kai");
+        Type(Resource.Id.surnameInput, "Lane");
+        Tap(Resource.Id.nextButton);
+        WaitFor(() => View<View>(Resource.Id.addressInput) != null, "page 3");
+        Tap(Resource.Id.countryInput);
+        WaitFor(() => Host.Dialogs.Count > 0, "the countries");
+        Pick(2); // USA
+        Type(Resource.Id.addressInput, "7 Quay Road");
+        Type(Resource.Id.suburbInput, "Rocks");
+        Type(Resource.Id.postCodeInput, "2000");
+        Tap(Resource.Id.stateInput);
+        WaitFor(() => Host.Dialogs.Count > 0, "the states");
+        Pick(0);
+        Tap(Resource.Id.nextButton);
+        WaitFor(() => View<View>(Resource.Id.AgeInput) != null, "page 4");
+        Type(Resource.Id.AgeInput, "17");
+        Assert.False(View<Button>(Resource.Id.NextButton).Enabled);
+        Type(Resource.Id.AgeInput, "34");
+        Type(Resource.Id.PhoneNumberInput, "0412345678");
+        Tap(Resource.Id.NextButton);
+
+        Assert.Equal("The password needs at least 6 characters.", Alert());
+        var sent = app.Calls("V1/Authentication/Register").Last();
+        Assert.Equal(("Lane", "7 Quay Road", "2000", 34), ((string)sent["Surname"], (string)sent["Address1"], (string)sent["PostCode"], (int)sent["Age"]));
+        Ok();
+        WaitFor(() => View<View>(Resource.Id.passwordInput) != null && View<View>(Resource.Id.AgeInput) == null, "page 1");
+        Host.Run(() => ((LoginRootActivity)Host.Current).Pop()); // the toolbar's back: the login screen
+        Host.WaitIdle();
+        SignInAgain();
+    }
+
+    [Fact]
     public void DetailsEdit_FromTheMenusSettings_SavesTheName()
     {
         Home();
@@ -147,6 +192,22 @@ public class AccountTests(AppFixture app)
         Type(Resource.Id.userDetailsEditSurnameInput, "Driver");
         Tap(Resource.Id.userDetailsEditNextButton);
         WaitFor(() => Account(Email).Details.Surname == "Driver", "the name back");
+    }
+
+    [Fact]
+    public void DetailsEditV1_ReachedByNothing_SavesTheNameThroughTheAppsNavigation()
+    {
+        Home();
+        foreach (var surname in new[] { "Parker", "Driver" })
+        {
+            Host.Run(() => ((MainActivity)Host.Current).PushView<DetailsEditFragment>(true));
+            Host.WaitIdle();
+            Type(Resource.Id.surname_input, surname);
+            Tap(Resource.Id.next_button);
+            WaitFor(() => Account(Email).Details.Surname == surname, "the change");
+        }
+        Assert.Equal("Sam", (string)app.Calls("V1/User/Details/Change").Last()["GivenName"]);
+        Home();
     }
 
     [Fact]
