@@ -45,6 +45,7 @@ public class CardTests(AppFixture app)
         Pick(Array.IndexOf(Rows(list, Resource.Id.name_label), name), list);
         Tap(Resource.Id.removeButton);
         Assert.StartsWith($"Remove the card {name}", Alert());
+        Assert.Equal("Confirm", Host.Dialogs.Last().Title);
         Ok();
         WaitFor(() => Host.Run(() => View<View>(list) != null && !Rows(list, Resource.Id.name_label).Contains(name)), "the list without the card");
     }

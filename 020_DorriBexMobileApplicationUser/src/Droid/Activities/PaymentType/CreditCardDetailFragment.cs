@@ -493,7 +493,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.PaymentType
                         p?.Dismiss();
 
                         var alert = _alertViewFactory.CreateYesNo(
-                            _localisationRepository.Permit_Cancel_Confirm_Heading,
+                            _localisationRepository.CreditCard_Remove_Confirm_Heading,
                             result.ConfirmationMessage,
                             () =>
                             {
