@@ -42,6 +42,7 @@ public class CardTests(AppFixture app)
     /// <summary>The card's detail: remove, confirmed; the list is shown again without it.</summary>
     void Remove(string name, int list)
     {
+        WaitFor(() => Host.Run(() => View<View>(list) != null && Rows(list, Resource.Id.name_label).Contains(name)), "the card in the list");
         Pick(Array.IndexOf(Rows(list, Resource.Id.name_label), name), list);
         Tap(Resource.Id.removeButton);
         Assert.StartsWith($"Remove the card {name}", Alert());
