@@ -43,11 +43,6 @@ public class AccountTests(AppFixture app)
         WaitFor(() => app.Calls("V1/Sync/Alerts", since).Any(), "the syncs after sign-in", 30);
     }
 
-    AppBackend.Account Account(string email)
-    {
-        lock (app.Backend.State) return app.Backend.State.Accounts.Single(a => a.Details.Email == email);
-    }
-
     [Fact]
     public void LogOut_ThenAWrongPasswordIsRefused_AndTheRightOneSignsIn()
     {
@@ -104,7 +99,7 @@ public class AccountTests(AppFixture app)
         Pick(2); // USA
         Tap(Resource.Id.NextButton);
         WaitFor(() => View<View>(Resource.Id.NameOnCardInput) != null, "page 5");
-        var user = Account("nia@example.com");
+        var user = app.Account("nia@example.com");
         Assert.Equal(("Nia", "Park", "Secret123!"), (user.Details.GivenName, user.Details.Surname, user.Password));
 
         Type(Resource.Id.NameOnCardInput, "Nia Park");
@@ -144,20 +139,17 @@ public class AccountTests(AppFixture app)
         Host.Run(() => ((LoginRootActivity)Host.Current).PushView<RegisterPage2Fragment>(true));
         Host.WaitIdle();
         Tap(Resource.Id.salutationInput);
-        WaitFor(() => Host.Dialogs.Count > 0, "the salutations");
         Pick(0);
         Type(Resource.Id.givenNameInput, "Kai");
         Type(Resource.Id.surnameInput, "Lane");
         Tap(Resource.Id.nextButton);
         WaitFor(() => View<View>(Resource.Id.addressInput) != null, "page 3");
         Tap(Resource.Id.countryInput);
-        WaitFor(() => Host.Dialogs.Count > 0, "the countries");
         Pick(2); // USA
         Type(Resource.Id.addressInput, "7 Quay Road");
         Type(Resource.Id.suburbInput, "Rocks");
         Type(Resource.Id.postCodeInput, "2000");
         Tap(Resource.Id.stateInput);
-        WaitFor(() => Host.Dialogs.Count > 0, "the states");
         Pick(0);
         Tap(Resource.Id.nextButton);
         WaitFor(() => View<View>(Resource.Id.AgeInput) != null, "page 4");
@@ -185,13 +177,13 @@ public class AccountTests(AppFixture app)
         Assert.Equal("Driver", Host.Run(() => View<TextInputView>(Resource.Id.userDetailsEditSurnameInput).FindViewById<EditText>(Resource.Id.text_field).Text));
         Type(Resource.Id.userDetailsEditSurnameInput, "Parker");
         Tap(Resource.Id.userDetailsEditNextButton);
-        WaitFor(() => Account(Email).Details.Surname == "Parker", "the change");
+        WaitFor(() => app.Account().Details.Surname == "Parker", "the change");
         Assert.Equal("Sam", (string)app.Calls("V1/User/Details/Change").Last()["GivenName"]);
 
         Pick(0, Resource.Id.leftDrawer);
         Type(Resource.Id.userDetailsEditSurnameInput, "Driver");
         Tap(Resource.Id.userDetailsEditNextButton);
-        WaitFor(() => Account(Email).Details.Surname == "Driver", "the name back");
+        WaitFor(() => app.Account().Details.Surname == "Driver", "the name back");
     }
 
     [Fact]
@@ -204,7 +196,7 @@ public class AccountTests(AppFixture app)
             Host.WaitIdle();
             Type(Resource.Id.surname_input, surname);
             Tap(Resource.Id.next_button);
-            WaitFor(() => Account(Email).Details.Surname == surname, "the change");
+            WaitFor(() => app.Account().Details.Surname == surname, "the change");
         }
         Assert.Equal("Sam", (string)app.Calls("V1/User/Details/Change").Last()["GivenName"]);
         Home();
@@ -244,7 +236,7 @@ public class AccountTests(AppFixture app)
                 Ok();
                 Host.Back();
             }
-            else WaitFor(() => Account(Email).Password == next && View<View>(Resource.Id.userDetailsEditChangePasswordButton) != null, "the change");
+            else WaitFor(() => app.Account().Password == next && View<View>(Resource.Id.userDetailsEditChangePasswordButton) != null, "the change");
         }
     }
 
@@ -258,8 +250,7 @@ public class AccountTests(AppFixture app)
         var guid = new Guid("a1e70000-0000-4000-8000-000000000001");
         WaitFor(() => app.Calls("V1/Alert/Read").Any(), "the read");
         Assert.Equal(guid, (Guid)app.Calls("V1/Alert/Read").Last()["Guid"]);
-        using var scope = app.Get<IServiceScopeFactory>().CreateScope();
-        Assert.True(scope.ServiceProvider.GetRequiredService<IDBRepository>().Alert_Get(new AlertGuid(guid)).Read);
+        Assert.True(app.Repo().Alert_Get(new AlertGuid(guid)).Read);
     }
 
     [Fact]

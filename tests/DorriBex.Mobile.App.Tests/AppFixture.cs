@@ -26,6 +26,15 @@ public sealed class AppFixture : IAsyncLifetime
 
     public T Get<T>() => DorriBexApp.ServiceProvider.GetRequiredService<T>();
 
+    /// <summary>The app's store, in a scope of its own.</summary>
+    public IDBRepository Repo() => Get<IServiceScopeFactory>().CreateScope().ServiceProvider.GetRequiredService<IDBRepository>();
+
+    /// <summary>The user's account as the backend stand-in holds it (the seed user's by default).</summary>
+    public AppBackend.Account Account(string email = Email)
+    {
+        lock (Backend.State) return Backend.State.Accounts.Single(a => a.Details.Email == email);
+    }
+
     public async Task InitializeAsync()
     {
         _home = Directory.CreateTempSubdirectory("dorribex-app-").FullName;
@@ -78,6 +87,7 @@ public sealed class AppFixture : IAsyncLifetime
     /// <summary>A person taps row N of the list (or of the list in the top dialog, with no id).</summary>
     public static void Pick(int row, int list = 0)
     {
+        if (list == 0) WaitFor(() => Host.Dialogs.Count > 0, "a dialog");
         Host.Run(() => (list != 0 ? View<ViewGroup>(list) : Tree(Host.Dialogs.Last().Window.DecorView).OfType<AndroidX.RecyclerView.Widget.RecyclerView>().First()).GetChildAt(row).PerformClick());
         Host.WaitIdle();
     }
@@ -90,6 +100,10 @@ public sealed class AppFixture : IAsyncLifetime
     }
 
     public static void Ok() => Host.Press((AlertDialog)Host.Dialogs.Last(), DialogButtonType.Positive);
+
+    /// <summary>The texts of the views with the id in each row of the list.</summary>
+    public static string[] Rows(int list, int id) => Host.Run(() =>
+        Tree(View<View>(list)).Skip(1).Where(v => v.Id == id).Select(v => ((TextView)v).Text).ToArray());
 
     /// <summary>The view and each view inside it.</summary>
     public static IEnumerable<View> Tree(View view) =>

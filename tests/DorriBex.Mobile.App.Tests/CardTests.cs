@@ -19,15 +19,6 @@ public class CardTests(AppFixture app)
 {
     const string SeedCard = "ca4d0000-0000-4000-8000-000000000001";
 
-    /// <summary>The texts of the views with the id in each row of the list.</summary>
-    static string[] Rows(int list, int id) => Host.Run(() =>
-        Tree(View<View>(list)).Skip(1).Where(v => v.Id == id).Select(v => ((TextView)v).Text).ToArray());
-
-    AppBackend.Account Account()
-    {
-        lock (app.Backend.State) return app.Backend.State.Accounts.Single(a => a.Details.Email == Email);
-    }
-
     /// <summary>The card form filled in as a person types it; the number goes into its four fields.</summary>
     static void CardForm(string name, string[] number, string expiry)
     {
@@ -70,20 +61,20 @@ public class CardTests(AppFixture app)
         var sent = app.Calls("V1/CreditCard/Add").Last();
         Assert.Equal(("4111", "1111", "2029-12-31", false), ((string)sent["CardPart1"], (string)sent["CardPart4"], (string)sent["Expiry"], (bool)sent["Hold"]));
         Assert.Equal(new[] { "Available", "InUse" }, Rows(list, Resource.Id.status_label)); // the new card is the one in use
-        var added = Account().Cards.Single(c => c.DisplayName == "Test card");
+        var added = app.Account().Cards.Single(c => c.DisplayName == "Test card");
 
         Pick(1, list);
         Tap(Resource.Id.activateButton);
-        WaitFor(() => Account().DefaultCard == added.Guid, "the new default card");
-        using (var scope = app.Get<IServiceScopeFactory>().CreateScope()) // the reply's states replace the app's own
-            WaitFor(() => scope.ServiceProvider.GetRequiredService<IDBRepository>().CreditCard_Get(new CardGuid(new Guid(SeedCard))).State == CreditCardStateEnum.Active, "the states from the reply");
+        WaitFor(() => app.Account().DefaultCard == added.Guid, "the new default card");
+        var repo = app.Repo(); // the reply's states replace the app's own
+        WaitFor(() => repo.CreditCard_Get(new CardGuid(new Guid(SeedCard))).State == CreditCardStateEnum.Active, "the states from the reply");
         Assert.Equal("Active", View<TextView>(Resource.Id.statusLabel).Text);
         Host.Back();
         Host.WaitIdle();
 
         Remove("Test card", list);
         Assert.True(added.Deleted);
-        Assert.Equal(new Guid(SeedCard), Account().DefaultCard);
+        Assert.Equal(new Guid(SeedCard), app.Account().DefaultCard);
     }
 
     /// <summary>A card held for sites, added from the site cards' list: its detail.</summary>
@@ -124,7 +115,7 @@ public class CardTests(AppFixture app)
         AddSite("harb", "Harbour Street Car Park");
         Tap(Resource.Id.saveButton);
         WaitFor(() => Host.Run(() => View<View>(list) != null), "the site cards");
-        var card = Account().Cards.Single(c => c.DisplayName == "Site test card" && !c.Deleted);
+        var card = app.Account().Cards.Single(c => c.DisplayName == "Site test card" && !c.Deleted);
         Assert.Equal(new[] { new Guid("5a1e0000-0000-4000-8000-000000000001") }, card.SiteGuids.Select(g => g.ToGuid()));
         Assert.Equal(new[] { "Harbour Street Car Park" }, Rows(list, Resource.Id.sitenames_label));
 
@@ -159,7 +150,7 @@ public class CardTests(AppFixture app)
         Type(Resource.Id.NumberInput, "TST987");
         Tap(Resource.Id.NextButton);
         WaitFor(() => Host.Run(() => View<View>(Resource.Id.mainTable) != null) && Rows(Resource.Id.mainTable, Resource.Id.txtPickListValue).Length == 2, "the new vehicle");
-        var vehicle = Account().Vehicles.Single(v => v.Plate == "TST987");
+        var vehicle = app.Account().Vehicles.Single(v => v.Plate == "TST987");
         Assert.Equal(("Test van", "Victoria (VIC)"), (vehicle.DisplayName, vehicle.State));
 
         Pick(1, Resource.Id.mainTable);

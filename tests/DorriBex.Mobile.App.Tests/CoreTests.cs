@@ -34,7 +34,6 @@ public class CoreTests(AppFixture app)
 {
     static readonly LocalDateTime Noon = new(2024, 5, 1, 12, 30);
 
-    IDBRepository Repo() => app.Get<IServiceScopeFactory>().CreateScope().ServiceProvider.GetRequiredService<IDBRepository>();
 
     SQLiteConnection Db() => new(NullLogger.Instance, app.Get<ISQLiteConfiguration>().DBFileName);
 
@@ -69,7 +68,7 @@ public class CoreTests(AppFixture app)
     [Fact]
     public void Schema_HoldsEachDO_SavedAndReadBack()
     {
-        var repo = Repo();
+        var repo = app.Repo();
         using var db = Db();
         var types = typeof(DBRepository).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(SQLiteDOBase))).ToList();
         Assert.Equal(21, types.Count);
@@ -96,7 +95,7 @@ public class CoreTests(AppFixture app)
     [Fact]
     public void OpenSessionCount_LastsUntilAnEndTimeIsSet()
     {
-        var repo = Repo();
+        var repo = app.Repo();
         var (open0, all0) = (repo.Sessions_GetAllOpen_Count(), repo.Sessions_Count());
         var open = new SessionDO { Guid = new SessionGuid(Guid.NewGuid()), StartTimeLocal = Noon };
         var ended = new SessionDO { Guid = new SessionGuid(Guid.NewGuid()), EndTimeLocal = Noon, EndTimeUTC = Noon.InUtc().ToInstant() };
@@ -117,7 +116,7 @@ public class CoreTests(AppFixture app)
     [Fact]
     public void CreditCardExists_OnlyForALiveActiveCard()
     {
-        var repo = Repo();
+        var repo = app.Repo();
         var card = repo.CreditCard_Get(new CardGuid(new Guid("ca4d0000-0000-4000-8000-000000000001"))); // the seed's one card
         var (state, deleted) = (card.State, card.Deleted);
         try
@@ -140,7 +139,7 @@ public class CoreTests(AppFixture app)
     [Fact]
     public void LocalResources_DeviceCultureDefaultsThenStoredOverrides_ReloadedOnChange()
     {
-        var repo = Repo();
+        var repo = app.Repo();
         var texts = app.Get<ILocalisationRepository>();
         var over = new LocalisedStringDO { Key = "Error_Title", Lang = "en_us", Value = "Oops" };
         repo.Save(over);
@@ -187,7 +186,7 @@ public class CoreTests(AppFixture app)
     [Fact]
     public void BusinessConfig_SiteAndUserDetectionSettingsFromStoredRows()
     {
-        var repo = Repo();
+        var repo = app.Repo();
         var provider = app.Get<IBusinessConfigDataProvider>();
         Assert.Equal(1500.0, provider.UserConfig_Get().ProximityConfig.Entry); // no stored row: the defaults
         var site = new SiteDO { Guid = new SiteGuid(Guid.NewGuid()), Code = 77, Name = "Depot" };
@@ -235,7 +234,7 @@ public class CoreTests(AppFixture app)
         // The relative words and some short names come from the localisation sync (stored rows).
         var synced = new Dictionary<string, string> { ["Today"] = "Today", ["Tomorrow"] = "Tomorrow", ["Yesterday"] = "Yesterday",
             ["Next"] = "This {0}", ["Last"] = "Last {0}", ["Thu_Short"] = "Thu", ["Apr_Short"] = "Apr", ["May_Short"] = "May" };
-        var repo = Repo();
+        var repo = app.Repo();
         var rows = synced.Select(s => new LocalisedStringDO { Key = s.Key, Lang = "en_us", Value = s.Value }).ToList();
         rows.ForEach(repo.Save);
         try

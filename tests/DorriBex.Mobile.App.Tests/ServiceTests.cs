@@ -24,7 +24,6 @@ namespace DorriBex.Mobile.App.Tests;
 [Collection("App")]
 public class ServiceTests(AppFixture app)
 {
-    IDBRepository Repo() => app.Get<IServiceScopeFactory>().CreateScope().ServiceProvider.GetRequiredService<IDBRepository>();
 
     [Fact]
     public void Sync_PagesFromTheStoredLevelUntilNoMoreData()
@@ -32,7 +31,7 @@ public class ServiceTests(AppFixture app)
         // The seed's strings at levels 7..17, five a page: the second page starts at the fifth one's level.
         var levels = app.Calls("V2/Sync/LocStrings").Take(2).Select(r => (ulong)r["SyncLevel"]);
         Assert.Equal(new ulong[] { 0, 11 }, levels);
-        var repo = Repo();
+        var repo = app.Repo();
         AppFixture.WaitFor(() => repo.SyncLevel_GetLongFor("LocalisedString") == 17UL, "the third page");
         Assert.Equal("Something went wrong", repo.LocalisedString_GetBy_KeyLangPair("Error_Title", "en").Value);
     }
@@ -40,7 +39,7 @@ public class ServiceTests(AppFixture app)
     [Fact]
     public void Sync_StoresTheUsersItems()
     {
-        var repo = Repo();
+        var repo = app.Repo();
         var vehicle = repo.Vehicle_Get(new VehicleGuid(new Guid("7e100000-0000-4000-8000-000000000001")));
         Assert.Equal(("ABC123", "Blue hatchback"), (vehicle.Plate, vehicle.DisplayName));
         Assert.Equal(CreditCardStateEnum.Active, repo.CreditCard_Get(new CardGuid(new Guid("ca4d0000-0000-4000-8000-000000000001"))).State);
@@ -65,7 +64,7 @@ public class ServiceTests(AppFixture app)
         var settings = app.Get<ISettingsRepository>();
         var context = app.Get<IAppContext>();
         Assert.Equal((context.Version, context.Build), (settings.LastKnownVersion, settings.LastKnownBuild)); // the start's own check
-        var repo = Repo();
+        var repo = app.Repo();
         var levels = repo.SyncLevels_GetAll();
         try
         {
@@ -84,7 +83,7 @@ public class ServiceTests(AppFixture app)
     [Fact]
     public void UserManager_LogoutRefusedWhileASessionIsOpen_ThenAsksToConfirm()
     {
-        var repo = Repo();
+        var repo = app.Repo();
         var open = new SessionDO { Guid = new SessionGuid(Guid.NewGuid()) };
         repo.Save(open);
         var users = app.Get<IUserManager>();

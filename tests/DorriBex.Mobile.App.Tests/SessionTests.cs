@@ -35,8 +35,6 @@ public class SessionTests(AppFixture app) : IDisposable
     static readonly Guid Harbour = new("5a1e0000-0000-4000-8000-000000000001"), Beach = new("5a1e0000-0000-4000-8000-000000000002");
     static readonly ZoneGuid BeachNorth = new(new Guid("20e00000-0000-4000-8000-000000000002"));
 
-    Account Driver { get { lock (app.Backend.State) return app.Backend.State.Accounts.Single(a => a.Details.Email == Email); } }
-
     static string Text(int id) => Host.Run(() => View<TextView>(id).Text);
 
     static AlertDialog Alert() => Host.Run(() => Host.Dialogs.OfType<AlertDialog>().LastOrDefault(d => d is not ProgressDialog && d.Message is { Length: > 0 }));
@@ -72,8 +70,7 @@ public class SessionTests(AppFixture app) : IDisposable
         return Enumerable.Range(0, rows.ChildCount).Select(rows.GetChildAt).FirstOrDefault(r => Texts(r).Contains(text));
     }
 
-    static IEnumerable<string> Texts(View view) => (view is TextView t ? [t.Text] : Array.Empty<string>())
-        .Concat(view is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => Texts(g.GetChildAt(i))) : []);
+    static IEnumerable<string> Texts(View view) => Tree(view).OfType<TextView>().Select(t => t.Text);
 
     /// <summary>A session of the seed user's, as the backend holds it.</summary>
     SessionDetails Add(SessionDetails session)
@@ -81,12 +78,12 @@ public class SessionTests(AppFixture app) : IDisposable
         lock (app.Backend.State)
         {
             (session.Guid, session.Currency, session.DiscountCalcText, session.DiscountName) = (Guid.NewGuid(), "AUD", "", "");
-            Driver.Sessions.Add(app.Backend.State.Touch(session));
+            app.Account().Sessions.Add(app.Backend.State.Touch(session));
         }
         return session;
     }
 
-    SessionDetails Backend(Guid guid) { lock (app.Backend.State) return Driver.Sessions.Single(s => s.Guid == guid); }
+    SessionDetails Backend(Guid guid) { lock (app.Backend.State) return app.Account().Sessions.Single(s => s.Guid == guid); }
 
     static Instant Now => SystemClock.Instance.GetCurrentInstant();
 
@@ -95,8 +92,7 @@ public class SessionTests(AppFixture app) : IDisposable
     {
         Home();
         var since = DateTime.Now;
-        Host.Run(() => View<RecyclerView>(Resource.Id.leftDrawer).GetChildAt(4).PerformClick());
-        Host.WaitIdle();
+        Pick(4, Resource.Id.leftDrawer);
         Host.Run(() => View<SwipeRefreshLayout>(Resource.Id.appSessionHistoryFragment_swipeRefresh).PullToRefresh());
         WaitFor(() => app.Calls("V1/Sync/Sessions", since).Any() && !Host.Run(() => View<SwipeRefreshLayout>(Resource.Id.appSessionHistoryFragment_swipeRefresh).Refreshing), "the sessions sync");
     }
@@ -165,18 +161,18 @@ public class SessionTests(AppFixture app) : IDisposable
     [Fact]
     public void OnStreetSession_CardDeclined_NoSessionIsMade()
     {
-        var sessions = Driver.Sessions.Count;
+        var sessions = app.Account().Sessions.Count;
         ToPayment();
         Tap(Resource.Id.pay_button);
         AlertSays("The payment was declined by the card issuer.");
         Assert.Equal(Card, (Guid)app.Calls("V2/Session/Zoned/Provisional/Confirm").Last()["PaymentToken"]["CardGuid"]);
-        Assert.Equal(sessions, Driver.Sessions.Count);
+        Assert.Equal(sessions, app.Account().Sessions.Count);
     }
 
     [Fact]
     public void OnStreetSession_CreatedConfirmedAndPaid_IsActive()
     {
-        var sessions = Driver.Sessions.Count;
+        var sessions = app.Account().Sessions.Count;
         ToPayment();
         app.Backend.State.SetCardPays(Card);
         SessionDetails paid = null;
@@ -184,7 +180,7 @@ public class SessionTests(AppFixture app) : IDisposable
         {
             Tap(Resource.Id.pay_button);
             AlertSays(app.Get<ILocalisationRepository>().Session_Confirm_Success_Message); // then home
-            paid = Driver.Sessions.Skip(sessions).Single();
+            paid = app.Account().Sessions.Skip(sessions).Single();
             Assert.Equal((3.50m, "ABC123", BeachNorth), (paid.Amount, paid.Vehicle, paid.ZoneGuid));
             Assert.Equal(30, (paid.EndTimeUTC.Value - paid.StartTimeUTC).TotalMinutes);
             Row(Resource.Id.recyclerview, "Beach Road North");
@@ -346,7 +342,7 @@ public class SessionTests(AppFixture app) : IDisposable
         Host.Run(() => Accept().PerformClick());
         AlertSays("The session is now yours; attach one of your vehicles to it.");
 
-        var mine = Driver.Sessions.Single(s => s.Location == offered.Location);
+        var mine = app.Account().Sessions.Single(s => s.Location == offered.Location);
         try { Assert.Equal(("", true, true), (mine.Vehicle, mine.RequireVehicle, offered.Deleted)); }
         finally { End(mine); }
     }

@@ -27,8 +27,6 @@ public class SiteTests(AppFixture app)
     const string Harbour = "Harbour Street Car Park";
     static readonly Guid Card = new("ca4d0000-0000-4000-8000-000000000001");
 
-    DorriBex.AppBackend.Account Driver() => app.Backend.State.Accounts.Single(a => a.Details.Email == Email);
-
     static bool On<T>() => Host.Run(() => (Host.Current as MainActivity)?.SupportFragmentManager.FindFragmentById(Resource.Id.fragment_container) is T);
 
     /// <summary>The shown view with the id (views of screens further back may hold the same id).</summary>
@@ -159,7 +157,7 @@ public class SiteTests(AppFixture app)
         {
             app.Backend.State.SetCardPays(Card, false);
         }
-        var booking = Driver().Bookings.Last();
+        var booking = app.Account().Bookings.Last();
         Assert.Equal($"Booking {booking.BookingNumber} is confirmed.", Shown<TextView>(Resource.Id.textView_main).Text);
         Assert.Equal((new LocalDateTime(2030, 5, 6, 9, 0), new LocalDateTime(2030, 5, 6, 11, 30), "Delivery"), (booking.StartTimeLocal, booking.EndTimeLocal, booking.Notes));
         Tap(Resource.Id.button_complete);
@@ -190,10 +188,10 @@ public class SiteTests(AppFixture app)
 
         Save();
         WaitFor(() => On<FormSubmitCompletedFragment>(), "the submitted permit");
-        var permit = Driver().Permits.Last();
+        var permit = app.Account().Permits.Last();
         Assert.Equal($"The payment was declined by the card issuer. Permit {permit.Number} waits for its payment.", Shown<TextView>(Resource.Id.textView_main).Text);
         Assert.Equal((new LocalDate(2027, 2, 1), PermitStatusEnum.AwaitingPrePayment), (permit.StartDateLocal, permit.Status));
-        var fields = Driver().PermitFields[permit.Guid];
+        var fields = app.Account().PermitFields[permit.Guid];
         Assert.Equal("3 Harbour Street", fields.Single(f => f.Title == "Street address").ValueString);
         Assert.True(app.Backend.State.Images.ContainsKey(fields.OfType<PermitImageFieldValue>().Single().Image.Value.ToGuid()));
         Tap(Resource.Id.button_complete);
@@ -233,7 +231,7 @@ public class SiteTests(AppFixture app)
         TapText(app.Get<ILocalisationRepository>().Booking_Cancel_Button);
         Host.Press(Alert("Are you sure"), DialogButtonType.Positive);
         Host.Press(Alert("Booking B900 is cancelled."), DialogButtonType.Positive);
-        Assert.Equal(BookingStatusEnum.Cancelled, Driver().Bookings.Single(b => b.BookingNumber == "B900").Status);
+        Assert.Equal(BookingStatusEnum.Cancelled, app.Account().Bookings.Single(b => b.BookingNumber == "B900").Status);
         WaitFor(() => Host.Dialogs.Count == 0, "the detail reloaded");
     }
 
@@ -256,7 +254,7 @@ public class SiteTests(AppFixture app)
         TapText(app.Get<ILocalisationRepository>().Permit_Cancel_Button);
         Host.Press(Alert("Are you sure"), DialogButtonType.Positive);
         Host.Press(Alert("Permit P900 is cancelled."), DialogButtonType.Positive);
-        Assert.Equal(PermitStatusEnum.Cancelled, Driver().Permits.Single(p => p.Number == "P900").Status);
+        Assert.Equal(PermitStatusEnum.Cancelled, app.Account().Permits.Single(p => p.Number == "P900").Status);
         WaitFor(() => Host.Dialogs.Count == 0, "the detail reloaded");
     }
 }

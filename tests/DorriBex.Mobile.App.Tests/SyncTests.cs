@@ -23,16 +23,7 @@ namespace DorriBex.Mobile.App.Tests;
 [Collection("App")]
 public class SyncTests(AppFixture app)
 {
-    AppBackend.Account Account()
-    {
-        lock (app.Backend.State) return app.Backend.State.Accounts.Single(a => a.Details.Email == Email);
-    }
-
-    static string[] Vehicles() => Host.Run(() =>
-    {
-        var list = (ViewGroup)View<View>(Resource.Id.mainTable);
-        return Enumerable.Range(0, list.ChildCount).Select(i => list.GetChildAt(i).FindViewById<TextView>(Resource.Id.txtPickListValue).Text).ToArray();
-    });
+    static string[] Vehicles() => Rows(Resource.Id.mainTable, Resource.Id.txtPickListValue);
 
     /// <summary>The server's push message, as Firebase hands it to the app's messaging service.</summary>
     void Push(NotificationBase notification)
@@ -46,17 +37,16 @@ public class SyncTests(AppFixture app)
     public void VehicleList_FollowsTheServer_OnPullToRefresh_AndOnAPushForThisUserOnly()
     {
         Home();
-        Host.Run(() => View<ViewGroup>(Resource.Id.leftDrawer).GetChildAt(1).PerformClick());
-        Host.WaitIdle();
+        Pick(1, Resource.Id.leftDrawer);
         VehicleDetails other;
         lock (app.Backend.State) // another phone of the user's adds a vehicle
-            other = app.Backend.State.VehicleAdd(new VehicleAddRequest { DisplayName = "Other phone's car", Plate = "SRV100", State = "Victoria (VIC)" }, Account()).Item;
+            other = app.Backend.State.VehicleAdd(new VehicleAddRequest { DisplayName = "Other phone's car", Plate = "SRV100", State = "Victoria (VIC)" }, app.Account()).Item;
 
         Host.Run(() => View<SwipeRefreshLayout>(Resource.Id.swipeRefresh).PullToRefresh());
         WaitFor(() => Vehicles().Contains("Other phone's car"), "the refreshed list");
 
         lock (app.Backend.State)
-            app.Backend.State.VehicleRemove(new VehicleRemoveRequest { Guid = new VehicleGuid(other.Guid) }, Account());
+            app.Backend.State.VehicleRemove(new VehicleRemoveRequest { Guid = new VehicleGuid(other.Guid) }, app.Account());
         Push(new VehiclesDirtiedNotification { UserGuid = new UserGuid(Guid.NewGuid()) }); // another user's
         Thread.Sleep(500);
         Host.WaitIdle();
@@ -86,17 +76,17 @@ public class SyncTests(AppFixture app)
     public void NotificationToken_RegisteredAtSignIn_AndANewOneReplacesIt()
     {
         var token = app.Get<ISettingsRepository>().NotificationToken_Token; // Firebase's token for the device
-        Assert.Equal(token, Account().NotificationToken);
+        Assert.Equal(token, app.Account().NotificationToken);
         try
         {
             new FcmMessagingService().OnNewToken("new-device-token");
-            WaitFor(() => Account().NotificationToken == "new-device-token", "the new token's registration");
+            WaitFor(() => app.Account().NotificationToken == "new-device-token", "the new token's registration");
             Assert.Equal("new-device-token", app.Get<ISettingsRepository>().NotificationToken_Token);
         }
         finally
         {
             new FcmMessagingService().OnNewToken(token);
-            WaitFor(() => Account().NotificationToken == token, "the token back");
+            WaitFor(() => app.Account().NotificationToken == token, "the token back");
         }
     }
 }
