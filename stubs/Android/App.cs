@@ -209,8 +209,12 @@ namespace Android.App
             IsShowing = true;
             Host.Opened(this);
             Host.Report(Kind, Describe());
-            _onShow?.OnShow(this);
-            ShowEvent?.Invoke(this, EventArgs.Empty);
+            // As on Android, the show listener runs from the UI thread's queue, after Show returns.
+            Window.DecorView.Post(() =>
+            {
+                _onShow?.OnShow(this);
+                ShowEvent?.Invoke(this, EventArgs.Empty);
+            });
             Window.DecorView.Post(Window.DecorView.LayoutAll);
         }
 

@@ -223,11 +223,13 @@ namespace DorriBex.Mobile.Application.User.Common.Managers
             using (var scope = _factory.CreateScope())
             {
                 IDBRepository repository = scope.ServiceProvider.GetRequiredService<IDBRepository>();
+                repository.ClearAll<AlertDO>();
                 repository.ClearAll<BookingDO>();
                 repository.ClearAll<CreditCardDO>();
                 repository.ClearAll<CreditCardSiteDO>();
                 repository.ClearAll<DeviceSettingDO>();
                 repository.ClearAll<DriverDeviceDO>();
+                repository.ClearAll<PermitDO>();
                 repository.ClearAll<ProximityConfigDO>();
                 repository.ClearAll<QueuedMessageDO>();
                 repository.ClearAll<SessionDO>();
