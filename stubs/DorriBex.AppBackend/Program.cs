@@ -7,7 +7,9 @@
 // Usage:
 //   dotnet run --project stubs/DorriBex.AppBackend -- --urls http://127.0.0.1:5090 \
 //       --seed stubs/DorriBex.AppBackend/backend-seed.example.json --logs /tmp/app-logs \
-//       --images stubs/DorriBex.AppBackend/images
+//       --images stubs/DorriBex.AppBackend/images [--app-environment Test]
+//   (--app-environment: the environment this instance serves, instead of the seed's Environment; a seed
+//   account of another environment signs in with that environment's name and EnvironmentUrl)
 //   app settings: ApiUrl and the log URLs = http://127.0.0.1:5090
 //   curl http://127.0.0.1:5090/admin/calls        what the app sent and what it got (latest 200)
 //   curl http://127.0.0.1:5090/admin/users        the users, their vehicles, cards, sessions ...
@@ -62,11 +64,12 @@ public class AppBackend : IAsyncDisposable
     public string Url;
 
     /// <summary>Starts the stand-in in this process on 127.0.0.1 (port 0: a free one).</summary>
-    public static Task<AppBackend> StartAsync(string seedPath, int port = 0, string logDir = null, string imageDir = null)
+    public static Task<AppBackend> StartAsync(string seedPath, int port = 0, string logDir = null, string imageDir = null, string environment = null)
     {
         var args = new List<string> { "--urls", $"http://127.0.0.1:{port}", "--seed", seedPath };
         if (logDir != null) args.AddRange(new[] { "--logs", logDir });
         if (imageDir != null) args.AddRange(new[] { "--images", imageDir });
+        if (environment != null) args.AddRange(new[] { "--app-environment", environment });
         return Program.Start(args.ToArray());
     }
 
@@ -105,6 +108,7 @@ public static class Program
         var seedPath = builder.Configuration["seed"];
         if (seedPath == null) Log("no --seed file: no sites, zones, forms or users");
         var state = BackendState.Load(seedPath);
+        state.Seed.Environment = builder.Configuration["app-environment"] ?? state.Seed.Environment;
         var logDir = builder.Configuration["logs"] ?? Path.Combine(Path.GetTempPath(), "dorribex-app-logs");
         var imageDir = builder.Configuration["images"];
         var json = new CustomSerialization();
@@ -283,7 +287,7 @@ public static class Program
         await app.StartAsync();
         var url = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First().TrimEnd('/');
         lock (state) state.Url = url;
-        Log($"app backend stand-in on {url}: {state.Seed.Sites.Count} sites, {state.Seed.Zones.Count} zones, {state.Accounts.Count} users; logs in {logDir}, images from {imageDir ?? "(none)"}");
+        Log($"app backend stand-in on {url}{(state.Seed.Environment == "" ? "" : $" ({state.Seed.Environment})")}: {state.Seed.Sites.Count} sites, {state.Seed.Zones.Count} zones, {state.Accounts.Count} users; logs in {logDir}, images from {imageDir ?? "(none)"}");
         return new AppBackend { App = app, State = state, Url = url };
     }
 }

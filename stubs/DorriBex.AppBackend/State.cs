@@ -92,6 +92,8 @@ public class SeedPermitForm
 public class SeedUser
 {
     public string Password = "";
+    /// <summary>The environment the account belongs to and that environment's API URL (empty: the backend's own).</summary>
+    public string Environment = "", EnvironmentUrl = "";
     public UserDetails Details = new();
     public List<VehicleDetails> Vehicles = new();
     public List<CreditCardDetails> Cards = new();
@@ -240,10 +242,12 @@ public class BackendState
         if (account == null || account.Password != request.Password)
             return Fail(new UserSignInResponse { ValidationErrors = { ["Password"] = "The email address or password is incorrect." } });
         if (!string.IsNullOrEmpty(request.NotificationToken)) account.NotificationToken = request.NotificationToken;
+        // An account of another environment is answered with that environment and its URL.
+        var (environment, url) = string.IsNullOrEmpty(account.Environment) || account.Environment == Seed.Environment ? (Seed.Environment, Url) : (account.Environment, account.EnvironmentUrl);
         return Ok(new UserSignInResponse
         {
-            Token = NewToken(account), UserDetails = account.Details, Environment = Seed.Environment,
-            ApiServiceUrl = Url, DiagnosticLogUrl = Url, EventLogUrl = Url, DetectionLogUrl = Url, DataLogUrl = Url, SiteInfoUrl = Url,
+            Token = NewToken(account), UserDetails = account.Details, Environment = environment,
+            ApiServiceUrl = url, DiagnosticLogUrl = url, EventLogUrl = url, DetectionLogUrl = url, DataLogUrl = url, SiteInfoUrl = url,
         });
     }
 

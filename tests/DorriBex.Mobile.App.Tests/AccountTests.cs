@@ -47,8 +47,11 @@ public class AccountTests(AppFixture app)
     public void LogOut_ThenAWrongPasswordIsRefused_AndTheRightOneSignsIn()
     {
         Home();
+        WaitFor(() => app.Repo().Alerts_Get().Count > 0, "the user's alerts");
         LogOut();
         Assert.True(string.IsNullOrEmpty(app.Get<ISettingsRepository>().User_Token));
+        Assert.Empty(app.Repo().Alerts_Get());
+        Assert.Empty(app.Repo().Permits_GetCurrent(NodaTime.LocalDate.MinIsoValue));
 
         Type(Resource.Id.EmailInput, Email);
         Type(Resource.Id.PasswordInput, "wrong99");
@@ -59,6 +62,46 @@ public class AccountTests(AppFixture app)
         Assert.False(app.Get<IAppContext>().UserLoggedIn);
         Assert.IsType<LoginRootActivity>(Host.Current);
 
+        SignInAgain();
+    }
+
+    [Fact]
+    public async Task ASignInOfAnotherEnvironment_MovesTheApp_WhereTheLogOutsStayShowsTheRestartScreen()
+    {
+        const string Tester = "tester@example.com";
+        await using var test = await AppBackend.AppBackend.StartAsync(Path.Combine(AppContext.BaseDirectory, "backend-seed.example.json"), environment: "Test");
+        app.Account(Tester).EnvironmentUrl = test.Url;
+        var settings = app.Get<ISettingsRepository>();
+        void SignInAsTester()
+        {
+            Type(Resource.Id.EmailInput, Tester);
+            Type(Resource.Id.PasswordInput, Password);
+            Tap(Resource.Id.SignInButton);
+        }
+        Home();
+        LogOut();
+
+        SignInAsTester();
+        Assert.Equal("You are now logged into the Test, please restart the app", Alert());
+        Ok();
+        Assert.Equal(("Test", test.Url), (settings.Environment, settings.ApiServiceUrl));
+        Assert.False(app.Get<IAppContext>().UserLoggedIn);
+
+        SignInAsTester(); // at the test environment's backend, which answers with its own URL
+        WaitFor(() => app.Get<IAppContext>().UserLoggedIn && Host.Current is MainActivity, "home in the test environment");
+        WaitFor(() => { lock (test.State) return test.State.Calls.Any(c => c.Path == "V1/Sync/Alerts"); }, "the syncs", 30);
+        Pick(10, Resource.Id.leftDrawer);
+        Alert();
+        Ok();
+        Assert.Equal("Do you want to login to the same environment the next time?", Alert());
+        Ok();
+        WaitFor(() => Host.Current is RestartAppActivity, "the restart screen");
+        Assert.Equal(("Test", test.Url), (settings.Environment, settings.ApiServiceUrl));
+
+        // Back to production through the other choice's log out, and the seed user as before.
+        Host.Run(app.Get<IUserManager>().Logout);
+        WaitFor(() => Host.Current is LoginRootActivity && View<View>(Resource.Id.SignInButton) != null, "the login screen");
+        settings.ApiServiceUrl = app.Backend.Url;
         SignInAgain();
     }
 

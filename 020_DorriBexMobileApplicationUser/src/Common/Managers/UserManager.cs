@@ -103,8 +103,8 @@ namespace DorriBex.Mobile.Application.User.Common.Managers
             alertViewFactory.CreateYesNo(
                                 localisationRepository.Logout_ChooseEnvironment_Alert_Title,
                                 localisationRepository.Logout_ChooseEnvironment_Alert_Message,
-                                () => Logout(),
-                                () => UserLogoutSameEnvironment()).Show();
+                                () => UserLogoutSameEnvironment(),
+                                () => Logout()).Show();
         }
 
         /// <summary>
