@@ -1,9 +1,9 @@
 // The HOST's part of running the parking app here, not app logic: what Android's launcher and a person at the
 // phone do around the app. It creates DorriBexApp on the Android stand-in (Host.Start runs its OnCreate), points
 // the app's URL settings at the backend stand-in through the app's own settings repository while they are the
-// code's defaults (a fresh install, or after a log out put them back; an environment a sign-in moved to stays), starts Splash (the MainLauncher activity) with a launcher's Intent, and then
-// prints the screen after each step and takes typed commands. Screens, navigation, services and syncs run in the
-// app's own classes.
+// code's defaults (a fresh install, or after a log out put them back; an environment a sign-in moved to stays),
+// starts Splash (the MainLauncher activity) with a launcher's Intent, and then prints the screen after each step and
+// takes typed commands. Screens, navigation, services and syncs run in the app's own classes.
 //
 // Usage:
 //   dotnet run --project stubs/DorriBex.App.Host -- --api http://127.0.0.1:5090
@@ -152,10 +152,10 @@ while (Console.ReadLine() is { } line)
     Settle(30);
 }
 
-// The app's URL settings name the backend stand-in (again after a log out has put back the code's defaults).
+// The app's URL settings name the backend stand-in while they are the code's defaults (again after a log out has put
+// them back); an environment the app moved to at a sign-in stays.
 void PointAtBackend() => Host.Run(() =>
 {
-    // Only while the URLs are the code's defaults: an environment the app moved to at a sign-in stays.
     var settings = DorriBexApp.ServiceProvider.GetRequiredService<ISettingsRepository>();
     if (settings.ApiServiceUrl == (string)settings.GetType().GetProperty("DefaultApiUrl", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.GetValue(settings))
         settings.ApiServiceUrl = settings.DiagnosticLogUploadUrl = settings.EventLogUploadUrl = settings.DetectionLogUrl = settings.SiteInfoUrl = api;
