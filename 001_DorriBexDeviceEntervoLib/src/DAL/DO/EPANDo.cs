@@ -47,8 +47,8 @@ namespace DorriBex.Device.EntervoLib.DAL.DO
                     _                                   => "0000000000000000000000000000",
                 };
             }
-            // Needs at least 13 characters for every card type and 24 for season and operator
-            // cards, or Substring throws; non-numeric fields make int.Parse throw.
+            // Needs at least 13 characters, 23 for the known card types and 24 for season and
+            // operator cards, or Substring throws; non-numeric fields make int.Parse throw.
             private set
             {
                 SiteID = int.Parse(value.Substring(2, 5));
@@ -61,8 +61,9 @@ namespace DorriBex.Device.EntervoLib.DAL.DO
                     case CardTypeEnum.Parking_Cheque:
                     case CardTypeEnum.Congress_Cheque:
 
-                        // These types keep CompanyID and ParticipantID at their previous values,
-                        // although the getter writes them out.
+                        // These types carry CompanyID and ParticipantID, as the getter writes them out.
+                        CompanyID = int.Parse(value.Substring(13, 5));
+                        ParticipantID = int.Parse(value.Substring(18, 5));
                         break;
                     case CardTypeEnum.SeasonCard:
                     case CardTypeEnum.Operator_Card:
