@@ -279,7 +279,7 @@ namespace DorriBex.Device.ZIU.Commend.Services.CommendProcessors
                 var suffixString = callId.Substring(4, 4);
                 var suffix = long.Parse(suffixString);
 
-                var sm = siteMappings.FirstOrDefault(x => x.CallPrefix == prefixString && suffix > x.CallFrom && suffix < x.CallTo);
+                var sm = siteMappings.FirstOrDefault(x => x.CallPrefix == prefixString && suffix >= x.CallFrom && suffix <= x.CallTo);
                 if (sm == null)
                 {
                     continue;
