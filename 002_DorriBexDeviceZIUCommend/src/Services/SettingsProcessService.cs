@@ -78,19 +78,26 @@ namespace DorriBex.Device.ZIU.Commend.Services
 
 					// A full replace: all existing mappings are removed before the new list is
 					// written, so an empty list clears them all.
-					dbRepository.SiteMapping_Delete_All();
+					var entities = new System.Collections.Generic.List<SiteMappingDO>();
 
 					foreach (var item in settings.Items)
 					{
 						var entity = new SiteMappingDO();
 						entity.SiteGuid = item.SiteGuid;
 						entity.CallPrefix = item.CallPrefix;
-						// long.Parse throws on non-numeric or out-of-range text, leaving mappings
-						// already deleted and only some saved.
+						// long.Parse throws on non-numeric or out-of-range text, before any
+						// existing mapping is deleted.
 						entity.CallFrom = long.Parse(item.CallFrom);
 						entity.CallTo = long.Parse(item.CallTo);
 						entity.TimeZone = item.TimeZone;
 
+						entities.Add(entity);
+					}
+
+					dbRepository.SiteMapping_Delete_All();
+
+					foreach (var entity in entities)
+					{
 						dbRepository.Save(entity);
 					}
 				}
