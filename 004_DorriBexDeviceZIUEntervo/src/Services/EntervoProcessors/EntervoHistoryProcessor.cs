@@ -58,6 +58,14 @@ public class EntervoHistoryProcessor(
         catch(Exception ex)
         {
             _logger.LogError(ex, "Error importing History for {object} {guid}", topic.ProcessType, topic.BlockGuid.ToString().ToUpper());
+            var failMessage = $"{topic.ProcessType}.HistoryProcess Import Failed {topic.FromDateTime.ToString("yyyy-MM-dd'T'HH:mm", null)} {topic.ToDateTime.ToString("yyyy-MM-dd'T'HH:mm", null)} {topic.BlockGuid.ToString().ToUpper()}";
+            _eventService.EventAdd(ZiuEventEnum.EntervoHistoryFailed, failMessage);
+            await _iotProvider.MessageSend(_correlationContext, new HistoryBlockBusObject
+            {
+                Guid = topic.BlockGuid,
+                ErrorCount = 1,
+                ProcessTimeMS = (int)(DateTime.Now - start).TotalMilliseconds
+            });
             return true;
         }
 
