@@ -169,29 +169,37 @@ internal class ScopedTopicSubscriberProvider: IScopedTopicSubscriber, ITopicProx
                     // The continuation disposes it once the task completes, whether or not the
                     // task faulted.
                     var scope = _scopeFactory.CreateScope();
-                    scope.ServiceProvider.GetRequiredService<ILogger>().CorrelationScope(scope.ServiceProvider.GetRequiredService<ICorrelationContext>());
+                    try
+                    {
+                        using var cs = scope.ServiceProvider.GetRequiredService<ILogger>().CorrelationScope(scope.ServiceProvider.GetRequiredService<ICorrelationContext>());
 
-                    object service = scope.ServiceProvider.GetService(item.Interface)!;
-                    if (item.IsAnonymous)
-                        ((Task)item.Callback.DynamicInvoke(service)!)
-                            .ContinueWith(t =>
-                            {
-                                // A faulted task's exception is logged through the scope's own
-                                // logger before the scope is disposed, so it is not lost.
-                                if (t.Exception != null)
-                                    scope.ServiceProvider.GetRequiredService<ILogger>().LogError(t.Exception, "Error Processing message");
+                        object service = scope.ServiceProvider.GetService(item.Interface)!;
+                        if (item.IsAnonymous)
+                            ((Task)item.Callback.DynamicInvoke(service)!)
+                                .ContinueWith(t =>
+                                {
+                                    // A faulted task's exception is logged through the scope's own
+                                    // logger before the scope is disposed, so it is not lost.
+                                    if (t.Exception != null)
+                                        scope.ServiceProvider.GetRequiredService<ILogger>().LogError(t.Exception, "Error Processing message");
 
-                                scope.Dispose();
-                            });
-                    else
-                        ((Task)item.Callback.DynamicInvoke(service, message)!)
-                            .ContinueWith(t =>
-                            {
-                                if (t.Exception != null)
-                                    scope.ServiceProvider.GetRequiredService<ILogger>().LogError(t.Exception, "Error Processing message");
+                                    scope.Dispose();
+                                });
+                        else
+                            ((Task)item.Callback.DynamicInvoke(service, message)!)
+                                .ContinueWith(t =>
+                                {
+                                    if (t.Exception != null)
+                                        scope.ServiceProvider.GetRequiredService<ILogger>().LogError(t.Exception, "Error Processing message");
 
-                                scope.Dispose();
-                            });
+                                    scope.Dispose();
+                                });
+                    }
+                    catch
+                    {
+                        scope.Dispose();
+                        throw;
+                    }
                 }
                 else
                 { 
