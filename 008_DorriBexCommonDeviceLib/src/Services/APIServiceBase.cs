@@ -269,7 +269,9 @@ namespace DorriBex.Common.DeviceLib.Services
                 // Only a 401 reply maps to Unauthorized; every other failure, including a missing
                 // response, becomes UnknownError.
                 var response = webException.Response as HttpWebResponse;
-                if (response != null && response.StatusCode == HttpStatusCode.Unauthorized)
+                var isUnauthorized = response != null && response.StatusCode == HttpStatusCode.Unauthorized;
+                webException.Response?.Dispose();
+                if (isUnauthorized)
                 {
                     _logger.LogError("PostAsync WebException with Response {Url} (401) Unauthorized", url);
                     return new HttpCallResult<R>(HttpCallResultEnum.Unauthorized);
