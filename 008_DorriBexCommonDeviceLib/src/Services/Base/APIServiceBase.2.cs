@@ -94,7 +94,10 @@ namespace DorriBex.Common.DeviceLib.Services.Base
                     chain.ChainPolicy.RevocationFlag = System.Security.Cryptography.X509Certificates.X509RevocationFlag.EntireChain;
                     chain.ChainPolicy.RevocationMode = System.Security.Cryptography.X509Certificates.X509RevocationMode.Online;
                     chain.ChainPolicy.UrlRetrievalTimeout = new TimeSpan(0, 1, 0);
-                    chain.ChainPolicy.VerificationFlags = System.Security.Cryptography.X509Certificates.X509VerificationFlags.AllFlags;
+                    chain.ChainPolicy.VerificationFlags = System.Security.Cryptography.X509Certificates.X509VerificationFlags.IgnoreEndRevocationUnknown
+                        | System.Security.Cryptography.X509Certificates.X509VerificationFlags.IgnoreCertificateAuthorityRevocationUnknown
+                        | System.Security.Cryptography.X509Certificates.X509VerificationFlags.IgnoreRootRevocationUnknown
+                        | System.Security.Cryptography.X509Certificates.X509VerificationFlags.IgnoreCtlSignerRevocationUnknown;
                     bool chainIsValid = chain.Build((System.Security.Cryptography.X509Certificates.X509Certificate2)certificate);
                     if (!chainIsValid)
                     {
@@ -258,6 +261,12 @@ namespace DorriBex.Common.DeviceLib.Services.Base
                             //Let app know we need to reprovision
                             _topicPublisher.Publish(new DeProvisionedTopic());
                             _logger.LogError("PostAsync unathorised Signature {Url}", Url);
+                            return new HttpCallResult<Res>(HttpCallResultEnum.HttpPostError);
+                        }
+                        if (!response.IsSuccessStatusCode)
+                        {
+                            _failedRequestCount++;
+                            _logger.LogError("PostAsync error status {Url} {Status}", Url, response.StatusCode);
                             return new HttpCallResult<Res>(HttpCallResultEnum.HttpPostError);
                         }
                     }
