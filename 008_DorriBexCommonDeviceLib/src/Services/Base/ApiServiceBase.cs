@@ -119,7 +119,9 @@ namespace DorriBex.Common.DeviceLib.Services.Base
                         chain.ChainPolicy.RevocationMode = X509RevocationMode.Online;
                         // Allows up to one minute for fetching revocation data during the rebuild.
                         chain.ChainPolicy.UrlRetrievalTimeout = new TimeSpan(0, 1, 0);
-                        chain.ChainPolicy.VerificationFlags = X509VerificationFlags.AllFlags;
+                        chain.ChainPolicy.VerificationFlags = X509VerificationFlags.IgnoreCertificateAuthorityRevocationUnknown
+                            | X509VerificationFlags.IgnoreEndRevocationUnknown
+                            | X509VerificationFlags.IgnoreRootRevocationUnknown;
                         // Do the preliminary validation.
                         bool ok = chain.Build((X509Certificate2)certificate);
 
@@ -316,6 +318,13 @@ namespace DorriBex.Common.DeviceLib.Services.Base
                         {
                             _topicPublisher.Publish(new DeProvisionedTopic());
                             _logger.LogError("PostAsync unathorised Signature {Url}", cloudHost);
+                            return new HttpCallResult<Res>(HttpCallResultEnum.GeneralError);
+                        }
+
+                        if (!responseHelper.IsSuccessStatusCode)
+                        {
+                            _failedRequestCount++;
+                            _logger.LogError("PostAsync error status {Url} {Status}", cloudHost, responseHelper.StatusCode);
                             return new HttpCallResult<Res>(HttpCallResultEnum.GeneralError);
                         }
 
