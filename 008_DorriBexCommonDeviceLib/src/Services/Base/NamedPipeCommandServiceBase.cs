@@ -79,9 +79,9 @@ public abstract class NamedPipeCommandServiceBase<I, C, S>
                 {
                     if (_args[j].StartsWith("--"))
                     {
-                        // Backs up by one so the outer loop's increment lands on the option that
-                        // stopped the scan.
-                        i--;
+                        // Leaves i just before the option that stopped the scan so the outer
+                        // loop's increment lands on it.
+                        i = j - 1;
                         break;
                     }
                     if (string.IsNullOrEmpty(c))
