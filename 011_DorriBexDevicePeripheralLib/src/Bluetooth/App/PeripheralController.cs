@@ -255,11 +255,11 @@ namespace DorriBex.Device.PeripheralLib.Bluetooth.App
                 byte[] data = _getResponse(cmd);
 
                 //Check the response
-                if (data[2] != (byte)PeripheralresultCode.ZB_SERIAL_PROTOCOL_RES_CODE_SUCCESS)
-                    if (data[4] != _pingID)
-                    {
-                        PingTestFailed?.Invoke();
-                    }
+                if (data[2] != (byte)PeripheralresultCode.ZB_SERIAL_PROTOCOL_RES_CODE_SUCCESS
+                    || data[4] != _pingID)
+                {
+                    PingTestFailed?.Invoke();
+                }
             }
             catch (Exception)
             {
