@@ -48,23 +48,26 @@ public class SerialPort : ISerialPort
                         {
                           // After Close the device is null or closed, so the callback stops
                           // without re-arming and the loop ends.
-                          if (_device?.IsOpen ?? false)
+                          lock (_deviceLock)
                           {
-                            int numberOfBytesReceived = _device.EndRead(ar);
-
-                            // Copies out only the bytes received, because the shared buffer is
-                            // reused by the next read.
-                            byte[] receivedData = new byte[numberOfBytesReceived];
-                            Buffer.BlockCopy(data, 0, receivedData, 0, numberOfBytesReceived);
-
-                            if (SerialDataReceived != null)
+                            if (_device?.IsOpen ?? false)
                             {
-                              SerialDataReceived(receivedData, _deviceName);
-                            }
+                              int numberOfBytesReceived = _device.EndRead(ar);
 
-                            if (_readSerialDevice != null)
-                            {
-                              _readSerialDevice();
+                              // Copies out only the bytes received, because the shared buffer is
+                              // reused by the next read.
+                              byte[] receivedData = new byte[numberOfBytesReceived];
+                              Buffer.BlockCopy(data, 0, receivedData, 0, numberOfBytesReceived);
+
+                              if (SerialDataReceived != null)
+                              {
+                                SerialDataReceived(receivedData, _deviceName);
+                              }
+
+                              if (_readSerialDevice != null)
+                              {
+                                _readSerialDevice();
+                              }
                             }
                           }
                         }
