@@ -177,13 +177,13 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// that pattern breaks the pairing with its unit.
         /// </summary>
         [LocalisableDefault(LocaleEnum.En_US, "Minutes")]
-        [LocalisableDefault(LocaleEnum.Es_ES, "acta")]
-        [LocalisableDefault(LocaleEnum.Fr_FR, "compte-rendu")]
-        [LocalisableDefault(LocaleEnum.Zh_SG, "纪要")]
-        [LocalisableDefault(LocaleEnum.Zh_HK, "紀要")]
-        [LocalisableDefault(LocaleEnum.Zh_MY, "纪要")]
-        [LocalisableDefault(LocaleEnum.Vi_VN, "Biên bản")]
-        [LocalisableDefault(LocaleEnum.De_DE, "Protokoll")]
+        [LocalisableDefault(LocaleEnum.Es_ES, "Minutos")]
+        [LocalisableDefault(LocaleEnum.Fr_FR, "Minutes")]
+        [LocalisableDefault(LocaleEnum.Zh_SG, "分钟")]
+        [LocalisableDefault(LocaleEnum.Zh_HK, "分鐘")]
+        [LocalisableDefault(LocaleEnum.Zh_MY, "分钟")]
+        [LocalisableDefault(LocaleEnum.Vi_VN, "Phút")]
+        [LocalisableDefault(LocaleEnum.De_DE, "Minuten")]
         public string Mobile_Enumeration_DurationType_Minutes { get; protected set; }
 
         /// <summary>
