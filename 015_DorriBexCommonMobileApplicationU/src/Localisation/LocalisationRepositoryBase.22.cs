@@ -133,9 +133,9 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         [LocalisableDefault(LocaleEnum.eng_USA, "CONFIRM NEW TOTAL ${0:0.00}")]
         [LocalisableDefault(LocaleEnum.fre_FRA, "CONFIRM NEW TOTAL ${0:0.00}")]
         [LocalisableDefault(LocaleEnum.spa_ESA, "CONFIRM NEW TOTAL ${0:0.00}")]
-        [LocalisableDefault(LocaleEnum.chi_CHI, "确认新的总计 ${0：0.00}")]
-        [LocalisableDefault(LocaleEnum.cht_CHI, "確認新的總計 ${0：0.00}")]
-        [LocalisableDefault(LocaleEnum.zho_ZHO, "确认新的总计 ${0：0.00}")]
+        [LocalisableDefault(LocaleEnum.chi_CHI, "确认新的总计 ${0:0.00}")]
+        [LocalisableDefault(LocaleEnum.cht_CHI, "確認新的總計 ${0:0.00}")]
+        [LocalisableDefault(LocaleEnum.zho_ZHO, "确认新的总计 ${0:0.00}")]
         [LocalisableDefault(LocaleEnum.vie_VIE, "XÁC NHẬN TỔNG MỚI ${0:0.00}")]
         [LocalisableDefault(LocaleEnum.deu_DEU, "BESTÄTIGEN SIE DIE NEUE GESAMTSUMME ${0:0.00}")]
         public string Session_Extension_Confirm_Next_Button { get; protected set; }
@@ -148,12 +148,12 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         /// </summary>
         [LocalisableDefault(LocaleEnum.eng_USA, "CONFIRM ADITIONAL PAYMENT ${0:0.00}")]
         [LocalisableDefault(LocaleEnum.spa_ESA, "CONFIRMAR PAGO ADICIONAL ${0:0.00}")]
-        [LocalisableDefault(LocaleEnum.fre_FRA, "CONFIRMER LE PAIEMENT SUPPLÉMENTAIRE ${0\u00A0:0.00}")]
+        [LocalisableDefault(LocaleEnum.fre_FRA, "CONFIRMER LE PAIEMENT SUPPLÉMENTAIRE ${0:0.00}")]
         [LocalisableDefault(LocaleEnum.vie_VIE, "XÁC NHẬN THANH TOÁN ADITIONAL ${0:0.00}")]
         [LocalisableDefault(LocaleEnum.deu_DEU, "BESTÄTIGEN SIE DIE ZUSÄTZLICHE ZAHLUNG ${0:0.00}")]
-        [LocalisableDefault(LocaleEnum.chi_CHI, "确认额外付款 ${0：0.00}")]
-        [LocalisableDefault(LocaleEnum.zho_ZHO, "确认额外付款 ${0：0.00}")]
-        [LocalisableDefault(LocaleEnum.cht_CHI, "確認額外付款 ${0：0.00}")]
+        [LocalisableDefault(LocaleEnum.chi_CHI, "确认额外付款 ${0:0.00}")]
+        [LocalisableDefault(LocaleEnum.zho_ZHO, "确认额外付款 ${0:0.00}")]
+        [LocalisableDefault(LocaleEnum.cht_CHI, "確認額外付款 ${0:0.00}")]
         public string Session_Extension_ConfirmV2_Next_Button { get; protected set; }
 
         /// <summary>
