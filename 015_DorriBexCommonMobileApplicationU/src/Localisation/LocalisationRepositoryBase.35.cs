@@ -115,47 +115,47 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         public string Device_A_63_Name { get; set; }
 
         /// <summary>
-        /// Entries 64 to 67 come in entry and exit pairs for booth and express points. Only the
-        /// English text differs between these four.
+        /// Entries 64 to 67 come in entry and exit pairs for booth and express points. Each of
+        /// these four has its own text in every locale.
         /// </summary>
         [LocalisableDefault(LocaleEnum.English, "Booth Entry")]
-        [LocalisableDefault(LocaleEnum.Spanish, "Salida derecha del personal")]
-        [LocalisableDefault(LocaleEnum.French, "Sortie droite du personnel")]
-        [LocalisableDefault(LocaleEnum.Vietnamese, "Nhân viên Lối ra bên phải")]
-        [LocalisableDefault(LocaleEnum.German, "Rechter Ausgang des Personals")]
-        [LocalisableDefault(LocaleEnum.ChineseSimplified, "员工右出口")]
-        [LocalisableDefault(LocaleEnum.ChinesePinyin, "员工右出口")]
-        [LocalisableDefault(LocaleEnum.ChineseTraditional, "員工右出口")]
+        [LocalisableDefault(LocaleEnum.Spanish, "Entrada de cabina")]
+        [LocalisableDefault(LocaleEnum.French, "Entrée de la cabine")]
+        [LocalisableDefault(LocaleEnum.Vietnamese, "Lối vào quầy")]
+        [LocalisableDefault(LocaleEnum.German, "Kabineneingang")]
+        [LocalisableDefault(LocaleEnum.ChineseSimplified, "岗亭入口")]
+        [LocalisableDefault(LocaleEnum.ChinesePinyin, "岗亭入口")]
+        [LocalisableDefault(LocaleEnum.ChineseTraditional, "崗亭入口")]
         public string Device_A_64_Name { get; set; }
 
         [LocalisableDefault(LocaleEnum.English, "Booth Exit")]
-        [LocalisableDefault(LocaleEnum.Spanish, "Salida derecha del personal")]
-        [LocalisableDefault(LocaleEnum.French, "Sortie droite du personnel")]
-        [LocalisableDefault(LocaleEnum.Vietnamese, "Nhân viên Lối ra bên phải")]
-        [LocalisableDefault(LocaleEnum.German, "Rechter Ausgang des Personals")]
-        [LocalisableDefault(LocaleEnum.ChineseSimplified, "员工右出口")]
-        [LocalisableDefault(LocaleEnum.ChinesePinyin, "员工右出口")]
-        [LocalisableDefault(LocaleEnum.ChineseTraditional, "員工右出口")]
+        [LocalisableDefault(LocaleEnum.Spanish, "Salida de cabina")]
+        [LocalisableDefault(LocaleEnum.French, "Sortie de la cabine")]
+        [LocalisableDefault(LocaleEnum.Vietnamese, "Lối ra quầy")]
+        [LocalisableDefault(LocaleEnum.German, "Kabinenausgang")]
+        [LocalisableDefault(LocaleEnum.ChineseSimplified, "岗亭出口")]
+        [LocalisableDefault(LocaleEnum.ChinesePinyin, "岗亭出口")]
+        [LocalisableDefault(LocaleEnum.ChineseTraditional, "崗亭出口")]
         public string Device_A_65_Name { get; set; }
 
         [LocalisableDefault(LocaleEnum.English, "Express Entry")]
-        [LocalisableDefault(LocaleEnum.Spanish, "Salida derecha del personal")]
-        [LocalisableDefault(LocaleEnum.French, "Sortie droite du personnel")]
-        [LocalisableDefault(LocaleEnum.Vietnamese, "Nhân viên Lối ra bên phải")]
-        [LocalisableDefault(LocaleEnum.German, "Rechter Ausgang des Personals")]
-        [LocalisableDefault(LocaleEnum.ChineseSimplified, "员工右出口")]
-        [LocalisableDefault(LocaleEnum.ChinesePinyin, "员工右出口")]
-        [LocalisableDefault(LocaleEnum.ChineseTraditional, "員工右出口")]
+        [LocalisableDefault(LocaleEnum.Spanish, "Entrada exprés")]
+        [LocalisableDefault(LocaleEnum.French, "Entrée express")]
+        [LocalisableDefault(LocaleEnum.Vietnamese, "Lối vào nhanh")]
+        [LocalisableDefault(LocaleEnum.German, "Express-Eingang")]
+        [LocalisableDefault(LocaleEnum.ChineseSimplified, "快速入口")]
+        [LocalisableDefault(LocaleEnum.ChinesePinyin, "快速入口")]
+        [LocalisableDefault(LocaleEnum.ChineseTraditional, "快速入口")]
         public string Device_A_66_Name { get; set; }
 
         [LocalisableDefault(LocaleEnum.English, "Express Exit")]
-        [LocalisableDefault(LocaleEnum.Spanish, "Salida derecha del personal")]
-        [LocalisableDefault(LocaleEnum.French, "Sortie droite du personnel")]
-        [LocalisableDefault(LocaleEnum.Vietnamese, "Nhân viên Lối ra bên phải")]
-        [LocalisableDefault(LocaleEnum.German, "Rechter Ausgang des Personals")]
-        [LocalisableDefault(LocaleEnum.ChineseSimplified, "员工右出口")]
-        [LocalisableDefault(LocaleEnum.ChinesePinyin, "员工右出口")]
-        [LocalisableDefault(LocaleEnum.ChineseTraditional, "員工右出口")]
+        [LocalisableDefault(LocaleEnum.Spanish, "Salida exprés")]
+        [LocalisableDefault(LocaleEnum.French, "Sortie express")]
+        [LocalisableDefault(LocaleEnum.Vietnamese, "Lối ra nhanh")]
+        [LocalisableDefault(LocaleEnum.German, "Express-Ausgang")]
+        [LocalisableDefault(LocaleEnum.ChineseSimplified, "快速出口")]
+        [LocalisableDefault(LocaleEnum.ChinesePinyin, "快速出口")]
+        [LocalisableDefault(LocaleEnum.ChineseTraditional, "快速出口")]
         public string Device_A_67_Name { get; set; }
     }
 }
