@@ -44,9 +44,9 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Messages.LocalResources
 
         internal LocalisedMessageParameter(decimal value)
         {
-            // Keeps at most one decimal place and uses the current culture's separator. For
-            // example, 7.00 gives "7", 3.14 gives "3.1", and 12.5 may become "12,5".
-            this.Value = value.ToString("0.#");
+            // Keeps every decimal place of the amount and uses the current culture's separator, as the
+            // reader parses it. For example, 7.00 gives "7.00", 3.14 gives "3.14", and 12.5 may become "12,5".
+            this.Value = value.ToString();
             this.Type = MessageParameterTypeEnum.CurrencyType;
         }
     }
