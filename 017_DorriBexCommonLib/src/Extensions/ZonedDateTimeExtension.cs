@@ -18,8 +18,8 @@ public static class ZonedDateTimeExtension
     }
 
     /// <summary>
-    /// Previous(day) is strictly earlier. For example, on a Monday with day = Monday, the base is
-    /// the Monday before, so the returned week is the one ending before that Monday. A positive
+    /// The base is the most recent occurrence of day, including today. For example, on a Monday
+    /// with day = Monday, the returned week is the one ending just before today. A positive
     /// number moves forward by whole weeks.
     /// </summary>
     public static void PreviousWeek(
@@ -29,7 +29,7 @@ public static class ZonedDateTimeExtension
         out ZonedDateTime dateFrom,
         out ZonedDateTime dateTo)
     {
-        var baseDate = dateTime.Date.Previous(day);
+        var baseDate = dateTime.Date.PlusDays(1).Previous(day);
         if (number != default)
             baseDate = baseDate.PlusDays(7 * number);
 
@@ -63,9 +63,8 @@ public static class ZonedDateTimeExtension
             baseDate = baseDate.PlusMonths(number);
 
         dateFrom = dateTime.Zone.AtStartOfDay(baseDate.PlusMonths(-1));
-        // This end is one minute before the next month starts, not one second as the other periods
-        // use.
-        dateTo = dateTime.Zone.AtStartOfDay(baseDate).PlusMinutes(-1);
+        // This end is one second before the next month starts, as the other periods use.
+        dateTo = dateTime.Zone.AtStartOfDay(baseDate).PlusSeconds(-1);
     }
 
     public static void PreviousQuarter(
@@ -180,8 +179,8 @@ public static class ZonedDateTimeExtension
     }
 
     /// <summary>
-    /// The week starts on the most recent earlier occurrence of day, not today. So on that weekday
-    /// itself, the current week is the one that began 7 days ago.
+    /// The week starts on the most recent occurrence of day, including today. So on that weekday
+    /// itself, the current week begins today.
     /// </summary>
     public static void CurrentWeek(
         this ZonedDateTime dateTime,
@@ -190,7 +189,7 @@ public static class ZonedDateTimeExtension
         out ZonedDateTime dateFrom,
         out ZonedDateTime dateTo)
     {
-        var baseDate = dateTime.Date.Previous(day);
+        var baseDate = dateTime.Date.PlusDays(1).Previous(day);
         if (number != default)
             baseDate = baseDate.PlusDays(7 * number);
 
@@ -218,8 +217,8 @@ public static class ZonedDateTimeExtension
             baseDate = baseDate.PlusMonths(number);
 
         dateFrom = dateTime.Zone.AtStartOfDay(baseDate);
-        // As in PreviousMonth, the end is one minute before the next month rather than one second.
-        dateTo = dateTime.Zone.AtStartOfDay(baseDate.PlusMonths(1)).PlusMinutes(-1);
+        // As in PreviousMonth, the end is one second before the next month.
+        dateTo = dateTime.Zone.AtStartOfDay(baseDate.PlusMonths(1)).PlusSeconds(-1);
     }
 
     public static void CurrentQuarter(
