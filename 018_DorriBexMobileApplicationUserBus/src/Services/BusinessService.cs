@@ -34,6 +34,7 @@ namespace DorriBex.Mobile.Application.User.BusinessLib.Services
         private readonly IBusinessCapabilityService _businessCapabilityService;
         private bool _initialised;
         private bool _isSessionSyncing;
+        private volatile int _sessionSyncGeneration;
         private volatile bool _pollingThreadIsRunning;
         private readonly ManualResetEvent _pollingThreadStopEvent = new ManualResetEvent(false);
         private volatile bool _pollScanReceived;
@@ -392,12 +393,13 @@ namespace DorriBex.Mobile.Application.User.BusinessLib.Services
             }
 
             _isSessionSyncing = true;
+            int generation = ++_sessionSyncGeneration;
 
             _threadManager.RunOnBackgroundThread(async () =>
             {
                 while (true)
                 {
-                    if (!_isSessionSyncing)
+                    if (!_isSessionSyncing || generation != _sessionSyncGeneration)
                     {
                         break;
                     }
@@ -408,7 +410,7 @@ namespace DorriBex.Mobile.Application.User.BusinessLib.Services
 
                         // Checked again after the wait so a stop during the delay publishes no
                         // further sync.
-                        if (!_isSessionSyncing)
+                        if (!_isSessionSyncing || generation != _sessionSyncGeneration)
                         {
                             break;
                         }
