@@ -292,7 +292,7 @@ namespace DorriBex.Mobile.Application.User.BusinessLib.Services
             string message = string.Empty;
             bool showNotification = true;
             bool complete = false;
-            bool withDebugMessage = true;
+            bool withDebugMessage = false;
             bool publishResult = true;
             var manualOpenResult = ManualOpenResultEnum.Unknown;
             if(string.CompareOrdinal(result, DorriBex.Common.BluetoothTransportLib.Constants.BleResponse.Open.FailedToConnect) == 0)
