@@ -133,9 +133,9 @@ namespace DorriBex.Mobile.Application.User.Common.DAL
         {
             lock (_dbLock)
             {
-                // Unlike Setting_Get and Setting_Set, this lookup ignores Deleted, so it can
-                // remove a soft-deleted row with the same name.
-                var i = _db.Table<SettingDO>().FirstOrDefault(x => x.Name == name);
+                // Like Setting_Get and Setting_Set, this lookup skips soft-deleted rows, so it
+                // removes the live setting with that name.
+                var i = _db.Table<SettingDO>().FirstOrDefault(x => x.Name == name && x.Deleted == false);
                 if (i != null)
                 {
                     // A hard delete: the row is removed rather than flagged Deleted.
@@ -302,9 +302,9 @@ namespace DorriBex.Mobile.Application.User.Common.DAL
         {
             lock (_dbLock)
             {
-                // Deleted is not checked here, unlike SyncLevel_Update, so a soft-deleted row
-                // still supplies its level.
-                var syncLevel = _db.Table<SyncLevelDO>().FirstOrDefault(x => x.ObjectName == objectName);
+                // Deleted is checked here, as in SyncLevel_Update, so a soft-deleted row never
+                // supplies its level.
+                var syncLevel = _db.Table<SyncLevelDO>().FirstOrDefault(x => x.ObjectName == objectName && x.Deleted == false);
                 if (syncLevel == null)
                 {
                     // 0 means no level is stored, so a sync for this object starts from the
