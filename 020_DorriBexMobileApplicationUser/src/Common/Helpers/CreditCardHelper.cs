@@ -305,7 +305,7 @@ public class CreditCardHelper : ICreditCardHelper
 
         // Covers both the 51-55 and the 2221-2720 Mastercard ranges within four characters.
         if (Regex.Match(prefix,
-                @"^(?:5[1-5][0-9]{1}|222[1-9]|22[3-9][0-9]|2[3-6][0-9]{1}|27[01][0-9]|2720)[0-9]")
+                @"^(?:5[1-5][0-9]{1}[0-9]|222[1-9]|22[3-9][0-9]|2[3-6][0-9]{1}[0-9]|27[01][0-9]|2720)")
             .Success)
         {
             return CreditCardTypeEnum.MasterCard;
