@@ -74,7 +74,7 @@ namespace DorriBex.Mobile.Application.User.Common.Models.Session
                         if (site != null)
                             sites[session.SiteGuid] = site;
                     }
-                    ret.ErrorMessage = site.SessionVehicleRequiredMessage;
+                    ret.ErrorMessage = site?.SessionVehicleRequiredMessage ?? "";
                 }
 
                 // Checked after the vehicle message, so an invalid payment overwrites it for
@@ -116,7 +116,7 @@ namespace DorriBex.Mobile.Application.User.Common.Models.Session
                         if (site != null)
                             sites[session.SiteGuid] = site;
                     }
-                    ret.ErrorMessage = site.SessionVehicleRequiredMessage;
+                    ret.ErrorMessage = site?.SessionVehicleRequiredMessage ?? "";
                 }
                 else if (session.PaymentInvalid.GetValueOrDefault())
                 {
