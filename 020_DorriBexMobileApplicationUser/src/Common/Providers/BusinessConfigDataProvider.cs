@@ -179,9 +179,9 @@ namespace DorriBex.Mobile.Application.User.Common.Providers
                 // per-field path below.
                 if (userConfigDO.Proximity_ActiveDuration == 0)
                 {
-                    // DurationUnder is never copied in either branch, so it keeps the type's own
-                    // default rather than the built-in 100.
+                    // DurationUnder is taken from the defaults like every other field here.
                     userConfig.ProximityConfig.Duration = defaultCfg.ProximityConfig.Duration;
+                    userConfig.ProximityConfig.DurationUnder = defaultCfg.ProximityConfig.DurationUnder;
                     userConfig.ProximityConfig.Alpha = defaultCfg.ProximityConfig.Alpha;
                     userConfig.ProximityConfig.Beta = defaultCfg.ProximityConfig.Beta;
                     userConfig.ProximityConfig.Entry = defaultCfg.ProximityConfig.Entry;
@@ -194,6 +194,8 @@ namespace DorriBex.Mobile.Application.User.Common.Providers
                 {
                     userConfig.ProximityConfig.Duration = (int?)userConfigDO.Proximity_Duration ??
                                                  defaultCfg.ProximityConfig.Duration;
+                    userConfig.ProximityConfig.DurationUnder = (int?)userConfigDO.Proximity_DurationUnder ??
+                                                 defaultCfg.ProximityConfig.DurationUnder;
                     userConfig.ProximityConfig.Alpha = userConfigDO.Proximity_Alpha ??
                                               defaultCfg.ProximityConfig.Alpha;
                     userConfig.ProximityConfig.Beta = userConfigDO.Proximity_Beta ??
