@@ -46,7 +46,10 @@ namespace DorriBex.Mobile.Application.User.Common.Providers
             {
                 // Deleting and recreating under the lock keeps reads and writes from seeing a
                 // half-deleted folder.
-                Directory.Delete(_cacheDirectory, true);
+                if (Directory.Exists(_cacheDirectory))
+                {
+                    Directory.Delete(_cacheDirectory, true);
+                }
                 Directory.CreateDirectory(_cacheDirectory);
             }
         }
