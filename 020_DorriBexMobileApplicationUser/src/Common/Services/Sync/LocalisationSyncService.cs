@@ -69,8 +69,8 @@ public class LocalisationSyncService : SyncServiceBase<LocalisationSyncRequest, 
 
     private void LocalisationDirtied(LocalisationDirtyTopic topic)
     {
-        // Truncate clears every stored string before the sync. Without Force as well, the request
-        // still sends the stored level, so only newer strings come back.
+        // Truncate clears every stored string before the sync, so the sync is then forced to
+        // start from level zero and every string comes back.
         if (topic.Truncate)
         {
             using var scope = _factory.CreateScope();
@@ -78,7 +78,7 @@ public class LocalisationSyncService : SyncServiceBase<LocalisationSyncRequest, 
             dbRepository.ClearAll<LocalisedStringDO>();
         }
 
-        Sync(topic.Force);
+        Sync(topic.Force || topic.Truncate);
     }
 
     /// <summary>
