@@ -119,7 +119,7 @@ public class ApiService : ApiServiceBase, IApiService
             DeviceDetails = _appContext.DeviceDetails,
             NotificationToken = _settingsRepository.NotificationToken_Token,
             OS = DorriBex.Common.Mobile.TransportLib.Enumerations.OperatingSystemTypeGuid.Android.ToGuid(),
-            CurrentIanaTimezone = TimeZoneInfo.Local.ToString(),
+            CurrentIanaTimezone = TimeZoneInfo.Local.Id,
         };
         return MakeRequest<UserSignInResponse, UserSignInRequest>("V1/Authentication/SignIn", request);
     }
@@ -155,7 +155,7 @@ public class ApiService : ApiServiceBase, IApiService
             DeviceDetails = _appContext.DeviceDetails,
             NotificationToken = _settingsRepository.NotificationToken_Token,
             AutoDetection = false,
-            CurrentIanaTimezone = TimeZoneInfo.Local.ToString(),
+            CurrentIanaTimezone = TimeZoneInfo.Local.Id,
             Age = (int)model.Age,
         };
         // The date of birth is derived from the age alone, counting back that many whole years
@@ -328,7 +328,7 @@ public class ApiService : ApiServiceBase, IApiService
         {
             NotificationToken = token,
             DeviceDetails = _appContext.DeviceDetails,
-            CurrentIanaTimezone = TimeZoneInfo.Local.ToString()
+            CurrentIanaTimezone = TimeZoneInfo.Local.Id
         };
         // Token registration is capped at 5000 so it cannot hold up startup on a slow network.
         return MakeRequest<NotificationTokenRegistrationV2Response, NotificationTokenRegistrationV2Request>("V2/Notification/RegisterToken", request, 5000);
