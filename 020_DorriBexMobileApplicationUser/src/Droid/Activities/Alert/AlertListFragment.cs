@@ -191,7 +191,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Alert
                     }
                 }
 
-                _adapter.Items_Set(alerts);
+                _threadManager.RunOnUiThread(() => _adapter.Items_Set(alerts));
             }
 
             // View updates are posted to the UI thread because DataReload may run on the sync's
