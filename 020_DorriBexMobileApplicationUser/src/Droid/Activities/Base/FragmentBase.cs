@@ -163,8 +163,8 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Base
             if (view != null)
             {
                 var imm = (InputMethodManager)this.Activity?.GetSystemService(Context.InputMethodService);
-                // ImplicitOnly hides the keyboard only when the user did not open it explicitly.
-                imm?.HideSoftInputFromWindow(view.WindowToken, HideSoftInputFlags.ImplicitOnly);
+                // None hides the keyboard whether or not the user opened it explicitly.
+                imm?.HideSoftInputFromWindow(view.WindowToken, HideSoftInputFlags.None);
             }
         }
 
