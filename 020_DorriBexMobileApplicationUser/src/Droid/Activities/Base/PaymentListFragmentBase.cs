@@ -123,8 +123,8 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Base
                     {
                         _threadManager.RunOnUiThread(() =>
                     {
-                        // x.Result throws here if the readiness task failed.
-                        if (x.Result.BooleanValue())
+                        // x.Result is read only when the readiness task completed successfully.
+                        if (x.Status == System.Threading.Tasks.TaskStatus.RanToCompletion && x.Result.BooleanValue())
                         {
                             _gogglePayAllowed = true;
                             _googlePayButton.Visibility = ViewStates.Visible;
