@@ -84,7 +84,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities
             if (window != null)
             {
                 // Hidden so the dialog is not drawn at full size before the layout handler has
-                // sized it. Only the branch that measured a real row makes it visible again.
+                // sized it. The layout handler makes it visible again once it has sized the window.
                 window.DecorView.Visibility = ViewStates.Gone;     // set hidden till layout is measured
             }
             base.OnResume();
@@ -135,6 +135,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities
 
                 if (window != null)
                 {
+                    window.DecorView.Visibility = ViewStates.Visible;
                     window.SetLayout(width, adjustedHeight);
 
                 }
