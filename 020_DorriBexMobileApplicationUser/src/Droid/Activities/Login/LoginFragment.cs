@@ -62,8 +62,7 @@ public partial class LoginFragment : FragmentBase
     {
         base.OnResume();
 
-        _toolBarProvider?.Heading_Set("Hello");
-        _toolBarProvider?.Heading_Set("Hello");
+        _toolBarProvider?.Heading_Set(_localisationRepository.Login_Heading);
         _toolBarProvider?.ToolBar_LeftButton(ButtonTypeEnum.None);
     }
 
