@@ -194,6 +194,8 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Login
             else if (_model.GivenName.Length < 2)
             {
                 _givenNameInput.ErrorSet(_localisationRepository.Login_GivenName_Invalid, InputIndicatorEnum.Invalid);
+
+                isValid = false;
             }
             else
             {
