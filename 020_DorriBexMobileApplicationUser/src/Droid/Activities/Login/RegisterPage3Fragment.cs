@@ -269,6 +269,8 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Login
             else if (_model.Address.Length < 3)
             {
                 _addressInput.ErrorSet(_localisationRepository.Login_Address_Invalid, InputIndicatorEnum.Invalid);
+
+                isValid = false;
             }
             else
             {
