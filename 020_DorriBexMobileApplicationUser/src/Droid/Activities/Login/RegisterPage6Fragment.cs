@@ -544,7 +544,6 @@ public class RegisterPage6Fragment : FragmentBase, DatePickerDialog.IOnDateSetLi
                 else
                 {
                     _expiryInput.ErrorSet("", InputIndicatorEnum.Valid);
-                    isValid = true;
                 }
             }
             else
