@@ -470,7 +470,8 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.OnStreet
             {
                 // Text that is empty or cannot be parsed becomes 0, which ErrorsUpdate reports as
                 // an invalid time.
-                if (decimal.TryParse(_timeParkForTextField.Text, out decimal duration))
+                if (decimal.TryParse(_timeParkForTextField.Text, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out decimal duration)
+                    || decimal.TryParse(_timeParkForTextField.Text, out duration))
                 {
                     _model.ParkFor_Duration = duration;
                 }
