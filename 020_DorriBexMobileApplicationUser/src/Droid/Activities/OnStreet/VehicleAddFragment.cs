@@ -100,7 +100,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.OnStreet
             var rootView = LoadViews(inflater, container);
             View_Initialise();
 
-            _nextButton.Text = _localisationRepository.CreditCard_Add_Button;
+            _nextButton.Text = _localisationRepository.Vehicle_Add_Button;
             // The temporary switch is hidden, so Temporary is only set through Initialise_Rental
             // or a supplied model.
             _tempInput.Visibility = ViewStates.Gone;
@@ -317,7 +317,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.OnStreet
             if (_model.Country != countryGuid)
             {
                 _model.Country = countryGuid;
-                string states;
+                string states = "";
                 if (_model.Country == DorriBex.CommonLib.Enumerations.CountryGuid.Australia)
                 {
                     states = _localisationRepository.Country_Australia_States;
@@ -326,7 +326,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.OnStreet
                 {
                     states = _localisationRepository.Country_USA_States;
                 }
-                else
+                else if (_model.Country == DorriBex.CommonLib.Enumerations.CountryEnum.Canada)
                 {
                     states = _localisationRepository.Country_Canada_States;
                 }
