@@ -143,10 +143,19 @@ public class VehicleListFragment : FragmentBase,
     {
         _threadManager.RunOnBackgroundThread(async () =>
         {
-            await _vehicleSyncService!.SyncAsync();
-            // DataReload is called here on a background thread. The database read runs on that
-            // thread, while the view updates are posted to the UI thread inside it.
-            this.DataReload();
+            try
+            {
+                await _vehicleSyncService!.SyncAsync();
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Debug.WriteLine(ex);
+            }
+            // DataReload is posted to the UI thread, where the database read and the view updates run.
+            _threadManager.RunOnUiThread(() =>
+            {
+                this.DataReload();
+            });
         });
     }
 
