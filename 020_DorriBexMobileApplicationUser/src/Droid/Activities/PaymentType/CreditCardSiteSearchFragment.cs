@@ -293,19 +293,24 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.PaymentType
 
                 _threadManager.RunOnUiThread(() =>
                 {
-                    _sites.Clear();
-                    foreach (var value in result.Response!.Items)
+                    // The whole refill is one step under the lock, so the watchdog never filters a
+                    // half-filled list.
+                    lock (_searchTextLock)
                     {
-                        var model = new SiteBasicModel();
-                        model.Guid = value.Guid;
-                        model.Address = value.Address;
-                        model.ImageThumbnailGuid = value.ImageThumbnailGuid;
-                        model.DisplayName = value.Name;
-                        // Stored upper-cased so the filter can match without regard to case
-                        // against the upper-cased search text.
-                        model.Search = value.Name.ToUpper();
+                        _sites.Clear();
+                        foreach (var value in result.Response!.Items)
+                        {
+                            var model = new SiteBasicModel();
+                            model.Guid = value.Guid;
+                            model.Address = value.Address;
+                            model.ImageThumbnailGuid = value.ImageThumbnailGuid;
+                            model.DisplayName = value.Name;
+                            // Stored upper-cased so the filter can match without regard to case
+                            // against the upper-cased search text.
+                            model.Search = value.Name.ToUpper();
 
-                        _sites.Add(model);
+                            _sites.Add(model);
+                        }
                     }
                 });
             });
