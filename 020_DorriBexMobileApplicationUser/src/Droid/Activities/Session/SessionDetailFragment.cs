@@ -683,11 +683,13 @@ public class SessionDetailFragment : FragmentBase
                 extensionCreateModel.FinishInstant = session.EndTimeUTC.Value;
             }
 
-            // Extension is only offered for sessions that are not completed, but the end time is
-            // still dereferenced unconditionally here. A session with no local end time would
-            // throw.
-            extensionCreateModel.ExistingFinishDateTime = session.EndTimeLocal!.Value;
-            LocalDateTime add = session.EndTimeLocal.Value.PlusHours(1L);
+            // Extension is only offered for sessions that are not completed, and such a session
+            // may have no local end time; then the park-until default is one hour from now.
+            if (session.EndTimeLocal.HasValue)
+            {
+                extensionCreateModel.ExistingFinishDateTime = session.EndTimeLocal.Value;
+            }
+            LocalDateTime add = (session.EndTimeLocal ?? _clock.LocalDateTime()).PlusHours(1L);
             extensionCreateModel.ParkFor_DurationType = DurationTypeEnum.Hours;
             extensionCreateModel.ParkUntil_Time = new LocalTime(add.TimeOfDay.Hour, add.TimeOfDay.Minute);
             extensionCreateModel.ParkUntil_Day = add.DayOfWeek;
@@ -790,7 +792,10 @@ public class SessionDetailFragment : FragmentBase
                 // the local session is left unchanged.
                 if (string.IsNullOrEmpty(result.Response.ErrorMessage) == false)
                 {
-                    _alertViewFactory.CreateOk("", result.Response.ErrorMessage).Show();
+                    await _threadManager.RunOnUiThreadAsync(() =>
+                    {
+                        _alertViewFactory.CreateOk("", result.Response.ErrorMessage).Show();
+                    });
                     return;
                 }
 
@@ -888,7 +893,10 @@ public class SessionDetailFragment : FragmentBase
                 // visible.
                 if (result.Response.Error)
                 {
-                    _alertViewFactory.CreateOk("", result.Response.Message).Show();
+                    await _threadManager.RunOnUiThreadAsync(() =>
+                    {
+                        _alertViewFactory.CreateOk("", result.Response.Message).Show();
+                    });
                     return;
                 }
 
