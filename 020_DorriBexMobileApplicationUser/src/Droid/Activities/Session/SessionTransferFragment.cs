@@ -243,7 +243,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Session
 				// still be attempted with the stored guid.
 				if (session == null)
 				{
-					_alertViewFactory.CreateOk(_localisationRepository.Error_Title, _localisationRepository.Session_NotFound);
+					_alertViewFactory.CreateOk(_localisationRepository.Error_Title, _localisationRepository.Session_NotFound).Show();
 					return;
 				}
 
