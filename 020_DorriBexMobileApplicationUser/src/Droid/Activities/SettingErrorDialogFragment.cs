@@ -45,7 +45,8 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities
         private TextView _cell1_accelerator;
 
         /// <summary>
-        /// Starts true and is only ever cleared by Details_Load.
+        /// Starts true; Details_Load clears it for an unfinished registration and restores it when
+        /// the database holds a card.
         /// </summary>
         private bool _creditCardGood = true;
 
@@ -71,9 +72,9 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities
         // Load from Setting values
         private void Details_Load()
         {
-            // A finished registration marks payment as not good even before the database is
+            // An unfinished registration marks payment as not good until the database is
             // checked.
-            if (_settingsRepository.User_RegistrationState == UserRegistrationStateEnum.Finished)
+            if (_settingsRepository.User_RegistrationState != UserRegistrationStateEnum.Finished)
             {
                 _creditCardGood = false;
             }
@@ -83,9 +84,9 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities
             {
                 var dbRepository = scope.ServiceProvider.GetRequiredService<IDBRepository>();
 
-                // The database can only clear the flag, never set it again.
-                if (!dbRepository.CreditCard_Exists())
-                    _creditCardGood = false;
+                // The database can only restore the flag, never clear it.
+                if (!_creditCardGood && dbRepository.CreditCard_Exists())
+                    _creditCardGood = true;
             }
         }
 
