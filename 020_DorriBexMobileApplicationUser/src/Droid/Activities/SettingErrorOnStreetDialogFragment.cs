@@ -35,7 +35,8 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities
         private TextView _cell1_indicator;
         private TextView _cell1_accelerator;
         /// <summary>
-        /// Starts true and is only cleared in Details_Load.
+        /// Starts true; Details_Load clears it for an unfinished registration and restores it when
+        /// the database holds a card.
         /// </summary>
         private bool _creditCardGood = true;
 
@@ -60,8 +61,8 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities
         // Load from Setting values
         private void Details_Load()
         {
-            // A finished registration state alone marks payment as not good.
-            if (_settingsRepository.User_RegistrationState == UserRegistrationStateEnum.Finished)
+            // An unfinished registration state marks payment as not good.
+            if (_settingsRepository.User_RegistrationState != UserRegistrationStateEnum.Finished)
             {
                 _creditCardGood = false;
             }
@@ -72,9 +73,9 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities
                 // Resolved inside a scope so the repository lives only for this check.
                 var dbRepository = scope.ServiceProvider.GetRequiredService<IDBRepository>();
 
-                // The database check can only clear the flag, not restore it.
-                if (!dbRepository.CreditCard_Exists())
-                    _creditCardGood = false;
+                // The database check can only restore the flag, not clear it.
+                if (!_creditCardGood && dbRepository.CreditCard_Exists())
+                    _creditCardGood = true;
             }
 
         } 
