@@ -55,6 +55,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Site
             _siteName = rootView.FindViewById<TextView>(Resource.Id.siteName);
             _address = rootView.FindViewById<TextView>(Resource.Id.address);
             _line = rootView.FindViewById<View>(Resource.Id.line);
+            _baseChildCount = _mainLayout.ChildCount;
         }
 
         private ConstraintLayout _mainLayout;
@@ -65,6 +66,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Site
         private TextView _siteName;
         private TextView _address;
         private View _line;
+        private int _baseChildCount;
         #endregion
         #pragma warning restore CS0649
 
@@ -135,6 +137,11 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Site
 
         private void LoadSiteDetail(SiteInfoDetails site)
         {
+            while (_mainLayout.ChildCount > _baseChildCount)
+                _mainLayout.RemoveView(_mainLayout.GetChildAt(_mainLayout.ChildCount - 1));
+            _zoneButtons.Clear();
+            _permitButtons.Clear();
+
             _siteImageGuid = site.ImageGuid;
             _address.Text = site.Address;
             _siteName.Text = site.Name;
