@@ -434,6 +434,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.User
             else if (_model.GivenName.Length < 2)
             {
                 _givenNameInput.ErrorSet(_localisationRepository.Login_GivenName_Invalid, InputIndicatorEnum.Invalid);
+                isValid = false;
             }
             else
             {
@@ -491,6 +492,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.User
             else if (_model.Address.Length < 3)
             {
                 _addressInput.ErrorSet(_localisationRepository.Login_Address_Invalid, InputIndicatorEnum.Invalid);
+                isValid = false;
             }
             else
             {
