@@ -260,14 +260,16 @@ namespace DorriBex.Mobile.Application.User.Droid.Adapters
                     // shows nothing.
                     if (_item.Image is not null)
                     {
+                        var boundItem = _item;
                         if(_item.PreviewImage.HasValue == true)
                         {
-                            // The callback writes to this holder's ImageView, whatever field the
-                            // holder shows by the time it runs.
+                            // The callback writes to this holder's ImageView only if the holder
+                            // still shows the same field by the time it runs.
                             _imageProvider.LoadImage(_formGuid, _formType, _item.PreviewImage.Value,
                                 img => 
                                 {
-                                    _imageField.SetImageBitmap(img);
+                                    if (ReferenceEquals(_item, boundItem))
+                                        _imageField.SetImageBitmap(img);
                                 });
                         }
                         else
@@ -275,7 +277,8 @@ namespace DorriBex.Mobile.Application.User.Droid.Adapters
                             _imageProvider.LoadImage(_formGuid, _formType,  _item.Image.Value,
                                 img =>
                                 {
-                                    _imageField.SetImageBitmap(img);
+                                    if (ReferenceEquals(_item, boundItem))
+                                        _imageField.SetImageBitmap(img);
                                 });
                         }
                     }
