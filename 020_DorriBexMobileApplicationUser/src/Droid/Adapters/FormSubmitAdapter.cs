@@ -366,12 +366,15 @@ public class FormSubmitAdapter : AdapterBase<FieldSubmitModelBase>
         }
 
         /// <summary>
-        /// Children are torn down on detach, so a holder that reattaches without a fresh BindView
-        /// has no add-on rows.
+        /// Children are only told of the detach so they can unhook their handlers; they stay in
+        /// place for a holder that reattaches without a fresh BindView.
         /// </summary>
         public override void OnViewDetachedFromWindow()
         {
-            ViewsClear();
+            foreach (var itemView in _itemViews)
+            {
+                itemView.OnViewDetachedFromWindow();
+            }
         }
 
         /// <summary>
@@ -811,16 +814,18 @@ public class FormSubmitAdapter : AdapterBase<FieldSubmitModelBase>
                 _removeButton.Visibility = ViewStates.Gone;
                 _selectButton.Visibility = ViewStates.Visible;
                 _captureButton.Visibility = ViewStates.Visible;
+                var boundItem = _item;
                 if (_item.Image.HasValue)
                 {
                     if (_item.PreviewImage.HasValue)
                     {
                         // The preview image takes precedence over the full image when both are
                         // present. The callback may arrive after this holder has been rebound to
-                        // another item, and nothing here checks that it still belongs to the same
+                        // another item, so it returns early unless the holder still shows the same
                         // item.
                         _imageProvider.LoadImage(_formGuid, _formType, _item.PreviewImage.Value, img =>
                         {
+                            if (!ReferenceEquals(_item, boundItem)) return;
                             _imageField.SetImageBitmap(img);
                             _removeButton.Visibility = ViewStates.Visible;
                             _selectButton.Visibility = ViewStates.Gone;
@@ -831,6 +836,7 @@ public class FormSubmitAdapter : AdapterBase<FieldSubmitModelBase>
                     {
                         _imageProvider.LoadImage(_formGuid, _formType, _item.Image.Value, img =>
                         {
+                            if (!ReferenceEquals(_item, boundItem)) return;
                             _imageField.SetImageBitmap(img);
                             _removeButton.Visibility = ViewStates.Visible;
                             _selectButton.Visibility = ViewStates.Gone;
