@@ -32,6 +32,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Adapters
         private readonly IThreadManager _threadManager;
         private readonly ILocalisationRepository _localisationRepository;
         private Timer? _refreshTimer;
+        private RecyclerView? _recyclerView;
 
         event EventHandler<SessionModel> _onItemClicked;
 
@@ -148,6 +149,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Adapters
         public override void OnAttachedToRecyclerView(RecyclerView recyclerView)
         {
             base.OnAttachedToRecyclerView(recyclerView);
+            _recyclerView = recyclerView;
             // System.Timers.Timer raises Elapsed on a thread-pool thread, not the UI thread.
             _refreshTimer = new Timer();
             _refreshTimer.Elapsed += _refreshTimer_Elapsed;
@@ -170,12 +172,14 @@ namespace DorriBex.Mobile.Application.User.Droid.Adapters
                 _refreshTimer = null;
             }
 
+            _recyclerView = null;
             base.OnDetachedFromRecyclerView(recyclerView);
         }
 
         /// <summary>
         /// Each tick re-asks GetItemViewType for every row. A row whose type has just changed, for
-        /// example ten minutes after expiry, is no longer in type 2 and so is not refreshed here.
+        /// example ten minutes after expiry, is changed in full while a countdown holder still
+        /// shows it, so it switches to the plain layout.
         /// </summary>
         private void _refreshTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
@@ -191,6 +195,12 @@ namespace DorriBex.Mobile.Application.User.Droid.Adapters
                         // instead of treating the row as replaced. This avoids the change
                         // animation flashing the row every second.
                         NotifyItemChanged(i, new Payload());
+                    }
+                    else if (_recyclerView?.FindViewHolderForAdapterPosition(i) is SessionZonedCurrentCellViewHolder)
+                    {
+                        // The row has just left the countdown type: a full change swaps in the
+                        // plain layout.
+                        NotifyItemChanged(i);
                     }
                 }
             });
