@@ -39,6 +39,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Contexts
 		{
 			_settingsRepository = settingsRepository;
 			_serviceProvider = serviceProvider;
+			Initialise(Android.App.Application.Context);
 		}
 
 		/// <summary>
