@@ -105,18 +105,23 @@ namespace DorriBex.Mobile.Application.User.Droid.Helpers
         }
 
         /// <summary>
-        /// Must be called from the activity's permission-result callback. grantResults is ignored:
-        /// the state is re-read through IsGranted, which needs every Android permission of the
-        /// group and not just the ones in this reply.
+        /// Must be called from the activity's permission-result callback. grantResults is only used
+        /// to skip the empty reply to a request made while a prompt for the same permission is still
+        /// open (more than one waiter); that prompt answers all waiters. The state is re-read through
+        /// IsGranted, which needs every Android permission of the group and not just the ones in this
+        /// reply.
         /// </summary>
         public void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
         {
             var permission = GetPermissionForRequestCode(requestCode);
+            var interrupted = grantResults == null || grantResults.Length == 0;
 
             if (permission == BusinessPermissionEnum.CameraRead)
             {
                 lock (_cameraPermissionTaskCS)
                 {
+                    if (interrupted && _cameraPermissionTaskCS.Count > 1) return;
+
                     // Read once inside the lock so every waiter gets the same answer, including
                     // waiters added while the dialog was open.
                     var granted = IsGranted(permission);
@@ -142,6 +147,8 @@ namespace DorriBex.Mobile.Application.User.Droid.Helpers
             {
                 lock (_locationPermissionMapTaskCS)
                 {
+                    if (interrupted && _locationPermissionMapTaskCS.Count > 1) return;
+
                     var granted = IsGranted(permission);
                     foreach (var taskCompletionSource in _locationPermissionMapTaskCS)
                     {
@@ -159,6 +166,8 @@ namespace DorriBex.Mobile.Application.User.Droid.Helpers
             {
                 lock (_locationPermissionManualTaskCS)
                 {
+                    if (interrupted && _locationPermissionManualTaskCS.Count > 1) return;
+
                     var granted = IsGranted(permission);
                     foreach (var taskCompletionSource in _locationPermissionManualTaskCS)
                     {
