@@ -153,14 +153,17 @@ namespace DorriBex.Mobile.BluetoothLib.HAL.Droid.Bluetooth
       var notifySuccess = _gatt?.SetCharacteristicNotification(gattChar.GattChar, true);
       // "2902" is the Client Characteristic Configuration descriptor.
       BluetoothGattDescriptor descriptor = gattChar.GattChar?.GetDescriptor(CharacteristicBase.ExpandUUID("2902"));
-      // If the descriptor is absent, no write is issued and no OnDescriptorWrite follows. The
-      // chain then stops here without calling CompleteDiscovery.
+      // If the descriptor is absent or the write is not issued, no OnDescriptorWrite follows. The
+      // characteristic is then marked ready and the chain moves on.
       if (descriptor != null)
       {
-        // This writes the little-endian value 0x0002 to the configuration descriptor.
-        descriptor.SetValue(new byte[] { 0x02, 0x00 });
+        // This writes the little-endian value 0x0001 to the configuration descriptor.
+        descriptor.SetValue(new byte[] { 0x01, 0x00 });
         var descriptorSuccess = _gatt?.WriteDescriptor(descriptor);
+        if (descriptorSuccess == true) return;
       }
+      gattChar.IsNotificationReady = true;
+      DiscoverNotifications();
     }
 
     private void CompleteDiscovery()
@@ -262,6 +265,7 @@ namespace DorriBex.Mobile.BluetoothLib.HAL.Droid.Bluetooth
               _retryAttempt++;
               // This blocks the Binder callback thread for RETRY_DELAY ms (300) before
               // reconnecting. No other GATT callback for this object is delivered meanwhile.
+              gatt.Close();
               Task.Delay(RETRY_DELAY).Wait();
               // The reconnect reuses this same object as the callback, so state such as
               // _retryAttempt carries across attempts. autoConnect is false, so this is a direct
@@ -282,6 +286,7 @@ namespace DorriBex.Mobile.BluetoothLib.HAL.Droid.Bluetooth
             {
               _retryActive = true;
               _retryAttempt++;
+              gatt.Close();
               Task.Delay(RETRY_DELAY).Wait();
               // Try connecting directly as early or direct not respecting timeout issues.
               ConnectingDevice?.ConnectGatt(Context, false, this, BluetoothTransports.Le);
