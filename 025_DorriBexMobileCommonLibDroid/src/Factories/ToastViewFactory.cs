@@ -42,6 +42,7 @@ namespace DorriBex.Mobile.CommonLib.Droid.Factories
     {
       _threadManager.RunOnUiThread(() =>
       {
+        if (_appContext.ActivityCurrent == null) return;
         var toast = Toast.MakeText(_appContext.ActivityCurrent, message, ToastLength.Short);
 
         // On recent Android versions text toasts have no custom view, so View can be null and the
