@@ -66,7 +66,28 @@ namespace DorriBex.Mobile.CommonLib.Droid.Services
     {
       _messageSubscriber.Subscribe<NetworkStateChangedTopic>(message => NetworkStatusUpdate());
 
-      Task.Run(() => ProcessQueue());
+      Task.Run(() => RunQueue());
+    }
+
+    /// <summary>
+    /// Restarts the send loop after an unexpected exception, so stored messages are still sent.
+    /// </summary>
+    private void RunQueue()
+    {
+      while (true)
+      {
+        try
+        {
+          ProcessQueue();
+        }
+        catch (Exception exception)
+        {
+          _logger.LogError(exception, "Queue processing stopped unexpectedly, restarting");
+
+          Thread.Sleep(1000);
+          _hasDataEvent.Set();
+        }
+      }
     }
 
     /// <summary>
@@ -189,14 +210,15 @@ namespace DorriBex.Mobile.CommonLib.Droid.Services
     /// </summary>
     private HttpCallMobileResultEnum SendMessage(string url, string message)
     {
-      var request = (HttpWebRequest)WebRequest.Create(url);
-      // 15000 ms covers the request and response. ReadWriteTimeout covers each stream read or
-      // write.
-      request.Timeout = 15000;
-      request.ReadWriteTimeout = 15000;
-
+      HttpWebRequest request;
       try
       {
+        request = (HttpWebRequest)WebRequest.Create(url);
+        // 15000 ms covers the request and response. ReadWriteTimeout covers each stream read or
+        // write.
+        request.Timeout = 15000;
+        request.ReadWriteTimeout = 15000;
+
         request.Method = "POST";
         request.ContentType = "application/json";
 
