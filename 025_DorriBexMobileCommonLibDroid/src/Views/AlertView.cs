@@ -46,7 +46,10 @@ namespace DorriBex.Mobile.CommonLib.Droid.Views
 			_builder = new AlertDialog.Builder(appContext.ActivityCurrent);
 
 			_builder.SetTitle(title);
-			_builder.SetMessage(message);
+			if (options == null || options.Count == 0)
+			{
+				_builder.SetMessage(message);
+			}
 			_builder.SetCancelable(false);
 			// Items keep dictionary order, so the tapped index maps back to its key through
 			// ElementAt.
