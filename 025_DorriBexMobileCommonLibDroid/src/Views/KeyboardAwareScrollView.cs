@@ -89,8 +89,13 @@ namespace DorriBex.Mobile.CommonLib.Droid.Views
 				return;
 			}
 
-			// Only direct children of the scroll view are handled; deeper descendants are ignored.
-			if (_scrollView.IndexOfChild(currentFocus) == -1)
+			// Only descendants of the scroll view are handled; other views are ignored.
+			var parent = currentFocus.Parent;
+			while (parent != null && !_scrollView.Equals(parent))
+			{
+				parent = (parent as View)?.Parent;
+			}
+			if (parent == null)
 			{
 				return;
 			}
@@ -103,10 +108,10 @@ namespace DorriBex.Mobile.CommonLib.Droid.Views
 			_scrollView.OffsetDescendantRectToMyCoords(currentFocus, r);
 
 			// Aims to place the field's bottom at half the visible part of the scroll view,
-			// clamped between zero and MaxScrollAmount.
+			// clamped between zero and the scroll range.
 			int scrollAmount = r.Bottom - scrollViewBottom / 2;
 			scrollAmount = Math.Max(scrollAmount, 0);
-			scrollAmount = Math.Min(scrollAmount, _scrollView.MaxScrollAmount);
+			scrollAmount = Math.Min(scrollAmount, Math.Max(_scrollView.GetChildAt(0).Height - (_scrollView.Height - _scrollView.PaddingTop - _scrollView.PaddingBottom), 0));
 			_scrollView.SmoothScrollTo(0, scrollAmount);
 		}
 
