@@ -24,7 +24,7 @@ namespace DorriBex.Mobile.DetectionLib.Objects
         }
         public static byte Get_Modifier(byte[] data)
         {
-            return (byte)(data[8] ^ data[13]);
+            return (byte)(data[20] ^ data[13]);
 
         }
         public BroadcasterData(byte[] data)
