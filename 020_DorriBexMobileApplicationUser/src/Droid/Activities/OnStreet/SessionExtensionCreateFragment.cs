@@ -360,9 +360,10 @@ public class SessionExtensionCreateFragment : FragmentBase, TimePickerDialog.IOn
     {
         if (_model.ParkButtonType == SessionExtensionModel.ParkButtonTypeEnum.ParkFor)
         {
-            // Parses with the current culture, while the field is filled using the invariant
+            // Parses with the invariant culture the field is filled with, then with the current
             // culture. Text that won't parse counts as zero, which ErrorsUpdate then rejects.
-            if (decimal.TryParse(_timeParkForTextField.Text, out var duration))
+            if (decimal.TryParse(_timeParkForTextField.Text, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var duration)
+                || decimal.TryParse(_timeParkForTextField.Text, out duration))
             {
                 _model.ParkFor_Duration = duration;
             }
