@@ -324,7 +324,7 @@ public class RegisterPage6Fragment : FragmentBase, DatePickerDialog.IOnDateSetLi
             {
                 _model.Country = country;
 
-                string statesString;
+                string statesString = String.Empty;
 
                 if (_model.Country == CountryGuid.Australia)
                 {
@@ -334,9 +334,8 @@ public class RegisterPage6Fragment : FragmentBase, DatePickerDialog.IOnDateSetLi
                 {
                     statesString = _localisationRepository.Country_USA_States;
                 }
-                else
+                else if (_model.Country == CountryGuid.Canada)
                 {
-                    // Any country other than Australia or USA takes the Canada list here.
                     statesString = _localisationRepository.Country_Canada_States;
                 }
 
