@@ -309,7 +309,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.PaymentType
                             _values.Add(model);
                         }
                     }
-                    _adapter.Items_Set(_values);
+                    _threadManager.RunOnUiThread(() => _adapter.Items_Set(_values));
                 }
             }
 
