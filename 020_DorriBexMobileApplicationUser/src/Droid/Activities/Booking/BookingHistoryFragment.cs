@@ -169,7 +169,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Booking
                         .ToList();
                 }
 
-                _adapter.Items_Set(items);
+                _threadManager.RunOnUiThread(() => _adapter.Items_Set(items));
             }
 
             // View updates must happen on the UI thread because DataReload is also called from the
