@@ -167,7 +167,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Session
 
                     list.Add(model);
                 }
-                _adapter.Items_Set(list);
+                _threadManager.RunOnUiThread(() => _adapter.Items_Set(list));
                 _threadManager.RunOnUiThread(() =>
                 {
                     _mainTable.ReloadData();
