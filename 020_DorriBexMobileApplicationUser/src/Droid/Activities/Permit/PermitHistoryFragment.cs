@@ -189,7 +189,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Permit
                     permitDO = dbRepository.Permits_GetHistorical(date).OrderByDescending(x => x.StartDateLocal).ToList();
                 }
                 
-                _adapter.Items_Set(permitDO);
+                _threadManager.RunOnUiThread(() => _adapter.Items_Set(permitDO));
             }
 
             // Ending the refresh here also stops the spinner when the reload came from OnResume or
