@@ -623,9 +623,9 @@ public class HomeFragment : FragmentBase, SwipeRefreshLayout.IOnRefreshListener
                 }
             }
 
-            // Items are set from the background thread; the RecyclerView is told to redraw only on
-            // the UI thread afterwards.
-            _adapter.Items_Set(items);
+            // Items are set on the UI thread, like the RecyclerView redraw that follows, because
+            // DataReload also runs on the refresh's background thread.
+            _threadManager.RunOnUiThread(() => _adapter.Items_Set(items));
 
             _threadManager.RunOnUiThread(() =>
             {
