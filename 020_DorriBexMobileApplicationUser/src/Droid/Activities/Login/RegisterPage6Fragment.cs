@@ -76,7 +76,7 @@ public class RegisterPage6Fragment : FragmentBase, DatePickerDialog.IOnDateSetLi
         
         View_Initialise();
 
-        _nextButton.Text = _localisationRepository.CreditCard_Add_Button;
+        _nextButton.Text = _localisationRepository.Login_Register_Page6_Next_Button;
         
         return rootView;
     }
