@@ -118,11 +118,16 @@ namespace DorriBex.Mobile.Application.User.Droid.Helpers
         public void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
         {
             var permission = GetPermissionForRequestCode(requestCode);
+            // An empty reply to a request made while a prompt for the same permission is still open
+            // (more than one waiter) is skipped; that prompt answers all waiters.
+            var interrupted = grantResults == null || grantResults.Length == 0;
 
             if (permission == BusinessPermissionEnum.CameraRead)
             {
                 lock (_cameraPermissionTaskCS)
                 {
+                    if (interrupted && _cameraPermissionTaskCS.Count > 1) return;
+
                     var granted = IsGranted(permission);
                     foreach (var taskCompletionSource in _cameraPermissionTaskCS)
                     {
@@ -140,6 +145,8 @@ namespace DorriBex.Mobile.Application.User.Droid.Helpers
             {
                 lock (_locationPermissionMapTaskCS)
                 {
+                    if (interrupted && _locationPermissionMapTaskCS.Count > 1) return;
+
                     var granted = IsGranted(permission);
                     foreach (var taskCompletionSource in _locationPermissionMapTaskCS)
                     {
@@ -157,6 +164,8 @@ namespace DorriBex.Mobile.Application.User.Droid.Helpers
             {
                 lock (_locationPermissionManualTaskCS)
                 {
+                    if (interrupted && _locationPermissionManualTaskCS.Count > 1) return;
+
                     var granted = IsGranted(permission);
                     foreach (var taskCompletionSource in _locationPermissionManualTaskCS)
                     {
@@ -174,6 +183,8 @@ namespace DorriBex.Mobile.Application.User.Droid.Helpers
             {
                 lock (_bluetoothPermissionTaskCS)
                 {
+                    if (interrupted && _bluetoothPermissionTaskCS.Count > 1) return;
+
                     // Computed under the lock so that every waiter, including ones added while the
                     // prompt was open, gets one consistent value.
                     var granted = IsGranted(permission);
