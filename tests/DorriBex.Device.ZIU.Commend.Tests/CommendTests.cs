@@ -40,9 +40,9 @@ public class CommendTests : IDisposable
         public static List<ConversationDO> Conversations = [
             new() { Oid = 1, Call = "12340050", Begin = At, DurationSeconds = 30 },
             new() { Oid = 2, Call = "12340050", Begin = At.PlusMinutes(30), DurationSeconds = 20 },
-            new() { Oid = 3, Call = "12340051", Begin = At.PlusMinutes(5), DurationSeconds = 10, OperatorLogon = 9 },
+            new() { Oid = 3, Call = "12340100", Begin = At.PlusMinutes(5), DurationSeconds = 10, OperatorLogon = 9 },
             new() { Oid = 4, Call = "12340050", Begin = At.PlusHours(1), DurationSeconds = 15 },
-            new() { Oid = 5, Call = "12340100", Begin = At, DurationSeconds = 99 }, // outside the mapped range
+            new() { Oid = 5, Call = "12340101", Begin = At, DurationSeconds = 99 }, // outside the mapped range
             new() { Oid = 6, Call = "1234005", Begin = At, DurationSeconds = 99 }];  // not an 8 digit call
         public static List<ConversationBuildupDO> Buildups = [new() { Conversation = 1, Duration = 7 }, new() { Conversation = 2, Duration = 3 }];
         public Task<bool> ConnectionTest() => Task.FromResult(true);
@@ -73,7 +73,7 @@ public class CommendTests : IDisposable
     static Task<ImportResultModel> Import(IServiceProvider sp) =>
         sp.GetRequiredService<ICommendIntercomStatisticProcessor>().ProcessHistory(At.PlusHours(-1), At.PlusHours(2));
 
-    // The settings sync as the cloud sends it: crons, and the site mapping (calls 1234 0001..0099, Brisbane time).
+    // The settings sync as the cloud sends it: crons, and the site mapping (calls 1234 0000..0100, Brisbane time).
     static void SyncSettings(IServiceProvider sp) =>
         sp.GetRequiredService<ISettingsProcessService>().Process([
             new SettingSyncDetail(ZiuSettingEnum.CommendImportCron, "*/5 * * * *", 1),
@@ -126,6 +126,10 @@ public class CommendTests : IDisposable
         Assert.Equal("*/5 * * * *", crons.CronJob_Get("CommendIntercomStatisticCron").Schedule);
         Assert.Equal("*/10 * * * *", crons.CronJob_Get("SystemMonitorCron").Schedule);
         Assert.Single(sp.GetRequiredService<IDBRepository>().SiteMapping_Get_All());
+        // A mapping list with a range that is no number is refused before the stored mappings are replaced.
+        Assert.Throws<FormatException>(() => sp.GetRequiredService<ISettingsProcessService>().Process([new SettingSyncDetail(ZiuSettingEnum.SiteMappings,
+            $"{{\"Items\":[{{\"SiteGuid\":\"{Site}\",\"CallPrefix\":\"1235\",\"CallFrom\":\"\",\"CallTo\":\"9\",\"TimeZone\":\"UTC\"}}]}}", 4)]));
+        Assert.Equal("1234", Assert.Single(sp.GetRequiredService<IDBRepository>().SiteMapping_Get_All()).CallPrefix);
 
         sp.GetRequiredService<ISettingsProcessService>().Process([new SettingSyncDetail(ZiuSettingEnum.CommendImportCron, "", 4)]);
         sp.GetRequiredService<IMainService>().LoadConfig();

@@ -82,6 +82,8 @@ public class RunningDeviceTests(RunningDevice running) : IClassFixture<RunningDe
         finally { Console.SetOut(stdout); }
 
         Assert.Contains("echo a;b", output.ToString().Split(Environment.NewLine));
+        // An option straight after --command names no command: the commands are listed and the client ends.
+        Assert.True(Task.Run(() => new NamedPipeCommandService(new[] { "--command", "--log" }).ProcessArguments()).Wait(TimeSpan.FromSeconds(10)));
     }
 
     [Fact]

@@ -60,6 +60,18 @@ public class UserLibTests
         Assert.Equal("Session_Timeout", repository.ValueGet("Session_Timeout"));
     }
 
+    [Theory]
+    [InlineData(LocaleEnum.zh_cn)]
+    [InlineData(LocaleEnum.zh_cht)]
+    [InlineData(LocaleEnum.fr)]
+    public void ExtensionConfirmButtons_FormatTheTotal(LocaleEnum locale)
+    {
+        var repository = new Repository(locale);
+
+        Assert.EndsWith("$1.50", string.Format(System.Globalization.CultureInfo.InvariantCulture, repository.Session_Extension_ConfirmV2_Next_Button, 1.5m));
+        Assert.EndsWith("$1.50", string.Format(System.Globalization.CultureInfo.InvariantCulture, repository.Session_Extension_Confirm_Next_Button, 1.5m));
+    }
+
     [Fact]
     public void SessionTransferStatus_ParsesGuidNumberOrName_MissIsNew()
     {
