@@ -58,6 +58,7 @@ public class AccountTests(AppFixture app)
         Tap(Resource.Id.SignInButton);
         Assert.Equal("The email address or password is incorrect.", Alert());
         Assert.Equal("wrong99", (string)app.Calls("V1/Authentication/SignIn").Last()["Password"]);
+        Assert.Equal(TimeZoneInfo.Local.Id, (string)app.Calls("V1/Authentication/SignIn").Last()["CurrentIanaTimezone"]);
         Ok();
         Assert.False(app.Get<IAppContext>().UserLoggedIn);
         Assert.IsType<LoginRootActivity>(Host.Current);
@@ -183,6 +184,9 @@ public class AccountTests(AppFixture app)
         Host.WaitIdle();
         Tap(Resource.Id.salutationInput);
         Pick(0);
+        Type(Resource.Id.givenNameInput, "K");
+        Type(Resource.Id.surnameInput, "Lane");
+        Assert.False(View<Button>(Resource.Id.nextButton).Enabled); // a one-letter given name
         Type(Resource.Id.givenNameInput, "Kai");
         Type(Resource.Id.surnameInput, "Lane");
         Tap(Resource.Id.nextButton);

@@ -192,7 +192,7 @@ public class CoreTests(AppFixture app)
         var site = new SiteDO { Guid = new SiteGuid(Guid.NewGuid()), Code = 77, Name = "Depot" };
         var zone = new ZoneConfigDO { SiteCode = 77, DeviceId = 3, Alpha = 0.5 };
         var proximity = new ProximityConfigDO { SiteCode = 77, DeviceId = 4, Entry = 900 };
-        var user = new UserConfigDO { Proximity_Alpha = 0.7 };
+        var user = new UserConfigDO { Proximity_Alpha = 0.7, Proximity_DurationUnder = 250 };
         try
         {
             foreach (var row in new SQLiteDOBase[] { site, zone, proximity, user }) repo.Save(row);
@@ -202,7 +202,7 @@ public class CoreTests(AppFixture app)
 
             // Stored values win field by field; a stored active duration of 0 takes the defaults whole.
             var userConfig = provider.UserConfig_Get();
-            Assert.Equal((1001L, 0.7, 0.05), (userConfig.DorriBexId, userConfig.ProximityConfig.Alpha, userConfig.ProximityConfig.Beta));
+            Assert.Equal((1001L, 0.7, 0.05, (int?)250), (userConfig.DorriBexId, userConfig.ProximityConfig.Alpha, userConfig.ProximityConfig.Beta, userConfig.ProximityConfig.DurationUnder));
             user.Proximity_ActiveDuration = 0;
             repo.Save(user);
             userConfig = provider.UserConfig_Get();
