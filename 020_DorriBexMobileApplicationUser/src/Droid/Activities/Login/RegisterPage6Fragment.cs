@@ -76,7 +76,7 @@ public class RegisterPage6Fragment : FragmentBase, DatePickerDialog.IOnDateSetLi
         
         View_Initialise();
 
-        _nextButton.Text = _localisationRepository.CreditCard_Add_Button;
+        _nextButton.Text = _localisationRepository.Login_Register_Page6_Next_Button;
         
         return rootView;
     }
@@ -324,7 +324,7 @@ public class RegisterPage6Fragment : FragmentBase, DatePickerDialog.IOnDateSetLi
             {
                 _model.Country = country;
 
-                string statesString;
+                string statesString = String.Empty;
 
                 if (_model.Country == CountryGuid.Australia)
                 {
@@ -334,9 +334,8 @@ public class RegisterPage6Fragment : FragmentBase, DatePickerDialog.IOnDateSetLi
                 {
                     statesString = _localisationRepository.Country_USA_States;
                 }
-                else
+                else if (_model.Country == CountryGuid.Canada)
                 {
-                    // Any country other than Australia or USA takes the Canada list here.
                     statesString = _localisationRepository.Country_Canada_States;
                 }
 
@@ -544,7 +543,6 @@ public class RegisterPage6Fragment : FragmentBase, DatePickerDialog.IOnDateSetLi
                 else
                 {
                     _expiryInput.ErrorSet("", InputIndicatorEnum.Valid);
-                    isValid = true;
                 }
             }
             else
