@@ -129,7 +129,7 @@ public class LogManager : ILogManager
         LoggerConfiguration loggerConfiguration = new LoggerConfiguration()
             .MinimumLevel.Debug()
             .WriteTo.Console(outputTemplate: "[{Timestamp:HH:mm:ss} {Level:u3}] {Message:lj}{NewLine}{Exception}")
-            .WriteTo.ZBFile(new JsonLogFormatter(), fullUrl, fileSizeLimitBytes: logConfig.LogFileSizeLimitBytes, rollOnFileSizeLimit: true, retainedFileCountLimit: 31);
+            .WriteTo.File(new JsonLogFormatter(), fullUrl, fileSizeLimitBytes: logConfig.LogFileSizeLimitBytes, rollOnFileSizeLimit: true, retainedFileCountLimit: 31);
 
         return loggerConfiguration;
     }
