@@ -20,19 +20,19 @@ namespace DorriBex.Common.DeviceLib.Extensions
         {
             // Read before the new scope exists, because the new scope gets its own
             // ICorrelationContext and the id must come from the caller's.
-            var currentIid=serviceProvider.GetRequiredService<ICorrelationContext>().Id;
+            var currentId=serviceProvider.GetRequiredService<ICorrelationContext>().Id;
             newServiceScope=serviceProvider.GetRequiredService<IServiceScopeFactory>().CreateScope();
 
-            var newCorrelationId=newServiceScope.ServiceProvider.GetRequiredService<ICorrelationContext>();
+            var newCorrelationContext=newServiceScope.ServiceProvider.GetRequiredService<ICorrelationContext>();
 
             // A null or empty id is not copied, so the new scope keeps whatever id its own context
             // starts with.
-            if(!string.IsNullOrEmpty(currentIid))
-                newCorrelationId.Id_Set(currentIid);
+            if(!string.IsNullOrEmpty(currentId))
+                newCorrelationContext.Id_Set(currentId);
 
             // The logger scope is tied to the new scope's context after the id is copied, so log
             // entries from the new scope carry that id.
-            newServiceScope.ServiceProvider.GetRequiredService<ILogger>().CorrelationScope(newCorrelationId);    
+            newServiceScope.ServiceProvider.GetRequiredService<ILogger>().CorrelationScope(newCorrelationContext);    
         }
 
         public static void CreateCorrelatedScope(this IServiceProvider serviceProvider,out IServiceScope newServiceScope)
@@ -41,8 +41,8 @@ namespace DorriBex.Common.DeviceLib.Extensions
             // with. The caller must dispose the scope.
             newServiceScope=serviceProvider.GetRequiredService<IServiceScopeFactory>().CreateScope();
 
-            var newCorrelationId=newServiceScope.ServiceProvider.GetRequiredService<ICorrelationContext>();
-            newServiceScope.ServiceProvider.GetRequiredService<ILogger>().CorrelationScope(newCorrelationId);    
+            var newCorrelationContext=newServiceScope.ServiceProvider.GetRequiredService<ICorrelationContext>();
+            newServiceScope.ServiceProvider.GetRequiredService<ILogger>().CorrelationScope(newCorrelationContext);    
         }
 
     }

@@ -221,7 +221,7 @@ namespace DorriBex.Common.DeviceLib.Iot
 			// matches.
 			if (_delegates.FirstOrDefault(x => x.Label == label) != null) throw new Exception("'" + label + "' callback has already been registered");
 
-			using (var props = _serviceScopeFactory.CreateScope())
+			using (var scope = _serviceScopeFactory.CreateScope())
 			{
 				if (!typeof(I).IsInterface)
 				{
@@ -233,7 +233,7 @@ namespace DorriBex.Common.DeviceLib.Iot
 					throw new ArgumentException("callBack must be in a class derived from " + typeof(I).Name);
 				}
 
-				var info = props.ServiceProvider.GetService<I>();
+				var info = scope.ServiceProvider.GetService<I>();
 				if (info == null)
 				{
 					throw new ArgumentException("Unable create service from interface");
@@ -405,16 +405,16 @@ namespace DorriBex.Common.DeviceLib.Iot
 				body = await reader.ReadToEndAsync();
 			}
 
-			var ho = _customSerialisation.DeserializeObject(body, delegateInfo.MessageType);
+			var busObject = _customSerialisation.DeserializeObject(body, delegateInfo.MessageType);
 			// A body that deserialises to null is rejected after it has already been counted as
 			// received.
-			if (ho == null) return MessageProcessResponse.Reject;
+			if (busObject == null) return MessageProcessResponse.Reject;
 
 			var service = scope.ServiceProvider.GetService(delegateInfo.Interface);
 
 			// The scoped service is passed as the delegate target; a handler that returns a null
 			// task makes the await throw.
-			var result = await (Task<MessageProcessResponse>)delegateInfo.Callback.DynamicInvoke(service, ho);
+			var result = await (Task<MessageProcessResponse>)delegateInfo.Callback.DynamicInvoke(service, busObject);
 
 			return result;
 		}

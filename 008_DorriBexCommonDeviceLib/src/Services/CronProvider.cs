@@ -60,8 +60,8 @@ namespace DorriBex.Common.DeviceLib.Services {
       _pollTimer.Elapsed += PollTimerElapsed;
 
       _logger.LogInformation("CronService Initialised ({TickSeconds} sec)", 1);
-      using (IServiceScope _ = _serviceProvider.CreateScope()) {
-        IDBCronRepository dbCron = _.ServiceProvider.GetRequiredService<IDBCronRepository>();
+      using (IServiceScope scope = _serviceProvider.CreateScope()) {
+        IDBCronRepository dbCron = scope.ServiceProvider.GetRequiredService<IDBCronRepository>();
 
         List<CronJobModel> cronJobs = dbCron.CronJob_Get_All();
         foreach (CronJobModel job in cronJobs.OrderBy(x => x.Key)) {
@@ -85,8 +85,8 @@ namespace DorriBex.Common.DeviceLib.Services {
       string cronTopicName = _customSerializationBinder.NameOfType(cronTopic.GetType());
       string cronTopicData = _customSerialization.SerializeObject(cronTopic);
 
-      using (IServiceScope _ = _serviceProvider.CreateScope()) {
-        IDBCronRepository dbCron = _.ServiceProvider.GetRequiredService<IDBCronRepository>();
+      using (IServiceScope scope = _serviceProvider.CreateScope()) {
+        IDBCronRepository dbCron = scope.ServiceProvider.GetRequiredService<IDBCronRepository>();
 
         Instant prevousRunTimeUTC = _clock.GetCurrentInstant();
         Instant nextRunTimeUTC;
@@ -124,8 +124,8 @@ namespace DorriBex.Common.DeviceLib.Services {
     }
 
     public bool Remove(string key) {
-      using (IServiceScope _ = _serviceProvider.CreateScope()) {
-        IDBCronRepository dbCron = _.ServiceProvider.GetRequiredService<IDBCronRepository>();
+      using (IServiceScope scope = _serviceProvider.CreateScope()) {
+        IDBCronRepository dbCron = scope.ServiceProvider.GetRequiredService<IDBCronRepository>();
         dbCron.CronJob_Delete(key);
       
         _logger.LogInformation("Cron {Key} Removed", key);
@@ -146,8 +146,8 @@ namespace DorriBex.Common.DeviceLib.Services {
           _isTicking = true;
         }
 
-        using (IServiceScope _ = _serviceProvider.CreateScope()) {
-          IDBCronRepository dbCron = _.ServiceProvider.GetRequiredService<IDBCronRepository>();
+        using (IServiceScope scope = _serviceProvider.CreateScope()) {
+          IDBCronRepository dbCron = scope.ServiceProvider.GetRequiredService<IDBCronRepository>();
           
           List<CronJobModel> cronJobs = dbCron.CronJob_Get_ToRun(_clock.GetCurrentInstant());
           foreach(CronJobModel item in cronJobs) { 
@@ -201,9 +201,9 @@ namespace DorriBex.Common.DeviceLib.Services {
     /// Four lines per job, in the order the store returns them.
     /// </summary>
     public List<string> Dump() {
-      using (IServiceScope _ = _serviceProvider.CreateScope()) {
+      using (IServiceScope scope = _serviceProvider.CreateScope()) {
         List<string>     output = new List<string>();
-        IDBCronRepository dbCron = _.ServiceProvider.GetRequiredService<IDBCronRepository>();
+        IDBCronRepository dbCron = scope.ServiceProvider.GetRequiredService<IDBCronRepository>();
 
         List<CronJobModel> cronJobs = dbCron.CronJob_Get_All();
         foreach(CronJobModel job in cronJobs) { 
@@ -231,9 +231,9 @@ namespace DorriBex.Common.DeviceLib.Services {
       return $"0/{cronMinutes} * * * *";
     }
     public List<string> CronList() { 
-      using (IServiceScope _ = _serviceProvider.CreateScope()) {
+      using (IServiceScope scope = _serviceProvider.CreateScope()) {
         List<string>     output = new List<string>();
-        IDBCronRepository dbCron = _.ServiceProvider.GetRequiredService<IDBCronRepository>();
+        IDBCronRepository dbCron = scope.ServiceProvider.GetRequiredService<IDBCronRepository>();
 
         List<CronJobModel> cronJobs = dbCron.CronJob_Get_All();
         foreach(CronJobModel job in cronJobs) {
@@ -250,8 +250,8 @@ namespace DorriBex.Common.DeviceLib.Services {
     /// still returns true.
     /// </summary>
     public bool ScheduleNow(string key) { 
-      using (IServiceScope _ = _serviceProvider.CreateScope()) {
-        IDBCronRepository dbCron = _.ServiceProvider.GetRequiredService<IDBCronRepository>();
+      using (IServiceScope scope = _serviceProvider.CreateScope()) {
+        IDBCronRepository dbCron = scope.ServiceProvider.GetRequiredService<IDBCronRepository>();
         CronJobModel      item   = dbCron.CronJob_Get(key);
         if(item == null) return false;
 

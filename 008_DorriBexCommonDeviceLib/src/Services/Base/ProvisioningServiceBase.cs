@@ -103,7 +103,7 @@ namespace DorriBex.Common.DeviceLib.Services.Base
         static void PollTimerElapsed(object? sender, System.Timers.ElapsedEventArgs e)
         {
             using var scope = _serviceScopeFactory.CreateScope();
-            using var __auto__ = scope.ServiceProvider.GetRequiredService<ILogger>().CorrelationScope(scope.ServiceProvider.GetRequiredService<ICorrelationContext>());
+            using var cs = scope.ServiceProvider.GetRequiredService<ILogger>().CorrelationScope(scope.ServiceProvider.GetRequiredService<ICorrelationContext>());
             (scope.ServiceProvider.GetRequiredService<IProvisioningService>() as ProvisioningServiceBase)?.Poll_Do();
         }
 
