@@ -149,48 +149,48 @@ public class EntervoMovementProcessor : ProcessorBase<IEntervoMovementProcessor>
         var timeZone = DateTimeZoneProviders.Tzdb.GetZoneOrNull(_settingsRepository.TimeZone) ?? DateTimeZone.Utc;
         var currentZonedInstant = currentInstant.InZone(timeZone);
 
-        LocalDateTime ldFromIl;
+        LocalDateTime fromDateTime;
         if (fine)
         {
             // Fine runs look back a short window, coarse runs a longer one; overlap between runs
             // is expected and absorbed by the hash check.
-            ldFromIl = currentZonedInstant.PlusMinutes(-_settingsRepository.EntervoMovementFineHistoryMinutes).LocalDateTime;
+            fromDateTime = currentZonedInstant.PlusMinutes(-_settingsRepository.EntervoMovementFineHistoryMinutes).LocalDateTime;
         }
         else
         {
-            ldFromIl = currentZonedInstant.PlusMinutes(-_settingsRepository.EntervoMovementCoarseHistoryMinutes).LocalDateTime;
+            fromDateTime = currentZonedInstant.PlusMinutes(-_settingsRepository.EntervoMovementCoarseHistoryMinutes).LocalDateTime;
         }
 
         // The upper bound is pushed one hour past local now, so records stamped slightly ahead of
         // this clock, or on the repeated hour when clocks go back, are still included.
-        var ldToIl = currentZonedInstant.LocalDateTime;
-        ldToIl = ldToIl.PlusHours(1);
+        var toDateTime = currentZonedInstant.LocalDateTime;
+        toDateTime = toDateTime.PlusHours(1);
 
-        _logger.LogDebug("{processorName}.Process {localDateTime} {fine}", _processorName, ldFromIl, fine ? "fine" : "");
+        _logger.LogDebug("{processorName}.Process {localDateTime} {fine}", _processorName, fromDateTime, fine ? "fine" : "");
 
-        var black = _settingsRepository.EntervoMovementBlockCount;
+        var blockCount = _settingsRepository.EntervoMovementBlockCount;
 
         // Scheduled runs always check hashes, so re-reading the overlapping window does not
         // duplicate records.
-        var result = await Process(black, ldFromIl, ldToIl, timeZone, true);
+        var result = await Process(blockCount, fromDateTime, toDateTime, timeZone, true);
 
         _logger.LogInformation("{processorName}.Process Import Complete Added {addCount}, duplicate {duplicateCount}, error {errorCount}, passes {passCount}", _processorName, result.AddCount, result.DuplicateCount, result.ErrorCount, result.PassCount);
 
-        var eMsg =
+        var message =
             $"{_processorName}.Process Import Complete Added {result.AddCount}, duplicate {result.DuplicateCount}, error {result.ErrorCount}, passes {result.PassCount}";
         // Errors take precedence: a run with any error is reported as an error even if records
         // were added.
         if (result.ErrorCount > 0)
         {
-            _eventService.EventAdd(ZiuEventEnum.MovementImportError, eMsg);
+            _eventService.EventAdd(ZiuEventEnum.MovementImportError, message);
         }
         else if (result.AddCount == 0)
         {
-            _eventService.EventAdd(ZiuEventEnum.MovementImportEmpty, eMsg);
+            _eventService.EventAdd(ZiuEventEnum.MovementImportEmpty, message);
         }
         else
         {
-            _eventService.EventAdd(ZiuEventEnum.MovementImportSuccess, eMsg);
+            _eventService.EventAdd(ZiuEventEnum.MovementImportSuccess, message);
         }
 
     }
