@@ -28,7 +28,7 @@ namespace DorriBex.Device.PeripheralLib.DorriBex
         void RebootDFU();
         void ResetDevice();
         void BroadcastDorriBex();
-        void BroadcastCat();
+        void BroadcastBeacon();
         void BroadcastFast();
         void GetConnection();
         void ScanDevices(bool enable);

@@ -19,7 +19,7 @@ namespace DorriBex.Device.PeripheralLib.DorriBex
         void CloseConnection();
 
         void BroadcastDorriBex();
-        void BroadcastCat();
+        void BroadcastBeacon();
         void BroadcastFast();
         void UpdateBroadcast(byte[] data);
 

@@ -48,7 +48,7 @@ public class MainService : IMainService
     private readonly IClock _clock;
 
     /// <summary>
-    /// Starts true to match the beacon's initial BroadcastCat in Init_Dongle; each press of board
+    /// Starts true to match the beacon's initial BroadcastBeacon in Init_Dongle; each press of board
     /// input 1 flips it.
     /// </summary>
     private bool _isBeaconBroadcasting = true;
@@ -284,7 +284,7 @@ public class MainService : IMainService
 
         _isBeaconBroadcasting = !_isBeaconBroadcasting;
         if (_isBeaconBroadcasting)
-            _beaconDevice?.BroadcastCat();
+            _beaconDevice?.BroadcastBeacon();
         else
             _beaconDevice?.BroadcastDorriBex();
 
@@ -400,7 +400,7 @@ public class MainService : IMainService
                 _logger.LogDebug("Using Beacon Mac={macAddress} version:{version}", item.MacAddress, item.Version);
                 _beaconDevice = item;
                 _beaconDevice.BroadcastingDetails += new DongleDeviceEvent(Door_BroadcastingDetails);
-                _beaconDevice.BroadcastCat();
+                _beaconDevice.BroadcastBeacon();
                 _beaconDevice.SetPower(_configRepository.BeaconPower);
 
                 if (string.IsNullOrEmpty(_appSettings.BeaconDongleMac))

@@ -112,7 +112,7 @@ namespace DorriBex.Device.PeripheralLib.Bluetooth.App
             _transport.SendData(cmd);
         }
 
-        public void BroadcastCat()
+        public void BroadcastBeacon()
         {
             byte[] cmd = new byte[]
             {

@@ -93,7 +93,7 @@ namespace DorriBex.Device.PeripheralLib.Bluetooth.BLED112
             _portConnection.WriteData(new byte[] { (byte)SerialCommand.BroadcastDorriBex });
         }
 
-        public void BroadcastCat()
+        public void BroadcastBeacon()
         {
             _portConnection.WriteData(new byte[] { (byte)SerialCommand.BroadcastBeacon });
         }
