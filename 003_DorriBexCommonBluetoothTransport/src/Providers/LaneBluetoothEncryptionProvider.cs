@@ -143,9 +143,9 @@ namespace DorriBex.Common.BluetoothTransportLib.Providers
 
             var dBytes = new byte[18];
             if (headUnit)
-                dBytes[0] = 0b10000011;
+                dBytes[0] = (byte)PacketTypeEnum.LaneV2HeadUnit;
             else
-                dBytes[0] = 0b00000011;
+                dBytes[0] = (byte)PacketTypeEnum.LaneV2;
             dBytes[1] = (byte)(sbyte)Math.Min(Math.Max(rssi, -127), 127); 
             dBytes[2] = (byte)((dorriBexId >> 32) & 0xFF);
             dBytes[3] = (byte)((dorriBexId >> 24) & 0xFF);
@@ -177,9 +177,9 @@ namespace DorriBex.Common.BluetoothTransportLib.Providers
 
             var dBytes = new byte[18];
             if (headUnit)
-                dBytes[0] = 0b11000011;
+                dBytes[0] = (byte)PacketTypeEnum.LaneV2HeadUnitSession;
             else
-                dBytes[0] = 0b01000011;
+                dBytes[0] = (byte)PacketTypeEnum.LaneV2Session;
             dBytes[1] = (byte)(sbyte)Math.Min(Math.Max(rssi, -127), 127);
 
             dBytes[2] = (byte)((dorriBexId >> 32) & 0xFF);

@@ -238,7 +238,7 @@ public class MainService : IMainService
         _logger.LogDebug("AutoDisconnectTimer {autoDisconnectTimer}MS", AutoDisconnectTimeOutMS);
         if (_disconnectTimer != null)
         {
-            _disconnectTimer.Interval = (double)AutoDisconnectTimeOutMS;
+            _disconnectTimer.Interval = AutoDisconnectTimeOutMS;
         }
         _topicPublisher.Publish(new ConfigChangedTopic());
     }
@@ -510,7 +510,7 @@ public class MainService : IMainService
             else
             {
                 _logger.LogDebug("received DorriBexId {dorriBexId}", dorriBexId);
-                _doorDevice?.SendResponse((byte)1);
+                _doorDevice?.SendResponse((byte)DoorResponseEnum.IdReceived);
 
                 // Credit is truncated to a whole number by the cast, so 12.9 becomes 12.
                 var response = _businessService.DorriBexId_Received(dorriBexId, (long)credit, "", "");
