@@ -7,7 +7,7 @@ namespace DorriBex.Common.DeviceLib.Attributes
   /// </summary>
   public class CommandAttribute : Attribute
   {
-    public string CommandName { get; set; } // auto-prop
+    public string CommandName { get; set; }
 
     public CommandAttribute(string commandName)
     {

@@ -18,13 +18,13 @@ namespace DorriBex.Common.DeviceLib.Cache
     /// Guarded by its own lock, which is separate from the hash lock, so adding objects and
     /// checking hashes never block each other.
     /// </summary>
-    protected readonly List<T> _objects = new List<T>(); // @ctor set
+    protected readonly List<T> _objects = new List<T>();
 
     /// <summary>
     /// Keeps each hash together with its Instant so expiry can find it; _hashes is the fast lookup
     /// copy, and both are guarded by this list's lock.
     /// </summary>
-    private readonly List<H> _objectHashes = new List<H>(); // @ctor set
+    private readonly List<H> _objectHashes = new List<H>();
     private readonly HashSet<string> _hashes = new HashSet<string>();
 
     protected CacheObjectRepositoryBase()

@@ -102,7 +102,7 @@ namespace DorriBex.Device.ZIU.Commend.Services.CommendProcessors {
 					AddCount = importResult.AddCount,
 					ErrorCount = importResult.ErrorCount,
 					PassCount = importResult.PassCount,
-					ProcessTimeMS = (Int64)(int)processTime.TotalMilliseconds
+					ProcessTimeMS = (int)processTime.TotalMilliseconds
 				};
 
 				// Sends the block's counts and timing upstream under the current correlation

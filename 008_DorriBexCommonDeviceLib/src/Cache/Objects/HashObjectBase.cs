@@ -7,7 +7,7 @@ namespace DorriBex.Common.DeviceLib.Cache.Objects
   /// </summary>
   public class HashObjectBase
   {
-    public Instant Instant { get; set; } // auto-prop
+    public Instant Instant { get; set; }
     public string Hash { get; set; } = "";
 
     public HashObjectBase()

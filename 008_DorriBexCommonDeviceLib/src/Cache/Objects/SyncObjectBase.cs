@@ -7,7 +7,7 @@ namespace DorriBex.Common.DeviceLib.Cache.Objects
   /// </summary>
   public abstract class SyncObjectBase // abstract as the base type is only used for inheritence
   {
-    public Instant ImportInstant { get; set; } // auto-prop
+    public Instant ImportInstant { get; set; }
     public string Hash { get; set; } = "";
 
     protected SyncObjectBase()

@@ -60,7 +60,7 @@ namespace DorriBex.Device.PeripheralLib.Bluetooth.App
                 Array.ConstrainedCopy(data, 12, details, 0, 22);
                 DeviceDetails = new DeviceDetails(details);
 
-                string message = $"[decoded]";
+                string message = "[decoded]";
                 foreach (byte b in data)
                 {
                     message += $" {b:X2}";

@@ -271,7 +271,7 @@ namespace DorriBex.Device.PeripheralLib.Bluetooth.BLED112
         {
             string macString;
 
-            switch ((SerialResults)result)
+            switch (result)
             {
                 case SerialResults.Version:
 
