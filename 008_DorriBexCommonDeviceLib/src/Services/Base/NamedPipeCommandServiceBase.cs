@@ -58,7 +58,7 @@ public abstract class NamedPipeCommandServiceBase<I, C, S>
     public void ProcessArguments()
     {
         bool log = false;
-        string c = "";
+        string commandName = "";
         string args = "";
         int cancellationConnectionTimeout = 5000;
         int cancellationCommandTimeout = 15000;
@@ -84,8 +84,8 @@ public abstract class NamedPipeCommandServiceBase<I, C, S>
                         i = j - 1;
                         break;
                     }
-                    if (string.IsNullOrEmpty(c))
-                        c = _args[j];
+                    if (string.IsNullOrEmpty(commandName))
+                        commandName = _args[j];
                     else
                     {
                         if (string.IsNullOrWhiteSpace(args))
@@ -120,7 +120,7 @@ public abstract class NamedPipeCommandServiceBase<I, C, S>
             }
         }
 
-        if (string.IsNullOrWhiteSpace(c))
+        if (string.IsNullOrWhiteSpace(commandName))
         {
             ShowCommands();
             return;
@@ -128,7 +128,7 @@ public abstract class NamedPipeCommandServiceBase<I, C, S>
 
         if (log)
         {
-            Console.WriteLine("Command: " + c);
+            Console.WriteLine("Command: " + commandName);
             if (!string.IsNullOrWhiteSpace(args))
                 Console.WriteLine("Command Args: " + args);
         }
@@ -137,7 +137,7 @@ public abstract class NamedPipeCommandServiceBase<I, C, S>
         foreach (var command in _commands)
         {
             // Command names match case-insensitively; the first match wins.
-            if (string.Compare(c, command.Key, StringComparison.OrdinalIgnoreCase) == 0)
+            if (string.Compare(commandName, command.Key, StringComparison.OrdinalIgnoreCase) == 0)
             {
                 // This expression is the equivalent of 
                 // ()(service) => service.MethodName(params)
@@ -177,10 +177,10 @@ public abstract class NamedPipeCommandServiceBase<I, C, S>
 
         try
         {
-            S pC = new S();
+            S pipeService = new S();
             // Blocks the calling thread until the pipe call completes, since this method is
             // synchronous.
-            var results = pC.InvokeAsync(log, expr, connectionToken.Token, commandToken.Token).GetAwaiter().GetResult();
+            var results = pipeService.InvokeAsync(log, expr, connectionToken.Token, commandToken.Token).GetAwaiter().GetResult();
             if (results == null)
             {
                 Console.WriteLine("Command Failed");
