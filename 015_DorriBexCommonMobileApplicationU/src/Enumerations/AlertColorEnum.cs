@@ -194,15 +194,15 @@ public struct AlertColorGuid : IGuidTyped
                 return AlertColorGuid.Unknown;
         }
         // The numbers 0 to 3 here are assumed to match the AlertColorEnum values used by Map.
-        if (long.TryParse(value, out var lonng))
+        if (long.TryParse(value, out var longValue))
         {
-            if (lonng == 0)
+            if (longValue == 0)
                 return AlertColorGuid.Unknown;
-            else if (lonng == 1)
+            else if (longValue == 1)
                 return AlertColorGuid.Blue;
-            else if (lonng == 2)
+            else if (longValue == 2)
                 return AlertColorGuid.Green;
-            else if (lonng == 3)
+            else if (longValue == 3)
                 return AlertColorGuid.Red;
             else
                 return AlertColorGuid.Unknown;

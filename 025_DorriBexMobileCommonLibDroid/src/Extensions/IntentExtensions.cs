@@ -26,10 +26,10 @@ namespace DorriBex.Mobile.CommonLib.Droid.Extensions
     {
       // The extra key is T's short name, so an intent holds one value per name. Types sharing a
       // name across namespaces overwrite each other.
-      var fullTypeName = JsonConvert.SerializeObject(value, _serialiserSettings);
+      var json = JsonConvert.SerializeObject(value, _serialiserSettings);
       var className = typeof(T).Name;
 
-      return intent.PutExtra(className, fullTypeName);
+      return intent.PutExtra(className, json);
     }
 
     /// <summary>
@@ -39,10 +39,10 @@ namespace DorriBex.Mobile.CommonLib.Droid.Extensions
     {
       // This uses the same key scheme as PutRequest, so a request and a result of the same T on
       // one intent overwrite each other.
-      var fullTypeName = JsonConvert.SerializeObject(value, _serialiserSettings);
+      var json = JsonConvert.SerializeObject(value, _serialiserSettings);
       var className = typeof(T).Name;
 
-      return intent.PutExtra(className, fullTypeName);
+      return intent.PutExtra(className, json);
     }
 
     public static T? GetRequest<T>(this Intent intent) where T : class
@@ -50,26 +50,26 @@ namespace DorriBex.Mobile.CommonLib.Droid.Extensions
       var className = typeof(T).Name;
 
       // Missing extras, a missing key or an empty string all return null.
-      var castTo = intent.Extras?.GetString(className) ?? "";
-      if (string.IsNullOrEmpty(castTo))
+      var json = intent.Extras?.GetString(className) ?? "";
+      if (string.IsNullOrEmpty(json))
       {
         return null;
       }
 
-      return JsonConvert.DeserializeObject<T>(castTo);
+      return JsonConvert.DeserializeObject<T>(json);
     }
 
     public static T? GetResult<T>(this Intent intent) where T : class
     {
       var className = typeof(T).Name;
 
-      var castTo = intent.Extras?.GetString(className) ?? "";
-      if (string.IsNullOrEmpty(castTo))
+      var json = intent.Extras?.GetString(className) ?? "";
+      if (string.IsNullOrEmpty(json))
       {
         return null;
       }
 
-      return JsonConvert.DeserializeObject<T>(castTo);
+      return JsonConvert.DeserializeObject<T>(json);
     }
   }
 }

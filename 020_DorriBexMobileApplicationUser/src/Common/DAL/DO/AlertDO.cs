@@ -64,8 +64,8 @@ namespace DorriBex.Mobile.Application.User.Common.DAL.DO
         /// </summary>
         public AlertDO() : base()
         {
-            if (this is IHasExData przes)
-                przes.AfterLoad();
+            if (this is IHasExData hasExData)
+                hasExData.AfterLoad();
         }
 
     }

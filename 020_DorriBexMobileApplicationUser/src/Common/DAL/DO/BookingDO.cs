@@ -61,8 +61,8 @@ namespace DorriBex.Mobile.Application.User.Common.DAL.DO
         #endregion
         public BookingDO() : base()
         {
-            if (this is IHasExData przes)
-                przes.AfterLoad();
+            if (this is IHasExData hasExData)
+                hasExData.AfterLoad();
         }
 
     }

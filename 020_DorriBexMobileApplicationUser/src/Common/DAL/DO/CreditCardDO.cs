@@ -47,8 +47,8 @@ namespace DorriBex.Mobile.Application.User.Common.DAL.DO
         #endregion
         public CreditCardDO() : base()
         {
-            if (this is IHasExData przes)
-                przes.AfterLoad();
+            if (this is IHasExData hasExData)
+                hasExData.AfterLoad();
         }
 
     }

@@ -90,8 +90,8 @@ namespace DorriBex.Mobile.Application.User.Common.DAL.DO
         /// </summary>
         public CreditCardSiteDO() : base()
         {
-            if (this is IHasExData przes)
-                przes.AfterLoad();
+            if (this is IHasExData hasExData)
+                hasExData.AfterLoad();
         }
 
     }

@@ -37,8 +37,8 @@ namespace DorriBex.Mobile.Application.User.Common.DAL.DO
         #endregion
         public DBVersionDO() : base()
         {
-            if (this is IHasExData przes)
-                przes.AfterLoad();
+            if (this is IHasExData hasExData)
+                hasExData.AfterLoad();
         }
 
     }

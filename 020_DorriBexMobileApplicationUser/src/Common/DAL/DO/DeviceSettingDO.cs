@@ -43,8 +43,8 @@ namespace DorriBex.Mobile.Application.User.Common.DAL.DO
         #endregion
         public DeviceSettingDO() : base()
         {
-            if (this is IHasExData przes)
-                przes.AfterLoad();
+            if (this is IHasExData hasExData)
+                hasExData.AfterLoad();
         }
 
     }

@@ -35,8 +35,8 @@ namespace DorriBex.Mobile.Application.User.Common.DAL.DO
         #endregion
         public LocalisedStringDO() : base()
         {
-            if (this is IHasExData przes)
-                przes.AfterLoad();
+            if (this is IHasExData hasExData)
+                hasExData.AfterLoad();
         }
 
     }

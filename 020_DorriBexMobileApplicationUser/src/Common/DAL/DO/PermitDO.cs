@@ -59,8 +59,8 @@ namespace DorriBex.Mobile.Application.User.Common.DAL.DO
         #endregion
         public PermitDO() : base()
         {
-            if (this is IHasExData przes)
-                przes.AfterLoad();
+            if (this is IHasExData hasExData)
+                hasExData.AfterLoad();
         }
 
     }

@@ -57,8 +57,8 @@ namespace DorriBex.Mobile.Application.User.Common.DAL.DO
         #endregion
         public ProximityConfigDO() : base()
         {
-            if (this is IHasExData przes)
-                przes.AfterLoad();
+            if (this is IHasExData hasExData)
+                hasExData.AfterLoad();
         }
 
     }

@@ -41,8 +41,8 @@ namespace DorriBex.Mobile.Application.User.Common.DAL.DO
         #endregion
         public QueuedMessageDO() : base()
         {
-            if (this is IHasExData przes)
-                przes.AfterLoad();
+            if (this is IHasExData hasExData)
+                hasExData.AfterLoad();
         }
 
     }

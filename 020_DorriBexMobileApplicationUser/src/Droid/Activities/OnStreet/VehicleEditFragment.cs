@@ -386,11 +386,11 @@ public class VehicleEditFragment : FragmentBase, DatePickerDialog.IOnDateSetList
                             var dbRepository = scope.ServiceProvider.GetRequiredService<IDBRepository>();
                             // The local record is only flagged Deleted rather than removed; when
                             // no local record exists, the screen still closes.
-                            var deal = dbRepository.Vehicle_Get(_model.Guid);
-                            if (deal is not null)
+                            var vehicle = dbRepository.Vehicle_Get(_model.Guid);
+                            if (vehicle is not null)
                             {
-                                deal.Deleted = true;
-                                dbRepository.Save(deal);
+                                vehicle.Deleted = true;
+                                dbRepository.Save(vehicle);
                             }
                         }
 
