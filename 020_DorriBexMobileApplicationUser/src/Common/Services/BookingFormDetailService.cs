@@ -70,7 +70,7 @@ public class BookingFormDetailService :
 
                 // The call and its result check take at least one second in all, so the progress
                 // view does not flash on a fast response.
-                using (new AppMinExecTime(1000))
+                using (new AppMinExecTime(RelativeTimesMs._1Second))
                 {
                     response = await _apiService.BookingDetail_Get((DorriBex.Common.Mobile.Application.UserLib.Guids.BookingGuid)guid);
                     // When the processor rejects the response, the method returns false with no
@@ -193,7 +193,7 @@ public class BookingFormDetailService :
             {
                 HttpCallMobileResult<BookingCancelResponse> response;
 
-                using (new AppMinExecTime(1000))
+                using (new AppMinExecTime(RelativeTimesMs._1Second))
                 {
                     response = await _apiService.Booking_Cancel(_guid);
                     if (!_resultProcessorProvider.ProcessApiServiceResponseResult(response))

@@ -134,7 +134,7 @@ namespace DorriBex.Mobile.Application.User.Common.Services
                 {
                     HttpCallMobileResult<UserBookingFormResponse> result;
 
-                    using (new AppMinExecTime(1000))
+                    using (new AppMinExecTime(RelativeTimesMs._1Second))
                     {
                         result = await _apiService.UserBookingForm_Get(siteGuid);
 
@@ -379,7 +379,7 @@ namespace DorriBex.Mobile.Application.User.Common.Services
                 {
                     HttpCallMobileResult<UserBookingFormSubmitResponse> result;
 
-                    using (new AppMinExecTime(1000))
+                    using (new AppMinExecTime(RelativeTimesMs._1Second))
                     {
                         result = await _apiService.UserBookingForm_Submit(request);
 

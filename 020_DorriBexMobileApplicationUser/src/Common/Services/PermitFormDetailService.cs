@@ -84,7 +84,7 @@ namespace DorriBex.Mobile.Application.User.Common.Services
                     HttpCallMobileResult<PermitDetailResponse> response;
                     // The using block covers the request and its result processing. Disposal
                     // therefore also happens on the early return when processing fails.
-                    using (new AppMinExecTime(1000))
+                    using (new AppMinExecTime(RelativeTimesMs._1Second))
                     {
                         response = await _apiService.PermitDetail_Get((PermitGuid)guid);
                         // When processing reports failure, the provider is relied on to tell the
@@ -262,7 +262,7 @@ namespace DorriBex.Mobile.Application.User.Common.Services
                 try
                 {
                     HttpCallMobileResult<PermitCancelResponse> response;
-                    using (new AppMinExecTime(1000))
+                    using (new AppMinExecTime(RelativeTimesMs._1Second))
                     {
                         response = await _apiService.Permit_Cancel(_guid);
                         if (!_resultProcessorProvider.ProcessApiServiceResponseResult(response))
@@ -313,7 +313,7 @@ namespace DorriBex.Mobile.Application.User.Common.Services
                 try
                 {
                     HttpCallMobileResult<PermitRenewCancelResponse> response;
-                    using (new AppMinExecTime(1000))
+                    using (new AppMinExecTime(RelativeTimesMs._1Second))
                     {
                         response = await _apiService.Permit_Renew_Cancel(_guid);
                         if (!_resultProcessorProvider.ProcessApiServiceResponseResult(response))
@@ -360,7 +360,7 @@ namespace DorriBex.Mobile.Application.User.Common.Services
                 try
                 {
                     HttpCallMobileResult<PermitPaymentRetryResponse> response;
-                    using (new AppMinExecTime(1000))
+                    using (new AppMinExecTime(RelativeTimesMs._1Second))
                     {
                         response = await _apiService.Permit_Payment_Retry(_guid);
                         if (!_resultProcessorProvider.ProcessApiServiceResponseResult(response))

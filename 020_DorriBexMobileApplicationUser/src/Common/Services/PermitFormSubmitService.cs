@@ -141,7 +141,7 @@ public class PermitFormSubmitService : IPermitFormSubmitService
             {
                 HttpCallMobileResult<PermitFormResponse> httpCallResult;
                 
-                using (new AppMinExecTime(1000))
+                using (new AppMinExecTime(RelativeTimesMs._1Second))
                 {
                     httpCallResult = await _apiService.PermitForm_Get(siteGuid, permitFormGuid);
 
@@ -389,7 +389,7 @@ public class PermitFormSubmitService : IPermitFormSubmitService
             {
                 HttpCallMobileResult<PermitFormSubmitResponse> httpCallResult;
                 
-                using (new AppMinExecTime(1000))
+                using (new AppMinExecTime(RelativeTimesMs._1Second))
                 {
                     httpCallResult = await _apiService.PermitForm_Submit(request);
 
@@ -493,7 +493,7 @@ public class PermitFormSubmitService : IPermitFormSubmitService
         {
             HttpCallMobileResult<FormImageUploadResponse> httpCallResult;
                 
-            using (new AppMinExecTime(1000))
+            using (new AppMinExecTime(RelativeTimesMs._1Second))
             {
                 // Uploads are keyed by the form set in Start, the Permit form type and the field,
                 // with the fixed name "Image".

@@ -394,9 +394,7 @@ public class HomeFragment : FragmentBase, SwipeRefreshLayout.IOnRefreshListener
             {
                 if (task.IsSuccessful)
                 {
-                    // The task result is cast through object to ReviewInfo, because the binding
-                    // exposes it as a Java object.
-                    ReviewInfo reviewInfo = (ReviewInfo)(object)task.Result;
+                    ReviewInfo reviewInfo = (ReviewInfo)task.Result;
                     reviewManager.LaunchReviewFlow(Activity, reviewInfo).AddOnCompleteListener(new OnCompleteListener(flowTask =>
                     {
                     }));

@@ -391,7 +391,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities
                     HttpCallMobileResult<UserTermsAcceptedResponse> result;
                     // Keeps the progress view up for a minimum time so it does not flicker on fast
                     // responses.
-                    using (var _ = new AppMinExecTime(1000))
+                    using (var _ = new AppMinExecTime(RelativeTimesMs._1Second))
                     {
                         result = await _apiService.UserTermsAccepted();
                         // When the processor rejects the result, the method returns without

@@ -696,7 +696,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities
 
                     // The AppMinExecTime scope covers only the API call and the result check;
                     // building the models happens after it ends.
-                    using (new AppMinExecTime(1000))
+                    using (new AppMinExecTime(RelativeTimesMs._1Second))
                     {
                         var apiResult = await apiService.ZoneToken_Search(zoneToken);
 
@@ -773,7 +773,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities
             {
                 try
                 {
-                    using (new AppMinExecTime(1000))
+                    using (new AppMinExecTime(RelativeTimesMs._1Second))
                     {
                         var result = await apiService.DiscountTokenProcess(discountToken);
 

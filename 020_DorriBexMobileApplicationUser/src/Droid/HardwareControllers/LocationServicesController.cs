@@ -110,7 +110,7 @@ namespace DorriBex.Mobile.Application.User.Droid.HardwareControllers
 					_locationSettingResolutionResultTcs = new TaskCompletionSource<bool>();
 
 					// Start resolution activity and wait for result
-					activity.StartResolutionForResult(resolvableApiException, 5);
+					activity.StartResolutionForResult(resolvableApiException, ActivityBase.REQUEST_CODE_RESOLUTION_FOR_LOCATION_RESULT);
 					// Completes only when OnLocationSettingsResolutionResult is called with the
 					// activity's result.
 					return await _locationSettingResolutionResultTcs.Task;

@@ -189,9 +189,9 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Base
 
             PaymentDataRequest request = PaymentDataRequest.FromJson(JsonConvert.SerializeObject(requestPayment));
 
-            // The result comes back to the current activity with request code 999. That activity
-            // is expected to pass it on to OnPayResult.
-            AutoResolveHelper.ResolveTask(_paymentsClient.LoadPaymentData(request), _appContext.ActivityCurrent, 999);
+            // The result comes back to the current activity with REQUEST_CODE_GOOGLEPAY_RESULT. That
+            // activity is expected to pass it on to OnPayResult.
+            AutoResolveHelper.ResolveTask(_paymentsClient.LoadPaymentData(request), _appContext.ActivityCurrent, ActivityBase.REQUEST_CODE_GOOGLEPAY_RESULT);
         }
 
         public virtual void OnPayResult(Result resultCode, Intent data)

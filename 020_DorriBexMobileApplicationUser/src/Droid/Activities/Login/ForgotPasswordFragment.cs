@@ -176,7 +176,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Login
                     HttpCallMobileResult<UserPasswordResetResponse> result;
                     // Only the request is held to a minimum of one second; navigation happens
                     // after it.
-                    using (new AppMinExecTime(1000))
+                    using (new AppMinExecTime(RelativeTimesMs._1Second))
                     {
                         result = await _apiService.PasswordReset(_emailAddress);
                         // On failure the result processor handles the response and the screen

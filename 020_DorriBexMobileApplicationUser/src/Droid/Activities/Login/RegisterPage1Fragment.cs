@@ -247,9 +247,9 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Login
                 try
                 {
                     HttpCallMobileResult<UserRegisterCheckResponse> result;
-                    // AppMinExecTime(1000) is given 1000 as a minimum duration, so the progress
+                    // AppMinExecTime(RelativeTimesMs._1Second) is given 1000 as a minimum duration, so the progress
                     // view is not just a flash on a fast reply.
-                    using (new AppMinExecTime(1000))
+                    using (new AppMinExecTime(RelativeTimesMs._1Second))
                     {
                         result = await _apiService.UserRegister_Check(_model.EmailAddress);
                         // If the result processor rejects the response, the method returns here

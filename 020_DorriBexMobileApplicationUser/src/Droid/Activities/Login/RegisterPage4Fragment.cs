@@ -310,7 +310,7 @@ public class RegisterPage4Fragment : FragmentBase
 
                     // Holds the block to at least 1000 ms so the progress view does not flash; an
                     // early return still leaves through the using and finally.
-                    using (new AppMinExecTime(1000))
+                    using (new AppMinExecTime(RelativeTimesMs._1Second))
                     {
                         result = await _apiService!.UserRegister(_model);
                         // When the processor rejects the response it has already handled it, so

@@ -275,7 +275,7 @@ public class RegisterPage5Fragment : FragmentBase
                     CreditCardAddRequest request;
                     HttpCallMobileResult<CreditCardAddResponse> result;
 
-                    using (new AppMinExecTime(1000))
+                    using (new AppMinExecTime(RelativeTimesMs._1Second))
                     {
                         //Get and encrypt the credit card details
                         creditCardCredentialsResponse = await _apiService!.CreditCardCredentialsGet();

@@ -608,7 +608,7 @@ public class RegisterPage6Fragment : FragmentBase, DatePickerDialog.IOnDateSetLi
                 // This scope covers both the API call and the result check. A failed result
                 // returns from inside the scope, so the UI step below is skipped while the finally
                 // block still dismisses the progress view.
-                using (new AppMinExecTime(1000))
+                using (new AppMinExecTime(RelativeTimesMs._1Second))
                 {
                     result = await _apiService.VehicleAdd(request);
 

@@ -1319,7 +1319,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.OnStreet
                     HttpCallMobileResult<DorriBex.Common.Mobile.Application.UserLib.Messages.SessionZoned.SessionZonedProvisionalResponse> result = null;
                     // The call is wrapped so the progress view stays up for at least about a
                     // second, going by the type's name and argument.
-                    using (new AppMinExecTime(1000))
+                    using (new AppMinExecTime(RelativeTimesMs._1Second))
                     {
                         result = await _apiService.SessionAddAsync(_model, _clock);
                         if (!_resultProcessorProvider.ProcessApiServiceResponseResult(result))
@@ -1390,7 +1390,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.OnStreet
                 try
                 {
                     HttpCallMobileResult<ZoneInfoResponse> result = null;
-                    using (new AppMinExecTime(1000))
+                    using (new AppMinExecTime(RelativeTimesMs._1Second))
                     {
                         result = await _apiService.ZoneInfoGet(_model.ZoneGuid);
                         if (!_resultProcessorProvider.ProcessApiServiceResponseResult(result))

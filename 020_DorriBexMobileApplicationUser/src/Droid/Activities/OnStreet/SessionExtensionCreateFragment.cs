@@ -797,7 +797,7 @@ public class SessionExtensionCreateFragment : FragmentBase, TimePickerDialog.IOn
                 // Keeps the spinner up for at least one second even when the reply is fast.
                 // Returning inside the block still waits for that second and then dismisses the
                 // spinner in finally.
-                using (new AppMinExecTime(1000))
+                using (new AppMinExecTime(RelativeTimesMs._1Second))
                 {
                     result = await _apiService.SessionExtensionAsync(_model, _clock);
 
@@ -903,7 +903,7 @@ public class SessionExtensionCreateFragment : FragmentBase, TimePickerDialog.IOn
             {
                 HttpCallMobileResult<ZoneInfoResponse> result;
 
-                using (new AppMinExecTime(1000))
+                using (new AppMinExecTime(RelativeTimesMs._1Second))
                 {
                     result = await _apiService.ZoneInfoGet(_model.SessionGuid);
 

@@ -69,7 +69,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.OnStreet
             HttpCallMobileResult<SessionZonedProvisionalConfirmResponse> result;
             // The confirm call is held to at least one second so a progress indicator does not
             // flash; the minimum only wraps the confirm, not the polling that follows.
-            using (new AppMinExecTime(1000))
+            using (new AppMinExecTime(RelativeTimesMs._1Second))
             {
                 result = await _apiService.SessionConfirmAsync(model, paymentToken);
                 if (!_resultProcessorProvider.ProcessApiServiceResponseResult(result))
@@ -133,7 +133,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.OnStreet
         public async Task<bool> SessionExtend(SessionExtensionModel model, PaymentTokenBase paymentToken)
         {
             HttpCallMobileResult<SessionZonedExtensionConfirmResponse> result;
-            using (new AppMinExecTime(1000))
+            using (new AppMinExecTime(RelativeTimesMs._1Second))
             {
                 result = await _apiService.SessionExtensionConfirmAsync(model, paymentToken);
                 if (!_resultProcessorProvider.ProcessApiServiceResponseResult(result))

@@ -529,7 +529,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.OnStreet
                     HttpCallMobileResult<VehicleAddResponse> result;
                     // Keeps the progress view up for at least a second even when the call returns
                     // sooner.
-                    using (new AppMinExecTime(1000))
+                    using (new AppMinExecTime(RelativeTimesMs._1Second))
                     {
                         var request = new VehicleAddRequest();
                         request.DisplayName = _model.DisplayName;

@@ -362,7 +362,7 @@ public class VehicleEditFragment : FragmentBase, DatePickerDialog.IOnDateSetList
                 // Keeps the progress overlay up for at least 1000 ms so a fast reply doesn't make
                 // it flash. When the result processor rejects the response, the method returns
                 // here and only the finally block runs.
-                using (new AppMinExecTime(1000)) // NOTE: Minimum processing overlay
+                using (new AppMinExecTime(RelativeTimesMs._1Second)) // NOTE: Minimum processing overlay
                 {
                     var request = new VehicleRemoveRequest()
                     {
@@ -421,7 +421,7 @@ public class VehicleEditFragment : FragmentBase, DatePickerDialog.IOnDateSetList
             try
             {
                 HttpCallMobileResult<VehicleEditResponse> result;
-                using (new AppMinExecTime(1000)) // NOTE: Minimum processing overlay
+                using (new AppMinExecTime(RelativeTimesMs._1Second)) // NOTE: Minimum processing overlay
                 {
                     var request = new VehicleEditRequest()
                     {

@@ -1014,7 +1014,7 @@ public class ZoneMapFragment : FragmentBase, IOnMapReadyCallback, GoogleMap.IOnP
 
 				// Keeps the progress view up for at least 1000 ms so it does not flash on fast
 				// replies.
-				using (var timer = new AppMinExecTime(1000))
+				using (var timer = new AppMinExecTime(RelativeTimesMs._1Second))
 				{
 					resp = await _apiService.ZoneSearch(zoneId, _lat, _lon);
 					if (!_resultProcessorProvider.ProcessApiServiceResponseResult(resp))

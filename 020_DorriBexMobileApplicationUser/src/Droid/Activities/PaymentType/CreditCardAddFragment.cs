@@ -264,7 +264,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.PaymentType
 					DorriBex.Mobile.CommonLib.Abstractions.Results.HttpCallMobileResult<CreditCardAddResponse> httpCallMobileResult;
 					// Keeps the block running for at least a minimum time of 1000, so the progress
 					// view does not just flash on a fast reply.
-					using (new AppMinExecTime(1000))
+					using (new AppMinExecTime(RelativeTimesMs._1Second))
 					{
 						Task<DorriBex.Mobile.CommonLib.Abstractions.Results.HttpCallMobileResult<CreditCardCredentialsResponse>> task = _apiService.CreditCardCredentialsGet();
 						await task;

@@ -646,7 +646,7 @@ public class SessionDetailFragment : FragmentBase
             async _ =>
         {
             HttpCallMobileResult<DorriBex.Common.Mobile.Application.UserLib.Messages.Session.SessionResendReceiptResponse> result;
-            using (new AppMinExecTime(1000))
+            using (new AppMinExecTime(RelativeTimesMs._1Second))
             {
                 result = await _apiService.SessionResendReceiptAsync(_sessionGuid);
                 if (_resultProcessorProvider.ProcessApiServiceResponseResult(result) == false)
@@ -779,7 +779,7 @@ public class SessionDetailFragment : FragmentBase
             try
             {
                 HttpCallMobileResult<DorriBex.Common.Mobile.Application.UserLib.Messages.Session.SessionAttachVehicleResponse> result;
-                using (new AppMinExecTime(1000))
+                using (new AppMinExecTime(RelativeTimesMs._1Second))
                 {
                     result = await _apiService.SessionAttachVehicleAsync(_sessionGuid, vehicleGuid);
                     if (_resultProcessorProvider.ProcessApiServiceResponseResult(result) == false)
@@ -844,7 +844,7 @@ public class SessionDetailFragment : FragmentBase
             try
             {
                 HttpCallMobileResult<DorriBex.Common.Mobile.Application.UserLib.Messages.ParkingValidation.ParkingValidationResponse> result;
-                using (new AppMinExecTime(1000))
+                using (new AppMinExecTime(RelativeTimesMs._1Second))
                 {
                     result = await _apiService.ValidateParkingAsync(validationModel.ValidationData, _sessionGuid);
                     if (_resultProcessorProvider.ProcessApiServiceResponseResult(result) == false)
@@ -880,7 +880,7 @@ public class SessionDetailFragment : FragmentBase
             try
             {
                 HttpCallMobileResult<DorriBex.Common.Mobile.Application.UserLib.Messages.Session.SessionPaymentRetryResponse> result;
-                using (new AppMinExecTime(1000))
+                using (new AppMinExecTime(RelativeTimesMs._1Second))
                 {
                     result = await _apiService.SessionPaymentRetryAsync(_sessionGuid);
                     if (_resultProcessorProvider.ProcessApiServiceResponseResult(result) == false)

@@ -189,11 +189,11 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Site
                     // known and earlier constraints are kept when it is applied.
                     var constraintSet0 = new ConstraintSet();
                     constraintSet0.Clone(_mainLayout);
-                    constraintSet0.Connect(btn.Id, (int)ConstraintSet.Left, prev.Id, (int)ConstraintSet.Left, 0);
-                    constraintSet0.Connect(btn.Id, (int)ConstraintSet.Right, prev.Id, (int)ConstraintSet.Right, 0);
+                    constraintSet0.Connect(btn.Id, ConstraintSet.Left, prev.Id, ConstraintSet.Left, 0);
+                    constraintSet0.Connect(btn.Id, ConstraintSet.Right, prev.Id, ConstraintSet.Right, 0);
                     // 20 is the vertical gap between the bottom of the view above and the top of
                     // this one.
-                    constraintSet0.Connect(btn.Id, (int)ConstraintSet.Top, prev.Id, (int)ConstraintSet.Bottom, (int)20);
+                    constraintSet0.Connect(btn.Id, ConstraintSet.Top, prev.Id, ConstraintSet.Bottom, 20);
                     constraintSet0.ApplyTo(_mainLayout);
 
                     _zoneButtons[btn] = zone;
@@ -220,9 +220,9 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Site
 
                     var constraintSet = new ConstraintSet();
                     constraintSet.Clone(_mainLayout);
-                    constraintSet.Connect(bookingInfo.Id, (int)ConstraintSet.Left, prev.Id, (int)ConstraintSet.Left, 0);
-                    constraintSet.Connect(bookingInfo.Id, (int)ConstraintSet.Right, prev.Id, (int)ConstraintSet.Right, 0);
-                    constraintSet.Connect(bookingInfo.Id, (int)ConstraintSet.Top, prev.Id, (int)ConstraintSet.Bottom, 20);
+                    constraintSet.Connect(bookingInfo.Id, ConstraintSet.Left, prev.Id, ConstraintSet.Left, 0);
+                    constraintSet.Connect(bookingInfo.Id, ConstraintSet.Right, prev.Id, ConstraintSet.Right, 0);
+                    constraintSet.Connect(bookingInfo.Id, ConstraintSet.Top, prev.Id, ConstraintSet.Bottom, 20);
                     constraintSet.ApplyTo(_mainLayout);
 
                     prev = bookingInfo;
@@ -248,9 +248,9 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Site
 
                 var constraintSet0 = new ConstraintSet();
                 constraintSet0.Clone(_mainLayout);
-                constraintSet0.Connect(btn.Id, (int)ConstraintSet.Left, prev.Id, (int)ConstraintSet.Left, 0);
-                constraintSet0.Connect(btn.Id, (int)ConstraintSet.Right, prev.Id, (int)ConstraintSet.Right, 0);
-                constraintSet0.Connect(btn.Id, (int)ConstraintSet.Top, prev.Id, (int)ConstraintSet.Bottom, (int)20);
+                constraintSet0.Connect(btn.Id, ConstraintSet.Left, prev.Id, ConstraintSet.Left, 0);
+                constraintSet0.Connect(btn.Id, ConstraintSet.Right, prev.Id, ConstraintSet.Right, 0);
+                constraintSet0.Connect(btn.Id, ConstraintSet.Top, prev.Id, ConstraintSet.Bottom, 20);
                 constraintSet0.ApplyTo(_mainLayout);
 
                 prev = btn;
@@ -275,9 +275,9 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Site
                     
                     var constraintSet = new ConstraintSet();
                     constraintSet.Clone(_mainLayout);
-                    constraintSet.Connect(btn.Id, (int)ConstraintSet.Left, prev.Id, (int)ConstraintSet.Left, 0);
-                    constraintSet.Connect(btn.Id, (int)ConstraintSet.Right, prev.Id, (int)ConstraintSet.Right, 0);
-                    constraintSet.Connect(btn.Id, (int)ConstraintSet.Top, prev.Id, (int)ConstraintSet.Bottom, (int)20);
+                    constraintSet.Connect(btn.Id, ConstraintSet.Left, prev.Id, ConstraintSet.Left, 0);
+                    constraintSet.Connect(btn.Id, ConstraintSet.Right, prev.Id, ConstraintSet.Right, 0);
+                    constraintSet.Connect(btn.Id, ConstraintSet.Top, prev.Id, ConstraintSet.Bottom, 20);
                     constraintSet.ApplyTo(_mainLayout);
 
                     // Only permit buttons are added here. For a click from any other view the

@@ -655,7 +655,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.User
                     HttpCallMobileResult<UserDetailsChangeResponse> resultTask;
 
                     //wait, min 1 sec - gives some time to see this screen
-                    using (new AppMinExecTime(1000))
+                    using (new AppMinExecTime(RelativeTimesMs._1Second))
                     {
                         resultTask = await _apiService.DetailsUpdateAsync(_model);
 

@@ -342,7 +342,7 @@ public class DetailsEditV2Fragment : FragmentBase
                 HttpCallMobileResult<UserDetailsChangeResponse> result;
                 // Holds the call open for at least 1000 ms so the progress view does not flash
                 // briefly on a fast response.
-                using (new AppMinExecTime(1000)) // At least this should take a bit of time to stop flicker
+                using (new AppMinExecTime(RelativeTimesMs._1Second)) // At least this should take a bit of time to stop flicker
                 {
                     result = await _apiService.DetailsUpdateAsync(_model);
                     // A false result means the processor has already handled the failure, so
@@ -410,7 +410,7 @@ public class DetailsEditV2Fragment : FragmentBase
             try
             {
                 HttpCallMobileResult<UserDeleteResponse> result;
-                using (new AppMinExecTime(1000)) // At least this should take a bit of time to stop flicker
+                using (new AppMinExecTime(RelativeTimesMs._1Second)) // At least this should take a bit of time to stop flicker
                 {
                     result = await _apiService.UserDeleteAsync();
                     if (!_resultProcessorProvider.ProcessApiServiceResponseResult(result)) return;

@@ -186,7 +186,7 @@ public class EmailChangeFragment : FragmentBase
                 HttpCallMobileResult<UserEmailChangeResponse> result;
                 // Keeps the progress view up for at least 1000 ms to avoid a flicker on fast
                 // replies.
-                using (new AppMinExecTime(1000)) // At least this should take a bit of time to stop flicker
+                using (new AppMinExecTime(RelativeTimesMs._1Second)) // At least this should take a bit of time to stop flicker
                 {
                     result = await _apiService.EmailChangeAsync(_model);
                     if (!_resultProcessorProvider.ProcessApiServiceResponseResult(result)) return;

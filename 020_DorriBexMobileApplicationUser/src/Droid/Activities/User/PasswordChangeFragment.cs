@@ -290,7 +290,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.User
                     
                     // Holds the call to at least 1000 ms so the progress view does not just flash.
                     // A rejected result returns from inside this block, after the wait.
-                    using (new AppMinExecTime(1000))
+                    using (new AppMinExecTime(RelativeTimesMs._1Second))
                     {
                         var response = await _apiService.PasswordChangeAsync(_model);
 
