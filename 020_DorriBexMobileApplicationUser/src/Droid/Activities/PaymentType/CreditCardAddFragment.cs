@@ -266,9 +266,8 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.PaymentType
 					// view does not just flash on a fast reply.
 					using (new AppMinExecTime(RelativeTimesMs._1Second))
 					{
-						Task<DorriBex.Mobile.CommonLib.Abstractions.Results.HttpCallMobileResult<CreditCardCredentialsResponse>> task = _apiService.CreditCardCredentialsGet();
-						await task;
-						if (!_resultProcessorProvider.ProcessApiServiceResponseResult(task.Result))
+						var credentials = await _apiService.CreditCardCredentialsGet();
+						if (!_resultProcessorProvider.ProcessApiServiceResponseResult(credentials))
 						{
 							// Returning here skips the card request and all local storage. The
 							// finally block still closes the progress view.
@@ -288,9 +287,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.PaymentType
 						};
 						// The credentials from the first call are sent together with the card, so
 						// the two calls must stay in this order.
-						Task<DorriBex.Mobile.CommonLib.Abstractions.Results.HttpCallMobileResult<CreditCardAddResponse>> task2 = _apiService.CreditCardAdd(task.Result.Response, req);
-						await task2;
-						httpCallMobileResult = task2.Result;
+						httpCallMobileResult = await _apiService.CreditCardAdd(credentials.Response, req);
 						if (!_resultProcessorProvider.ProcessApiServiceResponseResult(httpCallMobileResult))
 						{
 							return;
@@ -350,12 +347,12 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.PaymentType
 									}
 									// Same rule for personal cards: every card except the one just
 									// added becomes Available.
-									foreach (CreditCardDO item2 in service.CreditCards_GetAll())
+									foreach (CreditCardDO card in service.CreditCards_GetAll())
 									{
-										if (!(item2.Guid == httpCallMobileResult.Response.CardGuid))
+										if (!(card.Guid == httpCallMobileResult.Response.CardGuid))
 										{
-											item2.State = DorriBex.Common.Mobile.Application.UserLib.Enumerations.CreditCardStateEnum.Available;
-											service.Save(item2);
+											card.State = DorriBex.Common.Mobile.Application.UserLib.Enumerations.CreditCardStateEnum.Available;
+											service.Save(card);
 										}
 									}
 								}
