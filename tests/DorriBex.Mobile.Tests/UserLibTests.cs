@@ -48,10 +48,10 @@ public class UserLibTests
     }
 
     [Theory]
-    [InlineData(LocaleEnum.de_de, "Privacy_Heading", "Privatsphäre")] // .10 spells it DeDE
-    [InlineData(LocaleEnum.zh_hk, "Dec_Short", "12 月")] // .3: TransportLib.Enumerations.LocaleEnum.HK_zh
-    [InlineData(LocaleEnum.en, "CreditCard_CardNumber", "Card Number")] // .9: unitedKingdom, its English default
-    [InlineData(LocaleEnum.de, "Today", "Heute")] // .2 holds its German under CharmEnGb
+    [InlineData(LocaleEnum.de_de, "Privacy_Heading", "Privatsphäre")] // the Booking piece spells it DeDE
+    [InlineData(LocaleEnum.zh_hk, "Dec_Short", "12 月")] // the AppInfoMenu piece: TransportLib.Enumerations.LocaleEnum.HK_zh
+    [InlineData(LocaleEnum.en, "CreditCard_CardNumber", "Card Number")] // the RegisterCreditCard piece: unitedKingdom, its English default
+    [InlineData(LocaleEnum.de, "Today", "Heute")] // the DayMonthNames piece holds its German under CharmEnGb
     public void Repository_GivesTheLocalesText_AndAKeyWithNoTextItself(LocaleEnum locale, string key, string text)
     {
         var repository = new Repository(locale);

@@ -9,8 +9,8 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation.Spellings.Enum
 public static class LocaleEnum
 {
     public const Locale en = Locale.en, EN = en, eng = en, English = en, ENGLISH = en, en_Default = en;
-    // The files' UK spellings mark their English default (".10: English - Default"): en, the layer every English
-    // device loads; LocalResourceManager maps no culture to en_uk.
+    // The files' UK spellings mark their English default (the Booking piece's "English - Default"): en, the
+    // layer every English device loads; LocalResourceManager maps no culture to en_uk.
     public const Locale en_uk = Locale.en_uk, EnUK = en, EN_GB = en, EnGb = en, EnGB = en, en_GB = en, UK = en, unitedKingdom = en;
     public const Locale en_us = Locale.en_us, EN_US = en_us, EnUs = en_us, en_US = en_us, En_US = en_us, enUS = en_us, EnglishUSA = en_us, English_US = en_us, English_United_States = en_us, USEnglish = en_us, eng_USA = en_us;
     public const Locale en_au = Locale.en_au, AU = en_au, AU_en = en_au, en_AU = en_au, En_AU = en_au, English_AU = en_au;
@@ -31,6 +31,6 @@ public static class LocaleEnum
     public const Locale zh_sg = Locale.zh_sg, ZH_SG = zh_sg, ZhSG = zh_sg, ZhSg = zh_sg, Zh_SG = zh_sg, ZHSG = zh_sg, singapore = zh_sg, chi_sin = zh_sg, zh_Hans_SG = zh_sg, Mandarin_SG = zh_sg;
     public const Locale zh_hk = Locale.zh_hk, ZH_HK = zh_hk, ZhHK = zh_hk, ZhHk = zh_hk, zh_HK = zh_hk, Zh_HK = zh_hk, zhHK = zh_hk, ZHHK = zh_hk, HK = zh_hk, HK_zh = zh_hk, ChineseHongKongSAR = zh_hk, Chinese_Traditional_HK = zh_hk, Mandarin_HK = zh_hk, cn_YUE = zh_hk, yue_hant = zh_hk, CantoneseTraditional = zh_hk, CantoneseChinese = zh_hk;
     public const Locale zh_tw = Locale.zh_tw, ZH_TW = zh_tw, ZhTW = zh_tw, ZhTw = zh_tw, zh_TW = zh_tw, zhtw = zh_tw, TW = zh_tw, TW_zh = zh_tw, taiwan = zh_tw, Chinese_Traditional_TW = zh_tw;
-    // .2 holds its Spanish texts under Fr, its French under De and its German under CharmEnGb.
+    // The DayMonthNames piece holds its Spanish texts under Fr, its French under De and its German under CharmEnGb.
     public const Locale Fr = es, De = fr, CharmEnGb = de;
 }
