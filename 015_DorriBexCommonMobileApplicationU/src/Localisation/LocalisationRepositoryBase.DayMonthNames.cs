@@ -26,21 +26,21 @@ public partial class LocalisationRepositoryBase
     [LocalisableDefault(LocaleEnum.EnGB, "Sat") ]
     [LocalisableDefault(LocaleEnum.Fr, "sábado")  ]
     [LocalisableDefault(LocaleEnum.De, "sam")     ]
-    [LocalisableDefault(LocaleEnum.ZhHans, "坐")     ]
-    [LocalisableDefault(LocaleEnum.ZhHant, "坐")     ]
-    [LocalisableDefault(LocaleEnum.Zh, "坐")     ]
-    [LocalisableDefault(LocaleEnum.Vi, "Ngồi")     ]
-    [LocalisableDefault(LocaleEnum.CharmEnGb, "Saß")     ]
+    [LocalisableDefault(LocaleEnum.ZhHans, "周六")     ]
+    [LocalisableDefault(LocaleEnum.ZhHant, "週六")     ]
+    [LocalisableDefault(LocaleEnum.Zh, "周六")     ]
+    [LocalisableDefault(LocaleEnum.Vi, "Thứ bảy")     ]
+    [LocalisableDefault(LocaleEnum.CharmEnGb, "Sa")     ]
     public string? Sat_Short { get; protected set; }
     
     [LocalisableDefault(LocaleEnum.EnGB, "Sun") ]
-    [LocalisableDefault(LocaleEnum.Fr, "sol")     ]
-    [LocalisableDefault(LocaleEnum.De, "soleil")     ]
-    [LocalisableDefault(LocaleEnum.ZhHans, "太阳")     ]
-    [LocalisableDefault(LocaleEnum.ZhHant, "太陽")     ]
-    [LocalisableDefault(LocaleEnum.Zh, "太阳")     ]
-    [LocalisableDefault(LocaleEnum.Vi, "Mặt trời")     ]
-    [LocalisableDefault(LocaleEnum.CharmEnGb, "Sonne")     ]
+    [LocalisableDefault(LocaleEnum.Fr, "domingo")     ]
+    [LocalisableDefault(LocaleEnum.De, "dim")     ]
+    [LocalisableDefault(LocaleEnum.ZhHans, "周日")     ]
+    [LocalisableDefault(LocaleEnum.ZhHant, "週日")     ]
+    [LocalisableDefault(LocaleEnum.Zh, "周日")     ]
+    [LocalisableDefault(LocaleEnum.Vi, "Chủ nhật")     ]
+    [LocalisableDefault(LocaleEnum.CharmEnGb, "So")     ]
     public string? Sun_Short { get; protected set; }
 
     
@@ -127,7 +127,7 @@ public partial class LocalisationRepositoryBase
     [LocalisableDefault(LocaleEnum.ZhHant, "一月")     ]
     [LocalisableDefault(LocaleEnum.Zh, "一月")     ]
     [LocalisableDefault(LocaleEnum.Vi, "Jan")     ]
-    [LocalisableDefault(LocaleEnum.CharmEnGb, "Johanna")     ]
+    [LocalisableDefault(LocaleEnum.CharmEnGb, "Jan")     ]
     public string? Jan_Short { get; protected set; }
     
     /// <summary>
@@ -152,7 +152,7 @@ public partial class LocalisationRepositoryBase
     [LocalisableDefault(LocaleEnum.ZhHant, "三月")     ]
     [LocalisableDefault(LocaleEnum.Zh, "三月")     ]
     [LocalisableDefault(LocaleEnum.Vi, "Mar")     ]
-    [LocalisableDefault(LocaleEnum.CharmEnGb, "Verderben")     ]
+    [LocalisableDefault(LocaleEnum.CharmEnGb, "Mär")     ]
     public string? Mar_Short { get; protected set; }
     
     [LocalisableDefault(LocaleEnum.EnGB, "Apr") ]
@@ -176,7 +176,7 @@ public partial class LocalisationRepositoryBase
     public string? May_Short { get; protected set; }
     
     [LocalisableDefault(LocaleEnum.EnGB, "Jun") ]
-    [LocalisableDefault(LocaleEnum.Fr, "Juno")     ]
+    [LocalisableDefault(LocaleEnum.Fr, "Jun")     ]
     [LocalisableDefault(LocaleEnum.De, "Jui")     ]
     [LocalisableDefault(LocaleEnum.ZhHans, "六月")     ]
     [LocalisableDefault(LocaleEnum.ZhHant, "六月")     ]
@@ -217,7 +217,7 @@ public partial class LocalisationRepositoryBase
     
     [LocalisableDefault(LocaleEnum.EnGB, "Oct") ]
     [LocalisableDefault(LocaleEnum.Fr, "Oct")     ]
-    [LocalisableDefault(LocaleEnum.De, "opo")     ]
+    [LocalisableDefault(LocaleEnum.De, "Oct")     ]
     [LocalisableDefault(LocaleEnum.ZhHans, "10月")     ]
     [LocalisableDefault(LocaleEnum.ZhHant, "10月")     ]
     [LocalisableDefault(LocaleEnum.Zh, "10月")     ]
@@ -236,7 +236,7 @@ public partial class LocalisationRepositoryBase
     [LocalisableDefault(LocaleEnum.ZhHans, "11 月")     ]
     [LocalisableDefault(LocaleEnum.ZhHant, "11 月")     ]
     [LocalisableDefault(LocaleEnum.Zh, "11 月")     ]
-    [LocalisableDefault(LocaleEnum.Vi, "Ngày")     ]
+    [LocalisableDefault(LocaleEnum.Vi, "Tháng Mười Một")     ]
     [LocalisableDefault(LocaleEnum.CharmEnGb, "Nov")     ]
     public string? Nov_Short { get; protected set; }
 }

@@ -257,7 +257,7 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
         #region DayOfWeek Short Name
 
         [LocalisableDefault(LocaleEnum.EN_US, "Mon")]
-        [LocalisableDefault(LocaleEnum.ES_ES, "Mon")]
+        [LocalisableDefault(LocaleEnum.ES_ES, "lunes")]
         [LocalisableDefault(LocaleEnum.FR_FR, "lun")]
         [LocalisableDefault(LocaleEnum.ZH_CN, "星期一")]
         [LocalisableDefault(LocaleEnum.ZH_TW, "星期一")]
@@ -288,11 +288,11 @@ namespace DorriBex.Common.Mobile.Application.UserLib.Localisation
 
         [LocalisableDefault(LocaleEnum.EN_US, "Thu")]
         [LocalisableDefault(LocaleEnum.ES_ES, "jueves")]
-        [LocalisableDefault(LocaleEnum.FR_FR, "Jeu (en)")]
+        [LocalisableDefault(LocaleEnum.FR_FR, "jeu")]
         [LocalisableDefault(LocaleEnum.ZH_CN, "星期四")]
         [LocalisableDefault(LocaleEnum.ZH_TW, "星期四")]
         [LocalisableDefault(LocaleEnum.ZH_HK, "星期四")]
-        [LocalisableDefault(LocaleEnum.VI_VN, "Thu")]
+        [LocalisableDefault(LocaleEnum.VI_VN, "Thứ năm")]
         [LocalisableDefault(LocaleEnum.DE_DE, "Do")]
         public string Thu_Short { get; protected set; }
 
