@@ -228,6 +228,26 @@ public class SessionTests(AppFixture app) : IDisposable
     }
 
     [Fact]
+    public void SessionDetail_ARunningSessionWithNoEndYet_OpensItsExtension()
+    {
+        var start = Now.Minus(Duration.FromMinutes(10));
+        var session = Add(new SessionDetails
+        {
+            Location = "Beach Road North, bay 2", LocationAddress = "Beach Road, Bondi NSW 2026", SiteGuid = new SiteGuid(Beach), ZoneGuid = BeachNorth, IsOnStreet = true, CanExtend = true,
+            StartTimeUTC = start, StartTimeLocal = start.InUtc().LocalDateTime, Amount = 7, PayerAmountGross = 7, Vehicle = "ABC123", VehicleGuid = new VehicleGuid(Vehicle),
+        });
+        try
+        {
+            History();
+            Home();
+            Row(Resource.Id.recyclerview, "Beach Road North, bay 2");
+            Tap(Resource.Id.button1);
+            WaitFor(() => Host.Run(() => View<TextView>(Resource.Id.zoneButton1)?.Text) == "30 min", "the extension form");
+        }
+        finally { End(session); }
+    }
+
+    [Fact]
     public void SessionHistory_DetailRetriesThePayment_AndResendsTheReceipt()
     {
         var start = Now.Minus(Duration.FromDays(2));
