@@ -138,14 +138,15 @@ namespace DorriBex.Common.DeviceLib.Services {
     }
 
     void Tick() { 
-      try {
-        // Timer callbacks run on pool threads and can overlap when a tick takes over a second; the
-        // flag makes an overlapping tick return at once instead of queueing behind the lock.
-        lock(_tickLock) { 
-          if(_isTicking) return;
-          _isTicking = true;
-        }
+      // Timer callbacks run on pool threads and can overlap when a tick takes over a second; the
+      // flag makes an overlapping tick return at once instead of queueing behind the lock. It is
+      // set before the try, so that return leaves the running tick's flag alone.
+      lock(_tickLock) { 
+        if(_isTicking) return;
+        _isTicking = true;
+      }
 
+      try {
         using (IServiceScope scope = _serviceProvider.CreateScope()) {
           IDBCronRepository dbCron = scope.ServiceProvider.GetRequiredService<IDBCronRepository>();
           

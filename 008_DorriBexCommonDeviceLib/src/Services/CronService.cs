@@ -190,18 +190,18 @@ namespace DorriBex.Common.DeviceLib.Services
         // Based on Timer.NET code
         private void Tick()
         {
+            lock (_tickLock)
+            {
+                // The timer fires on pool threads; a tick still running makes the new one
+                // return at once rather than wait (before the try, so its flag stays set).
+                if (_isTicking == true)
+                    return;
+
+                _isTicking = true;
+            }
+
             try
             {
-                lock (_tickLock)
-                {
-                    // The timer fires on pool threads; a tick still running makes the new one
-                    // return at once rather than wait.
-                    if (_isTicking == true)
-                        return;
-
-                    _isTicking = true;
-                }
-
                 using (var scope = _serviceProvider.CreateScope())
                 {
                     var dbCronRepository = scope.ServiceProvider.GetRequiredService<IDBCronRepository>();
