@@ -20,7 +20,7 @@ namespace DorriBex.Common.DeviceLib.Services.Base
     {
         /// <summary>
         /// Static so the timer outlives the scope that created it; each first Initialise on a new
-        /// instance replaces it with another timer.
+        /// instance replaces it with another timer, disposing the one before.
         /// </summary>
         private static System.Timers.Timer? _pollTimer = null;
         private static bool _isSyncing = false;
@@ -69,6 +69,7 @@ namespace DorriBex.Common.DeviceLib.Services.Base
                 return;
             _initialised = true;
             // Polls every 30 seconds (30 * 1000 ms) and keeps firing until Poll_Do pauses it.
+            _pollTimer?.Dispose();
             _pollTimer = new System.Timers.Timer() { Interval = 30 * 1000, AutoReset = true, Enabled = true };
 
             _scopedTopicSubscriber.Subscribe<IProvisioningService, DeProvisionedTopic>(OnDeProvisioned);
@@ -85,6 +86,7 @@ namespace DorriBex.Common.DeviceLib.Services.Base
         /// </summary>
         protected static void InitialiseBase<TImpl, I>(IScopedTopicSubscriber scopedTopicSubscriber, ILogger logger) where TImpl : ProvisioningServiceBase
         {
+            _pollTimer?.Dispose();
             _pollTimer = new System.Timers.Timer() { Interval = 30 * 1000, AutoReset = true, Enabled = true };
 
             scopedTopicSubscriber.Subscribe<TImpl, I, DeProvisionedTopic>(x => x.OnDeProvisioned)
@@ -98,24 +100,24 @@ namespace DorriBex.Common.DeviceLib.Services.Base
 
         /// <summary>
         /// Each tick resolves a fresh scope and correlation context so the poll runs with its own
-        /// scoped dependencies and log correlation.
+        /// scoped dependencies and log correlation; both last until the poll has finished.
         /// </summary>
-        static void PollTimerElapsed(object? sender, System.Timers.ElapsedEventArgs e)
+        static async void PollTimerElapsed(object? sender, System.Timers.ElapsedEventArgs e)
         {
             using var scope = _serviceScopeFactory.CreateScope();
             using var cs = scope.ServiceProvider.GetRequiredService<ILogger>().CorrelationScope(scope.ServiceProvider.GetRequiredService<ICorrelationContext>());
-            (scope.ServiceProvider.GetRequiredService<IProvisioningService>() as ProvisioningServiceBase)?.Poll_Do();
+            await ((scope.ServiceProvider.GetRequiredService<IProvisioningService>() as ProvisioningServiceBase)?.Poll_Do() ?? Task.CompletedTask);
         }
 
         /// <summary>
         /// The timer is paused while a sync runs so ticks don't pile up; the final continuation
         /// runs whatever the outcome, so the timer is always re-enabled.
         /// </summary>
-        void Poll_Do()
+        Task Poll_Do()
         {
             if (_pollTimer != null)
                 _pollTimer.Enabled = false;
-            Sync_Do()
+            return Sync_Do()
              .ContinueWith(_ =>
              {
                  if (_pollTimer != null)
