@@ -4,7 +4,7 @@ namespace DorriBex.Device.PeripheralLib.Bluetooth.App
 {
     /// <summary>
     /// The layout is 6 address bytes sent least significant first, 31 data bytes from offset 6,
-    /// RSSI at offset 38 and channel at offset 39.
+    /// type at offset 37, RSSI at offset 38 and channel at offset 39.
     /// </summary>
     internal class Protocol_ScanDataMessage
     {
@@ -19,7 +19,7 @@ namespace DorriBex.Device.PeripheralLib.Bluetooth.App
             MacAddress = $"{data[5]:X2}:{data[4]:X2}:{data[3]:X2}:{data[2]:X2}:{data[1]:X2}:{data[0]:X2}";
             Data = new byte[31];
             Array.ConstrainedCopy(data, 6, Data, 0, 31);
-            // Offset 37 lies between the copied data and the RSSI and is skipped.
+            Type = data[6 + 31];
             Rssi = (sbyte)data[6 + 32];
             Channel = data[6 + 33];
 
