@@ -44,7 +44,7 @@ public class CommonLibTests
         var local = new LocalDateTime(2024, 3, 5, 9, 5, 7);
         var zoned = local.InUtc();
         Assert.Equal(zoned.ToNumeric(), local.Date.ToNumeric());
-        Assert.Equal(202400305L * 10000 + 905, local.ToNumericHHMM());
+        Assert.Equal(20240305L * 10000 + 905, local.ToNumericHHMM());
         Assert.Equal(zoned.ToNumericHHMMSS(), local.ToNumericHHMMSS());
         Assert.Equal(0, ((LocalDateTime?)null).ToNumericHHMM());
     }

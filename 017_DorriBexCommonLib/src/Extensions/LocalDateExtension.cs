@@ -5,11 +5,11 @@ namespace DorriBex.CommonLib.Extensions
     public static class LocalDateExtension
     {
         /// <summary>
-        /// The same number as the ZonedDateTime form: (Year*1000 + Month)*100 + Day.
+        /// The same number as the ZonedDateTime form: (Year*100 + Month)*100 + Day.
         /// </summary>
         public static long ToNumeric(this LocalDate date)
         {
-            return (((date.Year) * 1000) + date.Month) * 100 + date.Day;
+            return (((date.Year) * 100) + date.Month) * 100 + date.Day;
         }
     }
 }

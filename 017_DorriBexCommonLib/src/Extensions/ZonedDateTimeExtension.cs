@@ -389,12 +389,12 @@ public static class ZonedDateTimeExtension
     }
 
     /// <summary>
-    /// Computes (Year*1000 + Month)*100 + Day. For example, year 2024, month 3, day 5 gives
-    /// 202400305.
+    /// Computes (Year*100 + Month)*100 + Day. For example, year 2024, month 3, day 5 gives
+    /// 20240305.
     /// </summary>
     public static long ToNumeric(this ZonedDateTime date)
     {
-        return (((date.Year) * 1000) + date.Month) * 100 + date.Day;
+        return (((date.Year) * 100) + date.Month) * 100 + date.Day;
     }
 
     public static long ToNumericHHMM(this ZonedDateTime dateTime)
