@@ -128,13 +128,15 @@ namespace DorriBex.Mobile.BluetoothLib.HAL.Droid.Bluetooth
                 AppLogger.Debug("MAN:{callBack}", "Scanning Stopped");
             }
 
-            _scanSettings = null;
-            _scanFilters.Clear();
             // The timer drives EventDriver every 100 ms only while a scan is running; it is
             // restarted after StartScan below.
             _realTimer.Stop();
+            // Filters are rebuilt and the scan started under the lock, so another caller's reset
+            // cannot clear them in between.
             lock (_scanReceiverLock)
             {
+                _scanSettings = null;
+                _scanFilters.Clear();
                 if (_scanReceiver?.ScanConfigs == null) return;
                 if (!_scanReceiver.ScanConfigs.Any()) return;
                 // Settings come from the single config with the highest ConfigPriority, while
@@ -148,10 +150,10 @@ namespace DorriBex.Mobile.BluetoothLib.HAL.Droid.Bluetooth
                     builder.SetServiceUuid(c.UuidFilter);
                     _scanFilters.Add(builder.Build());
                 }
-            }
 
-            _adapter.BluetoothLeScanner?.StartScan(_scanFilters, _scanSettings, _scanReceiver);
-            _isScanning = true;
+                _adapter.BluetoothLeScanner?.StartScan(_scanFilters, _scanSettings, _scanReceiver);
+                _isScanning = true;
+            }
             
             RecordBLEStart();
             _realTimer.Start();
