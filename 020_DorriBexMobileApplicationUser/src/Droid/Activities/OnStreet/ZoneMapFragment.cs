@@ -191,8 +191,16 @@ public class ZoneMapFragment : FragmentBase, IOnMapReadyCallback, GoogleMap.IOnP
 
 		_mapFragment!.View.Visibility = ViewStates.Visible;
 
-		// Runs after listeners are wired, since LocationInitialise may move the camera and trigger
-		// a reload right away.
+		_locationRequest = LocationRequest.Create();
+		_locationRequest.SetInterval(5000L);
+		_locationRequest.SetFastestInterval(5000L);
+		// One update per request: a fresh fix is taken once after permission, not tracked
+		// continuously.
+		_locationRequest.SetNumUpdates(1);
+		_locationRequest.SetPriority(LocationRequest.PriorityHighAccuracy);
+
+		// Runs after listeners are wired and the location request is built, since
+		// LocationInitialise uses the request and may move the camera and trigger a reload right away.
 		RequestPermission();
 
 		_clusterManager.SetOnClusterItemClickListener(this);
@@ -219,14 +227,6 @@ public class ZoneMapFragment : FragmentBase, IOnMapReadyCallback, GoogleMap.IOnP
 					});
 				}
 			});
-
-		_locationRequest = LocationRequest.Create();
-		_locationRequest.SetInterval(5000L);
-		_locationRequest.SetFastestInterval(5000L);
-		// One update per request: a fresh fix is taken once after permission, not tracked
-		// continuously.
-		_locationRequest.SetNumUpdates(1);
-		_locationRequest.SetPriority(LocationRequest.PriorityHighAccuracy);
 	}
 
 	[TopicSubscription]
