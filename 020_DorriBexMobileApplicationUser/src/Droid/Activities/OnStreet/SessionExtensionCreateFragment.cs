@@ -909,7 +909,7 @@ public class SessionExtensionCreateFragment : FragmentBase, TimePickerDialog.IOn
 
                     if (!_resultProcessorProvider.ProcessApiServiceResponseResult(result))
                     {
-                        OnLoadData(null);
+                        _threadManager.RunOnUiThread(() => OnLoadData(null));
                         return;
                     }
                 }
