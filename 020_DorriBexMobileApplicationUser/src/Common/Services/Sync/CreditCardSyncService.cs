@@ -131,8 +131,8 @@ public class CreditCardSyncService : SyncServiceBase<CreditCardSyncRequest, Cred
         {
             var newCreditCardGuid = new CardGuid(newCreditCard.Guid);
 
-            // Site cards are saved on every pass. Their sync level is never folded into the stored
-            // level, and they never set somethingChanged on their own.
+            // Site cards are saved on every pass; each one raises the stored level and counts as a
+            // change.
             if (newCreditCard.IsSite)
             {
                 var existingCreditCard = dbRepository.CreditCardSite_Get(newCreditCardGuid);
@@ -151,6 +151,9 @@ public class CreditCardSyncService : SyncServiceBase<CreditCardSyncRequest, Cred
 
                 existingCreditCard.Deleted = newCreditCard.Deleted;
                 dbRepository.Save(existingCreditCard);
+
+                if (syncLevel < newCreditCard.SyncLevel) syncLevel = newCreditCard.SyncLevel;
+                somethingChanged = true;
             }
             else
             {
