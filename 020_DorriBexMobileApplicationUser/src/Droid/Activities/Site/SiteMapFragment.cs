@@ -376,11 +376,11 @@ namespace DorriBex.Mobile.Application.User.Droid.Activities.Site
 
                 _fusedLocationClient?.GetLastLocationAsync().ContinueWith(x =>
                 {
-                    // The last known location can be null when the device has no cached fix, so
-                    // the null-forgiving read assumes one exists.
-                    if (x.IsCompletedSuccessfully)
+                    // The last known location is null when the device has no cached fix; the
+                    // camera then waits for the location update.
+                    if (x.IsCompletedSuccessfully && x.Result != null)
                     {
-                        Location loc = x.Result!;
+                        Location loc = x.Result;
                         
                         _threadManager.RunOnUiThread(() =>
                         {
