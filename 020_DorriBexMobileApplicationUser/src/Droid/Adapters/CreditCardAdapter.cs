@@ -118,6 +118,7 @@ namespace DorriBex.Mobile.Application.User.Droid.Adapters
                 else
                 {
                     _siteNamesLabel.Visibility = ViewStates.Gone;
+                    _statusLabel.Visibility = ViewStates.Visible;
 
                     if (item.State.HasFlag(CreditCardStateEnum.Default))
                     {
