@@ -73,6 +73,19 @@ public class RunningDeviceTests(RunningDevice running) : IClassFixture<RunningDe
     }
 
     [Fact]
+    public async Task CronTick_StillRunning_IsNotOverlapped_EvenAfterALaterTickReturnedEarly()
+    {
+        // The timer ticks every second; with lookups of 2.5 s the second tick returns early and the third
+        // must too, as the first is still running.
+        DBRepository.SlowToRun = true;
+        try { await Task.Delay(4500); }
+        finally { DBRepository.SlowToRun = false; }
+
+        await TestDevice.Until(() => DBRepository.InToRun == 0);
+        Assert.Equal(1, DBRepository.MostInToRun);
+    }
+
+    [Fact]
     public void PipeCommand_FromClientMode_IsAnsweredByTheService()
     {
         var output = new StringWriter();

@@ -97,7 +97,20 @@ public class DBRepository(AppSettings appSettings) : IDBRepositoryBase, IDBCronR
         }
     }
 
-    public List<CronJobModel> CronJob_Get_ToRun(Instant currentInstant) { lock (_dbLock) return _db.Table<CronJobDO>().Where(x => x.NextRunTimeUTC <= currentInstant).ToList().Select(Model).ToList(); }
+    // While a test sets SlowToRun, each lookup of due jobs takes 2.5 s, counting the lookups inside at once.
+    public static volatile bool SlowToRun;
+    public static int InToRun, MostInToRun;
+
+    public List<CronJobModel> CronJob_Get_ToRun(Instant currentInstant)
+    {
+        if (SlowToRun)
+        {
+            lock (_dbLock) MostInToRun = Math.Max(MostInToRun, ++InToRun);
+            Thread.Sleep(2500);
+            lock (_dbLock) InToRun--;
+        }
+        lock (_dbLock) return _db.Table<CronJobDO>().Where(x => x.NextRunTimeUTC <= currentInstant).ToList().Select(Model).ToList();
+    }
 
     public List<CronJobModel> CronJob_Get_All() { lock (_dbLock) return _db.Table<CronJobDO>().ToList().Select(Model).ToList(); }
 
