@@ -118,7 +118,6 @@ namespace DorriBex.Mobile.Application.User.Droid.Adapters
                 else
                 {
                     _siteNamesLabel.Visibility = ViewStates.Gone;
-                    _statusLabel.Visibility = ViewStates.Visible;
 
                     if (item.State.HasFlag(CreditCardStateEnum.Default))
                     {
