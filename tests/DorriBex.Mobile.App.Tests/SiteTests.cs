@@ -13,6 +13,7 @@ using DorriBex.Mobile.Application.User.Droid;
 using DorriBex.Mobile.Application.User.Droid.Activities;
 using DorriBex.Mobile.Application.User.Droid.Activities.Form;
 using DorriBex.Mobile.Application.User.Droid.Activities.Site;
+using DorriBex.Mobile.Application.User.Droid.Interfaces;
 using Xunit;
 using static DorriBex.Mobile.App.Tests.AppFixture;
 
@@ -112,6 +113,32 @@ public class SiteTests(AppFixture app)
         var buttons = Host.Run(() => Tree(Shown<View>(Resource.Id.mainLayout)).OfType<Button>().Select(b => b.Text).ToList());
         Assert.Equal(new[] { "Level 1", "Book a bay", "Resident permit" }, buttons);
         Assert.Equal("5a1e0000-0000-4000-8000-000000000001", (string)app.Calls("V2/Site/Info").Last()["SiteGuid"]);
+    }
+
+    /// <summary>The error lines in the app's own log files.</summary>
+    string[] LoggedErrors() =>
+        Directory.GetFiles(Path.Combine(AndroidX.Core.Content.ContextCompat.GetDataDir(Host.App).AbsolutePath, app.Get<IAppSettings>().LogDirectoryName))
+            .SelectMany(File.ReadLines).Where(l => l.Contains("\"Level\":\"Error\"")).ToArray();
+
+    [Fact]
+    public void SiteMap_OpenedWhileThePhoneHasNoFix_LogsNoError()
+    {
+        Home();
+        var logged = LoggedErrors();
+        var location = Environment.GetEnvironmentVariable("DORRIBEX_ANDROID_LOCATION");
+        Environment.SetEnvironmentVariable("DORRIBEX_ANDROID_LOCATION", "none"); // no last location, no update
+        try
+        {
+            Tap(Resource.Id.button_findus);
+            WaitFor(() => On<SiteMapFragment>(), "the site map");
+            Thread.Sleep(1000); // the location's answers
+            Host.WaitIdle();
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("DORRIBEX_ANDROID_LOCATION", location);
+        }
+        Assert.DoesNotContain(LoggedErrors().Except(logged), l => l.Contains(nameof(SiteMapFragment)));
     }
 
     [Fact]
