@@ -2,7 +2,9 @@ using Android.App;
 using Android.Views;
 using Android.Widget;
 using AndroidX.SwipeRefreshLayout.Widget;
+using DorriBex.Common.Mobile.Application.UserLib.Enumerations;
 using DorriBex.Common.Mobile.Application.UserLib.Guids;
+using DorriBex.Common.Mobile.Application.UserLib.Messages.CreditCard;
 using DorriBex.Common.Mobile.TransportLib.Guids;
 using DorriBex.Common.Mobile.Application.UserLib.Messages.Vehicle;
 using DorriBex.Common.Mobile.Application.UserLib.Notification;
@@ -13,6 +15,7 @@ using DorriBex.Mobile.Application.User.Droid;
 using DorriBex.Mobile.Application.User.Droid.Interfaces;
 using DorriBex.Mobile.Application.User.Droid.Services;
 using Firebase.Messaging;
+using NodaTime;
 using Xunit;
 using static DorriBex.Mobile.App.Tests.AppFixture;
 
@@ -53,6 +56,33 @@ public class SyncTests(AppFixture app)
         Assert.Contains("Other phone's car", Vehicles());
         Push(new VehiclesDirtiedNotification { UserGuid = app.Get<ISettingsRepository>().User_Guid });
         WaitFor(() => !Vehicles().Contains("Other phone's car"), "the list after the push");
+    }
+
+    [Fact]
+    public void SiteCardList_FollowsTheServer_OnAPush_AndTheNextSyncAsksOnlyForLaterChanges()
+    {
+        Home();
+        Pick(2, Resource.Id.leftDrawer);
+        Tap(Resource.Id.payment_type_screen_button_2);
+        static string[] Cards() => Rows(Resource.Id.credit_card_list_screen_recyclerView, Resource.Id.name_label);
+        CreditCardDetails card;
+        lock (app.Backend.State) // another phone of the user's adds a card for sites
+            app.Account().Cards.Add(card = app.Backend.State.Touch(new CreditCardDetails
+            {
+                Guid = Guid.NewGuid(), DisplayName = "Other phone's site card", Number = "\u2022\u2022\u2022\u2022 4444",
+                State = CreditCardStateEnum.Active, Expiry = new LocalDateTime(2030, 11, 1, 0, 0), IsSite = true,
+            }));
+        var level = card.SyncLevel;
+
+        Push(new CreditCardDirtiedNotification { UserGuid = app.Get<ISettingsRepository>().User_Guid });
+        WaitFor(() => Cards().Contains("Other phone's site card"), "the list after the push");
+
+        var since = DateTime.Now;
+        lock (app.Backend.State)
+            app.Backend.State.Touch(card).Deleted = true;
+        Push(new CreditCardDirtiedNotification { UserGuid = app.Get<ISettingsRepository>().User_Guid });
+        WaitFor(() => !Cards().Contains("Other phone's site card"), "the list without it");
+        Assert.Equal(level, (ulong)app.Calls("V1/Sync/CreditCard", since).First()["SyncLevel"]); // the card is not asked for again
     }
 
     [Fact]
